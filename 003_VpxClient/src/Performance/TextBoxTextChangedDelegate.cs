@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+using VirtualInfrastructure;
+using VirtualInfrastructure.Controls;
+
+
+namespace VpxClient.Performance
+{
+	/// <summary>
+	/// Passes the changed control itself rather than the usual sender and args pair.
+	/// </summary>
+	public delegate void TextBoxTextChanged(Control c);
+}

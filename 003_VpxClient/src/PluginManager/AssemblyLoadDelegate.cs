@@ -1,0 +1,13 @@
+using VMware.VIClient.Plugins;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Resources;
+
+
+namespace VpxClient.PluginManager
+{
+   /// <summary>
+   /// Resolves an assembly from a string key, for example during plugin loading.
+   /// </summary>
+   public delegate Assembly AssemblyLoadDelegate( string key );
+}
