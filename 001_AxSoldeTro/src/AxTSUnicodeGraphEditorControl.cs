@@ -686,14 +686,14 @@ namespace AxSoldeTro {
             paramsArray[1] = true;
             paramsArray[2] = "tsedialog.chm";
             paramsArray[3] = "tsedialog.hlp";
-            paramsArray[4] = SoldeTro.TSPrintArea.TSPrintPlacedObjects;
-            paramsArray[5] = SoldeTro.TSPrintScaleBy.TSPrintNoScale;
+            paramsArray[4] = SoldeTro.TSPrintArea.TS_PRINT_ENTIRE_GRAPH;
+            paramsArray[5] = SoldeTro.TSPrintScaleBy.TS_SCALE_BY_ACTUALSIZE;
             paramsArray[6] = 1;
             paramsArray[7] = 1;
             paramsArray[8] = true;
             paramsArray[9] = "Untitled";
             paramsArray[10] = 0;
-            paramsArray[12] = SoldeTro.TSPrintCaptionPosition.TSPrintCaptionBottomCenter;
+            paramsArray[12] = SoldeTro.TSPrintCaptionPosition.TS_CAPTION_POSITION_BOTTOMCENTER;
             paramsArray[13] = true;
             // The margin and border width must be boxed as double, hence 0.5 and 1d. A boxed int
             // in either position would not bind to a double parameter when invoked through
@@ -1399,7 +1399,7 @@ namespace AxSoldeTro {
             if ((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("enableScrollBars", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            this.ocx.enableScrollBars(SoldeTro.TSScrollBarType.TSScrollBar_Both, true);
+            this.ocx.enableScrollBars(SoldeTro.TSScrollBarType.TS_SCROLLBAR_BOTH, true);
         }
         
         public virtual void enableScrollBars(SoldeTro.TSScrollBarType scrollBarType, bool bEnable) {
@@ -1410,14 +1410,14 @@ namespace AxSoldeTro {
         }
         
         /// <summary>
-        /// Queries TSScrollBar_Both. What the result means when only one bar is enabled is decided
+        /// Queries TS_SCROLLBAR_BOTH. What the result means when only one bar is enabled is decided
         /// by the editor.
         /// </summary>
         public virtual bool isScrollBarEnabled() {
             if ((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("isScrollBarEnabled", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool returnItem = this.ocx.isScrollBarEnabled(SoldeTro.TSScrollBarType.TSScrollBar_Both);
+            bool returnItem = this.ocx.isScrollBarEnabled(SoldeTro.TSScrollBarType.TS_SCROLLBAR_BOTH);
             return returnItem;
         }
         

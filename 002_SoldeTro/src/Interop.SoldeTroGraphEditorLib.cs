@@ -13,6 +13,90 @@ namespace SoldeTro
 	[ComImport, Guid("7AAF9186-2687-4493-A7A8-4284E7B48BE3"), DefaultMember("hWnd"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
 	public interface TSGraphEditor
 	{
+		[DispId(0x60020000)]
+		TSGraphDisplay graphDisplay
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020000)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		[DispId(0x60020001)]
+		TSGraph mainDisplayGraph
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020001)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020001)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x60020003)]
+		TSGraph selectedGraph
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020003)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		[DispId(0x60020004)]
+		TSToolManager toolManager
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020004)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020004)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x60020006)]
+		TSRangeModel rangeModel
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020006)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		[DispId(0x60020007)]
+		TSTransform transform
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020007)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		[DispId(0x60020008)]
+		TSDisplayPreferences displayPreferences
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020008)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020008)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x6002000a)]
+		bool updateImmediatelyOnScroll
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002000a)]
+			[param: In]
+			set;
+		}
+
 		/// <summary>
 		/// Optional parameter defaults are compiled into each caller, so changing one here only
 		/// takes effect once callers are rebuilt. A zero image width or height is handed to the
@@ -148,6 +232,15 @@ namespace SoldeTro
 		[DispId(0x60020023)]
 		void zoomToRect([In, MarshalAs(UnmanagedType.Interface)] TSRect rect);
 
+		[DispId(0x60020024)]
+		bool disableMouseMoveEvents
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020024)]
+			[param: In]
+			set;
+		}
+
 		/// <summary>
 		/// DispIds jump here and elsewhere (0x60020023 to 0x60020025, for example). Members are
 		/// bound by DispId, so they must not be renumbered to fill the gaps.
@@ -155,6 +248,19 @@ namespace SoldeTro
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020025)]
 		void blinkSelectedObjects();
+
+		[DispId(0x60020026)]
+		TSGraphManager graphManager
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020026)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020026)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020028)]
@@ -195,6 +301,28 @@ namespace SoldeTro
 		[DispId(0x6002002f)]
 		void printPreview([In, MarshalAs(UnmanagedType.BStr)] string windowTitle, [In, MarshalAs(UnmanagedType.BStr)] string documentTitle = "", [In] bool canMoveParent = true);
 
+		[DispId(0x60020030)]
+		TSObjectFactory factory
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020030)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020030)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[ComAliasName("stdole.OLE_HANDLE"), DispId(0)]
+		int hWnd
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0)]
+			[return: ComAliasName("stdole.OLE_HANDLE")]
+			get;
+		}
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020033)]
 		[return: MarshalAs(UnmanagedType.BStr)]
@@ -204,9 +332,101 @@ namespace SoldeTro
 		[DispId(0x60020034)]
 		void setAppName([In, MarshalAs(UnmanagedType.BStr)] string appName);
 
+		[DispId(0x60020035)]
+		object nothingVariant
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020035)]
+			[return: MarshalAs(UnmanagedType.Struct)]
+			get;
+		}
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020036)]
 		void setRedraw([In] bool redraw);
+
+		[ComAliasName("stdole.OLE_HANDLE"), DispId(0x60020037)]
+		int externalObjectInspector
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020037)]
+			[param: In, ComAliasName("stdole.OLE_HANDLE")]
+			set;
+		}
+
+		[ComAliasName("stdole.OLE_HANDLE"), DispId(0x60020038)]
+		int externalOverviewWindow
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020038)]
+			[param: In, ComAliasName("stdole.OLE_HANDLE")]
+			set;
+		}
+
+		[DispId(0x60020039)]
+		TSLayoutPropertiesDialog layoutPropertiesDialog
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020039)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020039)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x6002003b)]
+		TSObjectInspector objectInspector
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002003b)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002003b)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x6002003d)]
+		TSLayoutConstraintsDialog layoutConstraintsDialog
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002003d)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002003d)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x6002003f)]
+		TSOverviewWindow overviewWindow
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002003f)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002003f)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		[DispId(0x60020041)]
+		TSDisplayPreferencesDialog displayPreferencesDialog
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020041)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020041)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
 
 		/// <summary>
 		/// The help file names are plain defaults passed to the control. They are not checked for
@@ -271,6 +491,15 @@ namespace SoldeTro
 		[DispId(0x6002004b)]
 		void setAlternateQuickKey([In] TSQuickKeyAction action, [In] int key, [In] TSModKey modKeys);
 
+		[ComAliasName("stdole.OLE_HANDLE"), DispId(0x6002004c)]
+		int toolTipControl
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002004c)]
+			[return: ComAliasName("stdole.OLE_HANDLE")]
+			get;
+		}
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x6002004d)]
 		int getToolTipInitialDelayTime();
@@ -319,9 +548,59 @@ namespace SoldeTro
 		[DispId(0x60020056)]
 		void setToolTipTextColor([In] int textColor);
 
+		[DispId(0x60020057)]
+		bool disableWarningOnDelete
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020057)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020057)]
+			[param: In]
+			set;
+		}
+
+		[DispId(0x60020059)]
+		TSCutCopyPasteControl cutCopyPasteControl
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020059)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020059)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x6002005b)]
 		void deleteSelected();
+
+		[DispId(0x6002005c)]
+		bool catchAllKeys
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002005c)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002005c)]
+			[param: In]
+			set;
+		}
+
+		[DispId(0x6002005e)]
+		TSGraph graph
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002005e)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x6002005e)]
+			[param: In, MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
 
 		/// <summary>
 		/// The point is named logicalPoint, while the hit-test calls take separate int x and y.
@@ -329,6 +608,18 @@ namespace SoldeTro
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020060)]
 		void inPlaceTextEdit([In, MarshalAs(UnmanagedType.Interface)] TSGraphObject graphObject, [In, MarshalAs(UnmanagedType.Interface)] TSPoint logicalPoint);
+
+		[DispId(0x60020061)]
+		bool enableKeyEventsDuringDrag
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020061)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020061)]
+			[param: In]
+			set;
+		}
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020063)]
@@ -345,6 +636,19 @@ namespace SoldeTro
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020065)]
 		void clearLicenses();
+
+		[DispId(0x60020066)]
+		string licenseErrorText
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020066)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(0x60020066)]
+			[param: In, MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x60020068)]

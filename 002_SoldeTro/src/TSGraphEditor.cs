@@ -6,29 +6,24 @@ namespace SoldeTro
 {
 	// event delegates
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void _DTSGraphEditorEvents_KeyDownEventHandler(ref System.Int16 KeyCode, 
 		System.Int16 Shift);
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void _DTSGraphEditorEvents_KeyPressEventHandler(ref System.Int16 KeyAscii);
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void _DTSGraphEditorEvents_KeyUpEventHandler(ref System.Int16 KeyCode, 
 		System.Int16 Shift);
 	
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void _DTSGraphEditorEvents_MouseDownEventHandler(System.Int16 Button, 
 		System.Int16 Shift, 
 		[ComAliasName("stdole.OLE_XPOS_PIXELS")] System.Int32 x, 
 		[ComAliasName("stdole.OLE_YPOS_PIXELS")] System.Int32 y);
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void _DTSGraphEditorEvents_MouseMoveEventHandler(
 		System.Int16 Button, 
@@ -36,7 +31,6 @@ namespace SoldeTro
 		[ComAliasName("stdole.OLE_XPOS_PIXELS")] System.Int32 x, 
 		[ComAliasName("stdole.OLE_YPOS_PIXELS")] System.Int32 y);
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void _DTSGraphEditorEvents_MouseUpEventHandler(
 		System.Int16 Button, 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using VirtualInfrastructure.Utils;
-using VpxClientCommon.Widgets;
-using Api = VirtualInfrastructure.Api;
 
 namespace VpxClient
 {

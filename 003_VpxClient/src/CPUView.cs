@@ -4,13 +4,6 @@ namespace VpxClient
 	using VpxClient.Common;
 	using EvteTo.CustomControls;
 	using System.Windows.Forms;
-#if DEBUG && !SHIP_BINARY
-	using vmomi = VimTest;
-	using VimTest;
-#else
-	using vmomi = Vmodl.Vim;
-	using Vmodl.Vim;
-#endif
 
 	/// <summary>
 	/// Summary description for CPUView.

@@ -2,7 +2,6 @@ using System.Collections;
 
 using Vmomi;
 using VirtualInfrastructure;
-using VMX = VmomiSupport.MetaTypes.Vmomi;
 
 namespace VpxClient
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using VirtualInfrastructure;
-using VpxClient.Common.Globals;
+using VpxClient.Common;
 using VirtualInfrastructure.Utils;
 using Vmomi.Event;
 using Vmomi;

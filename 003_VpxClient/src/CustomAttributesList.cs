@@ -40,16 +40,16 @@ namespace VpxClient
                 // ManagedObjectType means global.
                 if (fieldDef.ManagedObjectType == typeof(Vmomi.HostSystem))
                 {
-                    AddTextSubItem(item, "Type", 1, VM.FieldType.HOST);
+                    AddTextSubItem(item, "Type", 1, FieldType.HOST);
                 }
                 else if (fieldDef.ManagedObjectType == typeof(Vmomi.VirtualMachine))
                 {
-                    AddTextSubItem(item, "Type", 1, VM.FieldType.VIRTUAL_MACHINE);
+                    AddTextSubItem(item, "Type", 1, FieldType.VIRTUAL_MACHINE);
                 }
             }
             else
             {
-                AddTextSubItem(item, "Type", 1, VM.FieldType.GLOBAL);
+                AddTextSubItem(item, "Type", 1, FieldType.GLOBAL);
             }
 
             return true;

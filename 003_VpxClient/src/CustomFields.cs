@@ -1,7 +1,7 @@
 using System.Data;
 using System.Text;
 using Vmomi;
-using Vmomi.CustomFieldsManager;
+using static Vmomi.CustomFieldsManager;
 using VpxClient.Common;
 using VpxClientCommon.Util;
 using VpxClient.Common.Localization;

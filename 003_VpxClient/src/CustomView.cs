@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common;
 using VpxClient.PluginManager;
 using Vim = VirtualInfrastructure;
 using VimClient = VpxClientCommon;
 using VimUtil = VpxClientCommon.Util.Inventory;
-using VimApi = VirtualInfrastructure.Utilities.VimApi;
-using VimCommon = VpxClientCommon.Common;
-using VimWidgets = VpxClientCommon.Widgets;
 
 namespace VpxClient
 {

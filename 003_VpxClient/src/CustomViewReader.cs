@@ -1,12 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Specialized;
-using VpxClient.Common.Driver;
-using VpxClient.Common.SFW;
-using VpxClient.Common.UIFramework.Client;
-using VpxClient.Common.UIFramework.Dialog;
 using VpxClient.Common.Util;
-using VpxClientCommon.App;
 using VpxClientCommon.Util;
 
 namespace VpxClient

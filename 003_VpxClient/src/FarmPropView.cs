@@ -13,17 +13,17 @@ namespace VpxClient
       {
          // Tabs are added in display order, so moving a call reorders the tabs.
          this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.GettingStarted"),
-             VMware.CustomControls.ViewID.vnGettingStarted,
+             EvteTo.CustomControls.ViewID.vnGettingStarted,
              /* NO Argument! */ typeof(VpxClient.GettingStarted.FolderHtmlView)
          );
 
          this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.VirtualMachines"),
-             VMware.CustomControls.ViewID.vnVMList,
+             EvteTo.CustomControls.ViewID.vnVMList,
              /* NO Argument! */ typeof(VMView)
          );
 
          this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.Hosts"),
-             VMware.CustomControls.ViewID.vnHostList,
+             EvteTo.CustomControls.ViewID.vnHostList,
              /* NO Argument! */ typeof(HostView)
          );
 
@@ -32,22 +32,22 @@ namespace VpxClient
          if (Common.Globals.Vmomi.Service.Inventory.IsSingleHost) {
             // for single-host connections, we just show the host's events
             this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.Events"),
-                VMware.CustomControls.ViewID.vnEventList,
+                EvteTo.CustomControls.ViewID.vnEventList,
                 /* NO Argument! */ typeof(EventView));
          } else {
             // for all others we show tasks & events, and the alarms
             this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.TasksNEvents"),
-                VMware.CustomControls.ViewID.vnTasksNEventsList,
+                EvteTo.CustomControls.ViewID.vnTasksNEventsList,
                 Helper.InitMultiViewConstructorArgs(typeof(TasksEventsView), 3));
             // Alarms and Tasks & Events pass 3 to InitMultiViewConstructorArgs, while the other
             // tabs pass only a view type.
             this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.Alarms"),
-                VMware.CustomControls.ViewID.vnAlarmList,
+                EvteTo.CustomControls.ViewID.vnAlarmList,
                 Helper.InitMultiViewConstructorArgs(typeof(AlarmsView), 3));
          }
 
          this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.Permissions"),
-             VMware.CustomControls.ViewID.vnPermissionList,
+             EvteTo.CustomControls.ViewID.vnPermissionList,
              /* NO Argument! */ typeof(AclView)
          );
 
@@ -55,7 +55,7 @@ namespace VpxClient
          if (!Common.Globals.Vmomi.Service.Inventory.IsSingleHost) {
             // not available on single-host connections
             this.AddTabButton(Common.Localization.Resource.GetString("FarmPropView.AddTab.Maps"),
-                VMware.CustomControls.ViewID.vnMaps,
+                EvteTo.CustomControls.ViewID.vnMaps,
                 /* NO Argument! */ typeof(VpxClient.Maps.GraphManagerView)
             );
          }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Resource = VpxClient.Common.Localization.Resource;
 
 using System.Drawing.Drawing2D;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient
 {
@@ -112,7 +112,7 @@ namespace VpxClient
 
         public void ShowCloseButton()
         {
-            VMware.CustomControls.ImageEx imgCloseUp = new VMware.CustomControls.ImageEx();
+            EvteTo.CustomControls.ImageEx imgCloseUp = new EvteTo.CustomControls.ImageEx();
             imgCloseUp.m_imageCount = 2;
             // The image holds two frames: index 0 is shown while open and index 1 while collapsed.
             imgCloseUp.m_image = Resource.GetImage("icons/slidepanel/up_down");
@@ -121,7 +121,7 @@ namespace VpxClient
             
             mCloseBtn = new ButtonObject();
             mCloseBtn.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-            mCloseBtn.Click += new VMware.CustomControls.ClickEventHandler(OnCloseBtnClick);
+            mCloseBtn.Click += new EvteTo.CustomControls.ClickEventHandler(OnCloseBtnClick);
             mCloseBtn.Owner = this;
             mCloseBtn.AddImage(imgCloseUp);
 

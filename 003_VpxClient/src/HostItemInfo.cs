@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using EvteTo.CustomControls;
-using EvteTo.Vim;
 using Vmomi.Host;
 using VpxClientCommon;
 namespace VpxClient

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using EvteTo.CustomControls;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UiCommands;
+using static VpxClient.Common.UiCommands;
 using VpxClient.Common.Util;
 using VpxClientCommon;
 using VpxClientCommon.Util;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 using VmomiSupport;
 using VpxClientCommon;
@@ -19,16 +19,16 @@ namespace VpxClient
    public class HostView : VpxClientCommon.ViewData
    {
       private HostList HostList;
-      public VMware.CustomControls.ColumnHeaderEx ColumnDescription;
-      public VMware.CustomControls.ColumnHeaderEx ColumnState;
-      public VMware.CustomControls.ColumnHeaderEx ColumnStatus;
-      public VMware.CustomControls.ColumnHeaderEx ColumnCpuUsage;
-      public VMware.CustomControls.ColumnHeaderEx ColumnMemoryUsage;
-      public VMware.CustomControls.ColumnHeaderEx ColumnMemorySize;
-      public VMware.CustomControls.ColumnHeaderEx ColumnCpuCount;
-      public VMware.CustomControls.ColumnHeaderEx ColumnNicCount;
-      public VMware.CustomControls.ColumnHeaderEx ColumnUpTime;
-      public VMware.CustomControls.ColumnHeaderEx ColumnHWHealthStatus;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnDescription;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnState;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnStatus;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnCpuUsage;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnMemoryUsage;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnMemorySize;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnCpuCount;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnNicCount;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnUpTime;
+      public EvteTo.CustomControls.ColumnHeaderEx ColumnHWHealthStatus;
       private IContainer components;
       private bool m_overrideDblClk = true;
 
@@ -109,16 +109,16 @@ namespace VpxClient
       this.components = new System.ComponentModel.Container();
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HostView));
       this.HostList = new VpxClient.HostList();
-      this.ColumnDescription = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnState = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnStatus = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnHWHealthStatus = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnCpuUsage = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnMemoryUsage = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnMemorySize = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnCpuCount = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnNicCount = new VMware.CustomControls.ColumnHeaderEx();
-      this.ColumnUpTime = new VMware.CustomControls.ColumnHeaderEx();
+      this.ColumnDescription = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnState = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnStatus = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnHWHealthStatus = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnCpuUsage = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnMemoryUsage = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnMemorySize = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnCpuCount = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnNicCount = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.ColumnUpTime = new EvteTo.CustomControls.ColumnHeaderEx();
       this.SuspendLayout();
       // 
       // HostList
@@ -181,7 +181,7 @@ namespace VpxClient
       this.HostList.HasEmbeddedControls = false;
       this.HostList.HeaderColumnsWidthProp = "";
       this.HostList.HeaderControlHeight = 17;
-      this.HostList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Windows;
+      this.HostList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Windows;
       this.HostList.InitialExpandState = true;
       this.HostList.InsertItems = false;
       this.HostList.IntegralHeight = false;
@@ -214,7 +214,7 @@ namespace VpxClient
       this.ColumnDescription.CanSort = true;
       this.ColumnDescription.CheckBoxImage = null;
       this.ColumnDescription.CheckBoxImageCount = 5;
-      this.ColumnDescription.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnDescription.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnDescription.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnDescription.CollapseExpandImage = null;
       this.ColumnDescription.CollapseExpandImageCount = 2;
@@ -223,7 +223,7 @@ namespace VpxClient
       this.ColumnDescription.ColumnImageCount = 2;
       this.ColumnDescription.ColumnImageCountEx = 1;
       this.ColumnDescription.ColumnImageEx = null;
-      this.ColumnDescription.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+      this.ColumnDescription.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
       this.ColumnDescription.Custom = false;
       this.ColumnDescription.Disabled = false;
       this.ColumnDescription.HasCheckBox = false;
@@ -235,7 +235,7 @@ namespace VpxClient
       this.ColumnDescription.Hidden = false;
       this.ColumnDescription.ImageOffset = 4;
       this.ColumnDescription.IntegralHeight = false;
-      this.ColumnDescription.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnDescription.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnDescription.LinkColor = System.Drawing.Color.Blue;
       this.ColumnDescription.LinkLabel = false;
       this.ColumnDescription.RadioButtonImage = null;
@@ -243,7 +243,7 @@ namespace VpxClient
       this.ColumnDescription.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnDescription.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnDescription, "ColumnDescription");
-      this.ColumnDescription.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnDescription.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnDescription.TransparentColor = System.Drawing.Color.Aqua;
       this.ColumnDescription.ValidateValue = false;
       this.ColumnDescription.WidthEx = 140;
@@ -259,7 +259,7 @@ namespace VpxClient
       this.ColumnState.CanSort = true;
       this.ColumnState.CheckBoxImage = null;
       this.ColumnState.CheckBoxImageCount = 5;
-      this.ColumnState.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnState.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnState.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnState.CollapseExpandImage = null;
       this.ColumnState.CollapseExpandImageCount = 2;
@@ -268,7 +268,7 @@ namespace VpxClient
       this.ColumnState.ColumnImageCount = 1;
       this.ColumnState.ColumnImageCountEx = 1;
       this.ColumnState.ColumnImageEx = null;
-      this.ColumnState.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+      this.ColumnState.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
       this.ColumnState.Custom = false;
       this.ColumnState.Disabled = false;
       this.ColumnState.HasCheckBox = false;
@@ -280,7 +280,7 @@ namespace VpxClient
       this.ColumnState.Hidden = false;
       this.ColumnState.ImageOffset = 4;
       this.ColumnState.IntegralHeight = false;
-      this.ColumnState.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnState.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnState.LinkColor = System.Drawing.Color.Blue;
       this.ColumnState.LinkLabel = false;
       this.ColumnState.RadioButtonImage = null;
@@ -288,7 +288,7 @@ namespace VpxClient
       this.ColumnState.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnState.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnState, "ColumnState");
-      this.ColumnState.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnState.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnState.TransparentColor = System.Drawing.Color.Empty;
       this.ColumnState.ValidateValue = false;
       this.ColumnState.WidthEx = 100;
@@ -304,7 +304,7 @@ namespace VpxClient
       this.ColumnStatus.CanSort = true;
       this.ColumnStatus.CheckBoxImage = null;
       this.ColumnStatus.CheckBoxImageCount = 5;
-      this.ColumnStatus.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnStatus.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnStatus.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnStatus.CollapseExpandImage = null;
       this.ColumnStatus.CollapseExpandImageCount = 2;
@@ -313,7 +313,7 @@ namespace VpxClient
       this.ColumnStatus.ColumnImageCount = 4;
       this.ColumnStatus.ColumnImageCountEx = 1;
       this.ColumnStatus.ColumnImageEx = null;
-      this.ColumnStatus.ColumnStyle = VMware.CustomControls.ColumnStyle.Image;
+      this.ColumnStatus.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image;
       this.ColumnStatus.Custom = false;
       this.ColumnStatus.Disabled = false;
       this.ColumnStatus.HasCheckBox = false;
@@ -325,7 +325,7 @@ namespace VpxClient
       this.ColumnStatus.Hidden = false;
       this.ColumnStatus.ImageOffset = 4;
       this.ColumnStatus.IntegralHeight = false;
-      this.ColumnStatus.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnStatus.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnStatus.LinkColor = System.Drawing.Color.Blue;
       this.ColumnStatus.LinkLabel = false;
       this.ColumnStatus.RadioButtonImage = null;
@@ -333,7 +333,7 @@ namespace VpxClient
       this.ColumnStatus.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnStatus.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnStatus, "ColumnStatus");
-      this.ColumnStatus.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnStatus.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnStatus.TransparentColor = System.Drawing.Color.White;
       this.ColumnStatus.ValidateValue = false;
       this.ColumnStatus.WidthEx = 65;
@@ -349,7 +349,7 @@ namespace VpxClient
       this.ColumnHWHealthStatus.CanSort = true;
       this.ColumnHWHealthStatus.CheckBoxImage = null;
       this.ColumnHWHealthStatus.CheckBoxImageCount = 5;
-      this.ColumnHWHealthStatus.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnHWHealthStatus.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnHWHealthStatus.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnHWHealthStatus.CollapseExpandImage = null;
       this.ColumnHWHealthStatus.CollapseExpandImageCount = 2;
@@ -358,7 +358,7 @@ namespace VpxClient
       this.ColumnHWHealthStatus.ColumnImageCount = 1;
       this.ColumnHWHealthStatus.ColumnImageCountEx = 1;
       this.ColumnHWHealthStatus.ColumnImageEx = null;
-      this.ColumnHWHealthStatus.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+      this.ColumnHWHealthStatus.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
       this.ColumnHWHealthStatus.Custom = false;
       this.ColumnHWHealthStatus.Disabled = false;
       this.ColumnHWHealthStatus.HasCheckBox = false;
@@ -370,7 +370,7 @@ namespace VpxClient
       this.ColumnHWHealthStatus.Hidden = false;
       this.ColumnHWHealthStatus.ImageOffset = 4;
       this.ColumnHWHealthStatus.IntegralHeight = false;
-      this.ColumnHWHealthStatus.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnHWHealthStatus.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnHWHealthStatus.LinkColor = System.Drawing.Color.Blue;
       this.ColumnHWHealthStatus.LinkLabel = false;
       this.ColumnHWHealthStatus.RadioButtonImage = null;
@@ -378,7 +378,7 @@ namespace VpxClient
       this.ColumnHWHealthStatus.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnHWHealthStatus.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnHWHealthStatus, "ColumnHWHealthStatus");
-      this.ColumnHWHealthStatus.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnHWHealthStatus.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnHWHealthStatus.TransparentColor = System.Drawing.Color.White;
       this.ColumnHWHealthStatus.ValidateValue = false;
       this.ColumnHWHealthStatus.WidthEx = 160;
@@ -395,7 +395,7 @@ namespace VpxClient
       this.ColumnCpuUsage.CanSort = true;
       this.ColumnCpuUsage.CheckBoxImage = null;
       this.ColumnCpuUsage.CheckBoxImageCount = 5;
-      this.ColumnCpuUsage.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnCpuUsage.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnCpuUsage.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnCpuUsage.CollapseExpandImage = null;
       this.ColumnCpuUsage.CollapseExpandImageCount = 2;
@@ -404,7 +404,7 @@ namespace VpxClient
       this.ColumnCpuUsage.ColumnImageCount = 2;
       this.ColumnCpuUsage.ColumnImageCountEx = 1;
       this.ColumnCpuUsage.ColumnImageEx = null;
-      this.ColumnCpuUsage.ColumnStyle = VMware.CustomControls.ColumnStyle.GraphText;
+      this.ColumnCpuUsage.ColumnStyle = EvteTo.CustomControls.ColumnStyle.GraphText;
       this.ColumnCpuUsage.Custom = false;
       this.ColumnCpuUsage.Disabled = false;
       this.ColumnCpuUsage.HasCheckBox = false;
@@ -416,7 +416,7 @@ namespace VpxClient
       this.ColumnCpuUsage.Hidden = false;
       this.ColumnCpuUsage.ImageOffset = 4;
       this.ColumnCpuUsage.IntegralHeight = false;
-      this.ColumnCpuUsage.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnCpuUsage.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnCpuUsage.LinkColor = System.Drawing.Color.Blue;
       this.ColumnCpuUsage.LinkLabel = false;
       this.ColumnCpuUsage.RadioButtonImage = null;
@@ -424,7 +424,7 @@ namespace VpxClient
       this.ColumnCpuUsage.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnCpuUsage.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnCpuUsage, "ColumnCpuUsage");
-      this.ColumnCpuUsage.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnCpuUsage.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnCpuUsage.TransparentColor = System.Drawing.Color.White;
       this.ColumnCpuUsage.ValidateValue = false;
       this.ColumnCpuUsage.WidthEx = 100;
@@ -440,7 +440,7 @@ namespace VpxClient
       this.ColumnMemoryUsage.CanSort = true;
       this.ColumnMemoryUsage.CheckBoxImage = null;
       this.ColumnMemoryUsage.CheckBoxImageCount = 5;
-      this.ColumnMemoryUsage.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnMemoryUsage.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnMemoryUsage.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnMemoryUsage.CollapseExpandImage = null;
       this.ColumnMemoryUsage.CollapseExpandImageCount = 2;
@@ -449,7 +449,7 @@ namespace VpxClient
       this.ColumnMemoryUsage.ColumnImageCount = 2;
       this.ColumnMemoryUsage.ColumnImageCountEx = 1;
       this.ColumnMemoryUsage.ColumnImageEx = null;
-      this.ColumnMemoryUsage.ColumnStyle = VMware.CustomControls.ColumnStyle.GraphText;
+      this.ColumnMemoryUsage.ColumnStyle = EvteTo.CustomControls.ColumnStyle.GraphText;
       this.ColumnMemoryUsage.Custom = false;
       this.ColumnMemoryUsage.Disabled = false;
       this.ColumnMemoryUsage.HasCheckBox = false;
@@ -461,7 +461,7 @@ namespace VpxClient
       this.ColumnMemoryUsage.Hidden = false;
       this.ColumnMemoryUsage.ImageOffset = 4;
       this.ColumnMemoryUsage.IntegralHeight = false;
-      this.ColumnMemoryUsage.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnMemoryUsage.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnMemoryUsage.LinkColor = System.Drawing.Color.Blue;
       this.ColumnMemoryUsage.LinkLabel = false;
       this.ColumnMemoryUsage.RadioButtonImage = null;
@@ -469,7 +469,7 @@ namespace VpxClient
       this.ColumnMemoryUsage.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnMemoryUsage.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnMemoryUsage, "ColumnMemoryUsage");
-      this.ColumnMemoryUsage.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnMemoryUsage.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnMemoryUsage.TransparentColor = System.Drawing.Color.White;
       this.ColumnMemoryUsage.ValidateValue = false;
       this.ColumnMemoryUsage.WidthEx = 100;
@@ -485,7 +485,7 @@ namespace VpxClient
       this.ColumnMemorySize.CanSort = true;
       this.ColumnMemorySize.CheckBoxImage = null;
       this.ColumnMemorySize.CheckBoxImageCount = 5;
-      this.ColumnMemorySize.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnMemorySize.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnMemorySize.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnMemorySize.CollapseExpandImage = null;
       this.ColumnMemorySize.CollapseExpandImageCount = 2;
@@ -494,7 +494,7 @@ namespace VpxClient
       this.ColumnMemorySize.ColumnImageCount = 1;
       this.ColumnMemorySize.ColumnImageCountEx = 1;
       this.ColumnMemorySize.ColumnImageEx = null;
-      this.ColumnMemorySize.ColumnStyle = VMware.CustomControls.ColumnStyle.RightText;
+      this.ColumnMemorySize.ColumnStyle = EvteTo.CustomControls.ColumnStyle.RightText;
       this.ColumnMemorySize.Custom = false;
       this.ColumnMemorySize.Disabled = false;
       this.ColumnMemorySize.HasCheckBox = false;
@@ -506,7 +506,7 @@ namespace VpxClient
       this.ColumnMemorySize.Hidden = true;
       this.ColumnMemorySize.ImageOffset = 4;
       this.ColumnMemorySize.IntegralHeight = false;
-      this.ColumnMemorySize.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnMemorySize.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnMemorySize.LinkColor = System.Drawing.Color.Blue;
       this.ColumnMemorySize.LinkLabel = false;
       this.ColumnMemorySize.RadioButtonImage = null;
@@ -514,7 +514,7 @@ namespace VpxClient
       this.ColumnMemorySize.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnMemorySize.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnMemorySize, "ColumnMemorySize");
-      this.ColumnMemorySize.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnMemorySize.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnMemorySize.TransparentColor = System.Drawing.Color.Empty;
       this.ColumnMemorySize.ValidateValue = false;
       this.ColumnMemorySize.WidthEx = 130;
@@ -530,7 +530,7 @@ namespace VpxClient
       this.ColumnCpuCount.CanSort = true;
       this.ColumnCpuCount.CheckBoxImage = null;
       this.ColumnCpuCount.CheckBoxImageCount = 5;
-      this.ColumnCpuCount.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnCpuCount.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnCpuCount.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnCpuCount.CollapseExpandImage = null;
       this.ColumnCpuCount.CollapseExpandImageCount = 2;
@@ -539,7 +539,7 @@ namespace VpxClient
       this.ColumnCpuCount.ColumnImageCount = 1;
       this.ColumnCpuCount.ColumnImageCountEx = 1;
       this.ColumnCpuCount.ColumnImageEx = null;
-      this.ColumnCpuCount.ColumnStyle = VMware.CustomControls.ColumnStyle.RightText;
+      this.ColumnCpuCount.ColumnStyle = EvteTo.CustomControls.ColumnStyle.RightText;
       this.ColumnCpuCount.Custom = false;
       this.ColumnCpuCount.Disabled = false;
       this.ColumnCpuCount.HasCheckBox = false;
@@ -551,7 +551,7 @@ namespace VpxClient
       this.ColumnCpuCount.Hidden = true;
       this.ColumnCpuCount.ImageOffset = 4;
       this.ColumnCpuCount.IntegralHeight = false;
-      this.ColumnCpuCount.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnCpuCount.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnCpuCount.LinkColor = System.Drawing.Color.Blue;
       this.ColumnCpuCount.LinkLabel = false;
       this.ColumnCpuCount.RadioButtonImage = null;
@@ -559,7 +559,7 @@ namespace VpxClient
       this.ColumnCpuCount.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnCpuCount.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnCpuCount, "ColumnCpuCount");
-      this.ColumnCpuCount.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnCpuCount.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnCpuCount.TransparentColor = System.Drawing.Color.Empty;
       this.ColumnCpuCount.ValidateValue = false;
       this.ColumnCpuCount.WidthEx = 100;
@@ -575,7 +575,7 @@ namespace VpxClient
       this.ColumnNicCount.CanSort = true;
       this.ColumnNicCount.CheckBoxImage = null;
       this.ColumnNicCount.CheckBoxImageCount = 5;
-      this.ColumnNicCount.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnNicCount.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnNicCount.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnNicCount.CollapseExpandImage = null;
       this.ColumnNicCount.CollapseExpandImageCount = 2;
@@ -584,7 +584,7 @@ namespace VpxClient
       this.ColumnNicCount.ColumnImageCount = 1;
       this.ColumnNicCount.ColumnImageCountEx = 1;
       this.ColumnNicCount.ColumnImageEx = null;
-      this.ColumnNicCount.ColumnStyle = VMware.CustomControls.ColumnStyle.RightText;
+      this.ColumnNicCount.ColumnStyle = EvteTo.CustomControls.ColumnStyle.RightText;
       this.ColumnNicCount.Custom = false;
       this.ColumnNicCount.Disabled = false;
       this.ColumnNicCount.HasCheckBox = false;
@@ -596,7 +596,7 @@ namespace VpxClient
       this.ColumnNicCount.Hidden = true;
       this.ColumnNicCount.ImageOffset = 4;
       this.ColumnNicCount.IntegralHeight = false;
-      this.ColumnNicCount.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnNicCount.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnNicCount.LinkColor = System.Drawing.Color.Blue;
       this.ColumnNicCount.LinkLabel = false;
       this.ColumnNicCount.RadioButtonImage = null;
@@ -604,7 +604,7 @@ namespace VpxClient
       this.ColumnNicCount.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnNicCount.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnNicCount, "ColumnNicCount");
-      this.ColumnNicCount.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnNicCount.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnNicCount.TransparentColor = System.Drawing.Color.Empty;
       this.ColumnNicCount.ValidateValue = false;
       this.ColumnNicCount.WidthEx = 100;
@@ -620,7 +620,7 @@ namespace VpxClient
       this.ColumnUpTime.CanSort = true;
       this.ColumnUpTime.CheckBoxImage = null;
       this.ColumnUpTime.CheckBoxImageCount = 5;
-      this.ColumnUpTime.CheckBoxState = VMware.CustomControls.CheckBoxState.Indeterminate;
+      this.ColumnUpTime.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Indeterminate;
       this.ColumnUpTime.CheckBoxTransparentColor = System.Drawing.Color.Empty;
       this.ColumnUpTime.CollapseExpandImage = null;
       this.ColumnUpTime.CollapseExpandImageCount = 2;
@@ -629,7 +629,7 @@ namespace VpxClient
       this.ColumnUpTime.ColumnImageCount = 1;
       this.ColumnUpTime.ColumnImageCountEx = 1;
       this.ColumnUpTime.ColumnImageEx = null;
-      this.ColumnUpTime.ColumnStyle = VMware.CustomControls.ColumnStyle.Time;
+      this.ColumnUpTime.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Time;
       this.ColumnUpTime.Custom = false;
       this.ColumnUpTime.Disabled = false;
       this.ColumnUpTime.HasCheckBox = false;
@@ -641,7 +641,7 @@ namespace VpxClient
       this.ColumnUpTime.Hidden = true;
       this.ColumnUpTime.ImageOffset = 4;
       this.ColumnUpTime.IntegralHeight = false;
-      this.ColumnUpTime.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+      this.ColumnUpTime.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
       this.ColumnUpTime.LinkColor = System.Drawing.Color.Blue;
       this.ColumnUpTime.LinkLabel = false;
       this.ColumnUpTime.RadioButtonImage = null;
@@ -649,7 +649,7 @@ namespace VpxClient
       this.ColumnUpTime.RadioButtonTransparentColor = System.Drawing.Color.Empty;
       this.ColumnUpTime.SortOrder = System.Windows.Forms.SortOrder.None;
       resources.ApplyResources(this.ColumnUpTime, "ColumnUpTime");
-      this.ColumnUpTime.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+      this.ColumnUpTime.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
       this.ColumnUpTime.TransparentColor = System.Drawing.Color.Empty;
       this.ColumnUpTime.ValidateValue = false;
       this.ColumnUpTime.WidthEx = 120;
@@ -660,8 +660,8 @@ namespace VpxClient
       this.Controls.Add(this.HostList);
       this.Name = "HostView";
       resources.ApplyResources(this, "$this");
-      this.ViewID = VMware.CustomControls.ViewID.Hosts;
-      this.ViewType = VMware.CustomControls.ViewType.Host;
+      this.ViewID = EvteTo.CustomControls.ViewID.Hosts;
+      this.ViewType = EvteTo.CustomControls.ViewType.Host;
       this.ResumeLayout(false);
 
     }
@@ -716,7 +716,7 @@ namespace VpxClient
       {
          return HostList.DoDelete();
       }
-      public override void SetHitTestSizing( VMware.CustomControls.Win32.HitTestSizing hitTest )
+      public override void SetHitTestSizing( EvteTo.CustomControls.Win32.HitTestSizing hitTest )
       {
          HostList.SetHitTestSizing( hitTest );
       }

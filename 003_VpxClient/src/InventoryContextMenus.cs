@@ -793,9 +793,9 @@ namespace VpxClient {
                     obj, PrivilegeIds.Alarm.Create) && allowNode;
                 miVmConsole.Enabled = Helper.CheckPrivilegeOnEntity(
                     obj, PrivilegeIds.VirtualMachine.Interact.ConsoleInteract) && allowNode;
-                VMware.CustomControls.ViewEx view = VpxClient.Common.Globals.TheApp.GetActivePropView();
+                EvteTo.CustomControls.ViewEx view = VpxClient.Common.Globals.TheApp.GetActivePropView();
                 bool virtualMachineWizardActive = false;
-                if (view != null && view.ViewID == VMware.CustomControls.ViewID.VirtualMachineWizard) {
+                if (view != null && view.ViewID == EvteTo.CustomControls.ViewID.VirtualMachineWizard) {
                     virtualMachineWizardActive = true;
                 }
                 // The ?: has lower precedence than ||, so the whole disjunction is the condition.
@@ -3304,8 +3304,8 @@ namespace VpxClient {
             // Just quickly make sure we're not inline editing
             // the role name when we remove it. Or we might
             // not remove it after all.
-            VMware.CustomControls.ViewEx view = VpxClient.Common.Globals.TheApp.GetActiveAdminView();
-            if (view != null && view.ViewID == VMware.CustomControls.ViewID.RolesView) {
+            EvteTo.CustomControls.ViewEx view = VpxClient.Common.Globals.TheApp.GetActiveAdminView();
+            if (view != null && view.ViewID == EvteTo.CustomControls.ViewID.RolesView) {
                 ((VpxClient.Admin.RolesView)view).RolesList.FinishPendingInlineEditing();
             }
         }

@@ -11,7 +11,6 @@ using VpxClientCommon;
 using VpxClient.Common;
 using VpxClient.Common.Util;
 using EvteTo.CustomControls.Win32;
-using Threading = System.Threading;
 
 using CommonResource = VpxClient.Common.Localization.Resource;
 using FolderCommands = VpxClient.Common.UiCommands.Folder;

@@ -7,12 +7,11 @@ namespace VpxClient
     using VirtualInfrastructure;
     using EvteTo.CustomControls;
     using Vmomi;
-    using Vmomi.CustomFieldsManager;
     using VmomiSupport;
     using VpxClient;
     using VpxClient.Common;
     using VpxClient.Common.Localization;
-    using VpxClient.Data;
+    using VpxClient.VM;
     using VpxClientCommon;
     using VpxClientCommon.Util;
 

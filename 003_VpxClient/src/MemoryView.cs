@@ -3,7 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient
 {
@@ -15,25 +15,25 @@ namespace VpxClient
       private ResourceAllocationList m_memoryList;
 
       ///<summary>The m_memNameColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memNameColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memNameColumn;
 
       ///<summary>The m_memMinColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memMinColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memMinColumn;
 
       ///<summary>The m_memMaxColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memMaxColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memMaxColumn;
 
       ///<summary>The m_memSharesColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memSharesColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memSharesColumn;
 
       ///<summary>The m_memSharesValuePctColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memSharesValuePctColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memSharesValuePctColumn;
 
       ///<summary>The m_memTypeColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memTypeColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memTypeColumn;
 
       ///<summary>The m_memSharesValueColumn control</summary>
-      private VMware.CustomControls.ColumnHeaderEx m_memSharesValueColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx m_memSharesValueColumn;
 
       #region Component Designer generated code
       /// <summary>
@@ -44,13 +44,13 @@ namespace VpxClient
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MemoryView));
          this.m_memoryList = new VpxClient.ResourceAllocationList();
-         this.m_memNameColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.m_memMinColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.m_memMaxColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.m_memSharesColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.m_memSharesValueColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.m_memSharesValuePctColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.m_memTypeColumn = new VMware.CustomControls.ColumnHeaderEx();
+         this.m_memNameColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.m_memMinColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.m_memMaxColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.m_memSharesColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.m_memSharesValueColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.m_memSharesValuePctColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.m_memTypeColumn = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // m_memoryList
@@ -106,7 +106,7 @@ namespace VpxClient
          this.m_memoryList.FullRowSelect = true;
          this.m_memoryList.HeaderColumnsWidthProp = "";
          this.m_memoryList.HeaderControlHeight = 17;
-         this.m_memoryList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.MultipleColor;
+         this.m_memoryList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.MultipleColor;
          this.m_memoryList.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("m_memoryList.ImeMode")));
          this.m_memoryList.InsertItems = false;
          this.m_memoryList.IntegralHeight = false;
@@ -141,21 +141,21 @@ namespace VpxClient
          this.m_memNameColumn.ColumnImageCount = 2;
          this.m_memNameColumn.ColumnImageCountEx = 1;
          this.m_memNameColumn.ColumnImageEx = null;
-         this.m_memNameColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.DisplayColumnImage;
+         this.m_memNameColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.DisplayColumnImage;
          this.m_memNameColumn.Custom = false;
          this.m_memNameColumn.Disabled = false;
          this.m_memNameColumn.HeaderImage = null;
          this.m_memNameColumn.Hidden = false;
          this.m_memNameColumn.ImageOffset = 4;
          this.m_memNameColumn.IntegralHeight = false;
-         this.m_memNameColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memNameColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memNameColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memNameColumn.LinkLabel = false;
          this.m_memNameColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memNameColumn.Tag = null;
          this.m_memNameColumn.Text = resources.GetString("m_memNameColumn.Text");
          this.m_memNameColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memNameColumn.TextAlign")));
-         this.m_memNameColumn.TextBoxType = VMware.CustomControls.TextBoxType.kNoTextbox;
+         this.m_memNameColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kNoTextbox;
          this.m_memNameColumn.TransparentColor = System.Drawing.Color.White;
          this.m_memNameColumn.ValidateValue = false;
          this.m_memNameColumn.Width = ((int)(resources.GetObject("m_memNameColumn.Width")));
@@ -173,21 +173,21 @@ namespace VpxClient
          this.m_memMinColumn.ColumnImageCount = 1;
          this.m_memMinColumn.ColumnImageCountEx = 1;
          this.m_memMinColumn.ColumnImageEx = null;
-         this.m_memMinColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.EditableTextbox;
+         this.m_memMinColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.EditableTextbox;
          this.m_memMinColumn.Custom = false;
          this.m_memMinColumn.Disabled = false;
          this.m_memMinColumn.HeaderImage = null;
          this.m_memMinColumn.Hidden = false;
          this.m_memMinColumn.ImageOffset = 4;
          this.m_memMinColumn.IntegralHeight = false;
-         this.m_memMinColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memMinColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memMinColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memMinColumn.LinkLabel = false;
          this.m_memMinColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memMinColumn.Tag = null;
          this.m_memMinColumn.Text = resources.GetString("m_memMinColumn.Text");
          this.m_memMinColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memMinColumn.TextAlign")));
-         this.m_memMinColumn.TextBoxType = VMware.CustomControls.TextBoxType.kNoTextbox;
+         this.m_memMinColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kNoTextbox;
          this.m_memMinColumn.TransparentColor = System.Drawing.Color.Empty;
          this.m_memMinColumn.ValidateValue = true;
          this.m_memMinColumn.Width = ((int)(resources.GetObject("m_memMinColumn.Width")));
@@ -205,21 +205,21 @@ namespace VpxClient
          this.m_memMaxColumn.ColumnImageCount = 1;
          this.m_memMaxColumn.ColumnImageCountEx = 1;
          this.m_memMaxColumn.ColumnImageEx = null;
-         this.m_memMaxColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.EditableTextbox;
+         this.m_memMaxColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.EditableTextbox;
          this.m_memMaxColumn.Custom = false;
          this.m_memMaxColumn.Disabled = false;
          this.m_memMaxColumn.HeaderImage = null;
          this.m_memMaxColumn.Hidden = false;
          this.m_memMaxColumn.ImageOffset = 4;
          this.m_memMaxColumn.IntegralHeight = false;
-         this.m_memMaxColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memMaxColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memMaxColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memMaxColumn.LinkLabel = false;
          this.m_memMaxColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memMaxColumn.Tag = null;
          this.m_memMaxColumn.Text = resources.GetString("m_memMaxColumn.Text");
          this.m_memMaxColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memMaxColumn.TextAlign")));
-         this.m_memMaxColumn.TextBoxType = VMware.CustomControls.TextBoxType.kDigit;
+         this.m_memMaxColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kDigit;
          this.m_memMaxColumn.TransparentColor = System.Drawing.Color.Empty;
          this.m_memMaxColumn.ValidateValue = true;
          this.m_memMaxColumn.Width = ((int)(resources.GetObject("m_memMaxColumn.Width")));
@@ -237,21 +237,21 @@ namespace VpxClient
          this.m_memSharesColumn.ColumnImageCount = 1;
          this.m_memSharesColumn.ColumnImageCountEx = 1;
          this.m_memSharesColumn.ColumnImageEx = null;
-         this.m_memSharesColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.DisplayColumnImage;
+         this.m_memSharesColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.DisplayColumnImage;
          this.m_memSharesColumn.Custom = false;
          this.m_memSharesColumn.Disabled = false;
          this.m_memSharesColumn.HeaderImage = null;
          this.m_memSharesColumn.Hidden = false;
          this.m_memSharesColumn.ImageOffset = 4;
          this.m_memSharesColumn.IntegralHeight = false;
-         this.m_memSharesColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memSharesColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memSharesColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memSharesColumn.LinkLabel = false;
          this.m_memSharesColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memSharesColumn.Tag = null;
          this.m_memSharesColumn.Text = resources.GetString("m_memSharesColumn.Text");
          this.m_memSharesColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memSharesColumn.TextAlign")));
-         this.m_memSharesColumn.TextBoxType = VMware.CustomControls.TextBoxType.kInteger;
+         this.m_memSharesColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kInteger;
          this.m_memSharesColumn.TransparentColor = System.Drawing.Color.Empty;
          this.m_memSharesColumn.ValidateValue = false;
          this.m_memSharesColumn.Width = ((int)(resources.GetObject("m_memSharesColumn.Width")));
@@ -269,21 +269,21 @@ namespace VpxClient
          this.m_memSharesValueColumn.ColumnImageCount = 1;
          this.m_memSharesValueColumn.ColumnImageCountEx = 1;
          this.m_memSharesValueColumn.ColumnImageEx = null;
-         this.m_memSharesValueColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.EditableTextbox;
+         this.m_memSharesValueColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.EditableTextbox;
          this.m_memSharesValueColumn.Custom = false;
          this.m_memSharesValueColumn.Disabled = false;
          this.m_memSharesValueColumn.HeaderImage = null;
          this.m_memSharesValueColumn.Hidden = false;
          this.m_memSharesValueColumn.ImageOffset = 4;
          this.m_memSharesValueColumn.IntegralHeight = false;
-         this.m_memSharesValueColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memSharesValueColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memSharesValueColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memSharesValueColumn.LinkLabel = false;
          this.m_memSharesValueColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memSharesValueColumn.Tag = null;
          this.m_memSharesValueColumn.Text = resources.GetString("m_memSharesValueColumn.Text");
          this.m_memSharesValueColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memSharesValueColumn.TextAlign")));
-         this.m_memSharesValueColumn.TextBoxType = VMware.CustomControls.TextBoxType.kNoTextbox;
+         this.m_memSharesValueColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kNoTextbox;
          this.m_memSharesValueColumn.TransparentColor = System.Drawing.Color.Empty;
          this.m_memSharesValueColumn.ValidateValue = true;
          this.m_memSharesValueColumn.Width = ((int)(resources.GetObject("m_memSharesValueColumn.Width")));
@@ -301,21 +301,21 @@ namespace VpxClient
          this.m_memSharesValuePctColumn.ColumnImageCount = 1;
          this.m_memSharesValuePctColumn.ColumnImageCountEx = 1;
          this.m_memSharesValuePctColumn.ColumnImageEx = null;
-         this.m_memSharesValuePctColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.EditableTextbox;
+         this.m_memSharesValuePctColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.EditableTextbox;
          this.m_memSharesValuePctColumn.Custom = false;
          this.m_memSharesValuePctColumn.Disabled = false;
          this.m_memSharesValuePctColumn.HeaderImage = null;
          this.m_memSharesValuePctColumn.Hidden = false;
          this.m_memSharesValuePctColumn.ImageOffset = 4;
          this.m_memSharesValuePctColumn.IntegralHeight = false;
-         this.m_memSharesValuePctColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memSharesValuePctColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memSharesValuePctColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memSharesValuePctColumn.LinkLabel = false;
          this.m_memSharesValuePctColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memSharesValuePctColumn.Tag = null;
          this.m_memSharesValuePctColumn.Text = resources.GetString("m_memSharesValuePctColumn.Text");
          this.m_memSharesValuePctColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memSharesValuePctColumn.TextAlign")));
-         this.m_memSharesValuePctColumn.TextBoxType = VMware.CustomControls.TextBoxType.kNoTextbox;
+         this.m_memSharesValuePctColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kNoTextbox;
          this.m_memSharesValuePctColumn.TransparentColor = System.Drawing.Color.Empty;
          this.m_memSharesValuePctColumn.ValidateValue = false;
          this.m_memSharesValuePctColumn.Width = ((int)(resources.GetObject("m_memSharesValuePctColumn.Width")));
@@ -333,21 +333,21 @@ namespace VpxClient
          this.m_memTypeColumn.ColumnImageCount = 1;
          this.m_memTypeColumn.ColumnImageCountEx = 1;
          this.m_memTypeColumn.ColumnImageEx = null;
-         this.m_memTypeColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.DisplayColumnImage;
+         this.m_memTypeColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.DisplayColumnImage;
          this.m_memTypeColumn.Custom = false;
          this.m_memTypeColumn.Disabled = false;
          this.m_memTypeColumn.HeaderImage = null;
          this.m_memTypeColumn.Hidden = false;
          this.m_memTypeColumn.ImageOffset = 4;
          this.m_memTypeColumn.IntegralHeight = false;
-         this.m_memTypeColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.m_memTypeColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.m_memTypeColumn.LinkColor = System.Drawing.Color.Blue;
          this.m_memTypeColumn.LinkLabel = false;
          this.m_memTypeColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.m_memTypeColumn.Tag = null;
          this.m_memTypeColumn.Text = resources.GetString("m_memTypeColumn.Text");
          this.m_memTypeColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_memTypeColumn.TextAlign")));
-         this.m_memTypeColumn.TextBoxType = VMware.CustomControls.TextBoxType.kInteger;
+         this.m_memTypeColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.kInteger;
          this.m_memTypeColumn.TransparentColor = System.Drawing.Color.Empty;
          this.m_memTypeColumn.ValidateValue = false;
          this.m_memTypeColumn.Width = ((int)(resources.GetObject("m_memTypeColumn.Width")));
@@ -369,8 +369,8 @@ namespace VpxClient
          this.Name = "MemoryView";
          this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
          this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-         this.ViewID = VMware.CustomControls.ViewID.MemoryView;
-         this.ViewType = VMware.CustomControls.ViewType.kNone;
+         this.ViewID = EvteTo.CustomControls.ViewID.MemoryView;
+         this.ViewType = EvteTo.CustomControls.ViewType.kNone;
          this.ResumeLayout(false);
 
       }
@@ -415,7 +415,7 @@ namespace VpxClient
       /// <summary>
       /// Exposes the name column so other code can refer to it.
       /// </summary>
-      public VMware.CustomControls.ColumnHeaderEx NameColumn
+      public EvteTo.CustomControls.ColumnHeaderEx NameColumn
       {
          get { return this.m_memNameColumn; }
       }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using EvteTo.CustomControls;
 
-using Vmomi = VpxClient.Vmomi;
 using VpxClient;
 using VpxClient.GettingStarted;
 using VpxClient.Maps;

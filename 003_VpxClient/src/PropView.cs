@@ -8,12 +8,10 @@ using VpxClient.Common.Util;
 using VirtualInfrastructure;
 using VirtualInfrastructure.Logging;
 using VirtualInfrastructure.Utils;
-using VmomiSupport = EvteTo.Vim;
 using Util = VpxClientCommon.Util.Inventory;
 using VpxClient.Common.ClientRegistryLiteWrapper;
 using EvteTo.CustomControls;
-using VIPropView = EvteTo.Vim.VimClient;
-using EvteToVim = EvteTo.Vim;
+using EvteToVim = Vmomi;
 using VpxClientCommon;
 
 using System.Diagnostics.CodeAnalysis;

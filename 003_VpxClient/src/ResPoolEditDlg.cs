@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using VpxClient.Common.Util;
 using VpxClient.VMConfig;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using Vmomi;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;

@@ -1,7 +1,6 @@
 using VpxClient.VMConfig;
 using VpxClient.Common.Util;
 using VpxClient.Common;
-using Vmomi = VpxClient.Common.Vmomi;
 
 namespace VpxClient
 {

@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 using Vmomi.Core.Service;
 using Vmomi.Core.PropertyCollector;
@@ -17,8 +17,6 @@ using VpxClient.Common.Uic;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
 
-using VmomiSupport = Vmomi.Core.Common.Support;
-using Vmomi = VimService;
 
 namespace VpxClient {
     public class ResourceAllocationList : ListViewData {

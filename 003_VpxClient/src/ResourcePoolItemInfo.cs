@@ -1,7 +1,6 @@
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
-using data = VpxClient.Core.Data;
 using vim = Vmomi;
 
 namespace VpxClient {

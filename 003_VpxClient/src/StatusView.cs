@@ -8,7 +8,7 @@ using System.Security.Permissions;
 using System.Xml.Schema;
 using System.Runtime.CompilerServices;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClientCommon;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
@@ -19,7 +19,7 @@ namespace VpxClient {
    /// Main summary of StatusView.
    /// </summary>
    public class StatusView : ViewEx {
-      private VMware.CustomControls.LabelEx m_name;
+      private EvteTo.CustomControls.LabelEx m_name;
       private StatusTaskView m_statusTaskView;
       private AlarmTriggerView m_alarmTriggerView;
       private ButtonEx m_taskBtn;
@@ -38,7 +38,7 @@ namespace VpxClient {
       private void InitializeComponent() {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(StatusView));
          this.m_statusTaskView = new StatusTaskView();
-         this.m_name = new VMware.CustomControls.LabelEx();
+         this.m_name = new EvteTo.CustomControls.LabelEx();
          this.m_alarmTriggerView = new VpxClient.AlarmTriggerView();
          this.SuspendLayout();
          //
@@ -58,7 +58,7 @@ namespace VpxClient {
          this.m_statusTaskView.BorderStyle = System.Windows.Forms.BorderStyle.None;
          this.m_statusTaskView.BottomSeparator = false;
          this.m_statusTaskView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-         this.m_statusTaskView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ShowToolbarText;
+         this.m_statusTaskView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ShowToolbarText;
          this.m_statusTaskView.CanHideToolbar = true;
          this.m_statusTaskView.CanShowButtonsTextOptions = true;
          this.m_statusTaskView.ControlIndex = 0;
@@ -81,8 +81,8 @@ namespace VpxClient {
          this.m_statusTaskView.TabIndex = ((int)(resources.GetObject("m_statusTaskView.TabIndex")));
          this.m_statusTaskView.TabStyleButtons = false;
          this.m_statusTaskView.TopSeparator = false;
-         this.m_statusTaskView.ViewID = VMware.CustomControls.ViewID.RecentTaskListView;
-         this.m_statusTaskView.ViewType = VMware.CustomControls.ViewType.ListView;
+         this.m_statusTaskView.ViewID = EvteTo.CustomControls.ViewID.RecentTaskListView;
+         this.m_statusTaskView.ViewType = EvteTo.CustomControls.ViewType.ListView;
          this.m_statusTaskView.Visible = ((bool)(resources.GetObject("m_statusTaskView.Visible")));
 
          //
@@ -126,7 +126,7 @@ namespace VpxClient {
         this.m_alarmTriggerView.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.m_alarmTriggerView.BottomSeparator = false;
         this.m_alarmTriggerView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-        this.m_alarmTriggerView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ShowToolbarText;
+        this.m_alarmTriggerView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ShowToolbarText;
         this.m_alarmTriggerView.CanHideToolbar = true;
         this.m_alarmTriggerView.CanShowButtonsTextOptions = true;
         this.m_alarmTriggerView.ControlIndex = 0;
@@ -149,8 +149,8 @@ namespace VpxClient {
         this.m_alarmTriggerView.TabIndex = ((int)(resources.GetObject("m_alarmTriggerView.TabIndex")));
         this.m_alarmTriggerView.TabStyleButtons = false;
         this.m_alarmTriggerView.TopSeparator = false;
-        this.m_alarmTriggerView.ViewID = VMware.CustomControls.ViewID.AlarmTriggerView;
-        this.m_alarmTriggerView.ViewType = VMware.CustomControls.ViewType.ListView;
+        this.m_alarmTriggerView.ViewID = EvteTo.CustomControls.ViewID.AlarmTriggerView;
+        this.m_alarmTriggerView.ViewType = EvteTo.CustomControls.ViewType.ListView;
         this.m_alarmTriggerView.Visible = ((bool)(resources.GetObject("m_alarmTriggerView.Visible")));
         //
         // StatusView
@@ -191,8 +191,8 @@ namespace VpxClient {
          m_statusTaskView.DockPadding.All = 0;
          m_alarmTriggerView.DockPadding.All = 0;
 
-         this.BeforeClose += new VMware.CustomControls.ViewExBeforeClose(OnBeforeClose);
-         this.AfterOpen += new VMware.CustomControls.ViewExAfterOpen(OnAfterOpen);
+         this.BeforeClose += new EvteTo.CustomControls.ViewExBeforeClose(OnBeforeClose);
+         this.AfterOpen += new EvteTo.CustomControls.ViewExAfterOpen(OnAfterOpen);
 
          #region init ImageEx
          m_redAlarmImage = NewImage("", "icons/red_alarms", ImageIDs.RedAlarm);
@@ -224,9 +224,9 @@ namespace VpxClient {
 
          // add sliding button and initialize corresponding view id.
          Bitmap taskBitmap = (Bitmap)Resource.GetImage("icons/statusview/task");
-         m_taskBtn = AddSlidingButton(Resource.GetString("vpxClient.StatusView.Tasks"), taskBitmap, 1, Color.Transparent, 1, VMware.CustomControls.ViewID.RecentTaskListView);
+         m_taskBtn = AddSlidingButton(Resource.GetString("vpxClient.StatusView.Tasks"), taskBitmap, 1, Color.Transparent, 1, EvteTo.CustomControls.ViewID.RecentTaskListView);
          m_taskBtn.ID = "Tasks";
-         m_taskBtn.State = VMware.CustomControls.ButtonState.Pushed;
+         m_taskBtn.State = EvteTo.CustomControls.ButtonState.Pushed;
 
          #region init TriggeredAlarms
          m_alarmTriggerView.AlarmTriggerList.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
@@ -242,12 +242,12 @@ namespace VpxClient {
          #endregion
 
          if (Globals.Vmomi.Service.Inventory.IsSingleHost) {
-            DoRemoveView(VMware.CustomControls.ViewID.AlarmTriggerView, false);
+            DoRemoveView(EvteTo.CustomControls.ViewID.AlarmTriggerView, false);
          }
          else {
             // add sliding button and initialize corresponding view id.
             Bitmap alarmBitmap = (Bitmap)Resource.GetImage("icons/statusview/alarm");
-            m_alarmBtn = AddSlidingButton(Resource.GetString("vpxClient.StatusView.Alarms"), alarmBitmap, 1, Color.Transparent, 1, VMware.CustomControls.ViewID.AlarmTriggerView);
+            m_alarmBtn = AddSlidingButton(Resource.GetString("vpxClient.StatusView.Alarms"), alarmBitmap, 1, Color.Transparent, 1, EvteTo.CustomControls.ViewID.AlarmTriggerView);
             m_alarmBtn.ID = "Alarms";
             m_alarmTriggerView.SetObject(Globals.Vmomi.Service.Inventory.Root.ManagedObject);
             m_alarmTriggerView.AlarmTriggerList.Scope = VpxClientCommon.CollectionScope.TriggeredAlarms;
@@ -287,7 +287,7 @@ namespace VpxClient {
          base.OnButtonClicked(b);
       }
 
-      public override void SetHitTestSizing(VMware.CustomControls.Win32.HitTestSizing hitTest) {
+      public override void SetHitTestSizing(EvteTo.CustomControls.Win32.HitTestSizing hitTest) {
          ViewEx ve = this.GetActiveView();
          if (ve != null) {
             ve.SetHitTestSizing(hitTest);

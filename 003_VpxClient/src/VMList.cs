@@ -8,14 +8,13 @@ using System.Windows.Forms;
 using EvteTo.CustomControls;
 using VirtualInfrastructure.Utils;
 using VpxClient.Common;
-using VpxClient.Common.UiCommands;
+using static VpxClient.Common.UiCommands;
 using VpxClientCommon;
 using VpxClientCommon.Util;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 
 using PropertyPath = VirtualInfrastructure.PropertyPath;
-using PropertyContainer = VmomiSupport.PropertyContainer;
 using VmCmd = VpxClient.Common.UiCommands.VirtualMachine;
 
 namespace VpxClient

@@ -1,13 +1,7 @@
 using System;
 using System.Collections;
-using VpxClient.Common.CommonConstants;
 
-using VirtualInfrastructure.Configuration;
 using VpxClient.Common;
-using Vmomi.ComputeResource;
-using Vmomi.Chart;
-using Vmomi.Datastore;
-using Vmomi.Option;
 
 namespace VpxClient
 {

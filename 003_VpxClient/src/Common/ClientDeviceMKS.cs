@@ -15,7 +15,6 @@ using VpxClientCommon.App;
 
 using AxQuickMksAxLib;
 
-using Vmomi = Vmomi;
 
 using VpxClient.Toolbars;
 

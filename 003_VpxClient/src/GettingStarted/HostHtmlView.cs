@@ -8,7 +8,7 @@ using VmomiSupport;
 using MetaTypes = VmomiSupport.MetaTypes.Vmomi;
 
 using Vmomi;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using Vmomi.Host;
 
 using VpxClient.Common;

@@ -1,6 +1,6 @@
 using System;
 using VpxClient.Common;
-using VpxClient.Common.UiCommands;
+using static VpxClient.Common.UiCommands;
 using VpxClient.Common.Util;
 using System.Windows.Forms;
 

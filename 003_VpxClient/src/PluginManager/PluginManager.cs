@@ -1,19 +1,9 @@
 using System;
-using VMware.CustomControls;
-using VMware.VIClient.Plugins;
+using EvteTo.CustomControls;
 using System.Collections;
-using VirtualInfrastructure;
 using System.Windows.Forms;
-using VpxClient.Common;
-using VPX;
 using System.Reflection;
-using System.Resources;
-using ncFormInfo=VPX.Notifications.FormInfo;
-using ncChangeInfo=VPX.Notifications.ChangeInfo;
-using ncChangeEvent=VPX.Notifications.ChangeEvent;
-using ncEventRouter=VPX.Notifications.EventRouter;
 
-using Vmomi.Model;
 using Vmomi.Scheduler;
 
 

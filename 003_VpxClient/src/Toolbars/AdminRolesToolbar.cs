@@ -1,13 +1,12 @@
 using System;
 using System.Windows.Forms;
-using Vmomi = VmomiSupport.Vmomi;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.UICommands;
 using VpxClient.Common.Util;
 using VpxClientCommon.Toolbars;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 
 namespace VpxClient.Toolbars
@@ -81,9 +80,9 @@ namespace VpxClient.Toolbars
          }
          else
          {
-            mAddRoleButton.State = VMware.CustomControls.ButtonState.Disabled;
+            mAddRoleButton.State = EvteTo.CustomControls.ButtonState.Disabled;
             Helper.SetNoPrivilegeTooltip(this, mAddRoleButton);
-            mCloneRoleButton.State = VMware.CustomControls.ButtonState.Disabled;
+            mCloneRoleButton.State = EvteTo.CustomControls.ButtonState.Disabled;
             Helper.SetNoPrivilegeTooltip(this, mCloneRoleButton);
          }
       }

@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Vmomi = VmomiSupport.Vmomi;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.UICommands;
 using VpxClient.Common.Util;
 using VpxClientCommon.Toolbars;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Toolbars
 {
@@ -126,7 +125,7 @@ namespace VpxClient.Toolbars
          ButtonEx button = GetButton("TerminateSession");
          if (!Helper.CheckPrivilegeOnEntity(rootFolder, PrivilegeIds.Sessions.TerminateSession))
          {
-            button.State = VMware.CustomControls.ButtonState.Disabled;
+            button.State = EvteTo.CustomControls.ButtonState.Disabled;
             Helper.SetNoPrivilegeTooltip(this, button);
          }
          else

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using VpxClient.Common;
 using VpxClient.Common.Util;
 using VpxClientCommon.Toolbars;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Toolbars
 {

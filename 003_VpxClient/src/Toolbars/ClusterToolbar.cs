@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Vmomi = VmomiSupport.Vmomi;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
@@ -8,7 +7,7 @@ using VpxClient.Common.UiCommands;
 using UICommands = VpxClient.Common.UiCommands;
 using VpxClientCommon.Toolbars;
 using VirtualInfrastructure;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Toolbars
 {
@@ -93,7 +92,7 @@ namespace VpxClient.Toolbars
 
          if(!Helper.ShowAddHostCommandInCluster(ManagedObject))
          {
-            button.State = VMware.CustomControls.ButtonState.Disabled;
+            button.State = EvteTo.CustomControls.ButtonState.Disabled;
             if (!Helper.CheckPrivilegeOnEntity(mCurrentCluster, PrivilegeIds.Host.Inventory.AddHostToCluster))
             {
                Helper.SetNoPrivilegeTooltip(this, button);
@@ -105,7 +104,7 @@ namespace VpxClient.Toolbars
          button = GetButton("NewVM");
          if (!Helper.ShowNewVmCommandInCluster(ManagedObject))
          {
-            button.State = VMware.CustomControls.ButtonState.Disabled;
+            button.State = EvteTo.CustomControls.ButtonState.Disabled;
             if (!Helper.CheckPrivilegeOnEntity(mCurrentCluster, PrivilegeIds.Resource.AssignVMToPool))
             {
                Helper.SetNoPrivilegeTooltip(this, button);
@@ -113,14 +112,14 @@ namespace VpxClient.Toolbars
          }
          else
          {
-			  button.State = VMware.CustomControls.ButtonState.Normal;
+			  button.State = EvteTo.CustomControls.ButtonState.Normal;
 			  Helper.RemoveNoPrivilegeTooltip(this, button);
          }
             
 			button = GetButton("NewResPool");			
 			if (!Helper.ShowNewResPoolCommandInCluster(ManagedObject))
 			{
-				button.State = VMware.CustomControls.ButtonState.Disabled;
+				button.State = EvteTo.CustomControls.ButtonState.Disabled;
 				Vmomi.ManagedEntity rootEntity = Helper.GetRootResPool(ManagedObject);
 			
 				// When no root pool is found, the button stays disabled without a tooltip.
@@ -131,7 +130,7 @@ namespace VpxClient.Toolbars
 			}
 			else
 			{ 
-				button.State = VMware.CustomControls.ButtonState.Normal;
+				button.State = EvteTo.CustomControls.ButtonState.Normal;
 				Helper.RemoveNoPrivilegeTooltip(this, button);
 			}
 		 }

@@ -2,15 +2,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VmomiSupport;
-using VmomiSupport.MetaTypes;
 using VpxClient.Common;
-using VpxClient.Common.UiCommands;
 using UICommands = VpxClient.Common.UiCommands;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
-using Vmomi = VmomiSupport.Vmomi;
 using VpxClientCommon.Toolbars;
 
 namespace VpxClient.Toolbars
@@ -89,7 +86,7 @@ namespace VpxClient.Toolbars
 		 ButtonEx button = GetButton(ID_NEWFOLDER);
 		 if (!Helper.ShowNewFolderCommandInFolder(ManagedObject))
          {
-            button.State = VMware.CustomControls.ButtonState.Disabled;
+            button.State = EvteTo.CustomControls.ButtonState.Disabled;
             Helper.SetNoPrivilegeTooltip(this, button);			
          } 
 		 else
@@ -98,7 +95,7 @@ namespace VpxClient.Toolbars
          button = GetButton(ID_NEWCLUSTER);
          if (!Helper.ShowNewClusterCommandInFolder(ManagedObject))
          {
-            button.State = VMware.CustomControls.ButtonState.Disabled;
+            button.State = EvteTo.CustomControls.ButtonState.Disabled;
             Helper.SetNoPrivilegeTooltip(this, button);			
          }
 		 else
@@ -108,7 +105,7 @@ namespace VpxClient.Toolbars
          button = GetButton(ID_ADDHOST);
          if (!Helper.ShowAddHostCommandInFolder(ManagedObject))
          {
-            button.State = VMware.CustomControls.ButtonState.Disabled;
+            button.State = EvteTo.CustomControls.ButtonState.Disabled;
             Helper.SetNoPrivilegeTooltip(this, button);			
          }
 		 else

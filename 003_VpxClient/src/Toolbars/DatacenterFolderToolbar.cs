@@ -2,15 +2,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VmomiSupport;
-using VmomiSupport.MetaTypes;
 using VpxClient.Common;
-using VpxClient.Common.UiCommands;
 using UICommands = VpxClient.Common.UiCommands;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
-using Vmomi = VmomiSupport.Vmomi;
 using VpxClientCommon.Toolbars;
 
 namespace VpxClient.Toolbars
@@ -75,7 +72,7 @@ namespace VpxClient.Toolbars
 	        ButtonEx button = GetButton("NewFolder");
             if (!Helper.ShowNewFolderCommandInFolder(ManagedObject))
             {
-               button.State = VMware.CustomControls.ButtonState.Disabled;
+               button.State = EvteTo.CustomControls.ButtonState.Disabled;
                Helper.SetNoPrivilegeTooltip(this, button);
             }
             else
@@ -84,7 +81,7 @@ namespace VpxClient.Toolbars
             button = GetButton("NewDatacenter");
             if (!Helper.ShowNewDatacenterCommandInFolder(ManagedObject))
             {
-               button.State = VMware.CustomControls.ButtonState.Disabled;
+               button.State = EvteTo.CustomControls.ButtonState.Disabled;
                Helper.SetNoPrivilegeTooltip(this, button);
             }
             else

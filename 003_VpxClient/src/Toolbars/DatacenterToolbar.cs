@@ -1,9 +1,7 @@
 using System;
 using System.Text;
 using EvteTo.CustomControls;
-using Vmomi = VimClient.Vmomi;
 using VmomiSupport;
-using VampSupport;
 using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClientCommon;

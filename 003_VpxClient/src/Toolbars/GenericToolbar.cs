@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using EvteTo.CustomControls;
-using VampSupport;
-using ImageResources = VpxClient.Common.Res.Images;
 using VirtualInfrastructure;
 using VpxClientCommon.Toolbars;
 using VpxClientCommon;

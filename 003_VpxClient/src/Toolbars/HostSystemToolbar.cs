@@ -1,8 +1,6 @@
 using System.Text;
 using EvteTo.CustomControls;
-using Vmomi = VimClient.Vmomi;
 using VmomiSupport;
-using VampSupport;
 using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Util;

@@ -1,12 +1,11 @@
 using System;
 using System.Collections;
-using Vmomi = VmomiSupport.Vmomi;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Util;
 using VpxClientCommon.Toolbars;
 using VirtualInfrastructure;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using System.Windows.Forms;
 
 namespace VpxClient.Toolbars
@@ -115,7 +114,7 @@ namespace VpxClient.Toolbars
 
          foreach (ButtonEx button in Buttons)
          {
-            button.State = VMware.CustomControls.ButtonState.Normal;
+            button.State = EvteTo.CustomControls.ButtonState.Normal;
          }
          base.CleanupManagedObjectRelatedData();
       }
@@ -198,7 +197,7 @@ namespace VpxClient.Toolbars
 
          foreach(ButtonEx b in mMethodHash.Values)
          {
-            b.State = VMware.CustomControls.ButtonState.Normal;
+            b.State = EvteTo.CustomControls.ButtonState.Normal;
             b.Enabled = true;
          }
 
@@ -206,7 +205,7 @@ namespace VpxClient.Toolbars
          {
             ButtonEx b = (ButtonEx)mMethodHash[method];
             if (b != null)
-               b.State = VMware.CustomControls.ButtonState.Disabled;
+               b.State = EvteTo.CustomControls.ButtonState.Disabled;
          }
 
          OnInventoryNodeChanged(Globals.Vmomi.Service.Inventory.GetNode(mManagedObject));

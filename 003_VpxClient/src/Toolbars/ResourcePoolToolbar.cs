@@ -1,11 +1,8 @@
 using System.Text;
 using EvteTo.CustomControls;
-using Vmomi = VimClient.Vmomi;
 using VmomiSupport;
-using VampSupport;
 using VpxClient.Common;
 using VpxClient.Common.Util;
-using ImageResources = VpxClient.Common.Res.Images;
 
 namespace VpxClient.Toolbars
 {

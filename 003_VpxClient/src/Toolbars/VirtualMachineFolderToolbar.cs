@@ -32,7 +32,7 @@ namespace VpxClient.Toolbars
             );
       }
 
-      public override void OnButtonClicked(VMware.CustomControls.ButtonEx button)
+      public override void OnButtonClicked(EvteTo.CustomControls.ButtonEx button)
       {
          // The base handler runs before the button's own command.
          base.OnButtonClicked(button);
@@ -54,7 +54,7 @@ namespace VpxClient.Toolbars
       {
          // This cast throws unless the toolbar's object is a ManagedEntity.
          ManagedEntity me = (ManagedEntity)ManagedObject;
-         VMware.CustomControls.ButtonEx button;
+         EvteTo.CustomControls.ButtonEx button;
         
          button = GetButton("NewFolder");
          if (Helper.ShowNewFolderCommandInFolder(ManagedObject))
@@ -63,7 +63,7 @@ namespace VpxClient.Toolbars
          }
          else
          {
-             button.State = VMware.CustomControls.ButtonState.Disabled;
+             button.State = EvteTo.CustomControls.ButtonState.Disabled;
              // The tooltip is added only when the create right is missing; if the button is
              // disabled for some other reason, it gets no tooltip.
              if (!Helper.CheckPrivilegeOnEntity(me, PrivilegeIds.Folder.Create))
@@ -73,12 +73,12 @@ namespace VpxClient.Toolbars
          button = GetButton("NewVM");
          if (Helper.ShowNewVmCommandInFolder(mManagedObject))
          {
-             button.State = VMware.CustomControls.ButtonState.Idle;
+             button.State = EvteTo.CustomControls.ButtonState.Idle;
              Helper.RemoveNoPrivilegeTooltip(this, button);
          }
          else
          {
-             button.State = VMware.CustomControls.ButtonState.Disabled;
+             button.State = EvteTo.CustomControls.ButtonState.Disabled;
              if (!Helper.CheckPrivilegeOnEntity(me, PrivilegeIds.VirtualMachine.Inventory.Create))
                  Helper.SetNoPrivilegeTooltip(this, button);
          }

@@ -10,7 +10,6 @@ using VirtualInfrastructure;
 using VmomiSupport;
 using VirtualInfrastructure.Exceptions;
 using VirtualInfrastructure.Utils;
-using VirtualInfrastructure.Datastores;
 using System.Drawing;
 
 namespace VpxClientCommon.Util

@@ -65,7 +65,7 @@ namespace VpxClient.Common.ControlBinding {
    }
 
    internal interface IIpAddressBinder : IControlBinder {
-      void Bind(ITextField textField, VMware.CustomControls.IPAddressEdit ipAddress);
+      void Bind(ITextField textField, EvteTo.CustomControls.IPAddressEdit ipAddress);
    }
 
    internal interface INumericUpDownBinder : IControlBinder {

@@ -3,8 +3,6 @@ using System.Collections;
 
 using VirtualInfrastructure;
 
-using Vmomi = VirtualInfrastructure.Vmodl;
-using VmomiSupport = VirtualInfrastructure.Support;
 
 using VpxClient.Admin;
 using VpxClientCommon.Util;

@@ -8,8 +8,6 @@ using VpxClientCommon.Util;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
 
-using Vmomi = VirtualInfrastructure.Vmodl;
-using VmomiSupport = VirtualInfrastructure.Support;
 
 namespace VpxClient.Common.UICommands
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Text;
-using Vim;
 using VirtualInfrastructure.Utils;
 using VirtualInfrastructure;
 using VpxClient.Common.Localization;

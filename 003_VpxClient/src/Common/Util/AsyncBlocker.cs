@@ -4,12 +4,7 @@ using System.Threading;
 using System.Xml.XPath;
 
 using VirtualInfrastructure;
-using Vmomi = VirtualInfrastructure.Vmodl;
-using VmomiSupport = VirtualInfrastructure.Support;
-using VirtualInfrastructure.Connect;
 using VpxClient.Common.Localization;
-using Host = VirtualInfrastructure.Inventory.Host;
-using OharaDataSupport;
 
 namespace VpxClient.Common.Util
 {

@@ -3,7 +3,6 @@ using VirtualInfrastructure;
 using VirtualInfrastructure.Exceptions;
 using VmomiSupport;
 using VirtualInfrastructure.Utils;
-using Vim;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
 using MetaTypes = VmomiSupport.MetaTypes;

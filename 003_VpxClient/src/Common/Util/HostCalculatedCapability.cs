@@ -1,4 +1,3 @@
-using VimClient;
 using Vmomi;
 
 namespace VpxClient.Common.Util

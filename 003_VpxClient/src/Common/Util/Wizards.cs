@@ -8,24 +8,17 @@ using System.Security.Cryptography.X509Certificates;
 
 using VirtualInfrastructure;
 using VpxClient.Admin;
-using VpxClient.Common.Actions;
 using VpxClient.Common.Localization;
 using VpxClient.Common.UICommands;
 
 using VpxClientCommon;
 using VpxClientCommon.Util;
-using VpxClientCommon.WinFormsUtil;
-using VpxClientAdmin.Plugins;
 
-using OharaDataSupport;
 
-using VirtualInfrastructure.Connect;
-using VirtualInfrastructure.Utils.XmlRpc;
 
 
 using System.Xml.XPath;
 
-using Vmomi = VirtualInfrastructure.Vmodl;
 
 
 namespace VpxClient.Common.Util

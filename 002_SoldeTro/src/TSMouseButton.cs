@@ -1,0 +1,9 @@
+namespace SoldeTro
+{
+    /// <summary>
+    /// The mouse buttons held during mouseMoveOnObject.
+    /// </summary>
+    public enum TSMouseButton
+    {
+    }
+}

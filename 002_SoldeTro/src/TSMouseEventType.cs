@@ -1,0 +1,9 @@
+namespace SoldeTro
+{
+    /// <summary>
+    /// The kind of mouse event passed to sendMouseEvent.
+    /// </summary>
+    public enum TSMouseEventType
+    {
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using VirtualInfrastructure.Utils;
+using VpxClient.Startup;
+
+namespace VpxClient
+{
+   /// <summary>
+   /// The program's start: reads the command line, answers -v and -h on the console, and otherwise
+   /// runs the login dialog, which hands over to the main window once the login is done.
+   /// </summary>
+   internal static class Program
+   {
+      [STAThread]
+      private static int Main(string[] args)
+      {
+         CommandLine commandLine = new CommandLine();
+         commandLine.ParseCommandLine(args);
+         if (commandLine.ReportVersion)
+         {
+            commandLine.PrintVersion();
+            return 0;
+         }
+         if (commandLine.ReportUsage)
+         {
+            commandLine.PrintUsage();
+            return 0;
+         }
+         Log.Enabled = commandLine.TraceFlags;
+
+         Application.EnableVisualStyles();
+         Application.SetCompatibleTextRenderingDefault(false);
+         ApplicationContext context = new ApplicationContext();
+         FormLogin login = new FormLogin(commandLine, context);
+         context.MainForm = login;
+         login.Show();
+         Application.Run(context);
+         return 0;
+      }
+   }
+}

@@ -1,0 +1,89 @@
+// Stand-in for the outside client framework's permission tracking (VmomiSupport.PermissionsManager):
+// which methods the logged-in user may not call on an entity. The stand-in's one user is the
+// administrator and holds every privilege on every entity, so nothing is disabled. Written from
+// the callers; called members only.
+using System;
+using System.Collections.Generic;
+using VirtualInfrastructure;
+using Vmomi;
+
+namespace VirtualInfrastructure
+{
+   public delegate void NotifyHandler<T>(T args);
+
+   /// <summary>Marks a method with the privilege it needs.</summary>
+   [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+   public partial class RequiresPrivilegeAttribute : Attribute
+   {
+      public RequiresPrivilegeAttribute(string name) { Name = name; }
+      public string Name { get; private set; }
+   }
+}
+
+namespace VmomiSupport
+{
+   /// <summary>A privilege, by its dotted name.</summary>
+   public partial class PrivilegeId
+   {
+      public PrivilegeId(string value) { Value = value; }
+      public string Value { get; private set; }
+
+      public static PrivilegeId From(string value) { return new PrivilegeId(value); }
+
+      public override bool Equals(object obj)
+      {
+         PrivilegeId other = obj as PrivilegeId;
+         return other != null && other.Value == Value;
+      }
+
+      public override int GetHashCode() { return Value.GetHashCode(); }
+      public override string ToString() { return Value; }
+   }
+
+   /// <summary>A set of method names.</summary>
+   public partial class MethodNameISet : HashSet<MethodName>
+   {
+   }
+
+   public partial class EntityDisabilityUpdateArgs : EventArgs
+   {
+      public EntityDisabilityUpdateArgs(ManagedEntity entity, MethodNameISet disabledMethods)
+      {
+         Entity = entity;
+         DisabledMethods = disabledMethods;
+      }
+
+      public ManagedEntity Entity { get; private set; }
+      public MethodNameISet DisabledMethods { get; private set; }
+   }
+
+   public partial class PermissionsManager
+   {
+      private readonly BaseService mService;
+
+      internal PermissionsManager(BaseService service)
+      {
+         mService = service;
+      }
+
+      /// <summary>The administrator holds every privilege on every entity.</summary>
+      public bool IsPrivilegeGrantedOnEntity(ManagedEntity entity, PrivilegeId privilege)
+      {
+         return mService.CurrentSession != null && entity != null;
+      }
+
+      public MethodNameISet MethodsDisabledOnEntity(ManagedObject entity)
+      {
+         return new MethodNameISet();
+      }
+
+      /// <summary>The handler hears when the disabled methods of the entity change.</summary>
+      public void AddHandler(ManagedEntity entity, NotifyHandler<EntityDisabilityUpdateArgs> handler)
+      {
+      }
+
+      public void RemoveHandler(ManagedEntity entity, NotifyHandler<EntityDisabilityUpdateArgs> handler)
+      {
+      }
+   }
+}
