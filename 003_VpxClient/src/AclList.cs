@@ -1,21 +1,18 @@
 using System;
 using System.Collections;
-using Vmomi = EvteTo.Binding.Vim;
-using VmomiSupport = EvteTo.Vim;
 using System.Drawing;
 using System.Windows.Forms;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using VpxClient.Common.Util.Wizards;
 using VpxClient.Common.UICommands;
-using VpxClient.Common.Extensions;
 using VpxClientCommon;
 using EvteTo.CustomControls;
 using EvteTo.CustomControls.Win32;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Serialization;
 using VpxClientCommon.Util;
+using VirtualInfrastructure.Utils;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient
 {

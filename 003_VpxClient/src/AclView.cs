@@ -1,10 +1,7 @@
 #pragma warning disable 1591
 using System;
-using Vmomi = EvteTo.Binding.Vim;
-using VmomiSupport = EvteTo.Vim;
 using System.Collections;
 using System.Windows.Forms;
-using VpxClient.Common.Util.Wizards;
 using VpxClient.Common.UICommands;
 using VpxClient.Common.Localization;
 using VpxClientCommon;
@@ -14,6 +11,7 @@ using VirtualInfrastructure;
 using VpxClientCommon.Util;
 using VpxClient.Common;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient
 {
@@ -198,7 +196,7 @@ namespace VpxClient
          // For VMs we need to get notifications if the
          // resource pool it lives in changes.
          //
-         if (mo is EvteTo.Binding.Vim.VirtualMachine)
+         if (mo is Vmomi.VirtualMachine)
          {
             VmomiSupport.VirtualMachineNode vmNode =
                     (VmomiSupport.VirtualMachineNode)(Globals.Vmomi.Service.Inventory.GetNode(mo));

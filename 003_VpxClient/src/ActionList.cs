@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using EvteTo.CustomControls;
 using VpxClient.Common.Util;
 
-using Vmomi.Event;
 using Vmomi.Alarm;
 
 using Vmomi.Action;
@@ -57,7 +56,7 @@ namespace VpxClient {
 			((MonitorItemInfo)item.Tag).AlarmMonitorFlags = flags;
 
 			int index = 0;
-			StringCollection transitionList = Helper.CreateAlarmActionList(flags, out index);
+			StringCollection transitionList = Helper.CreateAlarmActionList(flags, ref index);
 			
 			AddTextSubItem(item, transitionList, index, "action", 0);
 
@@ -108,7 +107,7 @@ namespace VpxClient {
 				{
 					// The flags are replaced only when Helper reports a change; choosing the type
 					// already set yields no new action and keeps the existing value.
-					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.Email, out flags);
+					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.Email, ref flags);
 					if (result)
 					{
 						newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.Email);
@@ -117,7 +116,7 @@ namespace VpxClient {
 				}
 				else if (index == 1)
 				{
-					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.SNMPTrap, out flags);
+					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.SNMPTrap, ref flags);
 					if (result)
 					{
 						newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.SNMPTrap);
@@ -128,7 +127,7 @@ namespace VpxClient {
 				}
 				else if (index == 2)
 				{
-					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.RunScript, out flags);
+					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.RunScript, ref flags);
 					if (result)
 					{
 						newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.RunScript);
@@ -137,7 +136,7 @@ namespace VpxClient {
 				}
 				else if (index == 3)
 				{
-					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.PowerOn, out flags);
+					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.PowerOn, ref flags);
 					if (result)
 					{
 						newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.PowerOn);
@@ -146,7 +145,7 @@ namespace VpxClient {
 				}
 				else if (index == 4)
 				{
-					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.PowerOff, out flags);
+					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.PowerOff, ref flags);
 					if (result)
 					{
 						newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.PowerOff);
@@ -155,7 +154,7 @@ namespace VpxClient {
 				}
 				else if (index == 5)
 				{
-					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.Suspend, out flags);
+					bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.Suspend, ref flags);
 					if (result)
 					{
 						newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.Suspend);
@@ -164,7 +163,7 @@ namespace VpxClient {
 				}
                 else if (index == 6)
                 {
-                    bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.Reset, out flags);                    
+                    bool result = Helper.ModifyAlarmMonitorFlags(flags, Alarm.AlarmMonitorFlags.Reset, ref flags);                    
 					if (result)
 					{
 				        newAction = Helper.CreateDefaultAlarmAction(Alarm.AlarmMonitorFlags.Reset);

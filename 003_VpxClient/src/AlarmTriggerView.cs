@@ -10,22 +10,22 @@ namespace VpxClient
 {
    public class AlarmTriggerView : VpxClientCommon.ViewData
    {
-      private VMware.CustomControls.ColumnHeaderEx mObjectColumn;
-      private VMware.CustomControls.ColumnHeaderEx mStatusColumn;
-      private VMware.CustomControls.ColumnHeaderEx mNameColumn;
-      private VMware.CustomControls.ColumnHeaderEx mDefinedInColumn;
-	  private VMware.CustomControls.ColumnHeaderEx mTriggerColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx mObjectColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx mStatusColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx mNameColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx mDefinedInColumn;
+	  private EvteTo.CustomControls.ColumnHeaderEx mTriggerColumn;
       private AlarmTriggerList mAlarmTriggerList;
 
       private void InitializeComponent()
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(AlarmTriggerView));
          this.mAlarmTriggerList = new AlarmTriggerList();
-         this.mObjectColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mStatusColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mNameColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mDefinedInColumn = new VMware.CustomControls.ColumnHeaderEx();
-		 this.mTriggerColumn = new VMware.CustomControls.ColumnHeaderEx();
+         this.mObjectColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mStatusColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mNameColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mDefinedInColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+		 this.mTriggerColumn = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mAlarmTriggerList
@@ -101,21 +101,21 @@ namespace VpxClient
          this.mObjectColumn.CanSort = true;
          this.mObjectColumn.ColumnImage = null;
          this.mObjectColumn.ColumnImageCount = 1;
-         this.mObjectColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.ImageText;
+         this.mObjectColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ImageText;
          this.mObjectColumn.Custom = false;
          this.mObjectColumn.Disabled = false;
          this.mObjectColumn.HeaderImage = null;
          this.mObjectColumn.Hidden = false;
          this.mObjectColumn.ImageOffset = 4;
          this.mObjectColumn.IntegralHeight = false;
-         this.mObjectColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.mObjectColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.mObjectColumn.LinkColor = System.Drawing.Color.Blue;
          this.mObjectColumn.LinkLabel = false;
          this.mObjectColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mObjectColumn.Tag = null;
          this.mObjectColumn.Text = resources.GetString("mObjectColumn.Text");
          this.mObjectColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mObjectColumn.TextAlign")));
-         this.mObjectColumn.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mObjectColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mObjectColumn.TransparentColor = System.Drawing.Color.Aqua;
          this.mObjectColumn.ValidateValue = false;
          this.mObjectColumn.Width = ((int)(resources.GetObject("mObjectColumn.Width")));
@@ -131,21 +131,21 @@ namespace VpxClient
          this.mStatusColumn.CanSort = true;
          this.mStatusColumn.ColumnImage = ((System.Drawing.Bitmap)(resources.GetObject("mStatusColumn.ColumnImage")));
          this.mStatusColumn.ColumnImageCount = 4;
-         this.mStatusColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.ToggleImageEx;
+         this.mStatusColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ToggleImageEx;
          this.mStatusColumn.Custom = false;
          this.mStatusColumn.Disabled = false;
          this.mStatusColumn.HeaderImage = null;
          this.mStatusColumn.Hidden = false;
          this.mStatusColumn.ImageOffset = 4;
          this.mStatusColumn.IntegralHeight = false;
-         this.mStatusColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.mStatusColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.mStatusColumn.LinkColor = System.Drawing.Color.Blue;
          this.mStatusColumn.LinkLabel = false;
          this.mStatusColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mStatusColumn.Tag = null;
          this.mStatusColumn.Text = resources.GetString("mStatusColumn.Text");
          this.mStatusColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mStatusColumn.TextAlign")));
-         this.mStatusColumn.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mStatusColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mStatusColumn.TransparentColor = System.Drawing.Color.White;
          this.mStatusColumn.ValidateValue = false;
          this.mStatusColumn.Width = ((int)(resources.GetObject("mStatusColumn.Width")));
@@ -161,21 +161,21 @@ namespace VpxClient
          this.mNameColumn.CanSort = true;
          this.mNameColumn.ColumnImage = ((System.Drawing.Bitmap)(resources.GetObject("mNameColumn.ColumnImage")));
          this.mNameColumn.ColumnImageCount = 2;
-         this.mNameColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.ImageText;
+         this.mNameColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ImageText;
          this.mNameColumn.Custom = false;
          this.mNameColumn.Disabled = false;
          this.mNameColumn.HeaderImage = null;
          this.mNameColumn.Hidden = false;
          this.mNameColumn.ImageOffset = 4;
          this.mNameColumn.IntegralHeight = false;
-         this.mNameColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.mNameColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.mNameColumn.LinkColor = System.Drawing.Color.Blue;
          this.mNameColumn.LinkLabel = false;
          this.mNameColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mNameColumn.Tag = null;
          this.mNameColumn.Text = resources.GetString("mNameColumn.Text");
          this.mNameColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mNameColumn.TextAlign")));
-         this.mNameColumn.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mNameColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mNameColumn.TransparentColor = System.Drawing.Color.Aqua;
          this.mNameColumn.ValidateValue = false;
          this.mNameColumn.Width = ((int)(resources.GetObject("mNameColumn.Width")));
@@ -191,21 +191,21 @@ namespace VpxClient
          this.mDefinedInColumn.CanSort = true;
          this.mDefinedInColumn.ColumnImage = null;
          this.mDefinedInColumn.ColumnImageCount = 1;
-         this.mDefinedInColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.ImageText;
+         this.mDefinedInColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ImageText;
          this.mDefinedInColumn.Custom = false;
          this.mDefinedInColumn.Disabled = false;
          this.mDefinedInColumn.HeaderImage = null;
          this.mDefinedInColumn.Hidden = false;
          this.mDefinedInColumn.ImageOffset = 4;
          this.mDefinedInColumn.IntegralHeight = false;
-         this.mDefinedInColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.mDefinedInColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.mDefinedInColumn.LinkColor = System.Drawing.Color.Blue;
          this.mDefinedInColumn.LinkLabel = false;
          this.mDefinedInColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mDefinedInColumn.Tag = null;
          this.mDefinedInColumn.Text = resources.GetString("mDefinedInColumn.Text");
          this.mDefinedInColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mDefinedInColumn.TextAlign")));
-         this.mDefinedInColumn.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mDefinedInColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mDefinedInColumn.TransparentColor = System.Drawing.Color.Empty;
          this.mDefinedInColumn.ValidateValue = false;
          this.mDefinedInColumn.Width = ((int)(resources.GetObject("mDefinedInColumn.Width")));
@@ -218,21 +218,21 @@ namespace VpxClient
          this.mTriggerColumn.CanSort = true;
          this.mTriggerColumn.ColumnImage = null;
          this.mTriggerColumn.ColumnImageCount = 1;
-         this.mTriggerColumn.ColumnStyle = VMware.CustomControls.ColumnStyle.ToggleImage;
+         this.mTriggerColumn.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ToggleImage;
          this.mTriggerColumn.Custom = false;
          this.mTriggerColumn.Disabled = false;
          this.mTriggerColumn.HeaderImage = null;
          this.mTriggerColumn.Hidden = false;
          this.mTriggerColumn.ImageOffset = 4;
          this.mTriggerColumn.IntegralHeight = false;
-         this.mTriggerColumn.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.mTriggerColumn.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.mTriggerColumn.LinkColor = System.Drawing.Color.Blue;
          this.mTriggerColumn.LinkLabel = false;
          this.mTriggerColumn.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mTriggerColumn.Tag = null;
          this.mTriggerColumn.Text = resources.GetString("mTriggerColumn.Text");
          this.mTriggerColumn.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mTriggerColumn.TextAlign")));
-         this.mTriggerColumn.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mTriggerColumn.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mTriggerColumn.TransparentColor = System.Drawing.Color.Empty;
          this.mTriggerColumn.ValidateValue = false;
          this.mTriggerColumn.Width = ((int)(resources.GetObject("mTriggerColumn.Width")));
@@ -255,8 +255,8 @@ namespace VpxClient
          this.Name = "AlarmTriggerView";
          this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
          this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-         this.ViewID = VMware.CustomControls.ViewID.Alarm;
-         this.ViewType = VMware.CustomControls.ViewType.Main;
+         this.ViewID = EvteTo.CustomControls.ViewID.Alarm;
+         this.ViewType = EvteTo.CustomControls.ViewType.Main;
          this.ResumeLayout(false);
 
       }
@@ -274,7 +274,7 @@ namespace VpxClient
                                  long styleEx)
       {
          base.Init(main, parent, styleEx);
-         VMware.CustomControls.ColumnHeaderCollection columns = new VMware.CustomControls.ColumnHeaderCollection();
+         EvteTo.CustomControls.ColumnHeaderCollection columns = new EvteTo.CustomControls.ColumnHeaderCollection();
          columns.Add(mObjectColumn);
          columns.Add(mNameColumn);
          mAlarmTriggerList.DefaultFilterColumns = columns;

@@ -5,17 +5,18 @@ using System.Security;
 using System.Windows.Forms;
 
 using VirtualInfrastructure;
+using VirtualInfrastructure.Utils;
 
 using Vmomi.Alarm;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 
 using EvteTo.CustomControls;
 
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UiCommands;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 using VpxClientCommon.Util;
 
 

@@ -11,6 +11,7 @@ using VmomiSupport;
 using VpxClientCommon.Util;
 using VpxClient.Common;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 using VpxClient.Common.Localization;
 
 namespace VpxClient

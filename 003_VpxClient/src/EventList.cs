@@ -4,19 +4,14 @@ using System.Resources;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VmomiSupport = Vim.VmomiSupport;
-using Vmomi = Vim;
-using VpxClientCommon = VpxClient.Common;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
 using VpxClient.Common;
 using VpxClient.Common.Util;
-using VpxClient.Common.Providers;
-using VpxClient.Common.DataSource;
-using VirtualInfrastructure.Utils.Diagnostics;
-using VirtualInfrastructure.ErrorReport;
+using VpxClientCommon.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient
 {
@@ -124,28 +119,28 @@ namespace VpxClient
          }
          switch (ManagedOwnerType)
          {
-            case VpxClientCommon.Util.Inventory.Types.VM:
+            case VpxClientCommon.Util.Inventory.Types.VirtualMachine:
                if (e.Vm != null && e.Vm.Vm != null &&
                    e.Vm.Vm.Suid == ManagedObject.Suid)
                {
                   formattedMessage = ed.FormatOnVm;
                }
                break;
-            case VpxClientCommon.Util.Inventory.Types.HOST:
+            case VpxClientCommon.Util.Inventory.Types.HostSystem:
                if (e.Host != null && e.Host.Host != null &&
                    e.Host.Host.Suid == ManagedObject.Suid)
                {
                   formattedMessage = ed.FormatOnHost;
                }
                break;
-            case VpxClientCommon.Util.Inventory.Types.COMPUTERESOURCE:
+            case VpxClientCommon.Util.Inventory.Types.StandAloneComputeResource:
                if (e.ComputeResource != null && e.ComputeResource.ComputeResource != null &&
                    e.ComputeResource.ComputeResource.Suid == ManagedObject.Suid)
                {
                   formattedMessage = GetFormatOnComputeResource(ed);
                }
                break;
-            case VpxClientCommon.Util.Inventory.Types.DATACENTER:
+            case VpxClientCommon.Util.Inventory.Types.Datacenter:
                if (e.Datacenter != null && e.Datacenter.Datacenter != null &&
                    e.Datacenter.Datacenter.Suid == ManagedObject.Suid)
                {
@@ -269,17 +264,17 @@ namespace VpxClient
 	  /// through CAPACITYPLANNING to EVENTS. An object no longer in the inventory disables the
 	  /// link.
 	  /// </summary>
-	  protected override void OnLinkLabelClicked(VMware.CustomControls.LinkObject linkObject)
+	  protected override void OnLinkLabelClicked(EvteTo.CustomControls.LinkObject linkObject)
 	  {
          VirtualInfrastructure.ManagedObject mo = Globals.Vmomi.Service.Inventory.GetObjectFromSuid(linkObject.LinkLabelText);
          if (mo != null)
          {
             if (Globals.Vmomi.Service.Inventory.IsSingleHost)
                Globals.TheApp.NavigateTo(mo, linkObject.LinkLabelTextEx,
-                                         VMware.CustomControls.ViewID.EVENTS);
+                                         EvteTo.CustomControls.ViewID.EVENTS);
             else
                Globals.TheApp.NavigateTo(mo, linkObject.LinkLabelTextEx,
-                                         VMware.CustomControls.ViewID.CAPACITYPLANNING, VMware.CustomControls.ViewID.EVENTS);
+                                         EvteTo.CustomControls.ViewID.CAPACITYPLANNING, EvteTo.CustomControls.ViewID.EVENTS);
          }
          else
          {
@@ -341,10 +336,10 @@ namespace VpxClient
       {
          get
          {
-            if (this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.HOST ||
-                this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.FOLDER ||
-                this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.DATACENTER ||
-                this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.DATASTORE)
+            if (this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.HostSystem ||
+                this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.DatacenterFolder ||
+                this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.Datacenter ||
+                this.ManagedOwnerType == VpxClientCommon.Util.Inventory.Types.Datastore)
                return true;
 
             return base.CanFilterHierarchy;
@@ -476,7 +471,7 @@ namespace VpxClient
          m_taskEventDictionary.Clear();
       }
 
-      protected override void OnAfterSelectionChanged(object sender, VMware.CustomControls.ListViewEventArgs e)
+      protected override void OnAfterSelectionChanged(object sender, EvteTo.CustomControls.ListViewEventArgs e)
       {
          base.OnAfterSelectionChanged (sender, e);
          // Ctrl-selecting a row also selects every other row of its chain, but only when the chain

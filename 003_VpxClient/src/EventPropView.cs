@@ -4,18 +4,17 @@ namespace VpxClient
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Drawing;
-	using VMware.CustomControls;
+	using EvteTo.CustomControls;
 	using VpxClient.Common;
 	using VpxClient.Common.Util;
 	using VpxClient.Common.Localization;
 	using VirtualInfrastructure;
-	using VpxClient.Common.Interfaces;
 
 	public class EventPropView : ViewEx
 	{
 		private EventView m_eventView;
-		private VMware.CustomControls.ButtonEx buttonEx1;
-		private VMware.CustomControls.ViewIDObject viewIDObject1;
+		private EvteTo.CustomControls.ButtonEx buttonEx1;
+		private EvteTo.CustomControls.ViewIDObject viewIDObject1;
 		private EventToolbar m_eventToolbar;
 
 	    public EventPropView()
@@ -137,7 +136,7 @@ namespace VpxClient
 			}
 		}
 	
-		public override void SetHitTestSizing(VMware.CustomControls.Win32.HitTestSizing hitTest)
+		public override void SetHitTestSizing(EvteTo.CustomControls.Win32.HitTestSizing hitTest)
 		{
 			m_eventView.SetHitTestSizing(hitTest);
 		}
@@ -152,8 +151,8 @@ namespace VpxClient
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(EventPropView));
 			this.m_eventToolbar = new VpxClient.EventToolbar();
 			this.m_eventView = new VpxClient.EventView();
-			this.buttonEx1 = new VMware.CustomControls.ButtonEx();
-			this.viewIDObject1 = new VMware.CustomControls.ViewIDObject();
+			this.buttonEx1 = new EvteTo.CustomControls.ButtonEx();
+			this.viewIDObject1 = new EvteTo.CustomControls.ViewIDObject();
 			this.SuspendLayout();
 			// 
 			// m_eventToolbar
@@ -172,7 +171,7 @@ namespace VpxClient
 			this.m_eventToolbar.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.m_eventToolbar.BottomSeparator = true;
 			this.m_eventToolbar.ButtonsStartPosition = new System.Drawing.Point(4, 2);
-			this.m_eventToolbar.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ConfigurableText;
+			this.m_eventToolbar.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ConfigurableText;
 			this.m_eventToolbar.CanHideToolbar = true;
 			this.m_eventToolbar.CanShowButtonsTextOptions = true;
 			this.m_eventToolbar.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("m_eventToolbar.Dock")));
@@ -190,8 +189,8 @@ namespace VpxClient
 			this.m_eventToolbar.TabIndex = ((int)(resources.GetObject("m_eventToolbar.TabIndex")));
 			this.m_eventToolbar.TabStyleButtons = false;
 			this.m_eventToolbar.TopSeparator = false;
-			this.m_eventToolbar.ViewID = VMware.CustomControls.ViewID.ControlNone;
-			this.m_eventToolbar.ViewType = VMware.CustomControls.ViewType.MultiButtons;
+			this.m_eventToolbar.ViewID = EvteTo.CustomControls.ViewID.ControlNone;
+			this.m_eventToolbar.ViewType = EvteTo.CustomControls.ViewType.MultiButtons;
 			this.m_eventToolbar.Visible = ((bool)(resources.GetObject("m_eventToolbar.Visible")));
 			// 
 			// m_eventView
@@ -210,7 +209,7 @@ namespace VpxClient
 			this.m_eventView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.m_eventView.BottomSeparator = false;
 			this.m_eventView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-			this.m_eventView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.AlwaysHideText;
+			this.m_eventView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.AlwaysHideText;
 			this.m_eventView.CanHideToolbar = true;
 			this.m_eventView.CanShowButtonsTextOptions = true;
 			this.m_eventView.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("m_eventView.Dock")));
@@ -229,8 +228,8 @@ namespace VpxClient
 			this.m_eventView.TabIndex = ((int)(resources.GetObject("m_eventView.TabIndex")));
 			this.m_eventView.TabStyleButtons = false;
 			this.m_eventView.TopSeparator = false;
-			this.m_eventView.ViewID = VMware.CustomControls.ViewID.EventListView;
-			this.m_eventView.ViewType = VMware.CustomControls.ViewType.List;
+			this.m_eventView.ViewID = EvteTo.CustomControls.ViewID.EventListView;
+			this.m_eventView.ViewType = EvteTo.CustomControls.ViewType.List;
 			this.m_eventView.Visible = ((bool)(resources.GetObject("m_eventView.Visible")));
 			// 
 			// buttonEx1
@@ -244,7 +243,7 @@ namespace VpxClient
 			this.buttonEx1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonEx1.BackgroundImage")));
 			this.buttonEx1.BackgroundImageEx = ((System.Drawing.Bitmap)(null));
 			this.buttonEx1.BorderColor = System.Drawing.SystemColors.ControlDark;
-			this.buttonEx1.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.AlwaysHideText;
+			this.buttonEx1.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.AlwaysHideText;
 			this.buttonEx1.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonEx1.Dock")));
 			this.buttonEx1.DownArrowImage = ((System.Drawing.Bitmap)(null));
 			this.buttonEx1.DownStateColor = System.Drawing.Color.White;
@@ -269,11 +268,11 @@ namespace VpxClient
 			this.buttonEx1.Location = ((System.Drawing.Point)(resources.GetObject("buttonEx1.Location")));
 			this.buttonEx1.Name = "buttonEx1";
 			this.buttonEx1.NormalStateColor = System.Drawing.Color.FromArgb(((System.Byte)(123)), ((System.Byte)(134)), ((System.Byte)(156)));
-			this.buttonEx1.RgnStyle = VMware.CustomControls.ButtonRgnStyle.None;
+			this.buttonEx1.RgnStyle = EvteTo.CustomControls.ButtonRgnStyle.None;
 			this.buttonEx1.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonEx1.RightToLeft")));
 			this.buttonEx1.Size = ((System.Drawing.Size)(resources.GetObject("buttonEx1.Size")));
-			this.buttonEx1.State = VMware.CustomControls.ButtonState.Over;
-			this.buttonEx1.Style = VMware.CustomControls.ButtonStyle.ImageAndText;
+			this.buttonEx1.State = EvteTo.CustomControls.ButtonState.Over;
+			this.buttonEx1.Style = EvteTo.CustomControls.ButtonStyle.ImageAndText;
 			this.buttonEx1.StyleEx = 0;
 			this.buttonEx1.TabIndex = ((int)(resources.GetObject("buttonEx1.TabIndex")));
 			this.buttonEx1.TabStyleButton = true;
@@ -289,7 +288,7 @@ namespace VpxClient
 			// 
 			// viewIDObject1
 			// 
-			this.viewIDObject1.ViewID = VMware.CustomControls.ViewID.ControlNone;
+			this.viewIDObject1.ViewID = EvteTo.CustomControls.ViewID.ControlNone;
 			// 
 			// EventPropView
 			// 

@@ -4,18 +4,18 @@ namespace VpxClient
 	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
-    using VMware.CustomControls;
+    using EvteTo.CustomControls;
 	using VpxClient.Common.Localization;
 	using VpxClient.Common.Util;
 
 	public class EventToolbar : ViewEx
 	{
-		private VMware.CustomControls.ButtonEx m_exportButton;
+		private EvteTo.CustomControls.ButtonEx m_exportButton;
 
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(EventToolbar));
-			this.m_exportButton = new VMware.CustomControls.ButtonEx();
+			this.m_exportButton = new EvteTo.CustomControls.ButtonEx();
 			this.SuspendLayout();
 			// 
 			// m_exportButton
@@ -29,7 +29,7 @@ namespace VpxClient
 			this.m_exportButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_exportButton.BackgroundImage")));
 			this.m_exportButton.BackgroundImageEx = ((System.Drawing.Bitmap)(resources.GetObject("m_exportButton.BackgroundImageEx")));
 			this.m_exportButton.BorderColor = System.Drawing.SystemColors.ControlDark;
-			this.m_exportButton.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ConfigurableText;
+			this.m_exportButton.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ConfigurableText;
 			this.m_exportButton.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("m_exportButton.Dock")));
 			this.m_exportButton.DownArrowImage = ((System.Drawing.Bitmap)(null));
 			this.m_exportButton.DownStateColor = System.Drawing.SystemColors.Control;
@@ -53,11 +53,11 @@ namespace VpxClient
 			this.m_exportButton.Location = ((System.Drawing.Point)(resources.GetObject("m_exportButton.Location")));
 			this.m_exportButton.Name = "m_exportButton";
 			this.m_exportButton.NormalStateColor = System.Drawing.SystemColors.ControlDark;
-			this.m_exportButton.RgnStyle = VMware.CustomControls.ButtonRgnStyle.None;
+			this.m_exportButton.RgnStyle = EvteTo.CustomControls.ButtonRgnStyle.None;
 			this.m_exportButton.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("m_exportButton.RightToLeft")));
 			this.m_exportButton.Size = ((System.Drawing.Size)(resources.GetObject("m_exportButton.Size")));
-			this.m_exportButton.State = VMware.CustomControls.ButtonState.Normal;
-			this.m_exportButton.Style = VMware.CustomControls.ButtonStyle.ImageAndText;
+			this.m_exportButton.State = EvteTo.CustomControls.ButtonState.Normal;
+			this.m_exportButton.Style = EvteTo.CustomControls.ButtonStyle.ImageAndText;
 			this.m_exportButton.StyleEx = 0;
 			this.m_exportButton.TabIndex = ((int)(resources.GetObject("m_exportButton.TabIndex")));
 			this.m_exportButton.TabStyleButton = false;
@@ -83,7 +83,7 @@ namespace VpxClient
 			this.BottomSeparator = true;
 			this.Buttons.Add(this.m_exportButton);
 			this.ButtonsStartPosition = new System.Drawing.Point(4, 2);
-			this.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ConfigurableText;
+			this.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ConfigurableText;
 			this.Controls.Add(this.m_exportButton);
 			this.Enabled = ((bool)(resources.GetObject("$this.Enabled")));
 			this.Font = ((System.Drawing.Font)(resources.GetObject("$this.Font")));
@@ -93,7 +93,7 @@ namespace VpxClient
 			this.Name = "EventToolbar";
 			this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
 			this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-			this.ViewType = VMware.CustomControls.ViewType.MultiButtons;
+			this.ViewType = EvteTo.CustomControls.ViewType.MultiButtons;
 			this.ResumeLayout(false);
 
 		}
@@ -130,7 +130,7 @@ namespace VpxClient
 		{
 			// Passes clicks up to the enclosing view, which handles Export. With no enclosing
 			// view, the click is dropped.
-			ViewEx viewEx = VMware.CustomControls.Util.ViewA.GetParent(this);
+			ViewEx viewEx = EvteTo.CustomControls.Util.ViewA.GetParent(this);
 			if (viewEx != null)
 				viewEx.ButtonClicked(button);
 		}

@@ -1,11 +1,16 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
+using System.IO;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
 using VirtualInfrastructure;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
+using VpxClient.Common.Util;
+using VpxClient.PluginManager;
+using VpxClient.Startup;
 
 namespace VpxClient
 {
@@ -44,7 +49,9 @@ namespace VpxClient
       {
          mService = service;
          Globals.TheApp = this;
+         Globals.ThePluginManager = new PluginManagerImpl();
          InitializeComponent();
+         mService.ConnectionLost += Service_ConnectionLost;
       }
 
       private void InitializeComponent()
@@ -69,8 +76,45 @@ namespace VpxClient
          mMenu = new MenuStrip();
          ToolStripMenuItem file = AddMenu(mMenu.Items, "Form1.Menu.File");
          AddMenu(file.DropDownItems, "Form1.Menu.File.ExportEvents").Click += delegate { DoExportEvents(); };
+         AddMenu(file.DropDownItems, "Form1.Menu.File.ExportDiagnostics").Click +=
+            delegate { UiCommands.Admin.GenerateDiagnosticsLogs(); };
          file.DropDownItems.Add(new ToolStripSeparator());
          AddMenu(file.DropDownItems, "Form1.Menu.File.Exit").Click += delegate { Close(); };
+
+         ToolStripMenuItem edit = AddMenu(mMenu.Items, "Form1.Menu.Edit");
+         AddMenu(edit.DropDownItems, "Form1.Menu.Edit.ClientSettings").Click += delegate
+         {
+            using (ClientSettings.Form f = new ClientSettings.Form(mService)) f.ShowDialog(this);
+         };
+
+         ToolStripMenuItem view = AddMenu(mMenu.Items, "Form1.Menu.View");
+         AddMenu(view.DropDownItems, "Form1.Menu.View.Inventory").Click += delegate { mMainView.ShowAdministration(false); };
+         AddMenu(view.DropDownItems, "Form1.Menu.View.Administration").Click += delegate { mMainView.ShowAdministration(true); };
+         AddMenu(view.DropDownItems, "Form1.Menu.View.ScheduledTasks").Click += delegate { ShowScheduledTasks(); };
+
+         ToolStripMenuItem admin = AddMenu(mMenu.Items, "Form1.Menu.Administration");
+         AddMenu(admin.DropDownItems, "Form1.Menu.Administration.ServerSettings").Click += delegate
+         {
+            using (VCConfig.FormServerSettings f = new VCConfig.FormServerSettings()) f.ShowDialog(this);
+         };
+         AddMenu(admin.DropDownItems, "Form1.Menu.Administration.ServerSettingsWizard").Click += delegate
+         {
+            using (VCConfig.VCConfigWizard w = new VCConfig.VCConfigWizard()) w.Run(this);
+         };
+
+         ToolStripMenuItem plugins = AddMenu(mMenu.Items, "Form1.Menu.Plugins");
+         AddMenu(plugins.DropDownItems, "Form1.Menu.Plugins.Manage").Click += delegate
+         {
+            using (FormPluginManager f = new FormPluginManager()) f.ShowDialog(this);
+         };
+
+         ToolStripMenuItem help = AddMenu(mMenu.Items, "Form1.Menu.Help");
+         AddMenu(help.DropDownItems, "Form1.Menu.Help.ClientInformation").Click +=
+            delegate { new DevTools.FormClientInfo().Show(this); };
+
+         PluginManagerImpl pm = (PluginManagerImpl)Globals.ThePluginManager;
+         pm.AddToMainMenus(EvteTo.VIClient.Plugins.TypeStrings.MainMenus.Administration, admin);
+         pm.AddToMainMenus(EvteTo.VIClient.Plugins.TypeStrings.MainMenus.Plugins, plugins);
          AddMenus(mMenu);
 
          Controls.Add(mMainView);
@@ -95,16 +139,51 @@ namespace VpxClient
       {
          mMainView.Init(this, this, 0);
          mMainView.PostInit();
+         Globals.ThePluginManager.LoadEnabledPluginsAtStartup();
+         Globals.TheNavView.SelectionChanged += delegate
+         {
+            Globals.ThePluginManager.ActivatePluginUI(Globals.TheNavView.GetCurrSelectionObject(true));
+         };
       }
 
       protected override void OnClosed(EventArgs e)
       {
          base.OnClosed(e);
+         mService.ConnectionLost -= Service_ConnectionLost;
          if (Globals.TheApp == this)
          {
+            Globals.ThePluginManager.UnloadAll();
             Globals.TheApp = null;
             Globals.TheNavView = null;
          }
+      }
+
+      /// <summary>
+      /// A lost connection shows the reconnect dialog; the window closes unless the connection is
+      /// restored.
+      /// </summary>
+      private void Service_ConnectionLost(ErrorArgs args)
+      {
+         BeginInvoke((MethodInvoker)delegate
+         {
+            if (FormVpxReconnect.DoShowDialog(this, mService) != DialogResult.OK)
+            {
+               Close();
+            }
+         });
+      }
+
+      /// <summary>The scheduled tasks list, in a window of its own.</summary>
+      private void ShowScheduledTasks()
+      {
+         Form f = new Form();
+         f.Text = Resource.GetString("Form1.Menu.View.ScheduledTasks").Replace("&", "");
+         f.Size = new System.Drawing.Size(800, 400);
+         TaskView v = new TaskView();
+         v.Dock = DockStyle.Fill;
+         f.Controls.Add(v);
+         v.Init(f, f, 0);
+         f.Show(this);
       }
 
       #region Members the views call
@@ -187,9 +266,10 @@ namespace VpxClient
          return mMainView.InventoryView.PropView.ActiveView;
       }
 
+      /// <summary>The open tab of the administration view, or null while it is not shown.</summary>
       public ViewEx GetActiveAdminView()
       {
-         return null;
+         return mMainView.AdministrationShown ? mMainView.AdminView.AdminPropView.GetActiveView() : null;
       }
 
       /// <summary>Closes the window so that the client can connect to the given server instead.</summary>
@@ -199,8 +279,45 @@ namespace VpxClient
          Close();
       }
 
+      /// <summary>
+      /// Asks for a file and writes every event the server holds into it, in the format its
+      /// extension names (txt, csv, html, xml, xls). Progress shows in the status bar.
+      /// </summary>
       public void DoExportEvents()
       {
+         string fileName;
+         using (SaveFileDialog dlg = new SaveFileDialog())
+         {
+            dlg.Title = Resource.GetString("Form1.ExportEvents.Title");
+            dlg.Filter = Resource.GetString("Form1.ExportEvents.Filter");
+            if (dlg.ShowDialog(this) != DialogResult.OK)
+            {
+               return;
+            }
+            fileName = dlg.FileName;
+         }
+         ListDictionary p = new ListDictionary();
+         p["user"] = null;
+         p["sysUser"] = true;
+         p["numEvents"] = -1;
+         p["this"] = this;
+         p["from"] = "0";
+         p["to"] = ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds + 1).ToString();
+         p["index"] = Path.GetExtension(fileName).TrimStart('.').ToLowerInvariant();
+         Events.SaveAsync(fileName, new string[] { "info", "warning", "error" }, p,
+            delegate(bool done, int percent, Exception exc)
+            {
+               BeginInvoke((MethodInvoker)delegate
+               {
+                  SetStatusBarText(done ? "" : string.Format(Resource.GetString("Form1.ExportEvents.Progress"), percent),
+                                   (int)StatusBarPanelID.MainPanel);
+                  if (done && exc != null)
+                  {
+                     VpxClientCommon.Util.Dialogs.ShowException(exc);
+                  }
+               });
+               return true;
+            });
       }
 
       #endregion

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
+using VpxClient.VM;
 
 namespace VpxClient
 {

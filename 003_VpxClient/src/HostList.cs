@@ -7,6 +7,8 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using static VpxClient.Common.UiCommands;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
+using UpdatesManager = VmomiSupport.UpdatesManager;
 using VpxClientCommon;
 using VpxClientCommon.Util;
 using VirtualInfrastructure;
@@ -168,7 +170,7 @@ namespace VpxClient
                }
                else if(this.m_managedObject is Vmomi.ClusterComputeResource)
                {
-                  Cluster.AddHost((Vmomi.ClusterComputeResource) this.m_managedObject, null);
+                  VpxClient.Common.UiCommands.Cluster.AddHost((Vmomi.ClusterComputeResource) this.m_managedObject, null);
                }
                else if(this.m_managedObject is Vmomi.Datacenter)
                {

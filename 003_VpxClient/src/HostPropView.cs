@@ -1,5 +1,6 @@
 using System;
 using VirtualInfrastructure;
+using VirtualInfrastructure.Utils;
 using VpxClientCommon.Util;
 using VmomiSupport;
 using VpxClientCommon;

@@ -9,7 +9,6 @@ using VmomiSupport;
 using VpxClientCommon;
 using VirtualInfrastructure;
 
-using Vim25Api;
 using VpxClient;
 using VpxClient.Common;
 using VpxClient.Common.Localization;

@@ -1,6 +1,4 @@
-using Vim.Vm.Device;
 using VpxClient.VMConfig.HWzInternals;
-using VpxClient.VMConfig.VirtualDeviceEditor;
 
 
 /// <summary>

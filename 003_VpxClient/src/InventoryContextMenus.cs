@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using VmomiSupport;
 using Vmomi;
 using VirtualInfrastructure;
-using VpxClientCommon.DatastoreList;
+using static VpxClientCommon.DatastoreList;
 using VpxClient.Common;
 using VpxClient.Common.Util;
 using MetaTypes = VmomiSupport.MetaTypes;
@@ -488,7 +488,7 @@ namespace VpxClient {
 
             Folder folder = (Folder)mEntities[0];
             switch (VpxClientCommon.Util.Inventory.GetType(folder, Globals.Vmomi.Service.Inventory)) {
-                case VpxClientCommon.Util.Inventory.Types.Datacenter:
+                case VpxClientCommon.Util.Inventory.Types.DatacenterFolder:
                     // Listeners run before the enable states below are computed. Changes they make
                     // to these items may be overwritten.
                     RaiseContextMenuEvent("DatacenterFolder", this.contextMenuFolder);
@@ -804,7 +804,7 @@ namespace VpxClient {
                 // then it takes allowNode. Example: hosted, powered on, privilege held, host
                 // disconnected gives false.
                 miVmAltCtrlDel.Enabled = (!mHostedInConsole && !virtualMachineWizardActive)
-                    || (node.PowerState != Vmomi.VirtualMachine.PowerState.PoweredOn
+                    || (node.PowerState != Vmomi.VirtualMachine.PowerState.poweredOn
                     || !Helper.CheckPrivilegeOnEntity(obj, PrivilegeIds.VirtualMachine.Interact.ConsoleInteract))
                     ? false : allowNode;
                 this.miVmAnswerQuestion.Enabled = Helper.HasPrivilege(
@@ -841,7 +841,7 @@ namespace VpxClient {
 
                 // Powered-on VMs need the hot migrate right through Migrate; all other states need
                 // the cold right through Relocate.
-                if (node.PowerState == VirtualMachine.PowerState.PoweredOn) {
+                if (node.PowerState == VirtualMachine.PowerState.poweredOn) {
                     this.miCompleteVmotion.Enabled = this.miVmMigrate.Enabled = Helper.HasPrivilege(obj,
                         disableMethods, MetaTypes.Vmomi.VirtualMachine.Migrate,
                         PrivilegeIds.Resource.HotMigrate);
@@ -910,7 +910,7 @@ namespace VpxClient {
                         MetaTypes.Vmomi.VirtualMachine.RebootGuest, PrivilegeIds.VirtualMachine.Interact.Reset);
                 }
                 if (migrateOK) {
-                    if (node.PowerState == VirtualMachine.PowerState.PoweredOn) {
+                    if (node.PowerState == VirtualMachine.PowerState.poweredOn) {
                         migrateOK &= Helper.HasPrivilege(obj, disableMethods,
                             MetaTypes.Vmomi.VirtualMachine.Migrate, PrivilegeIds.Resource.HotMigrate);
                     } else {
@@ -1123,7 +1123,7 @@ namespace VpxClient {
                 Vmomi.Host.Capability mHostSystemCapability = hostSystemNode.Capability;
                 MethodNameISet disableMethods = Globals.Vmomi.Service.PermissionsManager.MethodsDisabledOnEntity(
                     mHostSystem);
-                bool connected = (hostSystemNode.ConnectionState == HostSystem.ConnectionState.Connected);
+                bool connected = (hostSystemNode.ConnectionState == HostSystem.ConnectionState.connected);
 
                 // For a visible power-on item, this value is replaced after the loop by the
                 // exit-standby check.
@@ -1197,7 +1197,7 @@ namespace VpxClient {
                     (HostSystemNode)Globals.Vmomi.Service.Inventory.GetNode(mHostSystem);
                 MethodNameISet disableMethods = Globals.Vmomi.Service.PermissionsManager.MethodsDisabledOnEntity(
                     (ManagedEntity)mHostSystem);
-                bool connected = (hostSystemNode.ConnectionState == HostSystem.ConnectionState.Connected);
+                bool connected = (hostSystemNode.ConnectionState == HostSystem.ConnectionState.connected);
 
                 // Any host lacking a capability hides the item for the whole selection. Visibility
                 // is never restored in this class, so it carries over to later computes on the
@@ -1477,9 +1477,9 @@ namespace VpxClient {
             bool singleSelection = mEntities.Count == 1;
             // Run requires a single task that is not running. Remove accepts several tasks but
             // checks only the first one's state and entity.
-            miRunScheduledTask.Enabled = sti.State != TaskInfo.State.Running && singleSelection && Helper.HasPrivilege(
+            miRunScheduledTask.Enabled = sti.State != TaskInfo.State.running && singleSelection && Helper.HasPrivilege(
                 sti.Entity, null, null, PrivilegeIds.ScheduledTask.Run);
-            miRemoveScheduledTask.Enabled = sti.State != TaskInfo.State.Running && Helper.HasPrivilege(
+            miRemoveScheduledTask.Enabled = sti.State != TaskInfo.State.running && Helper.HasPrivilege(
                 sti.Entity, null, null, PrivilegeIds.ScheduledTask.Delete);
             miScheduledTaskProperties.Enabled = Helper.HasPrivilege(
                 sti.Entity, null, null, PrivilegeIds.ScheduledTask.Edit) && singleSelection;
@@ -1573,13 +1573,13 @@ namespace VpxClient {
             // stay visible only for a single VMFS datastore on a connected, non-legacy host.
             if (mEntities.Count == 1) {
                 this.mDatastoreProps.Enabled = storagePermission;
-                if (hNode.ConnectionState != HostSystem.ConnectionState.Connected || hNode.IsLegacy() || mDsInfo == null ||
+                if (hNode.ConnectionState != HostSystem.ConnectionState.connected || hNode.IsLegacy() || mDsInfo == null ||
                         mDsInfo.fsv == null || mDsInfo.fsv.Type != "VMFS") {
                         this.mDatastoreProps.Visible = false;
                     }
                 }
 
-            if (hNode.ConnectionState != HostSystem.ConnectionState.Connected) {
+            if (hNode.ConnectionState != HostSystem.ConnectionState.connected) {
                 miDatastoreBrowse.Enabled = false;
             }
         }
@@ -1678,7 +1678,7 @@ namespace VpxClient {
             // Properties are shown only for a connected host on which the user holds the network
             // privilege.
             mNetworkProperties.Visible = (hNode.ConnectionState ==
-                HostSystem.ConnectionState.Connected) &&
+                HostSystem.ConnectionState.connected) &&
                 VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(
                 (HostSystem)mo, PrivilegeIds.Host.Config.Network);
         }

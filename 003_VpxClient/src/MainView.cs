@@ -1,15 +1,19 @@
 using System.Windows.Forms;
 using EvteTo.CustomControls;
+using VpxClient.Admin;
 
 namespace VpxClient
 {
    /// <summary>
    /// The main window's content: the inventory view (navigation tree and the selected object's
-   /// views). It fills the window below the menu and above the status bar.
+   /// views) or the administration view (roles, sessions, licences, logs), one at a time. It fills
+   /// the window below the menu and above the status bar.
    /// </summary>
    public class MainView : ViewEx
    {
       private InventoryView mInventoryView;
+      private AdminView mAdminView;
+      private Form mMain;
 
       public MainView()
       {
@@ -22,8 +26,15 @@ namespace VpxClient
          get { return mInventoryView; }
       }
 
+      /// <summary>The administration view, made the first time it is shown.</summary>
+      public AdminView AdminView
+      {
+         get { return mAdminView; }
+      }
+
       public override void Init(Form main, Control parent, long styleEx)
       {
+         mMain = main;
          mInventoryView = new InventoryView();
          mInventoryView.Dock = DockStyle.Fill;
          mInventoryView.Init(main, this, 0);
@@ -36,10 +47,39 @@ namespace VpxClient
          mInventoryView.PostInit();
       }
 
-      /// <summary>The view that has the user's attention: the selected object's open tab.</summary>
+      /// <summary>Shows the inventory, or the administration view, in place of the other.</summary>
+      public void ShowAdministration(bool administration)
+      {
+         if (administration && mAdminView == null)
+         {
+            mAdminView = new AdminView();
+            mAdminView.Dock = DockStyle.Fill;
+            mAdminView.Init(mMain, this, 0);
+            Controls.Add(mAdminView);
+            Views.Add(mAdminView);
+            mAdminView.PostInit();
+         }
+         if (mAdminView != null)
+         {
+            mAdminView.Visible = administration;
+         }
+         mInventoryView.Visible = !administration;
+         (administration ? (ViewEx)mAdminView : mInventoryView).ViewActivated();
+      }
+
+      public bool AdministrationShown
+      {
+         get { return mAdminView != null && mAdminView.Visible; }
+      }
+
+      /// <summary>The view that has the user's attention: the open tab of the shown view.</summary>
       public ViewEx ActiveView
       {
-         get { return mInventoryView.PropView.ActiveView; }
+         get
+         {
+            return AdministrationShown ? (ViewEx)mAdminView.AdminPropView.GetActiveView()
+                                       : mInventoryView.PropView.GetActiveView();
+         }
       }
    }
 }

@@ -1,4 +1,4 @@
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Alarm;
 
 namespace VpxClient

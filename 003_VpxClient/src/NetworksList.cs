@@ -10,6 +10,7 @@ using VpxClient.Common.Util;
 
 using VpxClientCommon;
 using EvteTo.CustomControls;
+using Log = VirtualInfrastructure.Utils.Log;
 
 namespace VpxClient
 {

@@ -1,7 +1,10 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using VirtualInfrastructure.Utils;
 using VpxClient.Startup;
+
+[assembly: InternalsVisibleTo("VpxClient.Tests")]
 
 namespace VpxClient
 {

@@ -6,10 +6,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using VpxClient.Common.Util;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Logging;
 using VirtualInfrastructure.Utils;
 using Util = VpxClientCommon.Util.Inventory;
-using VpxClient.Common.ClientRegistryLiteWrapper;
 using EvteTo.CustomControls;
 using EvteToVim = Vmomi;
 using VpxClientCommon;
@@ -427,6 +425,14 @@ namespace VpxClient
       public VpxClientCommon.PropViewBase ContainedView
       {
          get { return m_view; }
+      }
+
+      /// <summary>
+      /// The open tab of the page shown for the selected object, or null.
+      /// </summary>
+      public EvteTo.CustomControls.ViewEx ActiveView
+      {
+         get { return (this.m_view == null) ? null : this.m_view.GetActiveView(); }
       }
 
       public override System.Windows.Forms.Control Selectable(bool ignoreCount)

@@ -7,6 +7,7 @@ using EvteTo.CustomControls;
 using Vmomi;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient
 {

@@ -5,21 +5,22 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EvteTo.CustomControls;
+using ColumnStyle = EvteTo.CustomControls.ColumnStyle;
 
-using Vmomi.Core.Service;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 
 using VirtualInfrastructure;
 
 using VpxClientCommon;
 using VpxClient.Common;
-using VpxClient.Common.Uic;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
+using Dialogs = VpxClientCommon.Util.Dialogs;
+using Log = VirtualInfrastructure.Utils.Log;
 
 
 namespace VpxClient {
-    public class ResourceAllocationList : ListViewData {
+    public partial class ResourceAllocationList : ListViewData {
 
         public ResourceType ResourceType;
 
@@ -39,12 +40,12 @@ namespace VpxClient {
 
                 TraversalSpec t1 = TraversalSpec.NewInstance();
                 t1.Type = typeof(Vmomi.ResourcePool);
-                t1.Path = Vmomi.ResourcePool.PropertyPath.ResourcePool_;
+                t1.Path = VmomiSupport.MetaTypes.Vmomi.ResourcePool.PropertyPath.ResourcePool_;
                 selectionSpec.Append(t1);
 
                 TraversalSpec t2 = TraversalSpec.NewInstance();
                 t2.Type = typeof(Vmomi.ResourcePool);
-                t2.Path = Vmomi.ResourcePool.PropertyPath.Vm;
+                t2.Path = VmomiSupport.MetaTypes.Vmomi.ResourcePool.PropertyPath.Vm;
                 selectionSpec.Append(t2);
 
                 return selectionSpec;
@@ -57,25 +58,25 @@ namespace VpxClient {
 
                 PropertySpec p1 = PropertySpec.NewInstance();
                 p1.Type = typeof(Vmomi.ResourcePool);
-                p1.PathSet.Append(Vmomi.ResourcePool.PropertyPath.Summary_);
-                p1.PathSet.Append(Vmomi.ManagedEntity.PropertyPath.Name);
-                p1.PathSet.Append(Vmomi.ManagedEntity.PropertyPath.OverallStatus);
+                p1.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.ResourcePool.PropertyPath.Summary_);
+                p1.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.ManagedEntity.PropertyPath.Name);
+                p1.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.ManagedEntity.PropertyPath.OverallStatus);
                 propertySpec.Append(p1);
 
                 PropertySpec p2 = PropertySpec.NewInstance();
                 p2.Type = typeof(Vmomi.VirtualMachine);
-                p2.PathSet.Append(Vmomi.VirtualMachine.PropertyPath.ResourceConfig);
-                p2.PathSet.Append(Vmomi.VirtualMachine.PropertyPath.Runtime);
-                p2.PathSet.Append(Vmomi.ManagedEntity.PropertyPath.Name);
-                p2.PathSet.Append(Vmomi.ManagedEntity.PropertyPath.OverallStatus);
+                p2.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.ResourceConfig);
+                p2.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Runtime);
+                p2.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.ManagedEntity.PropertyPath.Name);
+                p2.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.ManagedEntity.PropertyPath.OverallStatus);
                 
                 // Only the hardware property matching this list's resource type is fetched; it
                 // supplies the VM share multiplier in UpdateItem.
                 if (ResourceType == ResourceType.CPU) {
-                    p2.PathSet.Append(Vmomi.VirtualMachine.PropertyPath.Config.Hardware.NumCPU);
+                    p2.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Config.Hardware.NumCPU);
                 }
                 else if (ResourceType == ResourceType.Memory) {
-                    p2.PathSet.Append(Vmomi.VirtualMachine.PropertyPath.Config.Hardware.MemoryMB);
+                    p2.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Config.Hardware.MemoryMB);
                 }
                 propertySpec.Append(p2);
 
@@ -565,14 +566,14 @@ namespace VpxClient {
 
             ResourcePoolItemInfo itemInfo = item.Tag as ResourcePoolItemInfo;
 
-            if (change.Name == Vmomi.ManagedEntity.PropertyPath.Name) {
+            if (change.Name == VmomiSupport.MetaTypes.Vmomi.ManagedEntity.PropertyPath.Name) {
                 VpxDebug.Assert(change.Val is string);
                 UpdateTextSubitem(item, 0, change.Val as string);
                 if (IsVirtualMachine(item)) {
                     UpdateName(item, itemInfo);
                 }
             }
-            else if (change.Name == Vmomi.VirtualMachine.PropertyPath.Runtime) {
+            else if (change.Name == VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Runtime) {
                 Vmomi.Vm.RuntimeInfo info = change.Val as Vmomi.Vm.RuntimeInfo;
                 itemInfo.PowerState = info.PowerState;
                 itemInfo.ConnectionState = info.ConnectionState;
@@ -580,14 +581,14 @@ namespace VpxClient {
                 UpdateName(item, itemInfo);
                 UpdateNameImage(item);
             }
-            else if (change.Name == Vmomi.ManagedEntity.PropertyPath.OverallStatus) {                
+            else if (change.Name == VmomiSupport.MetaTypes.Vmomi.ManagedEntity.PropertyPath.OverallStatus) {                
                 itemInfo.Status = (Vmomi.ManagedEntity.Status) change.Val;
                 UpdateNameImage(item);
             }
-            else if ((change.Name == Vmomi.ResourcePool.PropertyPath.Summary_) ||
-                (change.Name == Vmomi.VirtualMachine.PropertyPath.ResourceConfig)) {       
+            else if ((change.Name == VmomiSupport.MetaTypes.Vmomi.ResourcePool.PropertyPath.Summary_) ||
+                (change.Name == VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.ResourceConfig)) {       
                 Vmomi.ResourceConfigSpec rcs;
-                if (change.Name == Vmomi.ResourcePool.PropertyPath.Summary_) {
+                if (change.Name == VmomiSupport.MetaTypes.Vmomi.ResourcePool.PropertyPath.Summary_) {
                     Vmomi.ResourcePool.Summary summary = change.Val as Vmomi.ResourcePool.Summary;
                     ((ResourcePoolItemInfo)item.Tag).RuntimeInfo = summary.Runtime;
                     rcs = summary.Config;                
@@ -723,12 +724,12 @@ namespace VpxClient {
                     }
                 }
             }
-            else if ((change.Name == Vmomi.VirtualMachine.PropertyPath.Config.Hardware.NumCPU) ||
-                (change.Name == Vmomi.VirtualMachine.PropertyPath.Config.Hardware.MemoryMB)) {
+            else if ((change.Name == VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Config.Hardware.NumCPU) ||
+                (change.Name == VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Config.Hardware.MemoryMB)) {
                 if (IsVirtualMachine(item)) {
                     // do not allow non-CPU or non-Memory changes for a VM (MEMORY, CPU)
-                    VpxDebug.Assert((change.Name == Vmomi.VirtualMachine.PropertyPath.Config.Hardware.NumCPU && ResourceType == ResourceType.CPU)
-                        || (change.Name == Vmomi.VirtualMachine.PropertyPath.Config.Hardware.MemoryMB && ResourceType == ResourceType.Memory));
+                    VpxDebug.Assert((change.Name == VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Config.Hardware.NumCPU && ResourceType == ResourceType.CPU)
+                        || (change.Name == VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Config.Hardware.MemoryMB && ResourceType == ResourceType.Memory));
                     // The VM's CPU count or memory size becomes the multiplier for deriving share
                     // values from the level, e.g. level with multiplier 2 vCPUs rather than the
                     // pool default 4.

@@ -11,6 +11,8 @@ using VpxClient.Common;
 using VmomiSupport;
 
 using Vmomi;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
+using LinkBehavior = System.Windows.Forms.LinkBehavior;
 
 public class ResourceAllocationView : PropViewBase
 {

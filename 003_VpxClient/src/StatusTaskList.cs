@@ -8,22 +8,14 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using VpxClientCommon.Util;
-using VmomiSupport = Vmomi.Core.VmomiSupport;
 using Vmomi;
 using EvteTo.CustomControls;
 using VpxClientCommon;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using VpxClient.Common.VMRC;
 using VirtualInfrastructure.Utils;
-using VMClientCtlr = VpxClient.Common.Controller.VMClientCtlr;
 using VirtualInfrastructure;
 using VpxClient.Common;
-using VpxClient.Common.Interface;
-using VpxClientCommon.Inventory;
-using VpxClientCommon.Permission;
-using VpxClientCommon.Provision;
-using VpxClientCommon.WizardFramework;
 using Helper = VpxClient.Common.Util.Helper;
 
 public class StatusTaskList : ListViewData
@@ -653,10 +645,10 @@ public class StatusTaskList : ListViewData
 	{
 		get
 		{
-			if (ManagedOwnerType == Inventory.Types.VirtualCenter
-					|| ManagedOwnerType == Inventory.Types.Permission
+			if (ManagedOwnerType == Inventory.Types.DatacenterFolder
+					|| ManagedOwnerType == Inventory.Types.ComputeResourceFolder
 					|| ManagedOwnerType == Inventory.Types.Datacenter
-					|| ManagedOwnerType == Inventory.Types.Folder)
+					|| ManagedOwnerType == Inventory.Types.VirtualMachineFolder)
 				return true;
 			return base.CanFilterHierarchy;
 		}

@@ -5,13 +5,12 @@ namespace VpxClient
    using System.ComponentModel;
    using System.Windows.Forms;
 
-   using VpxClient.Widgets;
    using VpxClient.Common;
    using EvteTo.CustomControls;
+   using ColumnStyle = EvteTo.CustomControls.ColumnStyle;
+   using LinkBehavior = EvteTo.CustomControls.LinkBehavior;
    using VpxClientCommon;
-   using VpxClientCommon.LogPanel;
    using VpxClientCommon.Util;
-   using VirtualInfrastructure.Data;
    using VpxClient.Common.Localization;
 
    /// <summary>

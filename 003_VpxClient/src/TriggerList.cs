@@ -6,14 +6,15 @@ using VpxClientCommon.Util ;
 using VpxClientCommon ;
 using VpxClient ;
 using VpxClient.Common.Util ;
+using Helper = VpxClient.Common.Util.Helper;
 using VpxClient.Common.Localization;
 using VpxClient.Alarm ;
-using VirtualInfrastructure.SoapAdapter;
 using VirtualInfrastructure.Utils;
 using Vmomi.Alarm;
 
 using EvteTo.CustomControls;
 using EvteTo.CustomControls.Util;
+using ColumnStyle = EvteTo.CustomControls.ColumnStyle;
 
 namespace VpxClient {
     public class TriggerList : ListViewData {

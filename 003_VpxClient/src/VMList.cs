@@ -13,6 +13,7 @@ using VpxClientCommon;
 using VpxClientCommon.Util;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 using PropertyPath = VirtualInfrastructure.PropertyPath;
 using VmCmd = VpxClient.Common.UiCommands.VirtualMachine;

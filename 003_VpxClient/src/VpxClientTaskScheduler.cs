@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 
 using EvteTo.CustomControls;
+using VirtualInfrastructure.Utils;
 using VpxClientCommon;
 
 using Vmomi.Scheduler;

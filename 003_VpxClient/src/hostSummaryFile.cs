@@ -9,6 +9,7 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient
 {

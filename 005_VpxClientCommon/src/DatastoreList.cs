@@ -7,8 +7,9 @@ namespace VpxClientCommon
 
    using Vmomi;
    using VmomiSupport;
-   using VMware.CustomControls;
+   using EvteTo.CustomControls;
    using VirtualInfrastructure;
+   using VirtualInfrastructure.Utils;
    using VpxClientCommon.Util;
 
    /// <summary>
@@ -688,7 +689,7 @@ namespace VpxClientCommon
             }
             else
             {
-               Vmomi.Datastore ds = (Vmomi.Datastore)((VMware.CustomControls.ItemInfo)item.Tag).Tag;
+               Vmomi.Datastore ds = (Vmomi.Datastore)((EvteTo.CustomControls.ItemInfo)item.Tag).Tag;
 
                ds.Rename(text);
             }

@@ -237,7 +237,24 @@ namespace EvteTo.CustomControls
          return count > 0 ? count : 1;
       }
 
+      private readonly Dictionary<Bitmap, Image[]> mFrames = new Dictionary<Bitmap, Image[]>();
+
       private Image Frame(Bitmap strip, int count, int index)
+      {
+         Image[] frames;
+         if (!mFrames.TryGetValue(strip, out frames) || frames.Length != count)
+         {
+            frames = new Image[count];
+            mFrames[strip] = frames;
+         }
+         if (frames[index] == null)
+         {
+            frames[index] = CutFrame(strip, count, index);
+         }
+         return frames[index];
+      }
+
+      private Image CutFrame(Bitmap strip, int count, int index)
       {
          int w = strip.Width / count;
          if (w <= 0)

@@ -74,7 +74,7 @@ namespace EvteTo.CustomControls
       Indeterminate = 4,
    }
    /// <summary>How the cells of a column are drawn and compared; values combine.</summary>
-   [Flags]
+   [System.Flags]
    public enum ColumnStyle : long
    {
       Default = 0,
@@ -164,7 +164,6 @@ namespace EvteTo.CustomControls
       Standard = 29,
       System = 30,
       VISTA = 31,
-      VMware = 32,
       VisualStudio2002 = 33,
       Windows = 34,
       WindowsXp = 35,
@@ -243,7 +242,6 @@ namespace EvteTo.CustomControls
       Datastores = 21,
       Dummy = 22,
       EVENTS = 23,
-      EsxVms = 24,
       Event = 25,
       EventListView = 26,
       EventView = 27,

@@ -6,21 +6,65 @@ using System.Collections.Generic;
 
 namespace VirtualInfrastructure
 {
-   /// <summary>An array the server hands back; callers read its length through this.</summary>
-   public interface ArrayObject
+   /// <summary>
+   /// An array the server hands back, of any item type: callers read its length and walk its
+   /// items through this. Every typed array (DataArray) is one.
+   /// </summary>
+   public abstract partial class ArrayObject : System.Collections.IEnumerable
    {
-      int Count { get; }
+      public int Count { get { return ItemCount(); } }
+
+      protected abstract int ItemCount();
+
+      protected abstract System.Collections.IEnumerator Items();
+
+      System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return Items(); }
+
+      public static bool IsNullOrEmpty(ArrayObject array)
+      {
+         return array == null || array.Count == 0;
+      }
+
+      /// <summary>
+      /// A typed array holding the items of the list: the array type of the first item's type
+      /// (such as TaskInfoArray for TaskInfo items), or the plain DataArray of that type.
+      /// </summary>
+      public static ArrayObject CreateInstance(System.Collections.IList list)
+      {
+         Type itemType = list.Count > 0 && list[0] != null ? list[0].GetType() : typeof(object);
+         Type plain = typeof(DataArray<>).MakeGenericType(itemType);
+         Type arrayType = plain;
+         foreach (Type t in itemType.Assembly.GetTypes())
+         {
+            if (t.BaseType == plain)
+            {
+               arrayType = t;
+               break;
+            }
+         }
+         ArrayObject array = (ArrayObject)Activator.CreateInstance(arrayType);
+         System.Reflection.MethodInfo append = arrayType.GetMethod("Append");
+         foreach (object item in list)
+         {
+            append.Invoke(array, new object[] { item });
+         }
+         return array;
+      }
    }
 
    /// <summary>An array of strings, such as privilege ids or session keys.</summary>
-   public partial class StringArray : DataArray<string>, ArrayObject
+   public partial class StringArray : DataArray<string>
    {
       public StringArray() { }
       public StringArray(IEnumerable<string> items) : base(items) { }
    }
 
-   public partial class DataArray<T>
+   public partial class DataArray<T> : ArrayObject
    {
+      protected override int ItemCount() { return Count; }
+
+      protected override System.Collections.IEnumerator Items() { return GetEnumerator(); }
+
       /// <summary>A new array of the same type holding the same items.</summary>
       public DataArray<T> ValueClone()
       {

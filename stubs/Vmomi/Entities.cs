@@ -172,7 +172,7 @@ namespace Vmomi
    {
       public Datastore(IManagedObjectHost host, string id) : base(host, "Datastore", id) { }
 
-      public DatastoreSummary GetSummary() { return (DatastoreSummary)GetProperty("summary"); }
+      public Summary GetSummary() { return (Summary)GetProperty("summary"); }
    }
 
    public partial class DatastoreSummary : DataObject

@@ -80,7 +80,7 @@ namespace Vmomi.Core
 
       public partial class Change : DataObject
       {
-         public enum Op { add, remove, assign, indirectRemove }
+         public enum Op { add, remove, assign, indirectRemove, Add = add, Remove = remove, Assign = assign, IndirectRemove = indirectRemove, REMOVE = remove }
 
          public PropertyPath Name { get; set; }
          public Op Op_ { get; set; }
@@ -93,7 +93,7 @@ namespace Vmomi.Core
 
       public partial class ObjectUpdate : DataObject
       {
-         public enum Kind { modify, enter, leave }
+         public enum Kind { modify, enter, leave, Modify = modify, Enter = enter, Leave = leave }
 
          public ObjectUpdate() { ChangeSet = new ChangeArray(); }
          public Kind Kind_ { get; set; }

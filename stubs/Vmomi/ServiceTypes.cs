@@ -109,7 +109,7 @@ namespace Vmomi
 
    public partial class TaskInfo : DataObject
    {
-      public enum State { queued, running, success, error }
+      public enum State { queued, running, success, error, Running = running, Success = success, Error = error }
 
       public string Key { get; set; }
       public Task Task { get; set; }
@@ -122,7 +122,7 @@ namespace Vmomi
       public Exception Error { get; set; }
       public DateTime QueueTime { get; set; }
       public DateTime StartTime { get; set; }
-      public DateTime CompleteTime { get; set; }
+      public DateTime? CompleteTime { get; set; }
    }
 
    public partial class TaskDescription : DataObject

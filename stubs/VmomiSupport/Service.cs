@@ -9,7 +9,7 @@ using VirtualInfrastructure;
 using VirtualInfrastructure.Exceptions;
 using VirtualInfrastructure.Utils;
 
-namespace VmomiSupport
+namespace VirtualInfrastructure
 {
    /// <summary>The user name and password a login is made with.</summary>
    public partial class LoginSpec
@@ -23,6 +23,17 @@ namespace VmomiSupport
       public string UserName { get; private set; }
       public string Password { get; private set; }
    }
+
+   public partial class ConnectionErrorArgs : ErrorArgs
+   {
+      public ConnectionErrorArgs(Exception error) : base(error) { }
+   }
+
+   public delegate void ConnectionErrorHandler(ConnectionErrorArgs args);
+}
+
+namespace VmomiSupport
+{
 
    public partial class ConnectionInfo
    {
@@ -64,6 +75,7 @@ namespace VmomiSupport
       public event ErrorHandler SessionInvalid;
       public event ErrorHandler UnhandledCallbackError;
       public event ErrorHandler InternalError;
+      public event ConnectionErrorHandler ConnectionRestored;
 
       public string ServiceName { get; private set; }
       public Diagnostics VIDebug { get { return Diagnostics.Unknown; } }
@@ -100,8 +112,16 @@ namespace VmomiSupport
          Inventory = new InventoryData(this);
       }
 
-      /// <summary>The managed object of the given type and id, or null.</summary>
-      public ManagedObject ManagedObjectIdentifiedBy(string typeName, string id)
+      /// <summary>
+      /// The managed objects by server-unique id ("Type:id") or by type and id; null for an
+      /// object the server does not hold.
+      /// </summary>
+      public ManagedObjectIndex ManagedObjectIdentifiedBy
+      {
+         get { return new ManagedObjectIndex(this); }
+      }
+
+      internal ManagedObject FindObject(string typeName, string id)
       {
          return mServer == null ? null : mServer.Find(typeName, id);
       }
@@ -144,6 +164,7 @@ namespace VmomiSupport
 
       void IManagedObjectHost.PropertyChanged(ManagedObject mo, string name)
       {
+         if (mServer != null) mServer.PropertyChanged(mo, name);
          if (UpdatesManager != null) UpdatesManager.PropertyChanged(mo, name);
          if (Inventory != null) Inventory.PropertyChanged(mo, name);
       }
@@ -153,6 +174,7 @@ namespace VmomiSupport
       {
          object result = null;
          Exception error = null;
+         VirtualInfrastructure.Events.ServerRequest.Request request = VirtualInfrastructure.Events.ServerRequest.Begin(method.ToString());
          try
          {
             result = call();
@@ -161,6 +183,7 @@ namespace VmomiSupport
          {
             error = ex;
          }
+         VirtualInfrastructure.Events.ServerRequest.End(request);
          if (handler != null)
          {
             MethodInvocation mi = new MethodInvocation(target, method, result, error);
@@ -173,6 +196,7 @@ namespace VmomiSupport
       {
          object result = null;
          Exception error = null;
+         VirtualInfrastructure.Events.ServerRequest.Request request = VirtualInfrastructure.Events.ServerRequest.Begin("PropertyCollector.RetrieveProperties " + path);
          try
          {
             result = read();
@@ -181,6 +205,7 @@ namespace VmomiSupport
          {
             error = ex;
          }
+         VirtualInfrastructure.Events.ServerRequest.End(request);
          if (handler != null)
          {
             PropertyInvocation pi = new PropertyInvocation(target, path, result, error);

@@ -61,6 +61,7 @@ namespace VmomiSupport
          session.FullName = (string)mSettings.Attribute("fullName");
          session.LoginTime = DateTime.Now;
          Content.SessionManager.SetProperty("currentSession", session);
+         AddSession(session);
          return session;
       }
 
@@ -112,8 +113,16 @@ namespace VmomiSupport
          InternalContent = new InternalServiceInstanceContent();
          InternalContent.LegacyTemplateManager = Add(new LegacyTemplateManager(mService, "LegacyTemplateManager"));
 
+         LoadPerfCounters(data.Element("perfCounters"));
          RootFolder = (Folder)LoadEntity(data.Element("folder"), null);
          Content.RootFolder = RootFolder;
+         LoadAdministration(data);
+         LoadSummaries(data);
+         LoadStorage(data);
+         LoadSettings(data);
+         LoadHistory(data);
+         LoadCommands(data);
+         LoadHostConfig(data);
       }
 
       private static string[] Ids(XElement e, string name)
@@ -228,7 +237,7 @@ namespace VmomiSupport
          }
          else if (entity is Datastore)
          {
-            DatastoreSummary summary = new DatastoreSummary();
+            DatastoreSummary summary = new Datastore.Summary();
             summary.Name = entity.GetName();
             summary.Capacity = (long)e.Attribute("capacity") * 1024 * 1024;
             summary.FreeSpace = (long)e.Attribute("free") * 1024 * 1024;
@@ -311,6 +320,7 @@ namespace VmomiSupport
          info.QueueTime = info.StartTime = DateTime.Now;
          task.SetProperty("info", info);
          Content.TaskManager.AddRecentTask(task);
+         TaskStarted(task);
 
          TaskInfo done = (TaskInfo)info.Clone();
          try
@@ -325,6 +335,7 @@ namespace VmomiSupport
          }
          done.CompleteTime = DateTime.Now;
          task.SetProperty("info", done);
+         TaskCompleted(task);
          if (done.Error != null)
          {
             throw done.Error;

@@ -38,7 +38,7 @@ namespace VmomiSupport
          mService = service;
       }
 
-      public event ErrorHandler OnUpdateRetrievalError;
+      public event Action<Exception> OnUpdateRetrievalError;
 
       /// <summary>
       /// Makes a filter: the handler hears the current values at once, then every change.
@@ -214,11 +214,6 @@ namespace VmomiSupport
                mService.Post(delegate { handler(fua); });
             }
          }
-      }
-
-      internal void RaiseRetrievalError(Exception error)
-      {
-         if (OnUpdateRetrievalError != null) OnUpdateRetrievalError(new ErrorArgs(error));
       }
    }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClientCommon;
 using VpxClientCommon.WizardFramework;
 
@@ -732,43 +732,43 @@ public class NWzSelectFolder : TocWzPage
          new System.ComponentModel.ComponentResourceManager(typeof(NWzSelectFolder));
       this.mFolders = new VpxClientCommon.NavView();
       this.lblFolder = new System.Windows.Forms.Label();
-      this.staticInvalidEntity = new VMware.CustomControls.LabelEx();
+      this.staticInvalidEntity = new EvteTo.CustomControls.LabelEx();
       this.SuspendLayout();
       // 
       // mFolders
       // 
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).Active = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).Active = false;
       resources.ApplyResources(this.mFolders, "mFolders");
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).AutoArrangeButtons = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).AutoArrangeButtons = false;
       this.mFolders.BackColor = System.Drawing.SystemColors.Control;
       this.mFolders.Behavior = VpxClientCommon.NavView.Options.NONE;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).BorderColor = System.Drawing.SystemColors.ControlDark;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).BottomSeparator = false;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).ButtonsStartPosition = new System.Drawing.Point(4, 6);
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.NONE;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).CanHideToolbar = true;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).CanShowButtonsTextOptions = true;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).BorderColor = System.Drawing.SystemColors.ControlDark;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).BottomSeparator = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).ButtonsStartPosition = new System.Drawing.Point(4, 6);
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.NONE;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).CanHideToolbar = true;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).CanShowButtonsTextOptions = true;
       this.mFolders.CanShowVMs = true;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).ControlIndex = 0;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).DockPaddingExtend = 6;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).GapBetweenButtons = 4;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).HasBorder = false;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).InsertControl = false;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).LeftSeparator = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).ControlIndex = 0;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).DockPaddingExtend = 6;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).GapBetweenButtons = 4;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).HasBorder = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).InsertControl = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).LeftSeparator = false;
       this.mFolders.Name = "mFolders";
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).RightSeparator = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).RightSeparator = false;
       this.mFolders.SelectedObject = null;
       this.mFolders.SelectionOnlyMode = true;
       this.mFolders.Service = null;
       this.mFolders.ShowDomainSelector = false;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).SlidingBtnText = "";
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).StyleEx = ((long)(0));
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).TabStyleButtons = false;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).ToolbarProp = "";
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).TopSeparator = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).SlidingBtnText = "";
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).StyleEx = ((long)(0));
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).TabStyleButtons = false;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).ToolbarProp = "";
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).TopSeparator = false;
       this.mFolders.TreeStyle = VpxClientCommon.NavView.TreeStyles.EXPANDABLE;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).ViewID = VMware.CustomControls.ViewID.NONE;
-      ((VMware.CustomControls.ViewEx)(this.mFolders)).ViewType = VMware.CustomControls.ViewType.NONE;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).ViewID = EvteTo.CustomControls.ViewID.NONE;
+      ((EvteTo.CustomControls.ViewEx)(this.mFolders)).ViewType = EvteTo.CustomControls.ViewType.NONE;
       // 
       // lblFolder
       // 

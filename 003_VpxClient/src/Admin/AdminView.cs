@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using VirtualInfrastructure;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Toolbars;
 using VmomiSupport;
 
@@ -13,7 +13,7 @@ namespace VpxClient.Admin
   /// Admin screen holding a hideable toolbar and an AdminPropView. Filtering, rename, remove,
   /// selection and sizing calls go straight to the prop view.
   /// </summary>
-  public class AdminView : VMware.CustomControls.ViewEx
+  public class AdminView : EvteTo.CustomControls.ViewEx
   {
     private AdminPropView m_propView;
     private AdminToolbarContainer m_toolbarContainer;
@@ -49,7 +49,7 @@ namespace VpxClient.Admin
       this.m_toolbarContainer.BorderStyle = System.Windows.Forms.BorderStyle.None;
       this.m_toolbarContainer.BottomSeparator = true;
       this.m_toolbarContainer.ButtonsStartPosition = new System.Drawing.Point(4, 2);
-      this.m_toolbarContainer.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.CurrentTextOption;
+      this.m_toolbarContainer.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.CurrentTextOption;
       this.m_toolbarContainer.CanHideToolbar = true;
       this.m_toolbarContainer.CanShowButtonsTextOptions = true;
       this.m_toolbarContainer.ControlIndex = 0;
@@ -72,8 +72,8 @@ namespace VpxClient.Admin
       this.m_toolbarContainer.TabIndex = ((int)(resources.GetObject("m_toolbarContainer.TabIndex")));
       this.m_toolbarContainer.TabStyleButtons = false;
       this.m_toolbarContainer.TopSeparator = false;
-      this.m_toolbarContainer.ViewID = VMware.CustomControls.ViewID.NA;
-      this.m_toolbarContainer.ViewType = VMware.CustomControls.ViewType.StaticControl;
+      this.m_toolbarContainer.ViewID = EvteTo.CustomControls.ViewID.NA;
+      this.m_toolbarContainer.ViewType = EvteTo.CustomControls.ViewType.StaticControl;
       this.m_toolbarContainer.Visible = ((bool)(resources.GetObject("m_toolbarContainer.Visible")));
       // 
       // AdminView
@@ -93,9 +93,9 @@ namespace VpxClient.Admin
       this.Name = "AdminView";
       this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
       this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-      base.ViewID = VMware.CustomControls.ViewID.Admin;
+      base.ViewID = EvteTo.CustomControls.ViewID.Admin;
       base.Views.Add(this.m_toolbarContainer);
-      base.ViewType = VMware.CustomControls.ViewType.Admin;
+      base.ViewType = EvteTo.CustomControls.ViewType.Admin;
       this.ResumeLayout(false);
     }
     #endregion
@@ -107,7 +107,7 @@ namespace VpxClient.Admin
       m_toolbarContainer.Init(null, this, 0);
 
       m_propView = new AdminPropView(this);
-      m_propView.ViewID = VMware.CustomControls.ViewID.AdminPropView;
+      m_propView.ViewID = EvteTo.CustomControls.ViewID.AdminPropView;
       m_propView.ViewType = ViewType.TableView;
       m_propView.Init(main, this, 513);
       m_propView.SetToolbar(m_toolbarContainer);
@@ -184,7 +184,7 @@ namespace VpxClient.Admin
       get { return m_propView; }
     }
    
-    public override void SetHitTestSizing(VMware.CustomControls.Win32.HitTestSizing hitTest)
+    public override void SetHitTestSizing(EvteTo.CustomControls.Win32.HitTestSizing hitTest)
     {
       m_propView.SetHitTestSizing(hitTest);
     }

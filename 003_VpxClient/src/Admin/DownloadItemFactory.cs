@@ -2,13 +2,10 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Net;
-using Vmomi = VimApi;
-using VmomiSupport = VimApi.Vmodl.VmomiSupport;
 using VirtualInfrastructure;
 using System.Windows.Forms;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Common.Services;
 using VpxClient.Common.Util;
 
 namespace VpxClient.Admin

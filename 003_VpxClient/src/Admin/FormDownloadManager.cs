@@ -9,8 +9,7 @@ using EvteTo.CustomControls;
 
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using VpxClient.Common.ViewManager;
-using VpxClient.Transaction;
+using Help = VpxClient.Common.Util.Help;
 
 namespace VpxClient.Admin
 {

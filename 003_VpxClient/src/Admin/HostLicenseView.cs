@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using VimApi = Vmomi;
 
 using VirtualInfrastructure;
 using Vmomi;
@@ -22,7 +21,7 @@ namespace VpxClient.Admin
       private System.Windows.Forms.LinkLabel mHostConfigLinkLabel;
       private VpxClient.HostConfig.LicenseFeatureList mLicenseFeaturesList;
       private System.Windows.Forms.Label staticHostEdition;
-      private VMware.CustomControls.LabelEx mHostEdition;
+      private EvteTo.CustomControls.LabelEx mHostEdition;
       private System.Windows.Forms.Panel mHostViewContainer;
       private HostView mHostView;
       private VpxClient.HostConfig.LicenseFeatureList mImplicitFeatureList;
@@ -54,7 +53,7 @@ namespace VpxClient.Admin
          mHostView.List.EnableContextMenu = false;
          mHostView.List.SavePropWhenModified = false;
          (mHostView.List as ListView).SelectedIndexChanged += new System.EventHandler(OnSelectedIndexChanged);
-         VMware.CustomControls.ColumnHeaderCollection filterColumns = new VMware.CustomControls.ColumnHeaderCollection();
+         EvteTo.CustomControls.ColumnHeaderCollection filterColumns = new EvteTo.CustomControls.ColumnHeaderCollection();
          filterColumns.Add(mHostView.ColumnDescription);
          filterColumns.Add(mHostView.ColumnState);
          mHostView.List.DefaultFilterColumns = filterColumns;
@@ -178,13 +177,13 @@ namespace VpxClient.Admin
 
       private void InitializeComponent()
       {
-         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(HostLicenseView));
+         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HostLicenseView));
          this.staticHostEdition = new System.Windows.Forms.Label();
-         this.mHostEdition = new VMware.CustomControls.LabelEx();
+         this.mHostEdition = new EvteTo.CustomControls.LabelEx();
          this.mHostConfigLinkLabel = new System.Windows.Forms.LinkLabel();
          this.mLicenseFeaturesList = new VpxClient.HostConfig.LicenseFeatureList();
          this.mHostViewContainer = new System.Windows.Forms.Panel();
-         this.mHostView = new VpxClient.Admin.HostView();
+         this.mHostView = new VpxClient.HostView();
          this.mImplicitFeatureList = new VpxClient.HostConfig.LicenseFeatureList();
          this.panelEdition = new System.Windows.Forms.Panel();
          this.mHostViewContainer.SuspendLayout();
@@ -234,7 +233,7 @@ namespace VpxClient.Admin
          this.mHostView.BorderStyle = System.Windows.Forms.BorderStyle.None;
          this.mHostView.BottomSeparator = false;
          this.mHostView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-         this.mHostView.ButtonTextOptions = default(VMware.CustomControls.ButtonTextOptions);
+         this.mHostView.ButtonTextOptions = default(EvteTo.CustomControls.ButtonTextOptions);
          this.mHostView.CanHideToolbar = true;
          this.mHostView.CanShowButtonsTextOptions = true;
          this.mHostView.ControlIndex = 0;
@@ -251,8 +250,8 @@ namespace VpxClient.Admin
          this.mHostView.StyleEx = ((long)(0));
          this.mHostView.TabStyleButtons = false;
          this.mHostView.TopSeparator = false;
-         this.mHostView.ViewID = VMware.CustomControls.ViewID.Hosts;
-         this.mHostView.ViewType = VMware.CustomControls.ViewType.Normal;
+         this.mHostView.ViewID = EvteTo.CustomControls.ViewID.Hosts;
+         this.mHostView.ViewType = EvteTo.CustomControls.ViewType.Normal;
          // 
          // mImplicitFeatureList
          // 
@@ -294,10 +293,10 @@ namespace VpxClient.Admin
             {
                // Only the first selected row is used; multi-select is turned off in the
                // constructor.
-               VimApi.HostSystem host = (VimApi.HostSystem)((VMware.CustomControls.ItemInfo)mHostView.List.SelectedItems[0].Tag).Tag;
+               Vmomi.HostSystem host = (Vmomi.HostSystem)((EvteTo.CustomControls.ItemInfo)mHostView.List.SelectedItems[0].Tag).Tag;
                // Navigation is expected to return the host's configuration view, which is then
                // switched to its licensed features page.
-               VpxClient.HostConfig.HostConfig hostConfigView = (VpxClient.HostConfig.HostConfig)VpxClient.Common.Globals.TheApp.NavigateTo(host, VMware .CustomControls.ViewID.Configuration);
+               VpxClient.HostConfig.HostConfig hostConfigView = (VpxClient.HostConfig.HostConfig)VpxClient.Common.Globals.TheApp.NavigateTo(host, EvteTo.CustomControls.ViewID.Configuration);
                hostConfigView.SwitchSoftwareLink(VpxClient.HostConfig.HostConfig.SoftwareConfigPage.LicensedFeatures);
             }
          }
@@ -330,7 +329,7 @@ namespace VpxClient.Admin
              if (mHostView.List.SelectedItems.Count > 0)
              {
                  // There is no license feature information if the server is disconnected or of version < 2.5
-                 mSelectedHost = (HostSystem)((VMware.CustomControls.ItemInfo)mHostView.List.SelectedItems[0].Tag).Tag;
+                 mSelectedHost = (HostSystem)((EvteTo.CustomControls.ItemInfo)mHostView.List.SelectedItems[0].Tag).Tag;
                  // The row's tag holds an ItemInfo whose own tag is the host; the inventory node
                  // gives its connection state and legacy flag without a server round trip.
                  VmomiSupport.HostSystemNode hsn = (VmomiSupport.HostSystemNode)((VmomiSupport.BaseService)VpxClient.Common.Globals.Vmomi.Service).Inventory.GetNode(mSelectedHost);
@@ -376,7 +375,7 @@ namespace VpxClient.Admin
          {
              // NotSupported faults are swallowed so hosts that cannot report features leave the
              // view quietly instead of raising a dialog.
-             if (!(e is VimApi.Fault.NotSupported))
+             if (!(e is Vmomi.Fault.NotSupported))
                 VpxClientCommon.Util.Dialogs.ShowException(e);
          }
       }

@@ -4,10 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VmomiSupport;
-using Vmomi = VirtualInfrastructure.Vmomi;
 
 using VpxClientCommon;
 using VpxClient.Common;
+using Localization = VpxClient.Common.Localization;
+using Util = VpxClientCommon.Util;
+using Log = VirtualInfrastructure.Utils.Log;
 
 namespace VpxClient.Admin
 {
@@ -103,7 +105,7 @@ namespace VpxClient.Admin
 
       public override void DoDefaultContextMenu(Point pt)
       {
-         VMware.CustomControls.ContextMenuEx _menu = new VMware.CustomControls.ContextMenuEx();
+         EvteTo.CustomControls.ContextMenuEx _menu = new EvteTo.CustomControls.ContextMenuEx();
          AddDefaultContextMenu(_menu);
          _menu.Show(this, pt);
       }
@@ -121,37 +123,37 @@ namespace VpxClient.Admin
 
    }
 
-      public class LicenseListControl : ViewData
+      public partial class LicenseListControl : ViewData
       {
          //
          // Don't touch this column, it's positionally
          // significant
          //
-         private VMware.CustomControls.ColumnHeaderEx mFeatureColumn;
+         private EvteTo.CustomControls.ColumnHeaderEx mFeatureColumn;
 
          //
          // Don't touch this column, it's positionally
          // significant
          //
-         private VMware.CustomControls.ColumnHeaderEx mCostColumn;
+         private EvteTo.CustomControls.ColumnHeaderEx mCostColumn;
 
          //
          // Don't touch this column, it's positionally
          // significant
          //
-         private VMware.CustomControls.ColumnHeaderEx mRemainingColumn;
+         private EvteTo.CustomControls.ColumnHeaderEx mRemainingColumn;
       
          //
          // Don't touch this column, it's positionally
          // significant
          //
-         private VMware.CustomControls.ColumnHeaderEx mTotalColumn;
+         private EvteTo.CustomControls.ColumnHeaderEx mTotalColumn;
 
          private System.Windows.Forms.Label staticLicenseSource;
          private System.Windows.Forms.Label mLicenseSource;
          private LicenseList mLicenseList;
          Vmomi.LicenseManager.LicenseSource mLicenseSrc;
-         private VMware.CustomControls.LinkLabelEx mRefreshLink;
+         private EvteTo.CustomControls.LinkLabelEx mRefreshLink;
          private System.ComponentModel.IContainer components;
          private System.Windows.Forms.Label mLicenseEdition;
          private System.Windows.Forms.Label staticLicenseEdition;
@@ -169,13 +171,13 @@ namespace VpxClient.Admin
          this.components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LicenseListControl));
          this.mLicenseList = new VpxClient.Admin.LicenseList();
-         this.mFeatureColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mCostColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mRemainingColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mTotalColumn = new VMware.CustomControls.ColumnHeaderEx();
+         this.mFeatureColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mCostColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mRemainingColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mTotalColumn = new EvteTo.CustomControls.ColumnHeaderEx();
          this.staticLicenseSource = new System.Windows.Forms.Label();
          this.mLicenseSource = new System.Windows.Forms.Label();
-         this.mRefreshLink = new VMware.CustomControls.LinkLabelEx();
+         this.mRefreshLink = new EvteTo.CustomControls.LinkLabelEx();
          this.mLicenseEdition = new System.Windows.Forms.Label();
          this.staticLicenseEdition = new System.Windows.Forms.Label();
          this.SuspendLayout();
@@ -222,7 +224,7 @@ namespace VpxClient.Admin
          this.mLicenseList.FullRowSelect = true;
          this.mLicenseList.HeaderColumnsWidthProp = "";
          this.mLicenseList.HeaderControlHeight = 17;
-         this.mLicenseList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.DotNETStyle;
+         this.mLicenseList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.DotNETStyle;
          this.mLicenseList.InitialExpandState = true;
          this.mLicenseList.InsertItems = false;
          this.mLicenseList.IntegralHeight = false;
@@ -318,7 +320,7 @@ namespace VpxClient.Admin
          this.Controls.Add(this.mLicenseList);
          resources.ApplyResources(this, "$this");
          this.Name = "LicenseListControl";
-         this.ViewType = VMware.CustomControls.ViewType.None;
+         this.ViewType = EvteTo.CustomControls.ViewType.None;
          this.ResumeLayout(false);
 
       }

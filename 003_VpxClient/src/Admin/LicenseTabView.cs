@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using VpxClientCommon;
 using VpxClient.Common;
 
-using Vmomi = VirtualInfrastructure.Vmomi;
 
 namespace VpxClient.Admin
 {
@@ -64,7 +63,7 @@ namespace VpxClient.Admin
          Invalidate();
       }
 
-      public override void OnButtonClicked(VMware.CustomControls.ButtonEx b)
+      public override void OnButtonClicked(EvteTo.CustomControls.ButtonEx b)
       {
          //
          // Default action

@@ -34,6 +34,19 @@ namespace VpxClient.Admin
 
 		#endregion
 
+		#region Constructor
+
+		/// <summary>
+		/// The view refreshes its licence list whenever the admin view it sits in is activated.
+		/// </summary>
+		public LicenseView(AdminView adminView)
+		{
+			InitializeComponent();
+			adminView.OnViewActivated += new SignalRecipient(OnLicenseViewActivated);
+		}
+
+		#endregion
+
 		#region Event Handling
 
 			#region OnLicenseViewActivated

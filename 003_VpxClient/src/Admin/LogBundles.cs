@@ -9,7 +9,6 @@ using VpxClientCommon;
 using VpxClientCommon.Util;
 using VirtualInfrastructure.Utils;
 using VirtualInfrastructure;
-using VpxClient.Common.UICommands.DownloadManagement;
 using Vim25Api = global::Vmomi;
 
 namespace VpxClient.Admin

@@ -3,7 +3,7 @@ namespace VpxClient.Admin
 	using System;
 	using VpxClientCommon.Util;
 	using VpxClient.Common.Localization;
-	using VpxClient.Common.UICommands.SessionManagement;
+	using static VpxClient.Common.UICommands.SessionManagement;
 	using System.Windows.Forms;
 
 	/// <summary>

@@ -2,11 +2,11 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using VirtualInfrastructure;
 using Vmomi;
 using VmomiSupport;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common;
 using VpxClient.Common.UICommands;
 using VpxClient.Common.Util;
@@ -14,6 +14,7 @@ using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
 using VpxClientCommon;
 using Role = Vmomi.AuthorizationManager.Role;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.Admin
 {
@@ -21,7 +22,7 @@ namespace VpxClient.Admin
     public class RolesView: ViewData
     {
         #region Fields
-        private VMware.CustomControls.ViewIDObject viewIDObject1;
+        private EvteTo.CustomControls.ViewIDObject viewIDObject1;
         private RoleListControl mRoleListControl;
         private Splitter splitter1;
         private RoleUsageControl mRoleUsageControl;
@@ -97,7 +98,7 @@ namespace VpxClient.Admin
 
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RolesView));
-            this.viewIDObject1 = new VMware.CustomControls.ViewIDObject();
+            this.viewIDObject1 = new EvteTo.CustomControls.ViewIDObject();
             this.mRoleListControl = new RoleListControl();
             this.splitter1 = new System.Windows.Forms.Splitter();
             this.mRoleUsageControl = new RoleUsageControl();
@@ -105,7 +106,7 @@ namespace VpxClient.Admin
             // 
             // viewIDObject1
             // 
-            this.viewIDObject1.ViewID = ((VMware.CustomControls.ViewID)(0));
+            this.viewIDObject1.ViewID = ((EvteTo.CustomControls.ViewID)(0));
             // 
             // mRoleListControl
             // 
@@ -255,7 +256,7 @@ namespace VpxClient.Admin
     #endregion RolesView
 
     #region RoleUsageControl
-    public class RoleUsageControl: System.Windows.Forms.UserControl
+    public partial class RoleUsageControl: System.Windows.Forms.UserControl
     {
         private TreeViewEx roleUsageTreeView;
         private Role mRole;

@@ -9,10 +9,9 @@ using VpxClient.Common.Util;
 using VpxClient.CommonUtils.Util;
 using VpxClientCommon;
 using VpxClientCommon.Util;
-using VpxClientCommon.NavView;
+using static VpxClientCommon.NavView;
 using VirtualInfrastructure;
 using VmomiSupport;
-using VmomiSupport.Inventory;
 using Vmomi;
 
 namespace VpxClient.Admin
@@ -41,8 +40,8 @@ namespace VpxClient.Admin
       private System.Windows.Forms.Label mDiagnosticDataLabel;
       private System.Windows.Forms.Label mSaveInstructionsLabel;
       private VpxClient.Maps.CheckboxNavView mCheckboxNavView;
-      private VMware.CustomControls.ButtonEx buttonEx1;
-      private VMware.CustomControls.PanelEx mContainerPanel;
+      private EvteTo.CustomControls.ButtonEx buttonEx1;
+      private EvteTo.CustomControls.PanelEx mContainerPanel;
       private System.Windows.Forms.Button mHelpButton;
       /// <summary>
       /// Required designer variable.
@@ -108,8 +107,8 @@ namespace VpxClient.Admin
           this.mDataSelectGroupBox = new System.Windows.Forms.GroupBox();
           this.mDiagnosticDataLabel = new System.Windows.Forms.Label();
           this.mCheckboxNavView = new VpxClient.Maps.CheckboxNavView();
-          this.buttonEx1 = new VMware.CustomControls.ButtonEx();
-          this.mContainerPanel = new VMware.CustomControls.PanelEx();
+          this.buttonEx1 = new EvteTo.CustomControls.ButtonEx();
+          this.mContainerPanel = new EvteTo.CustomControls.PanelEx();
           this.mHelpButton = new System.Windows.Forms.Button();
           this.outputLocationGroupBox.SuspendLayout();
           this.mDataSelectGroupBox.SuspendLayout();
@@ -190,7 +189,7 @@ namespace VpxClient.Admin
           this.mCheckboxNavView.BottomSeparator = false;
           this.mCheckboxNavView.Buttons.Add(this.buttonEx1);
           this.mCheckboxNavView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-          this.mCheckboxNavView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.OptionsOff;
+          this.mCheckboxNavView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.OptionsOff;
           this.mCheckboxNavView.CanHideToolbar = true;
           this.mCheckboxNavView.CanShowButtonsTextOptions = true;
           this.mCheckboxNavView.CanShowVMs = true;
@@ -216,8 +215,8 @@ namespace VpxClient.Admin
           this.mCheckboxNavView.TopSeparator = false;
           this.mCheckboxNavView.TreeFilter = VpxClientCommon.NavView.TreeFilters.Hidden | VpxClientCommon.NavView.TreeFilters.Networks | VpxClientCommon.NavView.TreeFilters.VMs | VpxClientCommon.NavView.TreeFilters.CanUnitTestInfo | VpxClientCommon.NavView.TreeFilters.CanUnitTestVIPlugins | VpxClientCommon.NavView.TreeFilters.UseClusterProviders;
           this.mCheckboxNavView.TreeStyle = VpxClientCommon.NavView.TreeStyles.CheckBoxesEx;
-          this.mCheckboxNavView.ViewID = VMware.CustomControls.ViewID.VIEW_MAPS;
-          this.mCheckboxNavView.ViewType = VMware.CustomControls.ViewType.API_VIEW;
+          this.mCheckboxNavView.ViewID = EvteTo.CustomControls.ViewID.VIEW_MAPS;
+          this.mCheckboxNavView.ViewType = EvteTo.CustomControls.ViewType.API_VIEW;
           // 
           // buttonEx1
           // 
@@ -226,7 +225,7 @@ namespace VpxClient.Admin
           this.buttonEx1.AutoArrange = true;
           this.buttonEx1.BackgroundImageEx = null;
           this.buttonEx1.BorderColor = System.Drawing.SystemColors.ControlDark;
-          this.buttonEx1.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.OptionsOff;
+          this.buttonEx1.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.OptionsOff;
           this.buttonEx1.DownArrowImage = null;
           this.buttonEx1.DownStateColor = System.Drawing.Color.White;
           this.buttonEx1.DropDownHitTestAll = false;
@@ -245,9 +244,9 @@ namespace VpxClient.Admin
           resources.ApplyResources(this.buttonEx1, "buttonEx1");
           this.buttonEx1.Name = "buttonEx1";
           this.buttonEx1.NormalStateColor = System.Drawing.SystemColors.ControlDark;
-          this.buttonEx1.RgnStyle = VMware.CustomControls.ButtonRgnStyle.RGN_RECTANGLE;
-          this.buttonEx1.State = VMware.CustomControls.ButtonState.STATE_RELEASED;
-          this.buttonEx1.Style = VMware.CustomControls.ButtonStyle.ALL_FILLED;
+          this.buttonEx1.RgnStyle = EvteTo.CustomControls.ButtonRgnStyle.RGN_RECTANGLE;
+          this.buttonEx1.State = EvteTo.CustomControls.ButtonState.STATE_RELEASED;
+          this.buttonEx1.Style = EvteTo.CustomControls.ButtonStyle.ALL_FILLED;
           this.buttonEx1.StyleEx = ((long)(0));
           this.buttonEx1.TabStyleButton = false;
           this.buttonEx1.TextDisableStateColor = System.Drawing.SystemColors.GrayText;
@@ -313,7 +312,7 @@ namespace VpxClient.Admin
          // Clear the check on the root node if it starts out checked.
          TreeNode rootNode = mCheckboxNavView.NavTree.Nodes[0];
          // Assumes Initialize has left at least one root node in the tree.
-         if ( mCheckboxNavView.NavTree.GetCheckBoxStateEx( rootNode ) == VMware.CustomControls.TreeViewEx.CheckBoxStateEx.CheckedEx )
+         if ( mCheckboxNavView.NavTree.GetCheckBoxStateEx( rootNode ) == EvteTo.CustomControls.TreeViewEx.CheckBoxStateEx.CheckedEx )
          {
             mCheckboxNavView.NavTree.SetNodeCheckedState( rootNode, false );
          }

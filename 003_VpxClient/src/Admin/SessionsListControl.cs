@@ -7,17 +7,16 @@ using System.Windows.Forms;
 
 using VpxClient.Common.Util.Formatting;
 using VirtualInfrastructure;
-using VMware.CustomControls;
-using VpxClient.FormWrappers;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Admin {
    public class SessionsListControl : UserControl {
       static TimeSpanFormatter gTimeSpanFormatter = new TimeSpanFormatter();
       private SessionsListView listViewEx;
-      private VMware.CustomControls.ColumnHeaderEx userNameColumnHeaderEx;
-      private VMware.CustomControls.ColumnHeaderEx fullNameColumnHeaderEx;
-      private VMware.CustomControls.ColumnHeaderEx onlineTimeColumnHeaderEx;
-      private VMware.CustomControls.ColumnHeaderEx statusColumnHeaderEx;
+      private EvteTo.CustomControls.ColumnHeaderEx userNameColumnHeaderEx;
+      private EvteTo.CustomControls.ColumnHeaderEx fullNameColumnHeaderEx;
+      private EvteTo.CustomControls.ColumnHeaderEx onlineTimeColumnHeaderEx;
+      private EvteTo.CustomControls.ColumnHeaderEx statusColumnHeaderEx;
       private System.Windows.Forms.ContextMenu contextMenu;
       private System.Windows.Forms.MenuItem terminateSessionMenuItem;
       /// <summary>
@@ -57,7 +56,7 @@ namespace VpxClient.Admin {
          // This call is required by the Windows.Forms Designer.
          InitializeComponent();
          this.listViewEx.SizeChanged += new EventHandler(listViewEx_SizeChanged);
-         this.listViewEx.ShowingContextMenu += new VMware.CustomControls.ContextMenuEventHandler(listViewEx_ShowingContextMenu);
+         this.listViewEx.ShowingContextMenu += new EvteTo.CustomControls.ContextMenuEventHandler(listViewEx_ShowingContextMenu);
       }
 
       static SessionsListControl() {
@@ -123,13 +122,13 @@ namespace VpxClient.Admin {
          Vmomi.UserSession session = itemInfo.Session;
 
          item.Text = itemInfo.Session.UserName;
-         VMware.CustomControls.ListViewEx listView = (VMware.CustomControls.ListViewEx) item.ListView;
+         EvteTo.CustomControls.ListViewEx listView = (EvteTo.CustomControls.ListViewEx) item.ListView;
          listView.UpdateTextSubitem(item, 0, itemInfo.Session.UserName);
          listView.UpdateTextSubitem(item, 1, itemInfo.Session.FullName);
          listView.UpdateTextSubitem(item, 2, itemInfo.Session.LoginTime.ToString());
          listView.UpdateTextSubitem(item, 3, itemInfo.SessionStatus);
          // Assumes subitem 3 is the extended subitem created by AddSubItemEx.
-         VMware.CustomControls.ListViewSubItemEx itemEx = (VMware.CustomControls.ListViewSubItemEx) item.SubItems[3];
+         EvteTo.CustomControls.ListViewSubItemEx itemEx = (EvteTo.CustomControls.ListViewSubItemEx) item.SubItems[3];
          itemEx.SortValue = itemInfo.IdleTime;
 
          // The new info replaces the old one so later counts and lookups see the fresh session.
@@ -267,10 +266,10 @@ namespace VpxClient.Admin {
       private void InitializeComponent() {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SessionsListControl));
          this.listViewEx = new SessionsListView();
-         this.userNameColumnHeaderEx = new VMware.CustomControls.ColumnHeaderEx();
-         this.fullNameColumnHeaderEx = new VMware.CustomControls.ColumnHeaderEx();
-         this.onlineTimeColumnHeaderEx = new VMware.CustomControls.ColumnHeaderEx();
-         this.statusColumnHeaderEx = new VMware.CustomControls.ColumnHeaderEx();
+         this.userNameColumnHeaderEx = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.fullNameColumnHeaderEx = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.onlineTimeColumnHeaderEx = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.statusColumnHeaderEx = new EvteTo.CustomControls.ColumnHeaderEx();
          this.contextMenu = new System.Windows.Forms.ContextMenu();
          this.terminateSessionMenuItem = new System.Windows.Forms.MenuItem();
          this.SuspendLayout();
@@ -319,7 +318,7 @@ namespace VpxClient.Admin {
          this.listViewEx.FullRowSelect = true;
          this.listViewEx.HeaderColumnsWidthProp = "";
          this.listViewEx.HeaderControlHeight = 17;
-         this.listViewEx.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.WindowsXp;
+         this.listViewEx.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.WindowsXp;
          this.listViewEx.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("listViewEx.ImeMode")));
          this.listViewEx.InsertItems = false;
          this.listViewEx.IntegralHeight = false;
@@ -354,21 +353,21 @@ namespace VpxClient.Admin {
          this.userNameColumnHeaderEx.ColumnImageCount = 1;
          this.userNameColumnHeaderEx.ColumnImageCountEx = 1;
          this.userNameColumnHeaderEx.ColumnImageEx = null;
-         this.userNameColumnHeaderEx.ColumnStyle = VMware.CustomControls.ColumnStyle.Image | VMware.CustomControls.ColumnStyle.Text;
+         this.userNameColumnHeaderEx.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image | EvteTo.CustomControls.ColumnStyle.Text;
          this.userNameColumnHeaderEx.Custom = false;
          this.userNameColumnHeaderEx.Disabled = false;
          this.userNameColumnHeaderEx.HeaderImage = null;
          this.userNameColumnHeaderEx.Hidden = false;
          this.userNameColumnHeaderEx.ImageOffset = 4;
          this.userNameColumnHeaderEx.IntegralHeight = false;
-         this.userNameColumnHeaderEx.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.userNameColumnHeaderEx.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.userNameColumnHeaderEx.LinkColor = System.Drawing.Color.Blue;
          this.userNameColumnHeaderEx.LinkLabel = false;
          this.userNameColumnHeaderEx.SortOrder = System.Windows.Forms.SortOrder.None;
          this.userNameColumnHeaderEx.Tag = null;
          this.userNameColumnHeaderEx.Text = resources.GetString("userNameColumnHeaderEx.Text");
          this.userNameColumnHeaderEx.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("userNameColumnHeaderEx.TextAlign")));
-         this.userNameColumnHeaderEx.TextBoxType = VMware.CustomControls.TextBoxType.None;
+         this.userNameColumnHeaderEx.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
          this.userNameColumnHeaderEx.TransparentColor = System.Drawing.Color.Empty;
          this.userNameColumnHeaderEx.ValidateValue = false;
          this.userNameColumnHeaderEx.Width = ((int)(resources.GetObject("userNameColumnHeaderEx.Width")));
@@ -386,21 +385,21 @@ namespace VpxClient.Admin {
          this.fullNameColumnHeaderEx.ColumnImageCount = 1;
          this.fullNameColumnHeaderEx.ColumnImageCountEx = 1;
          this.fullNameColumnHeaderEx.ColumnImageEx = null;
-         this.fullNameColumnHeaderEx.ColumnStyle = VMware.CustomControls.ColumnStyle.Image | VMware.CustomControls.ColumnStyle.Text;
+         this.fullNameColumnHeaderEx.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image | EvteTo.CustomControls.ColumnStyle.Text;
          this.fullNameColumnHeaderEx.Custom = false;
          this.fullNameColumnHeaderEx.Disabled = false;
          this.fullNameColumnHeaderEx.HeaderImage = null;
          this.fullNameColumnHeaderEx.Hidden = false;
          this.fullNameColumnHeaderEx.ImageOffset = 4;
          this.fullNameColumnHeaderEx.IntegralHeight = false;
-         this.fullNameColumnHeaderEx.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.fullNameColumnHeaderEx.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.fullNameColumnHeaderEx.LinkColor = System.Drawing.Color.Blue;
          this.fullNameColumnHeaderEx.LinkLabel = false;
          this.fullNameColumnHeaderEx.SortOrder = System.Windows.Forms.SortOrder.None;
          this.fullNameColumnHeaderEx.Tag = null;
          this.fullNameColumnHeaderEx.Text = resources.GetString("fullNameColumnHeaderEx.Text");
          this.fullNameColumnHeaderEx.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("fullNameColumnHeaderEx.TextAlign")));
-         this.fullNameColumnHeaderEx.TextBoxType = VMware.CustomControls.TextBoxType.None;
+         this.fullNameColumnHeaderEx.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
          this.fullNameColumnHeaderEx.TransparentColor = System.Drawing.Color.Empty;
          this.fullNameColumnHeaderEx.ValidateValue = false;
          this.fullNameColumnHeaderEx.Width = ((int)(resources.GetObject("fullNameColumnHeaderEx.Width")));
@@ -418,21 +417,21 @@ namespace VpxClient.Admin {
          this.onlineTimeColumnHeaderEx.ColumnImageCount = 1;
          this.onlineTimeColumnHeaderEx.ColumnImageCountEx = 1;
          this.onlineTimeColumnHeaderEx.ColumnImageEx = null;
-         this.onlineTimeColumnHeaderEx.ColumnStyle = VMware.CustomControls.ColumnStyle.Date;
+         this.onlineTimeColumnHeaderEx.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Date;
          this.onlineTimeColumnHeaderEx.Custom = false;
          this.onlineTimeColumnHeaderEx.Disabled = false;
          this.onlineTimeColumnHeaderEx.HeaderImage = null;
          this.onlineTimeColumnHeaderEx.Hidden = false;
          this.onlineTimeColumnHeaderEx.ImageOffset = 4;
          this.onlineTimeColumnHeaderEx.IntegralHeight = false;
-         this.onlineTimeColumnHeaderEx.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.onlineTimeColumnHeaderEx.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.onlineTimeColumnHeaderEx.LinkColor = System.Drawing.Color.Blue;
          this.onlineTimeColumnHeaderEx.LinkLabel = false;
          this.onlineTimeColumnHeaderEx.SortOrder = System.Windows.Forms.SortOrder.None;
          this.onlineTimeColumnHeaderEx.Tag = null;
          this.onlineTimeColumnHeaderEx.Text = resources.GetString("onlineTimeColumnHeaderEx.Text");
          this.onlineTimeColumnHeaderEx.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("onlineTimeColumnHeaderEx.TextAlign")));
-         this.onlineTimeColumnHeaderEx.TextBoxType = VMware.CustomControls.TextBoxType.None;
+         this.onlineTimeColumnHeaderEx.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
          this.onlineTimeColumnHeaderEx.TransparentColor = System.Drawing.Color.Empty;
          this.onlineTimeColumnHeaderEx.ValidateValue = false;
          this.onlineTimeColumnHeaderEx.Width = ((int)(resources.GetObject("onlineTimeColumnHeaderEx.Width")));
@@ -450,21 +449,21 @@ namespace VpxClient.Admin {
          this.statusColumnHeaderEx.ColumnImageCount = 1;
          this.statusColumnHeaderEx.ColumnImageCountEx = 1;
          this.statusColumnHeaderEx.ColumnImageEx = null;
-         this.statusColumnHeaderEx.ColumnStyle = VMware.CustomControls.ColumnStyle.Image | VMware.CustomControls.ColumnStyle.Text;
+         this.statusColumnHeaderEx.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image | EvteTo.CustomControls.ColumnStyle.Text;
          this.statusColumnHeaderEx.Custom = false;
          this.statusColumnHeaderEx.Disabled = false;
          this.statusColumnHeaderEx.HeaderImage = null;
          this.statusColumnHeaderEx.Hidden = false;
          this.statusColumnHeaderEx.ImageOffset = 4;
          this.statusColumnHeaderEx.IntegralHeight = false;
-         this.statusColumnHeaderEx.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.statusColumnHeaderEx.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.statusColumnHeaderEx.LinkColor = System.Drawing.Color.Blue;
          this.statusColumnHeaderEx.LinkLabel = false;
          this.statusColumnHeaderEx.SortOrder = System.Windows.Forms.SortOrder.None;
          this.statusColumnHeaderEx.Tag = null;
          this.statusColumnHeaderEx.Text = resources.GetString("statusColumnHeaderEx.Text");
          this.statusColumnHeaderEx.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("statusColumnHeaderEx.TextAlign")));
-         this.statusColumnHeaderEx.TextBoxType = VMware.CustomControls.TextBoxType.None;
+         this.statusColumnHeaderEx.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
          this.statusColumnHeaderEx.TransparentColor = System.Drawing.Color.Empty;
          this.statusColumnHeaderEx.ValidateValue = false;
          this.statusColumnHeaderEx.Width = ((int)(resources.GetObject("statusColumnHeaderEx.Width")));
@@ -532,7 +531,7 @@ namespace VpxClient.Admin {
       #endregion
 
       #region Context Menu
-      private void listViewEx_ShowingContextMenu(object sender, VMware.CustomControls.ContextMenuEventArgs e) {
+      private void listViewEx_ShowingContextMenu(object sender, EvteTo.CustomControls.ContextMenuEventArgs e) {
          // No menu when the click is not on an item.
          if (e.Item == null) return;
 

@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using VirtualInfrastructure;
-using VMware.CustomControls;
-using VpxClient.MessageCollectors;
+using EvteTo.CustomControls;
 using VpxClient.Common;
 using VpxClient.Common.UICommands;
-using VpxClient.Common.UI;
-using VpxClient.Common.Exception;
 
 namespace VpxClient.Admin
 {

@@ -6,7 +6,7 @@ using System.Security;
 using System.Windows.Forms;
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using EvteTo.CustomControls;
 using VmomiSupport;
 using VpxClient.Common;
@@ -14,6 +14,8 @@ using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
 using Vmomi;
+using Helper = VpxClient.Common.Util.Helper;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.Admin
 {
@@ -192,7 +194,7 @@ namespace VpxClient.Admin
  **/
 		public void InitPropertyCollector()
 		{
-			VirtualInfrastructure.UpdatesManager mgr;
+			VmomiSupport.UpdatesManager mgr;
 			mgr = Globals.Vmomi.Service.UpdatesManager;
 
 			VirtualInfrastructure.ManagedObject _obj = (VirtualInfrastructure.ManagedObject)Globals.Vmomi.ServiceContent.SessionManager;

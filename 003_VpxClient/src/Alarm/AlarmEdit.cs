@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using VpxClient.TargetView;
 using VpxClient.Common;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 using Vmomi.Alarm;
 using VpxClient.Common.Localization;
 using VirtualInfrastructure;
 using VpxClientCommon.Util;
-using VpxClient.Common.Plugin;
 using Vmomi.Host;
-using Vmomi.ActionType;
 
 using System.Drawing;
 using System.Windows.Forms;
@@ -109,7 +107,7 @@ namespace VpxClient.Alarm
 			this.mTxtName = new System.Windows.Forms.TextBox();
 			this.staticName = new System.Windows.Forms.Label();
 			this.mPageTriggers = new System.Windows.Forms.TabPage();
-			this.mTriggerList = new VpxClient.Alarm.TriggerList();
+			this.mTriggerList = new VpxClient.TriggerList();
 			this.mTriggerTypeColumn = new EvteTo.CustomControls.ColumnHeaderEx();
 			this.mConditionColumn = new EvteTo.CustomControls.ColumnHeaderEx();
 			this.mWarningColumn = new EvteTo.CustomControls.ColumnHeaderEx();
@@ -126,7 +124,7 @@ namespace VpxClient.Alarm
 			this.staticPercent = new System.Windows.Forms.Label();
 			this.mNumTol = new System.Windows.Forms.NumericUpDown();
 			this.mPageActions = new System.Windows.Forms.TabPage();
-			this.mActionList = new VpxClient.Alarm.ActionList();
+			this.mActionList = new VpxClient.ActionList();
 			this.mActionColumn = new EvteTo.CustomControls.ColumnHeaderEx();
 			this.mActionValueColumn = new EvteTo.CustomControls.ColumnHeaderEx();
 			this.mButtonActionAdd = new System.Windows.Forms.Button();

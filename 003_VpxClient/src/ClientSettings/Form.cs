@@ -2,13 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
-using EvteTo.Vise.ViewFramework.Commands;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
-using VpxClient.Common.ViewManager;
 using VpxClient.Common.Controls;
-using VpxClientExtraCommon;
-using VmomiSupport = VirtualInfrastructure.Utils.VmomiSupport;
 using Microsoft.Win32;
 using VpxClient.Common;
 
@@ -507,7 +503,7 @@ namespace VpxClient.ClientSettings
             mDisabledTabsKey.Close();
          }
 
-         Common.Globals globals = Common.Globals.TheApp;
+         Form1 globals = Common.Globals.TheApp;
          // Updates every open property view at once, so the change shows without a restart.
          foreach (VpxClientCommon.PropViewBase pvBase in globals.MainView.InventoryView.PropView.PropViewBases)
          {
@@ -535,7 +531,7 @@ namespace VpxClient.ClientSettings
             mDisabledTabsKey.Close(); // close the mDisabledTabsKey explicitly
          }
 
-         Common.Globals globals = Common.Globals.TheApp;
+         Form1 globals = Common.Globals.TheApp;
          foreach (VpxClientCommon.PropViewBase pvBase in globals.MainView.InventoryView.PropView.PropViewBases)
          {
             pvBase.RemoveTab((ViewID)VpxClientCommon.ViewID.GETTINGSTARTED_TAB);

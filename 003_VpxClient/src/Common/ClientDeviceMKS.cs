@@ -9,8 +9,7 @@ using VmomiSupport;
 
 using VpxClientCommon.Localization;
 using VpxClientCommon.Util;
-using VpxClientCommon.Interfaces;
-using VpxClientCommon.App;
+using VpxClientCommon;
 
 
 using AxQuickMksAxLib;

@@ -5,6 +5,8 @@ using VirtualInfrastructure;
 
 namespace VpxClient.Common
 {
+	using FieldInfo = System.Reflection.FieldInfo;
+
 	internal class DebugUtil
 	{
 		public DebugUtil()

@@ -11,7 +11,7 @@ namespace VpxClient.Common
 	{
 		public static void NotImplemented()
 		{
-			Util.Dialogs.ShowError("NOT IMPLEMENTED", "Ouch");
+			VpxClientCommon.Util.Dialogs.ShowError("NOT IMPLEMENTED", "Ouch");
 		}
 		
 		public static void TakeDebugAction(object sender, KeyEventArgs e)
@@ -42,7 +42,7 @@ namespace VpxClient.Common
 						Vmomi.DatastoreArray datastores = datacenter.GetDatastore();
 						for (int idx=0; idx < datastores.Count; idx++)
 						{
-							Util.Dialogs.ShowError("datastores", datastores[idx].Suid);
+							VpxClientCommon.Util.Dialogs.ShowError("datastores", datastores[idx].Suid);
 						}
 					}
 						break;

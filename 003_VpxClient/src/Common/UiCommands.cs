@@ -7,6 +7,10 @@ using VpxClient.Common.Util;
 using VpxClientCommon.Util;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Controls;
+using AsyncError = VpxClient.Common.Util.AsyncError;
+using Helper = VpxClient.Common.Util.Helper;
+using MethodFault = Vmomi.Fault.MethodFault;
+using ViewID = EvteTo.CustomControls.ViewID;
 
 using Vmomi;
 using VirtualInfrastructure;
@@ -733,7 +737,7 @@ namespace VpxClient.Common {
          /// </summary>
          static void OnReconnectTaskCompleted(TaskInfo taskInfo) {
             try {
-               if (taskInfo.State_ == TaskInfo.State.ERROR) {
+               if (taskInfo.State_ == TaskInfo.State.error) {
                   var host = (Vmomi.HostSystem)taskInfo.Entity;
                   using (AddHostWizard.NWz addHostWiz =
                                                 new AddHostWizard.NWz()) {
@@ -760,7 +764,7 @@ namespace VpxClient.Common {
                foreach (Vmomi.VirtualMachine vm in vmArr) {
                   VirtualMachineNode node = (VirtualMachineNode)
                      Globals.Vmomi.Service.Inventory.GetNode(vm);
-                  if (node.PowerState == Vmomi.VirtualMachine.PowerState.POWERED_ON) {
+                  if (node.PowerState == Vmomi.VirtualMachine.PowerState.poweredOn) {
                      return false;
                   }
                }
@@ -1119,7 +1123,7 @@ namespace VpxClient.Common {
          /// unchanged.
          /// </summary>
          static void OnShutdownTaskCompleted(TaskInfo ti) {
-            if (ti.State_ == TaskInfo.State.SUCCESS) {
+            if (ti.State_ == TaskInfo.State.success) {
                Globals.IsHostShuttingDown = true;
             }
          }
@@ -1389,22 +1393,22 @@ namespace VpxClient.Common {
          private static bool ValidateCreateVMPrivilege(Vmomi.Folder folder, Vmomi.ResourcePool resourcePool) {
             bool pCreateVm = true;
             if (folder != null) {
-               pCreateVm = Helper.CheckPrivilegeOnEntity(folder, PrivilegeIds.VirtualMachine.Inventory.Create);
+               pCreateVm = Helper.CheckPrivilegeOnEntity(folder, VmomiSupport.PrivilegeIds.VirtualMachine.Inventory.Create);
             }
             bool pRpAssignVm = true;
             if (resourcePool != null) {
-               pRpAssignVm = Helper.CheckPrivilegeOnEntity(resourcePool, PrivilegeIds.Resource.AssignVMToPool);
+               pRpAssignVm = Helper.CheckPrivilegeOnEntity(resourcePool, VmomiSupport.PrivilegeIds.Resource.AssignVMToPool);
             }
 
             if (!pCreateVm || !pRpAssignVm) {
                string privsError = Resource.GetString("UiCommands.CreateVM.SingleHost.PrivilegeError");
                if (!pCreateVm) {
                   privsError += "\n   - " +
-                                Globals.Vmomi.GetPrivLabel(PrivilegeIds.VirtualMachine.Inventory.Create.Value);
+                                Globals.Vmomi.GetPrivLabel(VmomiSupport.PrivilegeIds.VirtualMachine.Inventory.Create.Value);
                }
                if (!pRpAssignVm) {
                   privsError += "\n   - " +
-                                Globals.Vmomi.GetPrivLabel(PrivilegeIds.Resource.AssignVMToPool.Value);
+                                Globals.Vmomi.GetPrivLabel(VmomiSupport.PrivilegeIds.Resource.AssignVMToPool.Value);
 
                }
                Dialogs.ShowError(privsError, Resource.GetString("NWz.PrivCheck.Caption"));
@@ -2136,7 +2140,7 @@ namespace VpxClient.Common {
                                           Resource.GetString("Common.UiCommands.OverwriteSnapshotCaption"),
                                           MessageBoxButtons.YesNo,
                                           MessageBoxDefaultButton.Button2) == DialogResult.Yes) {
-                     bool vmOn = vmNode.PowerState == Vmomi.VirtualMachine.PowerState.POWERED_ON;
+                     bool vmOn = vmNode.PowerState == Vmomi.VirtualMachine.PowerState.poweredOn;
                      vm.CreateSnapshot(Resource.GetString("Common.UiCommands.EvteToServerSnapshotName"),
                                        "",
                                        vmOn,
@@ -2144,7 +2148,7 @@ namespace VpxClient.Common {
                                        new MethodInvocationReturnHandler(AsyncError.Handler));
                   }
                } else {
-                  bool isVMOn = vmNode.PowerState == Vmomi.VirtualMachine.PowerState.POWERED_ON;
+                  bool isVMOn = vmNode.PowerState == Vmomi.VirtualMachine.PowerState.poweredOn;
                   Vmomi.Vm.Capability capability = vm.GetCapability();
                   isVMOn &= capability.MemorySnapshotsSupported;
                   using (VpxClient.VM.Snapshot.FormTakeSnapshot takeSnapshotForm =
@@ -2295,7 +2299,7 @@ namespace VpxClient.Common {
                   VirtualMachineNode node = 
                      ((VirtualMachineNode)
                       Globals.Vmomi.Service.Inventory.GetNode(vm));
-                  if (node.PowerState == Vmomi.VirtualMachine.PowerState.POWERED_ON) {
+                  if (node.PowerState == Vmomi.VirtualMachine.PowerState.poweredOn) {
                      Dialogs.ShowError(Resource.GetString("Common.Util.VmNotPoweredOff"),
                                        Resource.GetString("Common.Util.Warning"));
                      return;
@@ -2315,7 +2319,7 @@ namespace VpxClient.Common {
                foreach (ManagedEntity entity in vms) {
                   var disabled = permMgr.MethodsDisabledOnEntity(entity);
                   if (!Helper.HasPrivilege(entity, disabled,
-                               mNm, PrivilegeIds.VirtualMachine.Inventory.Delete)) {
+                               mNm, VmomiSupport.PrivilegeIds.VirtualMachine.Inventory.Delete)) {
                      retVal = false;
                   } else {
                      targetsList.Add(entity);

@@ -9,10 +9,7 @@ using VirtualInfrastructure.Utils;
 using Vmomi;
 using Vmomi.Core;
 
-using Vmomi.Core.Types;
-using Vmomi.Core.Types.Enum;
 using Vmomi.Event;
-using Vmomi.Filter;
 using Vmomi.Host;
 
 using VmomiSupport;

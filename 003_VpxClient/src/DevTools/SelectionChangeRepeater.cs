@@ -187,10 +187,10 @@ namespace VpxClient.DevTools
 
          // The index wraps around. With 4 tabs and a current index of 3, the next index is 0.
          viewTrav.CurrTabIndex = (viewTrav.CurrTabIndex + 1) % viewTrav.TabButtons.Count;
-         VMware.CustomControls.ButtonEx btn = viewTrav.TabButtons[viewTrav.CurrTabIndex];
+         EvteTo.CustomControls.ButtonEx btn = viewTrav.TabButtons[viewTrav.CurrTabIndex];
          // The button's first view ID selects the view, relying on button and ViewIDs indices
          // matching.
-         VMware.CustomControls.ViewEx view = viewTrav.ParentView.SetActiveView(btn.ViewIDs[0].ViewID);
+         EvteTo.CustomControls.ViewEx view = viewTrav.ParentView.SetActiveView(btn.ViewIDs[0].ViewID);
 
          // A hidden view is skipped by recursing to the following tab. Each recursion advances one
          // index, so a traversal whose remaining tabs are all hidden reaches its final index and
@@ -302,7 +302,7 @@ namespace VpxClient.DevTools
          // The stack is rebuilt from the container's top view, and entries from the previous node
          // are discarded.
          ViewTravs.Clear();
-         VMware.CustomControls.ViewEx parentView = mTabsOwnerContainer.ContainedView;
+         EvteTo.CustomControls.ViewEx parentView = mTabsOwnerContainer.ContainedView;
          PrepareForTabVisitations(parentView);
       }
 
@@ -310,14 +310,14 @@ namespace VpxClient.DevTools
       /// Recursively traverses a view tree and prepares all visited TabViews for traversal.
       /// A point that must be mentioned is that the indeces of the TabButtons matches the indeces of the ViewIDs in the ButtonEx.ViewIDs array.
       /// </summary>
-      private void PrepareForTabVisitations(VMware.CustomControls.ViewEx parentView)
+      private void PrepareForTabVisitations(EvteTo.CustomControls.ViewEx parentView)
       {
          // Each level whose view has more than one tab button gets a traversal entry. The descent
          // ends at a level with no buttons, one button, or no active view.
          while (parentView.Buttons != null && parentView.Buttons.Count > 1)
          {
             // Retrieve the current view. Stop if there is none.
-            VMware.CustomControls.ViewEx activeView = parentView.GetActiveView();
+            EvteTo.CustomControls.ViewEx activeView = parentView.GetActiveView();
             if (activeView == null)
             {
                return;
@@ -349,9 +349,9 @@ namespace VpxClient.DevTools
       private class ViewTraversal
       {
          // View object that owns the tab views
-         public VMware.CustomControls.ViewEx ParentView;
+         public EvteTo.CustomControls.ViewEx ParentView;
          // Collection of the parent's tab buttons.
-         public VMware.CustomControls.ButtonExCollection TabButtons;
+         public EvteTo.CustomControls.ButtonExCollection TabButtons;
          public int CurrTabIndex;
          public int FinalTabIndex;
       }

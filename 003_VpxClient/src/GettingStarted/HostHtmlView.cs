@@ -18,6 +18,9 @@ using VpxClient.Common.Util;
 using VpxClient.Host.UsersGroups;
 
 using VpxClientCommon;
+using VirtualInfrastructure.Utils;
+using Utils = VirtualInfrastructure.Utils;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.GettingStarted
 {

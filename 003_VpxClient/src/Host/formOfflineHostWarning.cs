@@ -3,12 +3,12 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using Vmomi;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UiCommands.HostSystem;
+using static VpxClient.Common.UiCommands.HostSystem;
 using VpxClient.Common.Util;
 
 namespace VpxClient.Host

@@ -4,21 +4,19 @@ using System.Windows.Forms;
 
 using VirtualInfrastructure;
 
-using VMware.CustomControls;
 
+using EvteTo.CustomControls;
 using VmomiSupport;
 using Vmomi.Core;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using Vmomi.Host;
 
-using VpxClient.VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 
 using VpxClientCommon;
 using VpxClientCommon.Util;
-using VpxClient.Common.OperatingSystem;
 
 namespace VpxClient.HostConfig
 {
@@ -315,19 +313,19 @@ namespace VpxClient.HostConfig
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(DNSConfig));
 		   this.mPropertiesLinkButton = new VpxClient.HostConfig.LinkButton();
-		   this.headerLabel1 = new VpxClient.HostConfig.HeaderLabel();
-		   this.headerLabel4 = new VpxClient.HostConfig.HeaderLabel();
+		   this.headerLabel1 = new VpxClient.HeaderLabel();
+		   this.headerLabel4 = new VpxClient.HeaderLabel();
 		   this.mRowName = new VpxClient.HostConfig.ConfigSummaryRow();
 		   this.mRowDomain = new VpxClient.HostConfig.ConfigSummaryRow();
-		   this.headerLabel2 = new VpxClient.HostConfig.HeaderLabel();
+		   this.headerLabel2 = new VpxClient.HeaderLabel();
 		   this.mRowDNS1 = new VpxClient.HostConfig.ConfigSummaryRow();
 		   this.mRowDNSMethod = new VpxClient.HostConfig.ConfigSummaryRow();
 		   this.mRowDNS2 = new VpxClient.HostConfig.ConfigSummaryRow();
-		   this.headerLabel5 = new VpxClient.HostConfig.HeaderLabel();
+		   this.headerLabel5 = new VpxClient.HeaderLabel();
 		   this.mRowVmkGateway = new VpxClient.HostConfig.ConfigSummaryRow();
 		   this.mRowConsoleGateway = new VpxClient.HostConfig.ConfigSummaryRow();
-		   this.headerLabel3 = new VpxClient.HostConfig.HeaderLabel();
-		   this.mLabelSearchDomains = new VMware.CustomControls.LabelEx();
+		   this.headerLabel3 = new VpxClient.HeaderLabel();
+		   this.mLabelSearchDomains = new EvteTo.CustomControls.LabelEx();
 		   this.SuspendLayout();
 		   // 
 		   // mPropertiesLinkButton
@@ -367,7 +365,7 @@ namespace VpxClient.HostConfig
 		   this.headerLabel1.AutoScrollMargin = ((System.Drawing.Size)(resources.GetObject("headerLabel1.AutoScrollMargin")));
 		   this.headerLabel1.AutoScrollMinSize = ((System.Drawing.Size)(resources.GetObject("headerLabel1.AutoScrollMinSize")));
 		   this.headerLabel1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("headerLabel1.BackgroundImage")));
-		   this.headerLabel1.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+		   this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
 		   this.headerLabel1.Caption = "Host Identification";
 		   this.headerLabel1.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("headerLabel1.Dock")));
 		   this.headerLabel1.Enabled = ((bool)(resources.GetObject("headerLabel1.Enabled")));
@@ -389,7 +387,7 @@ namespace VpxClient.HostConfig
 		   this.headerLabel4.AutoScrollMargin = ((System.Drawing.Size)(resources.GetObject("headerLabel4.AutoScrollMargin")));
 		   this.headerLabel4.AutoScrollMinSize = ((System.Drawing.Size)(resources.GetObject("headerLabel4.AutoScrollMinSize")));
 		   this.headerLabel4.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("headerLabel4.BackgroundImage")));
-		   this.headerLabel4.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.Line;
+		   this.headerLabel4.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
 		   this.headerLabel4.Caption = "DNS and Routing";
 		   this.headerLabel4.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("headerLabel4.Dock")));
 		   this.headerLabel4.Enabled = ((bool)(resources.GetObject("headerLabel4.Enabled")));
@@ -455,7 +453,7 @@ namespace VpxClient.HostConfig
 		   this.headerLabel2.AutoScrollMargin = ((System.Drawing.Size)(resources.GetObject("headerLabel2.AutoScrollMargin")));
 		   this.headerLabel2.AutoScrollMinSize = ((System.Drawing.Size)(resources.GetObject("headerLabel2.AutoScrollMinSize")));
 		   this.headerLabel2.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("headerLabel2.BackgroundImage")));
-		   this.headerLabel2.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+		   this.headerLabel2.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
 		   this.headerLabel2.Caption = "DNS Servers";
 		   this.headerLabel2.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("headerLabel2.Dock")));
 		   this.headerLabel2.Enabled = ((bool)(resources.GetObject("headerLabel2.Enabled")));
@@ -543,7 +541,7 @@ namespace VpxClient.HostConfig
 		   this.headerLabel5.AutoScrollMargin = ((System.Drawing.Size)(resources.GetObject("headerLabel5.AutoScrollMargin")));
 		   this.headerLabel5.AutoScrollMinSize = ((System.Drawing.Size)(resources.GetObject("headerLabel5.AutoScrollMinSize")));
 		   this.headerLabel5.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("headerLabel5.BackgroundImage")));
-		   this.headerLabel5.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+		   this.headerLabel5.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
 		   this.headerLabel5.Caption = "Search Domains";
 		   this.headerLabel5.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("headerLabel5.Dock")));
 		   this.headerLabel5.Enabled = ((bool)(resources.GetObject("headerLabel5.Enabled")));
@@ -609,7 +607,7 @@ namespace VpxClient.HostConfig
 		   this.headerLabel3.AutoScrollMargin = ((System.Drawing.Size)(resources.GetObject("headerLabel3.AutoScrollMargin")));
 		   this.headerLabel3.AutoScrollMinSize = ((System.Drawing.Size)(resources.GetObject("headerLabel3.AutoScrollMinSize")));
 		   this.headerLabel3.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("headerLabel3.BackgroundImage")));
-		   this.headerLabel3.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+		   this.headerLabel3.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
 		   this.headerLabel3.Caption = "Default Gateways";
 		   this.headerLabel3.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("headerLabel3.Dock")));
 		   this.headerLabel3.Enabled = ((bool)(resources.GetObject("headerLabel3.Enabled")));

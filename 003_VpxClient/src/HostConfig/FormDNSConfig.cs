@@ -6,7 +6,6 @@ using VirtualInfrastructure;
 using Vmomi.Host;
 
 using VpxClient.Common.Localization;
-using VpxClient.Common.UIWizards.Steps;
 using VpxClient.Common.Util;
 using VpxClientCommon.Localization;
 using VpxClientCommon.Util;

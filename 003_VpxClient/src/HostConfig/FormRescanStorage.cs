@@ -11,7 +11,7 @@ namespace VpxClient.HostConfig {
 	/// Summary description for FormRescanStorage.
 	/// </summary>
 	public class FormRescanStorage : FormPropertiesBase {
-		private VMware.CustomControls.PanelEx panelEx1;
+		private EvteTo.CustomControls.PanelEx panelEx1;
 		private System.Windows.Forms.CheckBox mCheckboxRescanHBAs;
 		private System.Windows.Forms.Label staticHBAHelp;
 		private System.Windows.Forms.CheckBox mCheckboxRescanVMFSs;
@@ -73,7 +73,7 @@ namespace VpxClient.HostConfig {
 			this.staticHBAHelp = new System.Windows.Forms.Label();
 			this.mCheckboxRescanVMFSs = new System.Windows.Forms.CheckBox();
 			this.staticVMFSHelp = new System.Windows.Forms.Label();
-			this.panelEx1 = new VMware.CustomControls.PanelEx();
+			this.panelEx1 = new EvteTo.CustomControls.PanelEx();
 			this.panelEx1.SuspendLayout();
 			this.SuspendLayout();
 			// 

@@ -6,8 +6,8 @@ namespace VpxClient.HostConfig
    using System.Drawing;
    using System.ComponentModel; // for ISite
    using VirtualInfrastructure;
-   using VMware.CustomControls;
 
+   using EvteTo.CustomControls;
    public class FormVMDelegate : FormPropertiesBase
    {
       private Label staticVMChangeWarning;
@@ -59,7 +59,7 @@ namespace VpxClient.HostConfig
          this.mUserName = new System.Windows.Forms.TextBox();
          this.staticUserName = new System.Windows.Forms.Label();
          this.staticVMDelegateDesc = new System.Windows.Forms.Label();
-         this.panel2 = new VMware.CustomControls.PanelEx();
+         this.panel2 = new EvteTo.CustomControls.PanelEx();
          this.staticInfo = new System.Windows.Forms.Label();
          this.staticWarning = new System.Windows.Forms.Label();
          this.groupDelegateUser.SuspendLayout();

@@ -4,8 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 
-using VMware.CustomControls;
 
+using EvteTo.CustomControls;
 using Vmomi;
 using VirtualInfrastructure;
 
@@ -33,8 +33,8 @@ namespace VpxClient.HostConfig
 		private System.Windows.Forms.Button mMoveUpButton;
 		private System.Windows.Forms.Button mMoveDownButton;
 		private System.Windows.Forms.Button mEditButton;
-		private VMware.CustomControls.NumericTextBox mDefaultStartDelay;
-		private VMware.CustomControls.NumericTextBox mDefaultShutdownDelay;
+		private EvteTo.CustomControls.NumericTextBox mDefaultStartDelay;
+		private EvteTo.CustomControls.NumericTextBox mDefaultShutdownDelay;
 		private System.Windows.Forms.Label staticStartupSeconds;
 		private System.Windows.Forms.Label staticShutdownSeconds;
               
@@ -106,7 +106,7 @@ namespace VpxClient.HostConfig
          return mDefaultStartDelay.DoValidation() && mDefaultShutdownDelay.DoValidation();
       }
 
-		private void OnValuesEntered(Control editCtrl, VMware.CustomControls.InputCorrectness validity)
+		private void OnValuesEntered(Control editCtrl, EvteTo.CustomControls.InputCorrectness validity)
 		{
 			//show the error message
 			if(validity == InputCorrectness.Incomplete)
@@ -363,14 +363,14 @@ namespace VpxClient.HostConfig
             this.mAutoStartStopCheckBox = new System.Windows.Forms.CheckBox();
 			this.groupBoxDefaultStartupDelay = new System.Windows.Forms.GroupBox();
             this.staticStartupSeconds = new System.Windows.Forms.Label();
-            this.mDefaultStartDelay = new VMware.CustomControls.NumericTextBox();
+            this.mDefaultStartDelay = new EvteTo.CustomControls.NumericTextBox();
             this.mContinueOnVmToolsCheckBox = new System.Windows.Forms.CheckBox();
             this.staticStartupDropdownLabel = new System.Windows.Forms.Label();
 			this.groupBoxDefaultShutdownDelay = new System.Windows.Forms.GroupBox();
             this.mDefaultShutdownAction = new System.Windows.Forms.ComboBox();
             this.staticDefaultShutdownAction = new System.Windows.Forms.Label();
             this.staticShutdownSeconds = new System.Windows.Forms.Label();
-            this.mDefaultShutdownDelay = new VMware.CustomControls.NumericTextBox();
+            this.mDefaultShutdownDelay = new EvteTo.CustomControls.NumericTextBox();
             this.staticShutdownDropdownLabel = new System.Windows.Forms.Label();
             this.staticStartupOrder = new System.Windows.Forms.Label();
             this.staticStartupOrderDesc = new System.Windows.Forms.Label();

@@ -14,7 +14,7 @@ namespace VpxClient.HostConfig
 		private Vmomi.Host.SystemHealthInfo mSystemHealthInfo = null;
 		private Vmomi.Host.HardwareStatusInfo mHardwareStatusInfo = null;
 		private Vmomi.Host.HealthStatusSystem mHealthStatusSystem = null;
-		private Vmomi.Host.Summary.HardwareSummary mHardwareSummary = null;
+		private Vmomi.Host.HardwareSummary mHardwareSummary = null;
 		/// <summary>
 		/// Keyed by display text, shared by the root row, the category rows and every sensor row.
 		/// Two entries with the same name map to one row.
@@ -233,7 +233,7 @@ namespace VpxClient.HostConfig
 							// clears their rows on the next pass.
 							if( propertyChange.Val != null)
 							{
-								mHardwareSummary = propertyChange.Val as Vmomi.Host.Summary.HardwareSummary;
+								mHardwareSummary = propertyChange.Val as Vmomi.Host.HardwareSummary;
 							}
 						}
 					}

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Text.RegularExpressions;
 using EvteTo.CustomControls;
-using Vmomi = EvteTo.Vim;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClient.Common;
@@ -756,12 +755,12 @@ namespace VpxClient.HostConfig
         private System.Windows.Forms.Panel panelAddOnFeatures;
         private System.Windows.Forms.Panel panelHostFeatures;
         private System.Windows.Forms.LinkLabel mAddOnsLink;
-        private VpxClient.HostConfig.HeaderLabel mAddOnsHeader;
+        private VpxClient.HeaderLabel mAddOnsHeader;
         private System.Windows.Forms.LinkLabel mEditEditionLink;
-        private VpxClient.HostConfig.HeaderLabel staticHostEditionHeader;
+        private VpxClient.HeaderLabel staticHostEditionHeader;
         private VpxClient.HostConfig.ConfigSummaryRow mRowLicenseSource;
-        private VpxClient.HostConfig.HeaderLabel staticLicenseSources;
-        private VpxClient.HostConfig.HeaderLabel mLicensedFeaturesHeader;
+        private VpxClient.HeaderLabel staticLicenseSources;
+        private VpxClient.HeaderLabel mLicensedFeaturesHeader;
 
         /// <summary> 
         /// Required method for Designer support - do not modify 
@@ -778,12 +777,12 @@ namespace VpxClient.HostConfig
             this.panelAddOnFeatures = new System.Windows.Forms.Panel();
             this.panelHostFeatures = new System.Windows.Forms.Panel();
             this.mAddOnsLink = new System.Windows.Forms.LinkLabel();
-            this.mAddOnsHeader = new VpxClient.HostConfig.HeaderLabel();
+            this.mAddOnsHeader = new VpxClient.HeaderLabel();
             this.mEditEditionLink = new System.Windows.Forms.LinkLabel();
-            this.staticHostEditionHeader = new VpxClient.HostConfig.HeaderLabel();
+            this.staticHostEditionHeader = new VpxClient.HeaderLabel();
             this.mRowLicenseSource = new VpxClient.HostConfig.ConfigSummaryRow();
-            this.staticLicenseSources = new VpxClient.HostConfig.HeaderLabel();
-            this.mLicensedFeaturesHeader = new VpxClient.HostConfig.HeaderLabel();
+            this.staticLicenseSources = new VpxClient.HeaderLabel();
+            this.mLicensedFeaturesHeader = new VpxClient.HeaderLabel();
             this.mMainControlPanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -846,7 +845,7 @@ namespace VpxClient.HostConfig
             // mAddOnsHeader
             // 
             resources.ApplyResources(this.mAddOnsHeader, "mAddOnsHeader");
-            this.mAddOnsHeader.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+            this.mAddOnsHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.mAddOnsHeader.Caption = null;
             this.mAddOnsHeader.Closed = false;
             this.mAddOnsHeader.Name = "mAddOnsHeader";
@@ -864,7 +863,7 @@ namespace VpxClient.HostConfig
             // staticHostEditionHeader
             // 
             resources.ApplyResources(this.staticHostEditionHeader, "staticHostEditionHeader");
-            this.staticHostEditionHeader.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+            this.staticHostEditionHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.staticHostEditionHeader.Caption = null;
             this.staticHostEditionHeader.Closed = false;
             this.staticHostEditionHeader.Name = "staticHostEditionHeader";
@@ -878,7 +877,7 @@ namespace VpxClient.HostConfig
             // staticLicenseSources
             // 
             resources.ApplyResources(this.staticLicenseSources, "staticLicenseSources");
-            this.staticLicenseSources.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+            this.staticLicenseSources.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.staticLicenseSources.Caption = null;
             this.staticLicenseSources.Closed = false;
             this.staticLicenseSources.Name = "staticLicenseSources";
@@ -886,7 +885,7 @@ namespace VpxClient.HostConfig
             // mLicensedFeaturesHeader
             // 
             resources.ApplyResources(this.mLicensedFeaturesHeader, "mLicensedFeaturesHeader");
-            this.mLicensedFeaturesHeader.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.Line;
+            this.mLicensedFeaturesHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
             this.mLicensedFeaturesHeader.Caption = null;
             this.mLicensedFeaturesHeader.Closed = false;
             this.mLicensedFeaturesHeader.Name = "mLicensedFeaturesHeader";

@@ -6,7 +6,7 @@ using VirtualInfrastructure;
 using VmomiSupport;
 using Vmomi;
 using Vmomi.Host;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
@@ -104,7 +104,7 @@ namespace VpxClient.HostConfig
                     // OnUpdates.
                     CreateFilter();
 
-                    VirtualInfrastructure.PropertyPathArray pathSet = new VirtualInfrastructure.PropertyPathArray();
+                    PropertyPathArray pathSet = new PropertyPathArray();
 
                     pathSet.Append(MetaTypes.Vmomi.Host.MemoryManagerSystem.PropertyPath.ConsoleReservationInfo);
                     pathSet.Append(MetaTypes.Vmomi.Host.MemoryManagerSystem.PropertyPath.VirtualMachineReservationInfo_);
@@ -326,9 +326,9 @@ namespace VpxClient.HostConfig
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Memory));
-            this.headerLabel2 = new VpxClient.HostConfig.HeaderLabel();
-            this.headerLabel1 = new VpxClient.HostConfig.HeaderLabel();
-            this.mButtonProperties = new VpxClient.LinkButton();
+            this.headerLabel2 = new VpxClient.HeaderLabel();
+            this.headerLabel1 = new VpxClient.HeaderLabel();
+            this.mButtonProperties = new VpxClient.HostConfig.LinkButton();
             this.mRowTotalMem = new VpxClient.HostConfig.ConfigSummaryRow();
             this.mRowVmMem = new VpxClient.HostConfig.ConfigSummaryRow();
             this.mRowConsoleMem = new VpxClient.HostConfig.ConfigSummaryRow();
@@ -340,7 +340,7 @@ namespace VpxClient.HostConfig
             // 
             this.headerLabel2.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)
                         | AnchorStyles.Right));
-            this.headerLabel2.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+            this.headerLabel2.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.headerLabel2.Caption = "Physical Memory";
             this.headerLabel2.Closed = false;
             this.headerLabel2.ForeColor = System.Drawing.Color.Black;
@@ -353,7 +353,7 @@ namespace VpxClient.HostConfig
             // 
             this.headerLabel1.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
                         | AnchorStyles.Right)));
-            this.headerLabel1.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.Line;
+            this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
             this.headerLabel1.Caption = "Memory";
             this.headerLabel1.Closed = false;
             this.headerLabel1.ForeColor = System.Drawing.Color.Black;

@@ -4,15 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 
 using VpxClient.Common.Localization;
-using VpxClient.Common.Helper;
-using VpxClient.Common.Ds.Common;
 using VpxClient.Common;
 using VpxClientCommon.Util;
-using VpxClient.Common.Ds.Common.TaskDialog;
 
 
-using Vmomi = VpxClient.Common.Vmomi;
-using VmomiSupport = VpxClient.Common.VmomiSupport;
 
 namespace VpxClient.HostConfig
 {
@@ -49,7 +44,7 @@ namespace VpxClient.HostConfig
         private VmomiSupport.HostSystemNode mHNode;
         private Vmomi.Host.BootDeviceSystem mBootDeviceSystem;
         private Vmomi.Host.BIOSInfo mBIOSInfo;
-        private Vmomi.Host.Summary.HardwareSummary mHardwareSummary;
+        private Vmomi.Host.HardwareSummary mHardwareSummary;
         private ConfigSummaryRow mBIOSVersionRow;
         private ConfigSummaryRow mReleaseDateRow;
         private ConfigSummaryRow mServiceTagRow;
@@ -85,7 +80,7 @@ namespace VpxClient.HostConfig
         {
             // Requires a managed object. Hyperthreading config privilege decides whether the edit
             // link can be enabled.
-            get { return (ManagedObject != null) && Util.Helper.CheckPrivilegeOnEntity(ManagedObject as Vmomi.ManagedEntity, VmomiSupport.PrivilegeIds.Host.Config.HyperThreading); }
+            get { return (ManagedObject != null) && VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(ManagedObject as Vmomi.ManagedEntity, VmomiSupport.PrivilegeIds.Host.Config.HyperThreading); }
         }
 
         protected override void RefreshManagedObjectRelatedData()
@@ -166,7 +161,7 @@ namespace VpxClient.HostConfig
                         }
                         else if ((change.Name == VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.Summary.Hardware) && (change.Val != null))
                         {
-                            mHardwareSummary = change.Val as Vmomi.Host.Summary.HardwareSummary;
+                            mHardwareSummary = change.Val as Vmomi.Host.HardwareSummary;
                             UpdateHardwareSummary();
                             
                         }
@@ -186,7 +181,7 @@ namespace VpxClient.HostConfig
                     GetCurrentBootDevice();
                     // The boot options link is enabled only for a connected host and Maintenance
                     // read privilege. Otherwise it keeps the false set on refresh.
-                    if (Util.Helper.CheckReadPrivilegeOnEntity((Vmomi.HostSystem)mManagedObject, VmomiSupport.PrivilegeIds.Host.Config.Maintenance))
+                    if (VpxClient.Common.Util.Helper.CheckReadPrivilegeOnEntity((Vmomi.HostSystem)mManagedObject, VmomiSupport.PrivilegeIds.Host.Config.Maintenance))
                     {
                         mBootOptionsLnk.Enabled = true;
                     }
@@ -417,45 +412,45 @@ namespace VpxClient.HostConfig
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Processors));
-            this.headerLabel1 = new VpxClient.Common.Ds.Common.HeaderLabel();
-            this.headerLabel2 = new VpxClient.Common.Ds.Common.HeaderLabel();
-            this.headerLabel3 = new VpxClient.Common.Ds.Common.HeaderLabel();
-            this.mLinkProperties = new VpxClient.Common.Ds.Common.LinkButton();
-            this.mRowModel = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowPhysicalProcessors = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowProcessorSpeed = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowHT = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowLogicalProcessors = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowSystemModel = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowSystemManufacturer = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mRowCores = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
+            this.headerLabel1 = new VpxClient.HeaderLabel();
+            this.headerLabel2 = new VpxClient.HeaderLabel();
+            this.headerLabel3 = new VpxClient.HeaderLabel();
+            this.mLinkProperties = new VpxClient.HostConfig.LinkButton();
+            this.mRowModel = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowPhysicalProcessors = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowProcessorSpeed = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowHT = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowLogicalProcessors = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowSystemModel = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowSystemManufacturer = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mRowCores = new VpxClient.HostConfig.ConfigSummaryRow();
             this.mHTnotActivelbl = new System.Windows.Forms.Label();
-            this.mBootOptionsLnk = new VpxClient.Common.Ds.Common.LinkButton();
-            this.mBootDeviceRow = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mBIOSVersionRow = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mReleaseDateRow = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mServiceTagRow = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
-            this.mAssetTagRow = new VpxClient.Common.Ds.Common.ConfigSummaryRow();
+            this.mBootOptionsLnk = new VpxClient.HostConfig.LinkButton();
+            this.mBootDeviceRow = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mBIOSVersionRow = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mReleaseDateRow = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mServiceTagRow = new VpxClient.HostConfig.ConfigSummaryRow();
+            this.mAssetTagRow = new VpxClient.HostConfig.ConfigSummaryRow();
             this.SuspendLayout();
             // 
             // headerLabel1
             // 
             resources.ApplyResources(this.headerLabel1, "headerLabel1");
-            this.headerLabel1.BorderStyle_ = VpxClient.Common.Ds.Common.HeaderLabel.Style.Line;
+            this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
             this.headerLabel1.Closed = false;
             this.headerLabel1.Name = "headerLabel1";
             // 
             // headerLabel2
             // 
             resources.ApplyResources(this.headerLabel2, "headerLabel2");
-            this.headerLabel2.BorderStyle_ = VpxClient.Common.Ds.Common.HeaderLabel.Style.DottedLine;
+            this.headerLabel2.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.headerLabel2.Closed = false;
             this.headerLabel2.Name = "headerLabel2";
             // 
             // headerLabel3
             // 
             resources.ApplyResources(this.headerLabel3, "headerLabel3");
-            this.headerLabel3.BorderStyle_ = VpxClient.Common.Ds.Common.HeaderLabel.Style.DottedLine;
+            this.headerLabel3.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.headerLabel3.Closed = false;
             this.headerLabel3.Name = "headerLabel3";
             // 

@@ -4,24 +4,13 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Interop.SoldeTro;
-using VpxClientCommon.Authentication;
-using VpxClientCommon.Interop.VimClient;
 using VpxClientCommon.Util;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Util;
-using VpxClient.Common.UIExtension;
 using VpxClient.Common.Localization;
-using VpxClient.Common.InventoryExplorer;
-using VpxClient.DistributedResourceScheduler;
 using VpxClient.HostConfig.DatastoresAndVolumes;
-using VpxClient.HostConfig.Networking;
 using VpxClient.HostConfig.EthernetVSwitches;
-using VpxClient.Common.UIExtension.AlarmsExtender;
-using VIExtCommon;
-using VIExtCommon.VORB;
 using VpxClient;
-using VpxStats;
-using VpxStats.AvailableCounterPicker;
 using VirtualInfrastructure;
 using Vmomi.Host;
 
@@ -45,11 +34,11 @@ namespace VpxClient.HostConfig {
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Panel mTopPanel;
-		private VMware.CustomControls.ListViewEx mSCSIAdaptersList;
-		private VMware.CustomControls.ColumnHeaderEx DevicesColumnHeader;
+		private EvteTo.CustomControls.ListViewEx mSCSIAdaptersList;
+		private EvteTo.CustomControls.ColumnHeaderEx DevicesColumnHeader;
 		private System.Windows.Forms.Panel mBottomPanel;
 		private System.Windows.Forms.Label label3;
-		private VMware.CustomControls.ColumnHeaderEx DevicesColumnType;
+		private EvteTo.CustomControls.ColumnHeaderEx DevicesColumnType;
 		private System.Windows.Forms.Panel mPanelDetailsHeader;
 		private System.Windows.Forms.Panel mPanelDetailsTargets;
 		private System.Windows.Forms.Label mLabelDetails;
@@ -505,10 +494,10 @@ namespace VpxClient.HostConfig {
 			this.mTopPanel = new System.Windows.Forms.Panel();
 			this.mRescanLinkButton = new VpxClient.HostConfig.LinkButton();
 			this.label3 = new System.Windows.Forms.Label();
-			this.mSCSIAdaptersList = new VMware.CustomControls.ListViewEx();
-			this.DevicesColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-			this.DevicesColumnType = new VMware.CustomControls.ColumnHeaderEx();
-			this.DevicesColumnID = new VMware.CustomControls.ColumnHeaderEx();
+			this.mSCSIAdaptersList = new EvteTo.CustomControls.ListViewEx();
+			this.DevicesColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+			this.DevicesColumnType = new EvteTo.CustomControls.ColumnHeaderEx();
+			this.DevicesColumnID = new EvteTo.CustomControls.ColumnHeaderEx();
 			this.mHbaMenu = new System.Windows.Forms.ContextMenu();
 			this.miRescanHba = new System.Windows.Forms.MenuItem();
 			this.mBottomPanel = new System.Windows.Forms.Panel();
@@ -590,7 +579,7 @@ namespace VpxClient.HostConfig {
             this.mSCSIAdaptersList.HasEmbeddedControls = false;
             this.mSCSIAdaptersList.HeaderColumnsWidthProp = "";
             this.mSCSIAdaptersList.HeaderControlHeight = 17;
-            this.mSCSIAdaptersList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Default;
+            this.mSCSIAdaptersList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Default;
             this.mSCSIAdaptersList.InitialExpandState = true;
             this.mSCSIAdaptersList.InsertItems = false;
             this.mSCSIAdaptersList.IntegralHeight = false;
@@ -621,7 +610,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnHeader.CanSort = true;
             this.DevicesColumnHeader.CheckBoxImage = null;
             this.DevicesColumnHeader.CheckBoxImageCount = 5;
-            this.DevicesColumnHeader.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+            this.DevicesColumnHeader.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
             this.DevicesColumnHeader.CheckBoxTransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnHeader.CollapseExpandImage = null;
             this.DevicesColumnHeader.CollapseExpandImageCount = 2;
@@ -630,7 +619,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnHeader.ColumnImageCount = 1;
             this.DevicesColumnHeader.ColumnImageCountEx = 1;
             this.DevicesColumnHeader.ColumnImageEx = null;
-            this.DevicesColumnHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.Custom;
+            this.DevicesColumnHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Custom;
             this.DevicesColumnHeader.Custom = false;
             this.DevicesColumnHeader.Disabled = false;
             this.DevicesColumnHeader.HasCheckBox = false;
@@ -642,7 +631,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnHeader.Hidden = false;
             this.DevicesColumnHeader.ImageOffset = 4;
             this.DevicesColumnHeader.IntegralHeight = false;
-            this.DevicesColumnHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.NoHandler;
+            this.DevicesColumnHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NoHandler;
             this.DevicesColumnHeader.LinkColor = System.Drawing.Color.Blue;
             this.DevicesColumnHeader.LinkLabel = false;
             this.DevicesColumnHeader.RadioButtonImage = null;
@@ -650,7 +639,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnHeader.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnHeader.SortOrder = System.Windows.Forms.SortOrder.None;
             resources.ApplyResources(this.DevicesColumnHeader, "DevicesColumnHeader");
-            this.DevicesColumnHeader.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+            this.DevicesColumnHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.DevicesColumnHeader.TransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnHeader.ValidateValue = false;
             this.DevicesColumnHeader.WidthEx = 116;
@@ -666,7 +655,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnType.CanSort = true;
             this.DevicesColumnType.CheckBoxImage = null;
             this.DevicesColumnType.CheckBoxImageCount = 5;
-            this.DevicesColumnType.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+            this.DevicesColumnType.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
             this.DevicesColumnType.CheckBoxTransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnType.CollapseExpandImage = null;
             this.DevicesColumnType.CollapseExpandImageCount = 2;
@@ -675,7 +664,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnType.ColumnImageCount = 1;
             this.DevicesColumnType.ColumnImageCountEx = 1;
             this.DevicesColumnType.ColumnImageEx = null;
-            this.DevicesColumnType.ColumnStyle = VMware.CustomControls.ColumnStyle.Custom;
+            this.DevicesColumnType.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Custom;
             this.DevicesColumnType.Custom = false;
             this.DevicesColumnType.Disabled = false;
             this.DevicesColumnType.HasCheckBox = false;
@@ -687,7 +676,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnType.Hidden = false;
             this.DevicesColumnType.ImageOffset = 4;
             this.DevicesColumnType.IntegralHeight = false;
-            this.DevicesColumnType.LinkBehavior = VMware.CustomControls.LinkBehavior.NoHandler;
+            this.DevicesColumnType.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NoHandler;
             this.DevicesColumnType.LinkColor = System.Drawing.Color.Blue;
             this.DevicesColumnType.LinkLabel = false;
             this.DevicesColumnType.RadioButtonImage = null;
@@ -695,7 +684,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnType.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnType.SortOrder = System.Windows.Forms.SortOrder.None;
             resources.ApplyResources(this.DevicesColumnType, "DevicesColumnType");
-            this.DevicesColumnType.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+            this.DevicesColumnType.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.DevicesColumnType.TransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnType.ValidateValue = false;
             this.DevicesColumnType.WidthEx = 60;
@@ -711,7 +700,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnID.CanSort = true;
             this.DevicesColumnID.CheckBoxImage = null;
             this.DevicesColumnID.CheckBoxImageCount = 5;
-            this.DevicesColumnID.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+            this.DevicesColumnID.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
             this.DevicesColumnID.CheckBoxTransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnID.CollapseExpandImage = null;
             this.DevicesColumnID.CollapseExpandImageCount = 2;
@@ -720,7 +709,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnID.ColumnImageCount = 1;
             this.DevicesColumnID.ColumnImageCountEx = 1;
             this.DevicesColumnID.ColumnImageEx = null;
-            this.DevicesColumnID.ColumnStyle = VMware.CustomControls.ColumnStyle.Custom;
+            this.DevicesColumnID.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Custom;
             this.DevicesColumnID.Custom = false;
             this.DevicesColumnID.Disabled = false;
             this.DevicesColumnID.HasCheckBox = false;
@@ -732,7 +721,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnID.Hidden = false;
             this.DevicesColumnID.ImageOffset = 4;
             this.DevicesColumnID.IntegralHeight = false;
-            this.DevicesColumnID.LinkBehavior = VMware.CustomControls.LinkBehavior.NoHandler;
+            this.DevicesColumnID.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NoHandler;
             this.DevicesColumnID.LinkColor = System.Drawing.Color.Blue;
             this.DevicesColumnID.LinkLabel = false;
             this.DevicesColumnID.RadioButtonImage = null;
@@ -740,7 +729,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnID.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnID.SortOrder = System.Windows.Forms.SortOrder.None;
             resources.ApplyResources(this.DevicesColumnID, "DevicesColumnID");
-            this.DevicesColumnID.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+            this.DevicesColumnID.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.DevicesColumnID.TransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnID.ValidateValue = false;
             this.DevicesColumnID.WidthEx = 120;
@@ -877,7 +866,7 @@ namespace VpxClient.HostConfig {
 			}
 		}
 
-		private void mSCSIAdaptersList_EndEdit(object sender, VMware.CustomControls.LabelEditEventArgsEx e) {
+		private void mSCSIAdaptersList_EndEdit(object sender, EvteTo.CustomControls.LabelEditEventArgsEx e) {
 			//  do nothing
 			e.CancelEdit = true;
 		}

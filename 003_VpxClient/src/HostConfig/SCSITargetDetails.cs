@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClient.HostConfig.DatastoresAndVolumes;
 using Vmomi.Host;
@@ -107,16 +107,16 @@ namespace VpxClient.HostConfig {
          this.components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SCSITargetDetails));
          this.mTargetLabel = new System.Windows.Forms.Label();
-         this.mLunList = new VMware.CustomControls.ListViewEx();
-         this.columnHeaderEx1 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx2 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx3 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx4 = new VMware.CustomControls.ColumnHeaderEx();
+         this.mLunList = new EvteTo.CustomControls.ListViewEx();
+         this.columnHeaderEx1 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx2 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx3 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx4 = new EvteTo.CustomControls.ColumnHeaderEx();
          this.contextMenuLUN = new System.Windows.Forms.ContextMenu();
          this.mManagePaths = new System.Windows.Forms.MenuItem();
          this.mHideLunsLinkLabel = new System.Windows.Forms.LinkLabel();
          this.staticSepPanel = new System.Windows.Forms.Panel();
-         this.columnHeaderEx5 = new VMware.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx5 = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mTargetLabel
@@ -173,7 +173,7 @@ namespace VpxClient.HostConfig {
          this.mLunList.HasEmbeddedControls = false;
          this.mLunList.HeaderColumnsWidthProp = "";
          this.mLunList.HeaderControlHeight = 17;
-         this.mLunList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.NoOffsetsNoFlatStylesNoImages;
+         this.mLunList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.NoOffsetsNoFlatStylesNoImages;
          this.mLunList.InitialExpandState = true;
          this.mLunList.InsertItems = false;
          this.mLunList.IntegralHeight = false;
@@ -202,7 +202,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx1.CanSort = true;
          this.columnHeaderEx1.CheckBoxImage = null;
          this.columnHeaderEx1.CheckBoxImageCount = 5;
-         this.columnHeaderEx1.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.columnHeaderEx1.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.columnHeaderEx1.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.CollapseExpandImage = null;
          this.columnHeaderEx1.CollapseExpandImageCount = 2;
@@ -211,7 +211,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx1.ColumnImageCount = 1;
          this.columnHeaderEx1.ColumnImageCountEx = 1;
          this.columnHeaderEx1.ColumnImageEx = null;
-         this.columnHeaderEx1.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.columnHeaderEx1.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.columnHeaderEx1.Custom = false;
          this.columnHeaderEx1.Disabled = false;
          this.columnHeaderEx1.HasCheckBox = false;
@@ -223,7 +223,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx1.Hidden = false;
          this.columnHeaderEx1.ImageOffset = 4;
          this.columnHeaderEx1.IntegralHeight = false;
-         this.columnHeaderEx1.LinkBehavior = VMware.CustomControls.LinkBehavior.OnHover;
+         this.columnHeaderEx1.LinkBehavior = EvteTo.CustomControls.LinkBehavior.OnHover;
          this.columnHeaderEx1.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx1.LinkLabel = false;
          this.columnHeaderEx1.RadioButtonImage = null;
@@ -231,7 +231,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx1.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx1, "columnHeaderEx1");
-         this.columnHeaderEx1.TextBoxType = VMware.CustomControls.TextBoxType.Text;
+         this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.ValidateValue = false;
          this.columnHeaderEx1.WidthEx = 60;
@@ -247,7 +247,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx2.CanSort = true;
          this.columnHeaderEx2.CheckBoxImage = null;
          this.columnHeaderEx2.CheckBoxImageCount = 5;
-         this.columnHeaderEx2.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.columnHeaderEx2.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.columnHeaderEx2.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.CollapseExpandImage = null;
          this.columnHeaderEx2.CollapseExpandImageCount = 2;
@@ -256,7 +256,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx2.ColumnImageCount = 1;
          this.columnHeaderEx2.ColumnImageCountEx = 1;
          this.columnHeaderEx2.ColumnImageEx = null;
-         this.columnHeaderEx2.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.columnHeaderEx2.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.columnHeaderEx2.Custom = false;
          this.columnHeaderEx2.Disabled = false;
          this.columnHeaderEx2.HasCheckBox = false;
@@ -268,7 +268,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx2.Hidden = false;
          this.columnHeaderEx2.ImageOffset = 4;
          this.columnHeaderEx2.IntegralHeight = false;
-         this.columnHeaderEx2.LinkBehavior = VMware.CustomControls.LinkBehavior.OnHover;
+         this.columnHeaderEx2.LinkBehavior = EvteTo.CustomControls.LinkBehavior.OnHover;
          this.columnHeaderEx2.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx2.LinkLabel = false;
          this.columnHeaderEx2.RadioButtonImage = null;
@@ -276,7 +276,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx2.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx2, "columnHeaderEx2");
-         this.columnHeaderEx2.TextBoxType = VMware.CustomControls.TextBoxType.Text;
+         this.columnHeaderEx2.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx2.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.ValidateValue = false;
          this.columnHeaderEx2.WidthEx = 60;
@@ -292,7 +292,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx3.CanSort = true;
          this.columnHeaderEx3.CheckBoxImage = null;
          this.columnHeaderEx3.CheckBoxImageCount = 5;
-         this.columnHeaderEx3.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.columnHeaderEx3.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.columnHeaderEx3.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.CollapseExpandImage = null;
          this.columnHeaderEx3.CollapseExpandImageCount = 2;
@@ -301,7 +301,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx3.ColumnImageCount = 1;
          this.columnHeaderEx3.ColumnImageCountEx = 1;
          this.columnHeaderEx3.ColumnImageEx = null;
-         this.columnHeaderEx3.ColumnStyle = VMware.CustomControls.ColumnStyle.Number;
+         this.columnHeaderEx3.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Number;
          this.columnHeaderEx3.Custom = false;
          this.columnHeaderEx3.Disabled = false;
          this.columnHeaderEx3.HasCheckBox = false;
@@ -313,7 +313,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx3.Hidden = false;
          this.columnHeaderEx3.ImageOffset = 4;
          this.columnHeaderEx3.IntegralHeight = false;
-         this.columnHeaderEx3.LinkBehavior = VMware.CustomControls.LinkBehavior.OnHover;
+         this.columnHeaderEx3.LinkBehavior = EvteTo.CustomControls.LinkBehavior.OnHover;
          this.columnHeaderEx3.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx3.LinkLabel = false;
          this.columnHeaderEx3.RadioButtonImage = null;
@@ -321,7 +321,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx3.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx3, "columnHeaderEx3");
-         this.columnHeaderEx3.TextBoxType = VMware.CustomControls.TextBoxType.Text;
+         this.columnHeaderEx3.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx3.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.ValidateValue = false;
          this.columnHeaderEx3.WidthEx = 60;
@@ -337,7 +337,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx4.CanSort = true;
          this.columnHeaderEx4.CheckBoxImage = null;
          this.columnHeaderEx4.CheckBoxImageCount = 5;
-         this.columnHeaderEx4.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.columnHeaderEx4.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.columnHeaderEx4.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx4.CollapseExpandImage = null;
          this.columnHeaderEx4.CollapseExpandImageCount = 2;
@@ -346,7 +346,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx4.ColumnImageCount = 1;
          this.columnHeaderEx4.ColumnImageCountEx = 1;
          this.columnHeaderEx4.ColumnImageEx = null;
-         this.columnHeaderEx4.ColumnStyle = VMware.CustomControls.ColumnStyle.Generic;
+         this.columnHeaderEx4.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Generic;
          this.columnHeaderEx4.Custom = false;
          this.columnHeaderEx4.Disabled = false;
          this.columnHeaderEx4.HasCheckBox = false;
@@ -358,7 +358,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx4.Hidden = false;
          this.columnHeaderEx4.ImageOffset = 4;
          this.columnHeaderEx4.IntegralHeight = false;
-         this.columnHeaderEx4.LinkBehavior = VMware.CustomControls.LinkBehavior.OnHover;
+         this.columnHeaderEx4.LinkBehavior = EvteTo.CustomControls.LinkBehavior.OnHover;
          this.columnHeaderEx4.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx4.LinkLabel = false;
          this.columnHeaderEx4.RadioButtonImage = null;
@@ -366,7 +366,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx4.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx4.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx4, "columnHeaderEx4");
-         this.columnHeaderEx4.TextBoxType = VMware.CustomControls.TextBoxType.Text;
+         this.columnHeaderEx4.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx4.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx4.ValidateValue = false;
          this.columnHeaderEx4.WidthEx = 60;
@@ -408,7 +408,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx5.CanSort = true;
          this.columnHeaderEx5.CheckBoxImage = null;
          this.columnHeaderEx5.CheckBoxImageCount = 5;
-         this.columnHeaderEx5.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.columnHeaderEx5.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.columnHeaderEx5.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx5.CollapseExpandImage = null;
          this.columnHeaderEx5.CollapseExpandImageCount = 2;
@@ -417,7 +417,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx5.ColumnImageCount = 1;
          this.columnHeaderEx5.ColumnImageCountEx = 1;
          this.columnHeaderEx5.ColumnImageEx = null;
-         this.columnHeaderEx5.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.columnHeaderEx5.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.columnHeaderEx5.Custom = false;
          this.columnHeaderEx5.Disabled = false;
          this.columnHeaderEx5.HasCheckBox = false;
@@ -429,7 +429,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx5.Hidden = false;
          this.columnHeaderEx5.ImageOffset = 4;
          this.columnHeaderEx5.IntegralHeight = false;
-         this.columnHeaderEx5.LinkBehavior = VMware.CustomControls.LinkBehavior.OnHover;
+         this.columnHeaderEx5.LinkBehavior = EvteTo.CustomControls.LinkBehavior.OnHover;
          this.columnHeaderEx5.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx5.LinkLabel = false;
          this.columnHeaderEx5.RadioButtonImage = null;
@@ -437,7 +437,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx5.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx5.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx5, "columnHeaderEx5");
-         this.columnHeaderEx5.TextBoxType = VMware.CustomControls.TextBoxType.Text;
+         this.columnHeaderEx5.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx5.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx5.ValidateValue = false;
          this.columnHeaderEx5.WidthEx = 60;
@@ -492,7 +492,7 @@ namespace VpxClient.HostConfig {
 
       #region Context Menu
 
-      private void mLunList_ShowingContextMenu( object sender, VMware.CustomControls.ContextMenuEventArgs e ) {
+      private void mLunList_ShowingContextMenu( object sender, EvteTo.CustomControls.ContextMenuEventArgs e ) {
          if ( mLunList.SelectedItems.Count > 0 ) {
             contextMenuLUN.Show( this, this.PointToClient( System.Windows.Forms.Cursor.Position ) );
          }

@@ -5,14 +5,12 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Vmomi.Host;
 using VmomiSupport;
-using VmomiSupport.Query;
 using Vmomi.Core;
 using Vmomi;
 using VirtualInfrastructure;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common;
 using VpxClient.Common.Util;
-using Vmomi.Message.Host.FirewallSystem;
 
 namespace VpxClient.HostConfig
 {
@@ -656,7 +654,7 @@ namespace VpxClient.HostConfig
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SecurityProfile));
-            this.viewIDObject1 = new VMware.CustomControls.ViewIDObject();
+            this.viewIDObject1 = new EvteTo.CustomControls.ViewIDObject();
             this.mlinkFirewallProperties = new System.Windows.Forms.LinkLabel();
             this.panelFirewallOpenPorts = new System.Windows.Forms.Panel();
             this.headerLabel2 = new HeaderLabel();
@@ -680,7 +678,7 @@ namespace VpxClient.HostConfig
             // 
             // viewIDObject1
             // 
-            this.viewIDObject1.ViewID = VMware.CustomControls.ViewID.None;
+            this.viewIDObject1.ViewID = EvteTo.CustomControls.ViewID.None;
             // 
             // mlinkFirewallProperties
             // 
@@ -699,7 +697,7 @@ namespace VpxClient.HostConfig
             // headerLabel2
             // 
             resources.ApplyResources(this.headerLabel2, "headerLabel2");
-            this.headerLabel2.BorderStyle_ = VpxClient.Common.Util.HeaderLabel.Style.DottedLine;
+            this.headerLabel2.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.headerLabel2.Caption = null;
             this.headerLabel2.Closed = false;
             this.headerLabel2.Name = "headerLabel2";
@@ -742,14 +740,14 @@ namespace VpxClient.HostConfig
             // staticHeader
             // 
             resources.ApplyResources(this.staticHeader, "staticHeader");
-            this.staticHeader.BorderStyle_ = VpxClient.Common.Util.HeaderLabel.Style.Line;
+            this.staticHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
             this.staticHeader.Closed = false;
             this.staticHeader.Name = "staticHeader";
             // 
             // staticFirewallHeader
             // 
             resources.ApplyResources(this.staticFirewallHeader, "staticFirewallHeader");
-            this.staticFirewallHeader.BorderStyle_ = VpxClient.Common.Util.HeaderLabel.Style.DottedLine;
+            this.staticFirewallHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.staticFirewallHeader.Closed = false;
             this.staticFirewallHeader.Name = "staticFirewallHeader";
             // 
@@ -772,7 +770,7 @@ namespace VpxClient.HostConfig
             // headerLabel1
             // 
             resources.ApplyResources(this.headerLabel1, "headerLabel1");
-            this.headerLabel1.BorderStyle_ = VpxClient.Common.Util.HeaderLabel.Style.DottedLine;
+            this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.headerLabel1.Caption = null;
             this.headerLabel1.Closed = false;
             this.headerLabel1.Name = "headerLabel1";

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VmomiSupport;
-using VpxClient.Common.CustomControls;
 
 #endregion
 
@@ -303,19 +302,19 @@ namespace VpxClient.HostConfig
       {
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ServiceConsoleResources));
          this.mSimplePanel = new System.Windows.Forms.Panel();
-         this.mEditSystemReservation = new VpxClient.Common.CustomControls.LinkButton();
+         this.mEditSystemReservation = new VpxClient.HostConfig.LinkButton();
          this.mSysMemory = new System.Windows.Forms.Label();
          this.staticSysMemLabel = new System.Windows.Forms.Label();
          this.staticSysCPULabel = new System.Windows.Forms.Label();
          this.mSysCPU = new System.Windows.Forms.Label();
          this.staticSimpleDesc = new System.Windows.Forms.Label();
-         this.staticHeader = new VpxClient.Common.CustomControls.HeaderLabel();
-         this.staticSystemResourceHeader = new VpxClient.Common.CustomControls.HeaderLabel();
-         this.mSimpleViewLink = new VpxClient.Common.CustomControls.LinkButton();
-         this.mAdvancedViewLink = new VpxClient.Common.CustomControls.LinkButton();
+         this.staticHeader = new VpxClient.HeaderLabel();
+         this.staticSystemResourceHeader = new VpxClient.HeaderLabel();
+         this.mSimpleViewLink = new VpxClient.HostConfig.LinkButton();
+         this.mAdvancedViewLink = new VpxClient.HostConfig.LinkButton();
          this.mAdvancedPanel = new System.Windows.Forms.Panel();
          this.mDetailsPanel = new System.Windows.Forms.Panel();
-         this.mAdvancedEditLink = new VpxClient.Common.CustomControls.LinkButton();
+         this.mAdvancedEditLink = new VpxClient.HostConfig.LinkButton();
          this.panelResourceDetails = new System.Windows.Forms.Panel();
          this.labelCPUAllowMinToGrow = new System.Windows.Forms.Label();
          this.labelMemAllowToGrow = new System.Windows.Forms.Label();
@@ -335,7 +334,7 @@ namespace VpxClient.HostConfig
          this.staticCPUMax = new System.Windows.Forms.Label();
          this.staticCPUMin = new System.Windows.Forms.Label();
          this.staticCPU = new System.Windows.Forms.Label();
-         this.staticDetails = new VpxClient.Common.CustomControls.HeaderLabel();
+         this.staticDetails = new VpxClient.HeaderLabel();
          this.mSplitter = new System.Windows.Forms.Splitter();
          this.mTreePanel = new System.Windows.Forms.Panel();
          this.mTreeResourcePools = new System.Windows.Forms.TreeView();
@@ -397,14 +396,14 @@ namespace VpxClient.HostConfig
          // staticHeader
          // 
          resources.ApplyResources(this.staticHeader, "staticHeader");
-         this.staticHeader.BorderStyle_ = VpxClient.Common.CustomControls.HeaderLabel.Style.Line;
+         this.staticHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
          this.staticHeader.Closed = false;
          this.staticHeader.Name = "staticHeader";
          // 
          // staticSystemResourceHeader
          // 
          resources.ApplyResources(this.staticSystemResourceHeader, "staticSystemResourceHeader");
-         this.staticSystemResourceHeader.BorderStyle_ = VpxClient.Common.CustomControls.HeaderLabel.Style.Line;
+         this.staticSystemResourceHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
          this.staticSystemResourceHeader.Closed = false;
          this.staticSystemResourceHeader.Name = "staticSystemResourceHeader";
          // 
@@ -570,7 +569,7 @@ namespace VpxClient.HostConfig
          // staticDetails
          // 
          resources.ApplyResources(this.staticDetails, "staticDetails");
-         this.staticDetails.BorderStyle_ = VpxClient.Common.CustomControls.HeaderLabel.Style.DottedLine;
+         this.staticDetails.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
          this.staticDetails.Closed = false;
          this.staticDetails.Name = "staticDetails";
          // 

@@ -2,19 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Security;
-using VirtualInfrastructure.VIObjectTree;
 using VmomiSupport;
 using VpxClient.Common;
-using VpxClient.Common.ClientSupport;
-using VpxClient.Common.Extensibility.VI;
-using VpxClient.Common.ConsoleSupport;
 using VpxClient.Common.Localization;
-using VpxClient.Common.Pages;
 using VpxClient.Common.Util;
 using VpxClient.HostConfig;
-using VpxClientCommon.HostConfig;
-using VpxClientCommon.InventoryTree;
 using Vim               = Vmomi.Vim;
 using Host              = Vmomi.Host;
 using Task              = Vmomi.Task;
@@ -34,9 +26,9 @@ namespace VpxClient.HostConfig
             /// </summary>
             private Host.FlagInfo mFlags;
             private System.ComponentModel.IContainer components;
-            private VpxClient.Common.Util.HeaderLabel headerLabel1;
-            private VpxClient.Common.Pages.ConfigSummaryRow mRowBackgroundSnapshot;
-            private VpxClient.Common.Pages.LinkButton mButtonProperties;
+            private VpxClient.HeaderLabel headerLabel1;
+            private VpxClient.HostConfig.ConfigSummaryRow mRowBackgroundSnapshot;
+            private VpxClient.HostConfig.LinkButton mButtonProperties;
 
             public Snapshot() : base()
             {
@@ -169,15 +161,15 @@ namespace VpxClient.HostConfig
             private void InitializeComponent()
             {
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Snapshot));
-                this.headerLabel1 = new VpxClient.Common.Util.HeaderLabel();
-                this.mRowBackgroundSnapshot = new VpxClient.Common.Pages.ConfigSummaryRow();
-                this.mButtonProperties = new VpxClient.Common.Pages.LinkButton();
+                this.headerLabel1 = new VpxClient.HeaderLabel();
+                this.mRowBackgroundSnapshot = new VpxClient.HostConfig.ConfigSummaryRow();
+                this.mButtonProperties = new VpxClient.HostConfig.LinkButton();
                 this.SuspendLayout();
                 // 
                 // headerLabel1
                 // 
                 resources.ApplyResources(this.headerLabel1, "headerLabel1");
-                this.headerLabel1.BorderStyle_ = VpxClient.Common.Util.HeaderLabel.Style.Line;
+                this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
                 this.headerLabel1.Caption = "Snaphot";
                 this.headerLabel1.Closed = false;
                 this.headerLabel1.Name = "headerLabel1";

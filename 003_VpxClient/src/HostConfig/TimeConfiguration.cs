@@ -497,9 +497,9 @@ namespace VpxClient.HostConfig
       {
          components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TimeConfiguration));
-         this.mHostLockerHeaderLabel = new VpxClient.HostConfig.HeaderLabel();
+         this.mHostLockerHeaderLabel = new VpxClient.HeaderLabel();
          this.mPropertiesLinkLabel = new System.Windows.Forms.LinkLabel();
-         this.mGeneralHeaderLabel = new VpxClient.HostConfig.HeaderLabel();
+         this.mGeneralHeaderLabel = new VpxClient.HeaderLabel();
          this.mDateTime = new VpxClient.HostConfig.ConfigSummaryRow();
          this.mNTPClient = new VpxClient.HostConfig.ConfigSummaryRow();
          this.mNTPServers = new VpxClient.HostConfig.ConfigSummaryRow();
@@ -512,7 +512,7 @@ namespace VpxClient.HostConfig
          // mHostLockerHeaderLabel
          // 
          resources.ApplyResources(this.mHostLockerHeaderLabel, "mHostLockerHeaderLabel");
-         this.mHostLockerHeaderLabel.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.Line;
+         this.mHostLockerHeaderLabel.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
          this.mHostLockerHeaderLabel.Closed = false;
          this.mHostLockerHeaderLabel.Name = "mHostLockerHeaderLabel";
          // 
@@ -528,7 +528,7 @@ namespace VpxClient.HostConfig
          // mGeneralHeaderLabel
          // 
          resources.ApplyResources(this.mGeneralHeaderLabel, "mGeneralHeaderLabel");
-         this.mGeneralHeaderLabel.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+         this.mGeneralHeaderLabel.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
          this.mGeneralHeaderLabel.Closed = false;
          this.mGeneralHeaderLabel.Name = "mGeneralHeaderLabel";
          // 

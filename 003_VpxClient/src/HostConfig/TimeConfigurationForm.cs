@@ -2,12 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using Vmomi.Host;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
-using VpxClientCommon.VirtualInfrastructure.LogicObjects;
 
 namespace VpxClient.HostConfig
 {

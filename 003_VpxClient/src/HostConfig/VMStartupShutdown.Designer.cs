@@ -34,7 +34,7 @@ namespace VpxClient.HostConfig
          this.mRowDefaultStartupDelay = new VpxClient.HostConfig.ConfigSummaryRow();
          this.mRowStartStop = new VpxClient.HostConfig.ConfigSummaryRow();
          this.mPropertiesLinkButton = new VpxClient.HostConfig.LinkButton();
-         this.staticHeader = new VpxClient.HostConfig.HeaderLabel();
+         this.staticHeader = new VpxClient.HeaderLabel();
          this.mBottomPanel = new System.Windows.Forms.Panel();
          this.mStartupOrderList = new VpxClient.HostConfig.VMStartupShutdownList();
          this.staticStartupOrder = new System.Windows.Forms.Label();
@@ -87,7 +87,7 @@ namespace VpxClient.HostConfig
          // staticHeader
          // 
          resources.ApplyResources(this.staticHeader, "staticHeader");
-         this.staticHeader.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.Line;
+         this.staticHeader.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
          this.staticHeader.Closed = false;
          this.staticHeader.Name = "staticHeader";
          // 
@@ -126,7 +126,7 @@ namespace VpxClient.HostConfig
       private VpxClient.HostConfig.LinkButton mPropertiesLinkButton;
       private Vmomi.Host.AutoStartManager mAutoStartManager;
       private Vmomi.Host.AutoStartManager.Config mAutoStartCfg;
-      private VpxClient.HostConfig.HeaderLabel staticHeader;
+      private VpxClient.HeaderLabel staticHeader;
       private ConfigSummaryRow mRowStartStop;
       private ConfigSummaryRow mRowDefaultStartupDelay;
       private ConfigSummaryRow mRowDefaultShutdownDelay;

@@ -1,11 +1,10 @@
 using System;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using Vmomi.Host;
 using VmomiSupport;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
-using VpxClientCommon.VirtualInfrastructure.LogicObjects;
 
 namespace VpxClient.HostConfig
 {

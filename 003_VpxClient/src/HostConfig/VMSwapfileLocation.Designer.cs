@@ -17,11 +17,11 @@ namespace VpxClient.HostConfig
 
         private System.ComponentModel.IContainer components = null;
 
-        private VpxClient.HostConfig.HeaderLabel staticHeaderLabel;
-        private VMware.CustomControls.LinkLabelEx staticLinkLabelEditLocation;
+        private VpxClient.HeaderLabel staticHeaderLabel;
+        private EvteTo.CustomControls.LinkLabelEx staticLinkLabelEditLocation;
         private System.Windows.Forms.Label staticLabelInfo;
         private VpxClient.HostConfig.ConfigSummaryRow mConfigSummaryRowLocation;
-        private VpxClient.HostConfig.HeaderLabel headerLabel1;
+        private VpxClient.HeaderLabel headerLabel1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel;
         private System.Windows.Forms.PictureBox pictureBoxInfo;
         private System.Windows.Forms.Label mLblHostInClusterInfo;
@@ -494,11 +494,11 @@ namespace VpxClient.HostConfig
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VMSwapfileLocation));
-            this.staticHeaderLabel = new VpxClient.HostConfig.HeaderLabel();
-            this.staticLinkLabelEditLocation = new VMware.CustomControls.LinkLabelEx();
+            this.staticHeaderLabel = new VpxClient.HeaderLabel();
+            this.staticLinkLabelEditLocation = new EvteTo.CustomControls.LinkLabelEx();
             this.staticLabelInfo = new System.Windows.Forms.Label();
             this.mConfigSummaryRowLocation = new VpxClient.HostConfig.ConfigSummaryRow();
-            this.headerLabel1 = new VpxClient.HostConfig.HeaderLabel();
+            this.headerLabel1 = new VpxClient.HeaderLabel();
             this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.pictureBoxInfo = new System.Windows.Forms.PictureBox();
             this.mLblHostInClusterInfo = new System.Windows.Forms.Label();
@@ -508,7 +508,7 @@ namespace VpxClient.HostConfig
             // 
             // staticHeaderLabel
             // 
-            this.staticHeaderLabel.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.Line;
+            this.staticHeaderLabel.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
             resources.ApplyResources(this.staticHeaderLabel, "staticHeaderLabel");
             this.staticHeaderLabel.Closed = false;
             this.staticHeaderLabel.Name = "staticHeaderLabel";
@@ -540,7 +540,7 @@ namespace VpxClient.HostConfig
             // headerLabel1
             // 
             resources.ApplyResources(this.headerLabel1, "headerLabel1");
-            this.headerLabel1.BorderStyle_ = VpxClient.HostConfig.HeaderLabel.Style.DottedLine;
+            this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.headerLabel1.Caption = null;
             this.headerLabel1.Closed = false;
             this.tableLayoutPanel.SetColumnSpan(this.headerLabel1, 2);

@@ -8,8 +8,6 @@ using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 
 using VirtualInfrastructure.Utils;
-using Vmomi = VI.Vmomi;
-using VmomiSupport = VI.VmomiSupport;
 
 namespace VpxClient.Licensing
 {

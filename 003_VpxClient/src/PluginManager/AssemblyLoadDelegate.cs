@@ -1,4 +1,3 @@
-using VMware.VIClient.Plugins;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using EvteTo.Tools.Win;
 using EvteTo.VIClient.Plugins;
 
 namespace VpxClient.PluginManager

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using EvteTo.Tools.Win;
 using EvteTo.VIClient.Plugins;
-using EvteTo.VIClient.Plugins.TaskManager;
 
 namespace VpxClient.PluginManager
 {

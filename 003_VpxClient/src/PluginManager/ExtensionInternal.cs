@@ -1,4 +1,4 @@
-using VMware.VIClient.Plugins;
+using EvteTo.VIClient.Plugins;
 
 namespace VpxClient.PluginManager
 {

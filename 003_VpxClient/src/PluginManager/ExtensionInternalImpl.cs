@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using VMware.VIClient.Plugins;
+using EvteTo.VIClient.Plugins;
 
 namespace VpxClient.PluginManager {
     class ExtensionInternalImpl : ExtensionInternal, Extension {

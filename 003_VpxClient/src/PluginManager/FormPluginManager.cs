@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using VpxClient.PluginManager;
-using VirtualInfrastructure.Utilities;
 using VpxClient.Common;
 using VimUtils = VpxClientCommon.Util;
 using System.Diagnostics;
@@ -23,7 +22,7 @@ namespace VpxClient.PluginManager
    public class FormPluginManager : Form
    {
       // Store the list of installed plugins for this user
-      private const string REGKEY_INSTALLED_PLUGINS = @"Software\VMware, Inc.\VMware Virtual Infrastructure Client\Plugins";
+      internal const string REGKEY_INSTALLED_PLUGINS = @"Software\VMware, Inc.\VMware Virtual Infrastructure Client\Plugins";
 
       private PluginManager mPluginManager;
       private Hashtable mPluginsOnServer;
@@ -107,7 +106,7 @@ namespace VpxClient.PluginManager
       {
          try {
             // Get all available plugins on server
-            Vmomi.Extension[] pluginsToDiscover = mPluginManager.DiscoverServerPlugins();
+            System.Collections.ArrayList pluginsToDiscover = mPluginManager.DiscoverServerPlugins();
 
             foreach (Vmomi.Extension pluginServer in pluginsToDiscover) {
                // String + version uniquely identifies plugin
@@ -208,7 +207,7 @@ namespace VpxClient.PluginManager
                
                // Check registry for UIProperty
                String name = "";
-               UIProperty uiProp = RegKey.GetUIProp(dll, ref name);
+               RegKey.GetUIProp(dll, ref name);
 
                // pluginExt may be null here.
                PluginControl pc = new PluginControl(pluginExt, dll, name, fileVer);
@@ -227,7 +226,7 @@ namespace VpxClient.PluginManager
 
             // Check registry for UIProperty
             String name = "";
-            UIProperty uiProp = RegKey.GetUIProp(pfile, ref name);
+            RegKey.GetUIProp(pfile, ref name);
 
             PluginControl pc = new PluginControl(pluginExt, pfile, name);
             pc.DllPath = mDllPath;

@@ -1,5 +1,5 @@
 using System;
-using VMware.VIClient.Plugins;
+using EvteTo.VIClient.Plugins;
 
 namespace VpxClient.PluginManager
 {

@@ -6,23 +6,12 @@ using System.Drawing.Imaging;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.Win32;
-using VMware.VIClient.Plugins;
+using EvteTo.VIClient.Plugins;
 using VpxClient.Common;
-using VMware.CustomControls;
-using LogLevel = VMware.VIClient.Plugins.LogLevel;
-using Menu = VMware.VIClient.Plugins.Menu;
+using Menu = EvteTo.VIClient.Plugins.Menu;
 using VimClient = VpxClientCommon;
-using VimClientUI = VpxClientCommon.UI;
-using VimUtils = VpxClientCommon.Util;
-using VimWidgets = VpxClientCommon.Widgets;
-using VimUtil = VpxClientCommon.Util.Inventory;
-using VimCollector = VpxClientCommon.RemoteCollector;
-using VimApi = VirtualInfrastructure.Utilities.VimApi;
-using VimCommon = VpxClientCommon.Common;
-using SoldeTroViews = VpxClientCommon_SoldeTro.UI.Diagram;
 using Vim = VirtualInfrastructure;
 using vmomi = VmomiSupport;
-using CryptoSupport;
 using System.Windows.Forms.Design;
 
 namespace VpxClient.PluginManager

@@ -12,7 +12,6 @@ namespace VpxClient.PluginManager
    using TreeStyles = VpxClientCommon.NavView.TreeStyles;
    using TreeFilters = VpxClientCommon.NavView.TreeFilters;
    using EvteTo.VIClient.Plugins;
-   using CustomControls;
 
    /// <summary>
    /// Conversions between the add-in facing types and the client's own inventory types.

@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net;
 using System.Reflection;
-using Vmomi = EvteTo.Vim;
-using VmomiSupport = EvteTo.Vim;
 using EvteTo.VIClient.Plugins;
 
 namespace VpxClient.PluginManager
 {
+   using FieldInfo = System.Reflection.FieldInfo;
+
    /// <summary>
    /// Per-session context handed to plugins. Everything session-specific is captured once in the
    /// constructor, so a new connection needs a new instance.
@@ -79,7 +79,7 @@ namespace VpxClient.PluginManager
          {
             // Only key, user name and locale are copied out, so plugins never get the underlying
             // session object.
-            EvteTo.Vim.UserSession vmomiSession = VpxClient.Common.Globals.Vmomi.CurrentSession;
+            Vmomi.UserSession vmomiSession = VpxClient.Common.Globals.Vmomi.CurrentSession;
             mUserSession = new UserSessionImpl(vmomiSession.Key,
                                                vmomiSession.UserName,
                                                vmomiSession.Locale);

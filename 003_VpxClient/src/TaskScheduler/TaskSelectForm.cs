@@ -11,7 +11,6 @@ using VpxClientCommon.WizardFramework;
 
 using Vmomi;
 using Vmomi.Action;
-using Vmomi.ActionHistory;
 using Vmomi.Core;
 using Vmomi.Scheduler;
 

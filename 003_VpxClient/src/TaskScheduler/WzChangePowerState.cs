@@ -9,7 +9,6 @@ using VpxClientCommon.WizardFramework;
 
 using Vmomi;
 using Vmomi.Action;
-using Vmomi.ActionHistory;
 using Vmomi.Scheduler;
 
 using VirtualInfrastructure;

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.UICommands;

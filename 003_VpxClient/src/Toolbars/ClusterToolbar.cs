@@ -1,9 +1,9 @@
 using System.Windows.Forms;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using VpxClient.Common.UiCommands;
 using UICommands = VpxClient.Common.UiCommands;
 using VpxClientCommon.Toolbars;
 using VirtualInfrastructure;
@@ -65,10 +65,10 @@ namespace VpxClient.Toolbars
 			switch (b.ID)
 			{
 				case "AddHost":
-					Cluster.AddHost(mCurrentCluster, null);
+					UICommands.Cluster.AddHost(mCurrentCluster, null);
 					break;
  				case "NewVM": 
-					VirtualMachine.NewVM(mCurrentCluster);
+					UICommands.VirtualMachine.NewVM(mCurrentCluster);
 					break;
 
 				case "NewResPool":

@@ -2,8 +2,11 @@ using System;
 using System.Text;
 using EvteTo.CustomControls;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 using VirtualInfrastructure;
 using VpxClient.Common;
+using Util = VpxClient.Common.Util;
+using Localization = VpxClient.Common.Localization;
 using VpxClientCommon;
 
 

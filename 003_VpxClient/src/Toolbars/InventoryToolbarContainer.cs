@@ -10,6 +10,8 @@ using VpxClientCommon;
 using VirtualInfrastructure.Utils;
 using VpxClientCommon.Util;
 using VpxClientCommon.Toolbars;
+using Helper = VpxClient.Common.Util.Helper;
+using InventoryModel = VmomiSupport.InventoryData;
 
 namespace VpxClient.Toolbars
 {

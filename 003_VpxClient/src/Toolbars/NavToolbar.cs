@@ -2,6 +2,7 @@ using System.Text;
 using EvteTo.CustomControls;
 using VirtualInfrastructure;
 using VpxClient.Common;
+using Localization = VpxClient.Common.Localization;
 using VpxClientCommon;
 using VpxClientCommon.Toolbars;
 

@@ -1,7 +1,10 @@
 using System.Text;
 using EvteTo.CustomControls;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 using VpxClient.Common;
+using Util = VpxClient.Common.Util;
+using Localization = VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 
 namespace VpxClient.Toolbars

@@ -1,5 +1,6 @@
 using VpxClient.Common.Util;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 using Vmomi;
 using VpxClient.Common;
 using VpxClient.Common.Localization;

@@ -15,8 +15,8 @@ using VpxClient.Common;
 using EvteTo.CustomControls;
 using VpxClientCommon;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 using VmomiSupport.Inventory;
-using VmomiSupport.PermissionEvaluation;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
 using ButtonState = EvteTo.CustomControls.ButtonState;
@@ -382,7 +382,7 @@ namespace VpxClient.Toolbars
       Hashtable mVmCdromIds;
       Hashtable mClientConnectableDevices;
       // Cache the power state of the virtual machine to avoid an enumeration
-      Vmomi.VirtualMachine.PowerState mPowerState = Vmomi.VirtualMachine.PowerState.PoweredOff;
+      Vmomi.VirtualMachine.PowerState mPowerState = Vmomi.VirtualMachine.PowerState.poweredOff;
 
        private void RemoveClientDeviceButtons()
       {
@@ -512,7 +512,7 @@ namespace VpxClient.Toolbars
          string disconnect = Resource.GetString("Toolbars.VirtualMachineToolbar.DisconnectWord");
          // Connect state is only offered while the VM is powered on; in any other state the
          // suggestion is overridden to Disabled.
-         if (mPowerState != Vmomi.VirtualMachine.PowerState.PoweredOn)
+         if (mPowerState != Vmomi.VirtualMachine.PowerState.poweredOn)
          {
             suggestedState = ButtonState.Disabled;
          }
@@ -716,13 +716,13 @@ namespace VpxClient.Toolbars
                UnstickButton(ID_SUSPEND_VM);
                switch(mPowerState)
                {
-                  case Vmomi.VirtualMachine.PowerState.PoweredOff:
+                  case Vmomi.VirtualMachine.PowerState.poweredOff:
                      StickButton(ID_POWEROFF_VM);
                      break;
-                  case Vmomi.VirtualMachine.PowerState.PoweredOn:
+                  case Vmomi.VirtualMachine.PowerState.poweredOn:
                      StickButton(ID_POWERON_VM);
                      break;
-                  case Vmomi.VirtualMachine.PowerState.Suspended:
+                  case Vmomi.VirtualMachine.PowerState.suspended:
                      StickButton(ID_SUSPEND_VM);
                      break;
                }
@@ -745,13 +745,13 @@ namespace VpxClient.Toolbars
             {
                switch (mPowerState)
                {
-                  case Vmomi.VirtualMachine.PowerState.PoweredOff:
+                  case Vmomi.VirtualMachine.PowerState.poweredOff:
                      StickButton(ID_POWEROFF_VM);
                      break;
-                  case Vmomi.VirtualMachine.PowerState.PoweredOn:
+                  case Vmomi.VirtualMachine.PowerState.poweredOn:
                      StickButton(ID_POWERON_VM);
                      break;
-                  case Vmomi.VirtualMachine.PowerState.Suspended:
+                  case Vmomi.VirtualMachine.PowerState.suspended:
                      StickButton(ID_SUSPEND_VM);
                      break;
                }
@@ -1261,7 +1261,7 @@ namespace VpxClient.Toolbars
          // We should disconnect
          if ((string)button.Tag == DEV_STATE_CONNECTED)
          {
-            if (mPowerState == Vmomi.VirtualMachine.PowerState.PoweredOn)
+            if (mPowerState == Vmomi.VirtualMachine.PowerState.poweredOn)
             {
                mConnectedDevices = VpxClient.Common.Globals.Vmomi.ClientDeviceMKS.GetConnectedClientDevices(this.mManagedObject as Vmomi.VirtualMachine);
             }
@@ -1381,7 +1381,7 @@ namespace VpxClient.Toolbars
           if ((string)button.Tag == DEV_STATE_CONNECTED)
           {
 
-              if (mPowerState == Vmomi.VirtualMachine.PowerState.PoweredOn)
+              if (mPowerState == Vmomi.VirtualMachine.PowerState.poweredOn)
               {
                   mConnectedDevices = VpxClient.Common.Globals.Vmomi.ClientDeviceMKS.GetConnectedClientDevices(this.mManagedObject as Vmomi.VirtualMachine);
               }
@@ -1539,11 +1539,11 @@ namespace VpxClient.Toolbars
          #region Privilege Check
          // Client device buttons can only be used while the VM is powered on; otherwise they are
          // disabled.
-         button.State = mPowerState == Vmomi.VirtualMachine.PowerState.PoweredOn
+         button.State = mPowerState == Vmomi.VirtualMachine.PowerState.poweredOn
                            ? ButtonState.Default : ButtonState.Disabled;
          #endregion
 
-         if (mPowerState == Vmomi.VirtualMachine.PowerState.PoweredOn)
+         if (mPowerState == Vmomi.VirtualMachine.PowerState.poweredOn)
          {
             mConnectedDevices = VpxClient.Common.Globals.Vmomi.ClientDeviceMKS.GetConnectedClientDevices(this.mManagedObject as Vmomi.VirtualMachine);
 
@@ -1573,13 +1573,13 @@ namespace VpxClient.Toolbars
       {
          ButtonState state = ButtonState.Disabled;
          #region Privilege Check
-         state = mPowerState == Vmomi.VirtualMachine.PowerState.PoweredOn
+         state = mPowerState == Vmomi.VirtualMachine.PowerState.poweredOn
                            ? ButtonState.Default : ButtonState.Disabled;
          #endregion
 
          // A device id without '+' makes arr[1] throw, but only when the VM is powered on.
          string[] arr = deviceID.Split(new char[] { '+' });
-         if (mPowerState == Vmomi.VirtualMachine.PowerState.PoweredOn)
+         if (mPowerState == Vmomi.VirtualMachine.PowerState.poweredOn)
          {
             mConnectedDevices = VpxClient.Common.Globals.Vmomi.ClientDeviceMKS.GetConnectedClientDevices(this.mManagedObject as Vmomi.VirtualMachine);
 

@@ -5,13 +5,9 @@ using System.Windows.Forms;
 
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Common.Service;
 using VpxClient.Common.Util;
 using VpxClientCommon;
 using VpxClientCommon.Util;
-using VpxClientCommon.ViJava;
-using VpxClientCommon.Main;
-using VpxClientCommon.VcService;
 using VpxClient.Common.ControlBinding;
 
 namespace VpxClient.VCConfig

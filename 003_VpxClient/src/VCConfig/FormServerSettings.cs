@@ -10,12 +10,7 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon;
-using VpxClientCommon.DataObjects;
-using VpxClientCommon.Main;
 using VpxClientCommon.Util;
-using VpxClientCommon.VcService;
-using VpxClientCommon.VpxdInventory;
-using VpxClientCommon.VuiFramework;
 using VpxClientCommon.WizardFramework;
 
 namespace VpxClient.VCConfig

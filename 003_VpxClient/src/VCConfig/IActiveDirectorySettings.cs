@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Vmomi;
 using VpxClient.Common.ControlBinding;
-using vxn;
 
 namespace VpxClient.VCConfig {
    /// <summary>

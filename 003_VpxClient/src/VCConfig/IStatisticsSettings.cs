@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Vmomi;
 using VpxClient.Common.ControlBinding;
-using vxn;
 
 namespace VpxClient.VCConfig {
    public interface IStatisticsSettings {

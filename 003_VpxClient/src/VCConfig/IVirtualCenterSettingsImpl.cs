@@ -1,8 +1,8 @@
 using System;
 using VpxClient.Common;
+using VpxClient.Common.Util;
 using VpxClient.Common.ControlBinding;
 using VmomiSupport;
-using Vmomi = VirtualInfrastructure.Vmomi;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.VCConfig {
@@ -259,7 +259,7 @@ namespace VpxClient.VCConfig {
             Vmomi.LicenseManager.FeatureInfoArray availableRoles = mLicenseManager.QuerySupportedFeatures(null);
             mVCEdition = mLicenseManager.GetLicensedEdition();
             LicenseEditionItem curLicenseEdition = null;
-            foreach (VirtualInfrastructure.Vmomi.LicenseManager.FeatureInfo featureInfo in availableRoles) {
+            foreach (Vmomi.LicenseManager.FeatureInfo featureInfo in availableRoles) {
                // Only features flagged as editions are offered in the edition list. The entry
                // whose key equals the licensed edition becomes the initial selection.
                if ((bool)featureInfo.Edition) {
@@ -278,7 +278,7 @@ namespace VpxClient.VCConfig {
             try {
                licenseSource = mLicenseManager.GetSource();
             }
-            catch (VirtualInfrastructure.Vmomi.Fault.NotSupported) {
+            catch (Vmomi.Fault.NotSupported) {
                licenseSource = null;
             }
             catch (Exception e) {
@@ -407,7 +407,7 @@ namespace VpxClient.VCConfig {
                try {
                   mLicenseManager.ConfigureSource(null, allocatedLicense);
                }
-               catch (VirtualInfrastructure.Vmomi.Fault.NotSupported e) {
+               catch (Vmomi.Fault.NotSupported e) {
                   VirtualInfrastructure.Utils.Log.Trace(e.Message);
                }
                catch (Exception e) {
@@ -974,7 +974,7 @@ namespace VpxClient.VCConfig {
 
       // Statistics
       private System.Collections.ArrayList mHistoricalIntervals = new System.Collections.ArrayList();
-      private VirtualInfrastructure.Vmomi.HistoricalIntervalArray mServerHistoricalIntervals = new VirtualInfrastructure.Vmomi.HistoricalIntervalArray();
+      private Vmomi.HistoricalIntervalArray mServerHistoricalIntervals = new Vmomi.HistoricalIntervalArray();
 
       // WebService
       private NumericalField mWebServiceHttpPort = new NumericalField(0);

@@ -6,7 +6,6 @@ using VpxClient.Common;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
 
-using Vim = Vmomi.Vim;
 using Vm = Vmomi.Vm;
 using VpxClient.Common.Localization;
 

@@ -6,16 +6,14 @@ namespace VpxClient.VMConfig {
     using System.ComponentModel;
     using System.Windows.Forms;
     using VirtualInfrastructure.Utils;
-    using VpxClientCommon.App;
     using VirtualInfrastructure;
     using Vmomi;
     using VmomiSupport;
     using VpxClient.Common.Localization;
     using VpxClient.Common.Util;
     using VpxClientCommon.Util;
-    using VpxClient.Common.Types;
     using VpxClient.Common;
-    using VMware.CustomControls;
+    using EvteTo.CustomControls;
     
     public class ConfigEditor : System.Windows.Forms.Form {
         protected bool mToolsInstalling;
@@ -37,10 +35,10 @@ namespace VpxClient.VMConfig {
         private ListViewEx mListRes;
         private ColumnHeaderEx hardwareColumn;
         private ColumnHeaderEx summaryColumn;
-        private VMware.CustomControls.ColumnHeaderEx colOptions;
-        private VMware.CustomControls.ColumnHeaderEx colOptionSummary;
-        private VMware.CustomControls.ColumnHeaderEx colResources;
-        private VMware.CustomControls.ColumnHeaderEx colResourceSummary;
+        private EvteTo.CustomControls.ColumnHeaderEx colOptions;
+        private EvteTo.CustomControls.ColumnHeaderEx colOptionSummary;
+        private EvteTo.CustomControls.ColumnHeaderEx colResources;
+        private EvteTo.CustomControls.ColumnHeaderEx colResourceSummary;
         private ListViewEx mListViewHardware;
         private System.ComponentModel.IContainer components;
         private Button mHelpButton;
@@ -1678,26 +1676,26 @@ namespace VpxClient.VMConfig {
             this.btnCancel = new System.Windows.Forms.Button();
             this.tabHardware = new System.Windows.Forms.TabPage();
             this.mHardwareListPanel = new System.Windows.Forms.Panel();
-            this.mListViewHardware = new VMware.CustomControls.ListViewEx();
-            this.hardwareColumn = new VMware.CustomControls.ColumnHeaderEx();
-            this.summaryColumn = new VMware.CustomControls.ColumnHeaderEx();
+            this.mListViewHardware = new EvteTo.CustomControls.ListViewEx();
+            this.hardwareColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.summaryColumn = new EvteTo.CustomControls.ColumnHeaderEx();
             this.imgDevices = new System.Windows.Forms.ImageList(this.components);
             this.btnAdd = new System.Windows.Forms.Button();
             this.btnRemove = new System.Windows.Forms.Button();
             this.pnlHardware = new System.Windows.Forms.Panel();
             this.tabOptions = new System.Windows.Forms.TabPage();
-            this.mListOptions = new VMware.CustomControls.ListViewEx();
-            this.colOptions = new VMware.CustomControls.ColumnHeaderEx();
-            this.colOptionSummary = new VMware.CustomControls.ColumnHeaderEx();
+            this.mListOptions = new EvteTo.CustomControls.ListViewEx();
+            this.colOptions = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.colOptionSummary = new EvteTo.CustomControls.ColumnHeaderEx();
             this.mPnlOptions = new System.Windows.Forms.Panel();
             this.tabResources = new System.Windows.Forms.TabPage();
             this.mPnlRes = new System.Windows.Forms.Panel();
-            this.mListRes = new VMware.CustomControls.ListViewEx();
-            this.colResources = new VMware.CustomControls.ColumnHeaderEx();
-            this.colResourceSummary = new VMware.CustomControls.ColumnHeaderEx();
+            this.mListRes = new EvteTo.CustomControls.ListViewEx();
+            this.colResources = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.colResourceSummary = new EvteTo.CustomControls.ColumnHeaderEx();
             this.tabs = new System.Windows.Forms.TabControl();
-            this.columnHeaderEx1 = new VMware.CustomControls.ColumnHeaderEx();
-            this.columnHeaderEx2 = new VMware.CustomControls.ColumnHeaderEx();
+            this.columnHeaderEx1 = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.columnHeaderEx2 = new EvteTo.CustomControls.ColumnHeaderEx();
             this.mTextGray = new System.Windows.Forms.Label();
             this.mHelpButton = new System.Windows.Forms.Button();
             this.mToolTipper = new System.Windows.Forms.ToolTip(this.components);
@@ -1777,7 +1775,7 @@ namespace VpxClient.VMConfig {
             this.mListViewHardware.HasEmbeddedControls = false;
             this.mListViewHardware.HeaderColumnsWidthProp = "";
             this.mListViewHardware.HeaderControlHeight = 17;
-            this.mListViewHardware.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.OriginalFilterXP;
+            this.mListViewHardware.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.OriginalFilterXP;
             this.mListViewHardware.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
             this.mListViewHardware.InitialExpandState = true;
             this.mListViewHardware.InsertItems = false;
@@ -1798,7 +1796,7 @@ namespace VpxClient.VMConfig {
             this.mListViewHardware.UseCompatibleStateImageBehavior = false;
             this.mListViewHardware.UseHeaderFont = true;
             this.mListViewHardware.View = System.Windows.Forms.View.Details;
-            this.mListViewHardware.BeforeSelect += new VMware.CustomControls.ListViewCancelEventHandler(this.OnHardwareBeforeSelect);
+            this.mListViewHardware.BeforeSelect += new EvteTo.CustomControls.ListViewCancelEventHandler(this.OnHardwareBeforeSelect);
             this.mListViewHardware.SelectedIndexChanged += new System.EventHandler(this.OnHardwareSelectionChanged);
             // 
             // hardwareColumn
@@ -1895,7 +1893,7 @@ namespace VpxClient.VMConfig {
             this.mListOptions.HasEmbeddedControls = false;
             this.mListOptions.HeaderColumnsWidthProp = "";
             this.mListOptions.HeaderControlHeight = 17;
-            this.mListOptions.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.OriginalFilterXP;
+            this.mListOptions.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.OriginalFilterXP;
             this.mListOptions.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
             this.mListOptions.InitialExpandState = true;
             this.mListOptions.InsertItems = false;
@@ -1917,7 +1915,7 @@ namespace VpxClient.VMConfig {
             this.mListOptions.UseCompatibleStateImageBehavior = false;
             this.mListOptions.UseHeaderFont = true;
             this.mListOptions.View = System.Windows.Forms.View.Details;
-            this.mListOptions.BeforeSelect += new VMware.CustomControls.ListViewCancelEventHandler(this.GenericListBeforeSelect);
+            this.mListOptions.BeforeSelect += new EvteTo.CustomControls.ListViewCancelEventHandler(this.GenericListBeforeSelect);
             this.mListOptions.SelectedIndexChanged += new System.EventHandler(this.GenericListAfterSelect);
             // 
             // colOptions
@@ -1997,7 +1995,7 @@ namespace VpxClient.VMConfig {
             this.mListRes.HasEmbeddedControls = false;
             this.mListRes.HeaderColumnsWidthProp = "";
             this.mListRes.HeaderControlHeight = 17;
-            this.mListRes.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.OriginalFilterXP;
+            this.mListRes.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.OriginalFilterXP;
             this.mListRes.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
             this.mListRes.InitialExpandState = true;
             this.mListRes.InsertItems = false;
@@ -2019,7 +2017,7 @@ namespace VpxClient.VMConfig {
             this.mListRes.UseCompatibleStateImageBehavior = false;
             this.mListRes.UseHeaderFont = true;
             this.mListRes.View = System.Windows.Forms.View.Details;
-            this.mListRes.BeforeSelect += new VMware.CustomControls.ListViewCancelEventHandler(this.GenericListBeforeSelect);
+            this.mListRes.BeforeSelect += new EvteTo.CustomControls.ListViewCancelEventHandler(this.GenericListBeforeSelect);
             this.mListRes.SelectedIndexChanged += new System.EventHandler(this.GenericListAfterSelect);
             // 
             // colResources
@@ -2070,7 +2068,7 @@ namespace VpxClient.VMConfig {
             this.columnHeaderEx1.ColumnImageCount = 1;
             this.columnHeaderEx1.ColumnImageCountEx = ((short)(1));
             this.columnHeaderEx1.ColumnImageEx = null;
-            this.columnHeaderEx1.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+            this.columnHeaderEx1.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
             this.columnHeaderEx1.Custom = false;
             this.columnHeaderEx1.Disabled = false;
             this.columnHeaderEx1.HasCheckBox = false;
@@ -2080,7 +2078,7 @@ namespace VpxClient.VMConfig {
             this.columnHeaderEx1.Hidden = false;
             this.columnHeaderEx1.ImageOffset = ((short)(4));
             this.columnHeaderEx1.IntegralHeight = false;
-            this.columnHeaderEx1.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+            this.columnHeaderEx1.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
             this.columnHeaderEx1.LinkColor = System.Drawing.Color.Blue;
             this.columnHeaderEx1.LinkLabel = false;
             this.columnHeaderEx1.RadioButtonImage = null;
@@ -2088,7 +2086,7 @@ namespace VpxClient.VMConfig {
             this.columnHeaderEx1.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.columnHeaderEx1.SortOrder = System.Windows.Forms.SortOrder.None;
             componentconfigeditor.ApplyResources(this.columnHeaderEx1, "columnHeaderEx1");
-            this.columnHeaderEx1.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+            this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
             this.columnHeaderEx1.ValidateValue = false;
             this.columnHeaderEx1.WidthEx = 107;
@@ -2112,7 +2110,7 @@ namespace VpxClient.VMConfig {
             this.columnHeaderEx2.ColumnImageCount = 1;
             this.columnHeaderEx2.ColumnImageCountEx = ((short)(1));
             this.columnHeaderEx2.ColumnImageEx = null;
-            this.columnHeaderEx2.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+            this.columnHeaderEx2.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
             this.columnHeaderEx2.Custom = false;
             this.columnHeaderEx2.Disabled = false;
             this.columnHeaderEx2.HasCheckBox = false;
@@ -2122,7 +2120,7 @@ namespace VpxClient.VMConfig {
             this.columnHeaderEx2.Hidden = false;
             this.columnHeaderEx2.ImageOffset = ((short)(4));
             this.columnHeaderEx2.IntegralHeight = false;
-            this.columnHeaderEx2.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+            this.columnHeaderEx2.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
             this.columnHeaderEx2.LinkColor = System.Drawing.Color.Blue;
             this.columnHeaderEx2.LinkLabel = false;
             this.columnHeaderEx2.RadioButtonImage = null;
@@ -2130,7 +2128,7 @@ namespace VpxClient.VMConfig {
             this.columnHeaderEx2.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.columnHeaderEx2.SortOrder = System.Windows.Forms.SortOrder.None;
             componentconfigeditor.ApplyResources(this.columnHeaderEx2, "columnHeaderEx2");
-            this.columnHeaderEx2.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+            this.columnHeaderEx2.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.columnHeaderEx2.TransparentColor = System.Drawing.Color.Empty;
             this.columnHeaderEx2.ValidateValue = false;
             this.columnHeaderEx2.WidthEx = 115;
@@ -2231,7 +2229,7 @@ namespace VpxClient.VMConfig {
         /// A page that refuses to deactivate cancels the selection change. sForcingSelection is
         /// static, so every open editor shares it.
         /// </summary>
-        private void OnHardwareBeforeSelect(object sender, VMware.CustomControls.ListViewCancelEventArgs e) {
+        private void OnHardwareBeforeSelect(object sender, EvteTo.CustomControls.ListViewCancelEventArgs e) {
             if (sForcingSelection) {
                 return;
             }
@@ -2332,7 +2330,7 @@ namespace VpxClient.VMConfig {
             this.UpdateHardware();
         }
 
-        private void GenericListBeforeSelect(object sender, VMware.CustomControls.ListViewCancelEventArgs e) {
+        private void GenericListBeforeSelect(object sender, EvteTo.CustomControls.ListViewCancelEventArgs e) {
             if (sForcingSelection ) {
                 return;
             }

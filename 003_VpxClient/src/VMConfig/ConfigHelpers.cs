@@ -12,6 +12,7 @@ using Vmomi.Option;
 using Vmomi.Host;
 using Vmomi.Vm;
 using Vmomi.Vm.Device;
+using ConfigInfo = Vmomi.Vm.ConfigInfo;
 
 namespace VpxClient.VMConfig {
    internal class ConfigHelpers {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Vmomi.Vm.Device;
 using VpxClient.Common;
-using VpxClient.Vdf;
 
 namespace VpxClient.VMConfig
 {

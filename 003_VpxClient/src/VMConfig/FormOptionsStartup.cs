@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Vmdb.Vm;
 
 namespace VpxClient.VMConfig
 {

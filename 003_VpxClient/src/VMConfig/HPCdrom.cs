@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClientCommon.Util;
-using VirtualInfrastructure.Camelot;
 using VpxClientCommon.DatastoreBrowserClient;
 using VirtualInfrastructure.Utils;
 using VpxClient.Common.Localization;

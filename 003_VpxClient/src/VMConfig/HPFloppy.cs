@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Vmomi.Vm.Device;
 using VirtualInfrastructure.Utils;
 using VirtualInfrastructure;
-using VmomiObject = VirtualInfrastructure.VmomiObject;
 using VpxClient.Common.Localization;
 using VpxClientCommon.DatastoreBrowserClient;
 using VpxClientCommon.Util;

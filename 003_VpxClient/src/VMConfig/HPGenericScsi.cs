@@ -5,7 +5,6 @@ using VpxClientCommon.Util;
 using VpxClientCommon;
 using VpxClient.Common;
 using VpxClient.Common.Util;
-using VpxClient.Common.Logger;
 using VpxClient.Common.Localization;
 using Vmomi;
 using Vmomi.Vm;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VpxClient.Resources;
 using VirtualInfrastructure;
 using Vmomi.Option;
 using Vmomi.Vm;

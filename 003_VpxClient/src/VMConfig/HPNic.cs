@@ -3,7 +3,6 @@ using System.ComponentModel ;
 using System.Drawing ;
 using System.Windows.Forms ;
 using VirtualInfrastructure.Utils;
-using VpxClientCommon.DbCfgEditor ;
 using Vmomi.Vm.Device ;
 
 namespace VpxClient.VMConfig

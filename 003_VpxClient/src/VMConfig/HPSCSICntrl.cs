@@ -9,7 +9,6 @@ namespace VpxClient.VMConfig
    using Vmomi.Vm.Device;
    using VpxClient.Common;
    using VpxClient.Common.Localization;
-   using VpxClient.CustomControls;
 
    /// <summary>
    /// Hardware page for viewing and editing a SCSI controller.

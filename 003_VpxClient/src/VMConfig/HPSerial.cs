@@ -8,10 +8,8 @@ using Vmomi;
 using Vmomi.Vm;
 using Vmomi.Vm.Device;
 
-using VpxClient.Common.ConfigGenerator;
 using VpxClient.Common.Localization;
 
-using VpxClientCommon.SandBox;
 using VpxClientCommon.Util;
 using VBD = VpxClientCommon.Util.Dialogs;
 

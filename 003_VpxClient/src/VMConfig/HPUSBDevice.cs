@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
-using VirtualInfrastructure.Data.Datastore;
 using Vmomi.Vm;
 using Vmomi.Vm.Device;
 using VpxClient.Common.Localization;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using VirtualInfrastructure;
-using VirtualInfrastructure.Data.Datastore;
 using Vmomi.Vm;
 using Vmomi.Vm.Device;
 using VpxClient.Common.Localization;

@@ -8,9 +8,6 @@ using System.Windows.Forms;
 using Vmomi;
 
 using VirtualInfrastructure.Utils;
-using VirtualInfrastructure.VimClient.Converters.ManagedObject;
-using VirtualInfrastructure.Objects.Dnd;
-using VirtualInfrastructure.Objects;
 using Vmomi.Vm.Device;
 using VmomiSupport;
 using VirtualInfrastructure;
@@ -18,7 +15,6 @@ using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
-using VpxClientCommon.UIControllers;
 
 namespace VpxClient.VMConfig {
  public class HPVirtualDisk : HardwarePage {

@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using VMware.VIClient.Plugins;
 
 namespace VpxClient.VMConfig
 {

@@ -6,19 +6,18 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using VpxClient.Common;
-using VpxClient.Common.Drawing;
 using VpxClient.Common.Util;
 using VirtualInfrastructure;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon;
-using VpxClient.VMConfig.Collections;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.VMMigration;
-using VM = Vmomi.Vm;
 using Log = VirtualInfrastructure.Utils.Log;
 
 namespace VpxClient.VMConfig
 {
+using VM = Vmomi.Vm;
+
 ///<summary>
 /// VM Wizard GOS page
 ///</summary>
@@ -840,7 +839,7 @@ public class NWzHostClusterPage : TocWzPage
       this.navHosts.BorderColor = System.Drawing.SystemColors.ControlDark;
       this.navHosts.BottomSeparator = false;
       this.navHosts.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-      this.navHosts.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ShowText;
+      this.navHosts.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ShowText;
       this.navHosts.CanHideToolbar = true;
       this.navHosts.CanShowButtonsTextOptions = true;
       this.navHosts.CanShowVMs = true;
@@ -864,8 +863,8 @@ public class NWzHostClusterPage : TocWzPage
       this.navHosts.TopSeparator = false;
       this.navHosts.TreeFilter = ((VpxClientCommon.NavView.TreeFilters)((VpxClientCommon.NavView.TreeFilters.DataCenterLevelTrees | VpxClientCommon.NavView.TreeFilters.DataCenterFolders)));
       this.navHosts.TreeStyle = ((VpxClientCommon.NavView.TreeStyles)((VpxClientCommon.NavView.TreeStyles.Shortcuts | VpxClientCommon.NavView.TreeStyles.Minimized)));
-      this.navHosts.ViewID = VMware.CustomControls.ViewID.Hosts;
-      this.navHosts.ViewType = VMware.CustomControls.ViewType.Unknown;
+      this.navHosts.ViewID = EvteTo.CustomControls.ViewID.Hosts;
+      this.navHosts.ViewType = EvteTo.CustomControls.ViewType.Unknown;
       this.navHosts.SelectionChanged += new VpxClientCommon.SelectionChangedEventHandler(this.navHosts_SelectionChanged);
       // 
       // mLabelCompatibility

@@ -10,15 +10,12 @@ using VpxClientCommon.WizardFramework;
 
 using VpxClient.Common;
 using VpxClient.Common.Util;
-using VpxClient.Common.Ovf;
 using VpxClient.Common.Localization;
-using VpxClient.Common.Log;
-using VpxClient.Common.UserControl;
-using VpxClient.Common.Task;
 
-using Ovf = VirtualInfrastructure.Ovf;
 
 namespace VpxClient.VMConfig {
+   using Ovf = VirtualInfrastructure.Ovf;
+
    /// <summary>
    /// Wizard page that maps each distinct network of an imported OVF appliance to a host network,
    /// offering at most four rows.
@@ -623,7 +620,7 @@ namespace VpxClient.VMConfig {
          this.navGroups.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
          this.navGroups.BottomSeparator = false;
          this.navGroups.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-         this.navGroups.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.Hide;
+         this.navGroups.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.Hide;
          this.navGroups.CanHideToolbar = true;
          this.navGroups.CanShowButtonsTextOptions = true;
          this.navGroups.CanShowVMs = true;
@@ -647,8 +644,8 @@ namespace VpxClient.VMConfig {
          this.navGroups.TopSeparator = false;
          this.navGroups.TreeFilter = VpxClientCommon.NavView.TreeFilters.Pools_Only;
          this.navGroups.TreeStyle = VpxClientCommon.NavView.TreeStyles.ShowPoolsAndVMs;
-         this.navGroups.ViewID = VMware.CustomControls.ViewID.None;
-         this.navGroups.ViewType = VMware.CustomControls.ViewType.ViewEx;
+         this.navGroups.ViewID = EvteTo.CustomControls.ViewID.None;
+         this.navGroups.ViewType = EvteTo.CustomControls.ViewType.ViewEx;
          this.navGroups.SelectionChanged += new VpxClientCommon.SelectionChangedEventHandler(this.navGroups_SelectionChanged);
          // 
          // mLabelCompatibility

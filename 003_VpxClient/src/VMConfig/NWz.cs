@@ -5,14 +5,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VpxClient.Common.Icons;
 using Vmomi;
 using Vmomi.Action;
 using Vmomi.Vm;
 using Vmomi.Vm.Device;
 using VmomiSupport;
 using VpxClientCommon;
-using VpxClientCommon.RemoteConsole;
 using VpxClientCommon.SchedulableWizardFramework;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;

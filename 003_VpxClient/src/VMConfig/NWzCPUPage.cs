@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using VpxClientCommon.WizardFramework;
 using VirtualInfrastructure;
 using VpxClient.Common.Localization;
-using Vmomi.Vm.Hardware;
 
 namespace VpxClient.VMConfig
 {               

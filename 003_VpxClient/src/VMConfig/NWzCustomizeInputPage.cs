@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
-using VpxClientCommon.LicenseSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using Vmomi.Vm.Customization;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClientCommon.WizardFramework;
-using VpxClientCommon.AppUtil;
 
 using VpxClient.Ovf.Import ;
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using VirtualInfrastructure.Ovf;
 
 using VpxClient.Common.Localization;
-using VpxClient.VMConfig.Ovf;
 using System.Collections.Generic;
 
 namespace VpxClient.VMConfig

@@ -24,7 +24,7 @@ namespace VpxClient.VMConfig
       /// </summary>
       private string mUrl;
       private IContainer components;
-      private VMware.CustomControls.HtmlView mHtmlView;
+      private EvteTo.CustomControls.HtmlView mHtmlView;
 
       /// <summary>
       /// The URL of the OVF package selected in the HTML view
@@ -252,14 +252,14 @@ namespace VpxClient.VMConfig
       private void InitializeComponent()
       {
          ComponentResourceManager resources = new ComponentResourceManager(typeof(NWzImportVmtnPage));
-         this.mHtmlView = new VMware.CustomControls.HtmlView();
+         this.mHtmlView = new EvteTo.CustomControls.HtmlView();
          this.SuspendLayout();
 
          resources.ApplyResources(this.mHtmlView, "mHtmlView");
          this.mHtmlView.BorderStyle = BorderStyle.FixedSingle;
          this.mHtmlView.DocumentText = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\">\r\n<HTML><HEAD>\r\n<META http-equiv=Content-Type content=\"text/html; charset=utf-8\"></HEAD>\r\n<BODY><PRE></PRE></BODY></HTML>\r\n";
          this.mHtmlView.Name = "mHtmlView";
-         this.mHtmlView.Navigating += new VMware.CustomControls.HtmlView.OnNavigating(this.mHtmlView_Navigating);
+         this.mHtmlView.Navigating += new EvteTo.CustomControls.HtmlView.OnNavigating(this.mHtmlView_Navigating);
 
          this.Controls.Add(this.mHtmlView);
          this.Name = "NWzImportVmtnPage";

@@ -8,7 +8,6 @@ using VirtualInfrastructure.Utils;
 using Vmomi.Vm;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
-using VpxClient.Common.Registry;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.VMConfig {

@@ -7,9 +7,8 @@ using System.Windows.Forms;
 
 using VpxClientCommon.WizardFramework;
 using VpxClient.Common.Localization;
-using VMware.CustomControls.Tranformation;
+using EvteTo.CustomControls.Tranformation;
 using VpxClient.Common.Util;
-using VpxClient.Common.Datastore;
 
 namespace VpxClient.VMConfig
 {

@@ -3,11 +3,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
 
-using VirtualInfrastructure.Interop;
 using Vmomi.Vm;
-using Vmomi.VirtualMachine;
+using static Vmomi.VirtualMachine;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VirtualInfrastructure.Utils;
 using VpxClient.VMConfig;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UIInvoker;
-using VpxClient.Common.AppConfig;
 using VpxClientCommon.Util;
 using VpxClient.Common.Util;
 using Vim = Vmomi;

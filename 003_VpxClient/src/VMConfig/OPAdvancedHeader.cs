@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UIInvoker;
 
 namespace VpxClient.VMConfig
 {

@@ -6,16 +6,12 @@ using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
 
 using VirtualInfrastructure.Utils;
-using VMware.Vim;
 using Vmomi.Vm;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Threading;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
-using VpxClientCommon.ReferenceBrowse;
 using VpxClientCommon.Util;
-using VpxClientCommon.Wizard;
 
 namespace VpxClient.VMConfig
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UIInvoker;
 using VirtualInfrastructure.Utils;
 using Vim=Vmomi;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Vmomi = VpxClient.Vmomi;
 
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
@@ -11,7 +10,6 @@ using VpxClient.Common.Controls;
 using VpxClient.Common.Localization;
 using EvteTo.CustomControls;
 
-using AxSoldeTro = AxInterop.SoldeTro;
 
 namespace VpxClient.VMConfig
 {

@@ -3,10 +3,9 @@ using System.Text;
 using System.Windows.Forms;
 using VirtualInfrastructure.Utils;
 using Vmomi;
+using Vm = Vmomi.Vm;
 using VpxClientCommon.Util;
 using VpxClient.Common.Localization;
-using VpxClient.Common.UIInvoker;
-using VpxClient.Common.AppConfig;
 using VpxClient.Common.ControlBinding;
 
 namespace VpxClient.VMConfig

@@ -1,7 +1,5 @@
 using System;
 
-using Vmomi = VpxClient.Vmomi;
-using VmomiSupport = VpxClient.VmomiSupport;
 
 using VpxClient.Common;
 using VpxClient.Common.Util;

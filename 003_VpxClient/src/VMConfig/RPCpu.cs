@@ -8,14 +8,10 @@ using EvteTo.CustomControls;
 
 using VpxClientCommon.Util;
 using VirtualInfrastructure;
-using Vmomi = VirtualInfrastructure.Specification;
-using VpxClientCommon.Resource;
 using VpxClientCommon.WizardFramework;
 
 using VirtualInfrastructure.Utils;
 
-using EvteTo.Vim;
-using VpxClient.Common.Resource;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 

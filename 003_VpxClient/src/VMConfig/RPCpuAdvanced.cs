@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
-using VpxClient.Common.VI;
-using Vmomi.Vim;
 using Vmomi.Vm;
 
 namespace VpxClient.VMConfig
@@ -121,7 +119,7 @@ namespace VpxClient.VMConfig
 			}
 		}
 
-		public override void Activate(VMware.CustomControls.ListViewEx list, System.Windows.Forms.ListViewItem item)
+		public override void Activate(EvteTo.CustomControls.ListViewEx list, System.Windows.Forms.ListViewItem item)
 		{
 		    base.Activate(list, item);
 			// Cleared while the controls are filled, so setting SelectedIndex below does not write

@@ -6,16 +6,16 @@ namespace VpxClient.VMConfig
 
 	using VpxClient.Common.Localization;
 	using VpxClient.Common.Util;
-	using VMware.CustomControls;
+	using EvteTo.CustomControls;
 
 	public class RPDisk : GenericPage
 	{
 		private System.Windows.Forms.Label staticInfoLab;
 		private System.Windows.Forms.GroupBox mGbxAlloc2;
-		private VMware.CustomControls.ListViewEx mListDisks;
-		private VMware.CustomControls.ColumnHeaderEx colDisk;
-		private VMware.CustomControls.ColumnHeaderEx colShares;
-		private VMware.CustomControls.ColumnHeaderEx colValue;
+		private EvteTo.CustomControls.ListViewEx mListDisks;
+		private EvteTo.CustomControls.ColumnHeaderEx colDisk;
+		private EvteTo.CustomControls.ColumnHeaderEx colShares;
+		private EvteTo.CustomControls.ColumnHeaderEx colValue;
 		private System.ComponentModel.IContainer components;
 		protected string mSummaryNoDisks;
 
@@ -242,10 +242,10 @@ namespace VpxClient.VMConfig
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(RPDisk));
 			this.mGbxAlloc2 = new System.Windows.Forms.GroupBox();
-			this.mListDisks = new VMware.CustomControls.ListViewEx();
-			this.colDisk = new VMware.CustomControls.ColumnHeaderEx();
-			this.colShares = new VMware.CustomControls.ColumnHeaderEx();
-			this.colValue = new VMware.CustomControls.ColumnHeaderEx();
+			this.mListDisks = new EvteTo.CustomControls.ListViewEx();
+			this.colDisk = new EvteTo.CustomControls.ColumnHeaderEx();
+			this.colShares = new EvteTo.CustomControls.ColumnHeaderEx();
+			this.colValue = new EvteTo.CustomControls.ColumnHeaderEx();
 			this.staticInfoLab = new System.Windows.Forms.Label();
 			this.mGbxAlloc2.SuspendLayout();
 			this.SuspendLayout();
@@ -313,7 +313,7 @@ namespace VpxClient.VMConfig
 			this.mListDisks.FullRowSelect = true;
 			this.mListDisks.HeaderColumnsWidthProp = "";
 			this.mListDisks.HeaderControlHeight = 17;
-			this.mListDisks.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Standard;
+			this.mListDisks.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Standard;
 			this.mListDisks.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mListDisks.ImeMode")));
 			this.mListDisks.InsertItems = false;
 			this.mListDisks.IntegralHeight = false;
@@ -335,7 +335,7 @@ namespace VpxClient.VMConfig
 			this.mListDisks.UseHeaderFont = true;
 			this.mListDisks.View = System.Windows.Forms.View.Details;
 			this.mListDisks.Visible = ((bool)(resources.GetObject("mListDisks.Visible")));
-			this.mListDisks.EndEdit += new VMware.CustomControls.ListViewEditEventHandler(this.OnEndEdit);
+			this.mListDisks.EndEdit += new EvteTo.CustomControls.ListViewEditEventHandler(this.OnEndEdit);
 			// 
 			// colDisk
 			// 
@@ -349,21 +349,21 @@ namespace VpxClient.VMConfig
 			this.colDisk.ColumnImageCount = 1;
 			this.colDisk.ColumnImageCountEx = 1;
 			this.colDisk.ColumnImageEx = null;
-			this.colDisk.ColumnStyle = VMware.CustomControls.ColumnStyle.ImageAndText;
+			this.colDisk.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ImageAndText;
 			this.colDisk.Custom = false;
 			this.colDisk.Disabled = false;
 			this.colDisk.HeaderImage = null;
 			this.colDisk.Hidden = false;
 			this.colDisk.ImageOffset = 4;
 			this.colDisk.IntegralHeight = false;
-			this.colDisk.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+			this.colDisk.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
 			this.colDisk.LinkColor = System.Drawing.Color.Blue;
 			this.colDisk.LinkLabel = false;
 			this.colDisk.SortOrder = System.Windows.Forms.SortOrder.None;
 			this.colDisk.Tag = null;
 			this.colDisk.Text = resources.GetString("colDisk.Text");
 			this.colDisk.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("colDisk.TextAlign")));
-			this.colDisk.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+			this.colDisk.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
 			this.colDisk.TransparentColor = System.Drawing.Color.Empty;
 			this.colDisk.ValidateValue = false;
 			this.colDisk.Width = ((int)(resources.GetObject("colDisk.Width")));
@@ -381,21 +381,21 @@ namespace VpxClient.VMConfig
 			this.colShares.ColumnImageCount = 1;
 			this.colShares.ColumnImageCountEx = 1;
 			this.colShares.ColumnImageEx = null;
-			this.colShares.ColumnStyle = VMware.CustomControls.ColumnStyle.ComboBox;
+			this.colShares.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ComboBox;
 			this.colShares.Custom = false;
 			this.colShares.Disabled = false;
 			this.colShares.HeaderImage = null;
 			this.colShares.Hidden = false;
 			this.colShares.ImageOffset = 4;
 			this.colShares.IntegralHeight = false;
-			this.colShares.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+			this.colShares.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
 			this.colShares.LinkColor = System.Drawing.Color.Blue;
 			this.colShares.LinkLabel = false;
 			this.colShares.SortOrder = System.Windows.Forms.SortOrder.None;
 			this.colShares.Tag = null;
 			this.colShares.Text = resources.GetString("colShares.Text");
 			this.colShares.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("colShares.TextAlign")));
-			this.colShares.TextBoxType = VMware.CustomControls.TextBoxType.DropDownList;
+			this.colShares.TextBoxType = EvteTo.CustomControls.TextBoxType.DropDownList;
 			this.colShares.TransparentColor = System.Drawing.Color.Empty;
 			this.colShares.ValidateValue = false;
 			this.colShares.Width = ((int)(resources.GetObject("colShares.Width")));
@@ -413,21 +413,21 @@ namespace VpxClient.VMConfig
 			this.colValue.ColumnImageCount = 1;
 			this.colValue.ColumnImageCountEx = 1;
 			this.colValue.ColumnImageEx = null;
-			this.colValue.ColumnStyle = VMware.CustomControls.ColumnStyle.NumericText;
+			this.colValue.ColumnStyle = EvteTo.CustomControls.ColumnStyle.NumericText;
 			this.colValue.Custom = false;
 			this.colValue.Disabled = false;
 			this.colValue.HeaderImage = null;
 			this.colValue.Hidden = false;
 			this.colValue.ImageOffset = 4;
 			this.colValue.IntegralHeight = false;
-			this.colValue.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+			this.colValue.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
 			this.colValue.LinkColor = System.Drawing.Color.Blue;
 			this.colValue.LinkLabel = false;
 			this.colValue.SortOrder = System.Windows.Forms.SortOrder.None;
 			this.colValue.Tag = null;
 			this.colValue.Text = resources.GetString("colValue.Text");
 			this.colValue.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("colValue.TextAlign")));
-			this.colValue.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+			this.colValue.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
 			this.colValue.TransparentColor = System.Drawing.Color.Empty;
 			this.colValue.ValidateValue = false;
 			this.colValue.Width = ((int)(resources.GetObject("colValue.Width")));

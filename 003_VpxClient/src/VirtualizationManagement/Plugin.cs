@@ -5,7 +5,6 @@ using VpxClientCommon.WizardFramework;
 using VpxClient.Common;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
-using Vmomi = VpxClient.Common.Vmomi;
 using EvteTo.CustomControls;
 using VirtualInfrastructure;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using Vmomi = Vim;
 using VpxClient.Common.Localization;
 using EvteTo.CustomControls;
 using VpxClientCommon;

@@ -138,6 +138,16 @@ namespace VpxClientCommon.Util
          Datastore,
          Network,
          NonInventoryManagedObject,
+         // A powered-on virtual machine; GetType does not tell it apart.
+         VirtualMachineRunning,
+         // Other names the client's toolbars and menus use for the same kinds.
+         EntityFolder = DatacenterFolder,
+         HostFolder = ComputeResourceFolder,
+         ComputeResources = ComputeResourceFolder,
+         VmFolder = VirtualMachineFolder,
+         VmAndTemplates = VirtualMachineFolder,
+         ClusterComputeResource = Cluster,
+         StandaloneHostSystem = StandAloneComputeResource,
       }
       #endregion
 

@@ -1,4 +1,3 @@
-using VpxClientCommon.Interfaces;
 
 using System;
 using System.Windows.Forms;

@@ -3,7 +3,6 @@ namespace VpxClient.Common.ControlBinding
 
         using System;
         using System.Windows.Forms;
-        using VpxClient.Common.PropertyBinding;
 
         #region NumericUpDownBinder class
 

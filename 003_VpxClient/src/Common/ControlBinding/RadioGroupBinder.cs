@@ -4,7 +4,6 @@ namespace VpxClient.Common.ControlBinding
         using System.Collections;
         using System.ComponentModel;
         using System.Windows.Forms;
-        using VpxClient.Common.PropertyBinding;
 
         /// <summary>
         /// Binds a group of radio buttons to an enumerated choice.

@@ -2,7 +2,6 @@ namespace VpxClient.Common.ControlBinding
 {
         using System;
         using System.Collections;
-        using VpxClient.Common.PropertyBinding;
 
 
         /// <summary>

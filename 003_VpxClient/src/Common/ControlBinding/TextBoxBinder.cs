@@ -5,7 +5,6 @@ namespace VpxClient.Common.ControlBinding
     using System;
     using System.Windows.Forms;
 
-    using VpxClient.Common.PropertyBinding;
 
 #endregion
 

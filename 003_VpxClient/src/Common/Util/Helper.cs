@@ -4152,6 +4152,22 @@ namespace VpxClient.Common.Util
             return hostNode != null && hostNode.AboutInfo != null && hostNode.AboutInfo.ProductLineId == "gsx";
         }
 
+        /// <summary>
+        /// The same test as IsVMOnVMwareServerHost, under the name the toolbars use.
+        /// </summary>
+        public static bool IsVMOnEvteToServerHost(Vmomi.VirtualMachine vm)
+        {
+            return IsVMOnVMwareServerHost(vm);
+        }
+
+        /// <summary>
+        /// The same test as IsVMwareServerHost, under the name the maps use.
+        /// </summary>
+        public static bool IsEvteToServerHost(Vmomi.HostSystem host)
+        {
+            return IsVMwareServerHost(host);
+        }
+
         public static ulong AdjustServerSkew(ulong ulVal)
         {
             long lSkewSecs = (long)Globals.Vmomi.ServerTimeSkew.TotalSeconds;

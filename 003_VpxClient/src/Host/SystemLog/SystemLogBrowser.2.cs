@@ -1,5 +1,5 @@
 using VpxClientCommon;
-using Vim25Api = Vmomi.Vim25Api;
+using Vim25Api = global::Vmomi;
 
 namespace VpxClient.Host.SystemLog
 {

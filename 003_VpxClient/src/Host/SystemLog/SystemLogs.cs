@@ -3,18 +3,14 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClientCommon;
-using VpxClientCommon.WSUtil;
-using VpxClientCommon.App;
 using VpxClientCommon.Util;
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
 
 using Vmomi.Fault;
-using Vim25Api = global::Vmomi.Vim25Api;
-using Vmomi = global::Vmomi;
+using Vim25Api = global::Vmomi;
 
 using VpxClient.Common;
-using VpxClient.Common.App;
 using VpxClient.Common.Localization;
 namespace VpxClient.Host.SystemLog
 {

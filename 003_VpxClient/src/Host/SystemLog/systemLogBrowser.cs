@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Vmomi;
+using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClientCommon;
 using VpxClient.Common.Util;
@@ -20,7 +21,7 @@ namespace VpxClient.Host.SystemLog
    /// </summary>
    internal class LogViewControl : ViewData
    {
-      private VMware.CustomControls.ColumnHeaderEx columnHeaderEx1;
+      private EvteTo.CustomControls.ColumnHeaderEx columnHeaderEx1;
       private LogList mListViewEx;
 
       /// <summary> 
@@ -33,7 +34,7 @@ namespace VpxClient.Host.SystemLog
          InitializeComponent();
 
          // Specify specific columns on which to do filtering
-         VMware.CustomControls.ColumnHeaderCollection filterColumns = new VMware.CustomControls.ColumnHeaderCollection();
+         EvteTo.CustomControls.ColumnHeaderCollection filterColumns = new EvteTo.CustomControls.ColumnHeaderCollection();
          filterColumns.Add(columnHeaderEx1);
          mListViewEx.DefaultFilterColumns = filterColumns;
          // Enable filtering control
@@ -91,7 +92,7 @@ namespace VpxClient.Host.SystemLog
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(LogViewControl));
          this.mListViewEx = new LogList();
-         this.columnHeaderEx1 = new VMware.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx1 = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mListViewEx
@@ -134,7 +135,7 @@ namespace VpxClient.Host.SystemLog
          this.mListViewEx.FullRowSelect = true;
          this.mListViewEx.HeaderColumnsWidthProp = "";
          this.mListViewEx.HeaderControlHeight = 17;
-         this.mListViewEx.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.VMware;
+         this.mListViewEx.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.VMware;
          this.mListViewEx.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mListViewEx.ImeMode")));
          this.mListViewEx.InsertItems = false;
          this.mListViewEx.IntegralHeight = false;
@@ -171,21 +172,21 @@ namespace VpxClient.Host.SystemLog
          this.columnHeaderEx1.ColumnImageCount = 1;
          this.columnHeaderEx1.ColumnImageCountEx = 1;
          this.columnHeaderEx1.ColumnImageEx = null;
-         this.columnHeaderEx1.ColumnStyle = VMware.CustomControls.ColumnStyle.String;
+         this.columnHeaderEx1.ColumnStyle = EvteTo.CustomControls.ColumnStyle.String;
          this.columnHeaderEx1.Custom = false;
          this.columnHeaderEx1.Disabled = false;
          this.columnHeaderEx1.HeaderImage = null;
          this.columnHeaderEx1.Hidden = false;
          this.columnHeaderEx1.ImageOffset = 4;
          this.columnHeaderEx1.IntegralHeight = false;
-         this.columnHeaderEx1.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.columnHeaderEx1.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.columnHeaderEx1.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx1.LinkLabel = false;
          this.columnHeaderEx1.SortOrder = System.Windows.Forms.SortOrder.None;
          this.columnHeaderEx1.Tag = null;
          this.columnHeaderEx1.Text = resources.GetString("columnHeaderEx1.Text");
          this.columnHeaderEx1.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("columnHeaderEx1.TextAlign")));
-         this.columnHeaderEx1.TextBoxType = VMware.CustomControls.TextBoxType.TrimmableText;
+         this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.TrimmableText;
          this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.ValidateValue = false;
          this.columnHeaderEx1.Width = ((int)(resources.GetObject("columnHeaderEx1.Width")));

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 
-using VpxClient.Common.VmomiEvents;
 
 namespace VpxClient.Host.UsersGroups
 {

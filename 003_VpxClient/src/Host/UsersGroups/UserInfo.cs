@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using VpxClient.Common.VmomiEvents;
 
 namespace VpxClient.Host.UsersGroups
 {

@@ -2,13 +2,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using VpxClientCommon.Gui;
 using VpxClientCommon.Util;
 using Vmomi.Host;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
 
+using EvteTo.CustomControls;
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {
 	/// <summary>
@@ -89,8 +88,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
             this.staticLocation = new System.Windows.Forms.Label();
             this.mLabelFolder = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.mDiskCapacity = new VMware.CustomControls.DiskCapacity();
-            this.staticHeader1 = new VpxClient.HostConfig.DatastoresAndVolumes.HeaderLabel();
+            this.mDiskCapacity = new EvteTo.CustomControls.DiskCapacity();
+            this.staticHeader1 = new VpxClient.HeaderLabel();
             this.SuspendLayout();
             // 
             // mLabelDatastoreName
@@ -135,7 +134,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
             // staticHeader1
             // 
             resources.ApplyResources(this.staticHeader1, "staticHeader1");
-            this.staticHeader1.BorderStyle_ = VpxClient.HostConfig.DatastoresAndVolumes.HeaderLabel.Style.DottedLine;
+            this.staticHeader1.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.staticHeader1.Caption = null;
             this.staticHeader1.Closed = false;
             this.staticHeader1.Name = "staticHeader1";

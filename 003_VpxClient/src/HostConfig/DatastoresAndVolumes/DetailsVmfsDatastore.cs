@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using VpxClientCommon.Gui;
 using VpxClientCommon.Util;
 using Vmomi.Host;
 using VpxClient.Common.Util;
@@ -12,8 +11,8 @@ using Listitem = System.Windows.Forms.ListViewItem;
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
 
+using EvteTo.CustomControls;
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {
 	/// <summary>
@@ -396,12 +395,12 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
             this.staticSpanedVolumes = new System.Windows.Forms.Label();
             this.mFailoverPolicy = new System.Windows.Forms.Label();
             this.staticLocation = new System.Windows.Forms.Label();
-            this.mDiskCapacity = new VMware.CustomControls.DiskCapacity();
-            this.staticHeader1 = new VpxClient.HostConfig.DatastoresAndVolumes.HeaderLabel();
+            this.mDiskCapacity = new EvteTo.CustomControls.DiskCapacity();
+            this.staticHeader1 = new VpxClient.HeaderLabel();
             this.mPanelMultipathing = new System.Windows.Forms.Panel();
-            this.mDetailsLocationValue = new VMware.CustomControls.LabelEx();
-            this.mDatastoreNameLabel = new VMware.CustomControls.LabelEx();
-            this.mVolumeLabel = new VMware.CustomControls.LabelEx();
+            this.mDetailsLocationValue = new EvteTo.CustomControls.LabelEx();
+            this.mDatastoreNameLabel = new EvteTo.CustomControls.LabelEx();
+            this.mVolumeLabel = new EvteTo.CustomControls.LabelEx();
             this.mPropertiesPanel = new System.Windows.Forms.Panel();
             this.mPanelMultipathing.SuspendLayout();
             this.mPropertiesPanel.SuspendLayout();
@@ -528,7 +527,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
             // staticHeader1
             // 
             resources.ApplyResources(this.staticHeader1, "staticHeader1");
-            this.staticHeader1.BorderStyle_ = VpxClient.HostConfig.DatastoresAndVolumes.HeaderLabel.Style.DottedLine;
+            this.staticHeader1.BorderStyle_ = VpxClient.HeaderLabel.Style.DottedLine;
             this.staticHeader1.Caption = null;
             this.staticHeader1.Closed = false;
             this.staticHeader1.Name = "staticHeader1";

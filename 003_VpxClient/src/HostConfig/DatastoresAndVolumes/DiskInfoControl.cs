@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VirtualInfrastructure = EvteTo.Vim;
-using Vmomi = EvteTo.Vim;
 using EvteTo.CustomControls;
 
 

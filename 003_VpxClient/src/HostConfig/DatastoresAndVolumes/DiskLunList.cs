@@ -1,4 +1,3 @@
-using VMware.Vim;
 using VpxClient.Common;
 using VpxClientCommon;
 
@@ -79,7 +78,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 
       public override void DoDefaultContextMenu (System.Drawing.Point pt)
       {
-         VMware.CustomControls.ContextMenuEx cm = new VMware.CustomControls.ContextMenuEx( );
+         EvteTo.CustomControls.ContextMenuEx cm = new EvteTo.CustomControls.ContextMenuEx( );
          AddDefaultContextMenu (cm);
          cm.Show (this, pt);
       }

@@ -5,7 +5,6 @@ using Vmomi.Core;
 using PropertyCollector = Vmomi.Core.PropertyCollector;
 using VmomiSupport;
 using VirtualInfrastructure.Utils;
-using VpxClientCommon.DatastoreList;
 using VpxClient.Common.Util;
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {
@@ -17,8 +16,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
    using VpxClient.Common;
    using VpxClient.Common.Localization;
    using VpxClientCommon.Util;
-   using VMware.CustomControls;
 
+   using EvteTo.CustomControls;
    /// <summary>
    /// This dialog shows the properties of one VMFS datastore. It keeps its extent list in step with
    /// server updates and with partition info fetched per device.
@@ -584,11 +583,11 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
       {
          this.components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormDatastoreDetails));
-         this.mListExtents = new VMware.CustomControls.ListViewEx();
-         this.columnHeaderEx3 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx4 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx1 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx2 = new VMware.CustomControls.ColumnHeaderEx();
+         this.mListExtents = new EvteTo.CustomControls.ListViewEx();
+         this.columnHeaderEx3 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx4 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx1 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx2 = new EvteTo.CustomControls.ColumnHeaderEx();
          this.mExtentDevicePanel = new System.Windows.Forms.Panel();
          this.mManagePathsButton = new System.Windows.Forms.Button();
          this.staticExtentDeviceDesc = new System.Windows.Forms.Label();
@@ -597,8 +596,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.staticExtents = new System.Windows.Forms.Label();
          this.mVolumeGeneralGroupBox = new System.Windows.Forms.GroupBox();
          this.mChangeButton = new System.Windows.Forms.Button();
-         this.mDatastoreNameLabel = new VMware.CustomControls.LabelEx();
-         this.mVolumeLabelLabel = new VMware.CustomControls.LabelEx();
+         this.mDatastoreNameLabel = new EvteTo.CustomControls.LabelEx();
+         this.mVolumeLabelLabel = new EvteTo.CustomControls.LabelEx();
          this.staticDatastoreName = new System.Windows.Forms.Label();
          this.staticVolumeLabel = new System.Windows.Forms.Label();
          this.mVolumeTotalCapacityLabel = new System.Windows.Forms.Label();
@@ -613,7 +612,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.mFormattingFileSystemLabel = new System.Windows.Forms.Label();
          this.staticFormattingFileSystem = new System.Windows.Forms.Label();
          this.mAddVolumeButton = new System.Windows.Forms.Button();
-         this.panelEx1 = new VMware.CustomControls.PanelEx();
+         this.panelEx1 = new EvteTo.CustomControls.PanelEx();
          this.mRefreshButton = new System.Windows.Forms.Button();
          this.mVolumeGeneralGroupBox.SuspendLayout();
          this.mVolumesFormattingGroupBox.SuspendLayout();
@@ -661,7 +660,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.mListExtents.HasEmbeddedControls = false;
          this.mListExtents.HeaderColumnsWidthProp = "";
          this.mListExtents.HeaderControlHeight = 17;
-         this.mListExtents.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.XP;
+         this.mListExtents.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.XP;
          this.mListExtents.InitialExpandState = true;
          this.mListExtents.InsertItems = false;
          this.mListExtents.IntegralHeight = false;
@@ -698,7 +697,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx3.ColumnImageCount = 1;
          this.columnHeaderEx3.ColumnImageCountEx = 1;
          this.columnHeaderEx3.ColumnImageEx = null;
-         this.columnHeaderEx3.ColumnStyle = VMware.CustomControls.ColumnStyle.Image;
+         this.columnHeaderEx3.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image;
          this.columnHeaderEx3.Custom = false;
          this.columnHeaderEx3.Disabled = false;
          this.columnHeaderEx3.HasCheckBox = false;
@@ -708,7 +707,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx3.Hidden = false;
          this.columnHeaderEx3.ImageOffset = 4;
          this.columnHeaderEx3.IntegralHeight = false;
-         this.columnHeaderEx3.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx3.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx3.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx3.LinkLabel = false;
          this.columnHeaderEx3.RadioButtonImage = null;
@@ -716,7 +715,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx3.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx3, "columnHeaderEx3");
-         this.columnHeaderEx3.TextBoxType = VMware.CustomControls.TextBoxType.String;
+         this.columnHeaderEx3.TextBoxType = EvteTo.CustomControls.TextBoxType.String;
          this.columnHeaderEx3.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.ValidateValue = false;
          this.columnHeaderEx3.WidthEx = 60;
@@ -740,7 +739,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx4.ColumnImageCount = 1;
          this.columnHeaderEx4.ColumnImageCountEx = 1;
          this.columnHeaderEx4.ColumnImageEx = null;
-         this.columnHeaderEx4.ColumnStyle = VMware.CustomControls.ColumnStyle.Image;
+         this.columnHeaderEx4.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image;
          this.columnHeaderEx4.Custom = false;
          this.columnHeaderEx4.Disabled = false;
          this.columnHeaderEx4.HasCheckBox = false;
@@ -750,7 +749,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx4.Hidden = false;
          this.columnHeaderEx4.ImageOffset = 4;
          this.columnHeaderEx4.IntegralHeight = false;
-         this.columnHeaderEx4.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx4.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx4.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx4.LinkLabel = false;
          this.columnHeaderEx4.RadioButtonImage = null;
@@ -758,7 +757,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx4.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx4.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx4, "columnHeaderEx4");
-         this.columnHeaderEx4.TextBoxType = VMware.CustomControls.TextBoxType.String;
+         this.columnHeaderEx4.TextBoxType = EvteTo.CustomControls.TextBoxType.String;
          this.columnHeaderEx4.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx4.ValidateValue = false;
          this.columnHeaderEx4.WidthEx = 60;
@@ -782,7 +781,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx1.ColumnImageCount = 1;
          this.columnHeaderEx1.ColumnImageCountEx = 1;
          this.columnHeaderEx1.ColumnImageEx = null;
-         this.columnHeaderEx1.ColumnStyle = VMware.CustomControls.ColumnStyle.Image;
+         this.columnHeaderEx1.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image;
          this.columnHeaderEx1.Custom = false;
          this.columnHeaderEx1.Disabled = false;
          this.columnHeaderEx1.HasCheckBox = false;
@@ -792,7 +791,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx1.Hidden = false;
          this.columnHeaderEx1.ImageOffset = 4;
          this.columnHeaderEx1.IntegralHeight = false;
-         this.columnHeaderEx1.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx1.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx1.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx1.LinkLabel = false;
          this.columnHeaderEx1.RadioButtonImage = null;
@@ -800,7 +799,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx1.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx1, "columnHeaderEx1");
-         this.columnHeaderEx1.TextBoxType = VMware.CustomControls.TextBoxType.String;
+         this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.String;
          this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.ValidateValue = false;
          this.columnHeaderEx1.WidthEx = 240;
@@ -824,7 +823,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx2.ColumnImageCount = 1;
          this.columnHeaderEx2.ColumnImageCountEx = 1;
          this.columnHeaderEx2.ColumnImageEx = null;
-         this.columnHeaderEx2.ColumnStyle = VMware.CustomControls.ColumnStyle.Image;
+         this.columnHeaderEx2.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Image;
          this.columnHeaderEx2.Custom = false;
          this.columnHeaderEx2.Disabled = false;
          this.columnHeaderEx2.HasCheckBox = false;
@@ -834,7 +833,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx2.Hidden = false;
          this.columnHeaderEx2.ImageOffset = 4;
          this.columnHeaderEx2.IntegralHeight = false;
-         this.columnHeaderEx2.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx2.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx2.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx2.LinkLabel = false;
          this.columnHeaderEx2.RadioButtonImage = null;
@@ -842,7 +841,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx2.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.columnHeaderEx2, "columnHeaderEx2");
-         this.columnHeaderEx2.TextBoxType = VMware.CustomControls.TextBoxType.String;
+         this.columnHeaderEx2.TextBoxType = EvteTo.CustomControls.TextBoxType.String;
          this.columnHeaderEx2.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.ValidateValue = false;
          this.columnHeaderEx2.WidthEx = 80;
@@ -1021,7 +1020,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          // 
          resources.ApplyResources(this, "$this");
          this.Controls.Add(this.panelEx1);
-         this.FormCloseStyle = VMware.CustomControls.FormPropertiesBase.FormCloseStyles.Close;
+         this.FormCloseStyle = EvteTo.CustomControls.FormPropertiesBase.FormCloseStyles.Close;
          this.Name = "FormDatastoreDetails";
          this.Controls.SetChildIndex(this.panelEx1, 0);
          this.mVolumeGeneralGroupBox.ResumeLayout(false);

@@ -14,7 +14,6 @@ using VpxClient.Common.Util;
 using VpxClientCommon;
 using VpxClientCommon.Util;
 using Vmomi.Host;
-using VpxClient.HostConfig.Shared;
 
 namespace VpxClient.HostConfig.DatastoresAndVolumes {
    /// <summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using VpxClient.Common.Util;
 using VpxClient.Common;
-using EvteTo.Vim;
 
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {

@@ -2,14 +2,9 @@ using System;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
 using VpxClientCommon.WizardFramework;
-using VpxClient.Common.UI;
 using VirtualInfrastructure;
 using VpxClientCommon;
 using VpxClientCommon.Localization;
-using VpxClientCommon.TabView.CommonTabs;
-using VpxClientCommon.TabView;
-using VpxClientCommon.VmDetails.Util;
-using VpxClientCommon.PropsView;
 using VpxVip = VpxClient;
 
 namespace VpxClient.HostConfig.DatastoresAndVolumes

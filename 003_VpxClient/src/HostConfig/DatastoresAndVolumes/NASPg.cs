@@ -3,17 +3,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
 using VpxClientCommon.WizardFramework;
-using VpxClient.Common.UI;
 using VirtualInfrastructure;
 using VpxClientCommon;
 using VpxClientCommon.Localization;
-using VpxClientCommon.TabView.CommonTabs;
-using VpxClientCommon.TabView;
-using VpxClientCommon.VmDetails.Util;
-using VpxClientCommon.PropsView;
 using VpxClientCommon.Util;
 using VpxClient;
-using VMware.Vim;
 
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {

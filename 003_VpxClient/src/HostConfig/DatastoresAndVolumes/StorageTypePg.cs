@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using VpxClientCommon.UIControls;
 using VpxClient.Common.Localization;
-using VpxClient.Inventory;
 
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {

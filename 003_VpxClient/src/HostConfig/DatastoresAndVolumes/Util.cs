@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
-using VpxClientCommon.UIControls;
 using VpxClient.Common.Localization;
 using Vmomi.Host;
 using VirtualInfrastructure;
 using VpxClientCommon;
-using VpxClientCommon.DatastoreList;
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {
 	/// <summary>

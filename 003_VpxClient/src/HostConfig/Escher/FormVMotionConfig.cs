@@ -10,21 +10,19 @@ namespace VpxClient.HostConfig.Escher
    using Vmomi.Host;
    using Vmomi;
    using VmomiSupport;
-   using VmomiSupport.UI;
-   using VMware.CustomControls;
+   using EvteTo.CustomControls;
    using VpxClientCommon.Util;
 
    using ArrayList = System.Collections.ArrayList;
-   using VpxClientCommon.HostConfig;
    using Resource = VpxClient.Common.Localization.Resource;
    using Globals = VpxClient.Common.Globals;
 
    public class FormVMotionConfig : FormPropertiesBase
    {
       private System.Windows.Forms.Label staticSubnetMask;
-      private VMware.CustomControls.IPAddressEdit mIPAddressEdit;
+      private EvteTo.CustomControls.IPAddressEdit mIPAddressEdit;
       private System.Windows.Forms.Label staticIPAddress;
-      private VMware.CustomControls.PanelEx panelEx1;
+      private EvteTo.CustomControls.PanelEx panelEx1;
       private System.Windows.Forms.CheckBox mCheckboxEnabled;
       private System.ComponentModel.Container components = null;
       private HostSystem mHostSystem;
@@ -34,7 +32,7 @@ namespace VpxClient.HostConfig.Escher
       private NetworkSystem mNetworkSystem;
       private VMotionSystem.NetConfig mNetConfig;
       private IpConfig mIpConfig;
-      private VMware.CustomControls.IPAddressEdit mGatewayEdit;
+      private EvteTo.CustomControls.IPAddressEdit mGatewayEdit;
       private System.Windows.Forms.ComboBox mPortGroups;
       private bool mGatewayDirty = false;
       private bool mIPDirty = false;
@@ -262,11 +260,11 @@ namespace VpxClient.HostConfig.Escher
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormVMotionConfig));
          this.mIPGroupBox = new System.Windows.Forms.GroupBox();
-         this.mGatewayEdit = new VMware.CustomControls.IPAddressEdit();
+         this.mGatewayEdit = new EvteTo.CustomControls.IPAddressEdit();
          this.staticSubnetMask = new System.Windows.Forms.Label();
-         this.mIPAddressEdit = new VMware.CustomControls.IPAddressEdit();
+         this.mIPAddressEdit = new EvteTo.CustomControls.IPAddressEdit();
          this.staticIPAddress = new System.Windows.Forms.Label();
-         this.panelEx1 = new VMware.CustomControls.PanelEx();
+         this.panelEx1 = new EvteTo.CustomControls.PanelEx();
          this.mCheckboxEnabled = new System.Windows.Forms.CheckBox();
          this.mVnicGroupBox = new System.Windows.Forms.GroupBox();
          this.mPortGroups = new System.Windows.Forms.ComboBox();

@@ -546,16 +546,16 @@ namespace VpxClient.HostConfig.EthernetVSwitches
       private void InitializeComponent()
       {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EthernetVSwitches));
-            this.headerLabel1 = new VpxClient.HostConfig.EthernetVSwitches.HeaderLabel();
-            this.mAddSwitchLinkButton = new VpxClient.HostConfig.EthernetVSwitches.LinkButton();
+            this.headerLabel1 = new VpxClient.HeaderLabel();
+            this.mAddSwitchLinkButton = new VpxClient.HostConfig.LinkButton();
             this.mBottomPanel = new System.Windows.Forms.Panel();
-            this.mRefreshBtn = new VpxClient.HostConfig.EthernetVSwitches.LinkButton();
+            this.mRefreshBtn = new VpxClient.HostConfig.LinkButton();
             this.SuspendLayout();
             // 
             // headerLabel1
             // 
             resources.ApplyResources(this.headerLabel1, "headerLabel1");
-            this.headerLabel1.BorderStyle_ = VpxClient.HostConfig.EthernetVSwitches.HeaderLabel.Style.Line;
+            this.headerLabel1.BorderStyle_ = VpxClient.HeaderLabel.Style.Line;
             this.headerLabel1.Caption = "Networking";
             this.headerLabel1.Closed = false;
             this.headerLabel1.Name = "headerLabel1";

@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using VirtualInfrastructure;
 using Vmomi.Host;
 
 namespace VpxClient.HostConfig.EthernetVSwitches
@@ -13,7 +14,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 	/// </summary>
 	public class FormAddNetworkAdapter : System.Windows.Forms.Form
 	{
-        private VMware.CustomControls.PanelEx mBackgroundPanel;
+        private EvteTo.CustomControls.PanelEx mBackgroundPanel;
         private System.Windows.Forms.Button mHelpButton;
         private System.Windows.Forms.Button mCancelButton;
         private System.Windows.Forms.Button mOKButton;
@@ -26,10 +27,10 @@ namespace VpxClient.HostConfig.EthernetVSwitches
         private System.Windows.Forms.Label mAdapterLocation;
         private System.Windows.Forms.Label staticLocation;
         private System.Windows.Forms.Label mAdapterDetails;
-        private VMware.CustomControls.ListViewEx mAdapterList;
-        private VMware.CustomControls.ColumnHeaderEx mAdapterColumnHeader;
-        private VMware.CustomControls.ColumnHeaderEx mSpeedColumnHeader;
-        private VMware.CustomControls.ColumnHeaderEx mNetworksColumnHeader;
+        private EvteTo.CustomControls.ListViewEx mAdapterList;
+        private EvteTo.CustomControls.ColumnHeaderEx mAdapterColumnHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mSpeedColumnHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mNetworksColumnHeader;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -61,7 +62,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             // which is what Checked relies on.
             mCheckColumnHeader.ColumnImage = (System.Drawing.Bitmap)VpxClient.Common.Localization.Resource.GetImage("buttons/checkboxes");
             mCheckColumnHeader.ColumnImageCount = 2;
-            mCheckColumnHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.ShowScaledImage;
+            mCheckColumnHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ShowScaledImage;
 
             mNetworkSystem = networkSystem;
             mvSwitches = vSwitches;
@@ -139,7 +140,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 
                     // The toggle image goes into column 0 at index 0, so every row starts
                     // unchecked.
-                    VMware.CustomControls.ImageObject imageObject = mAdapterList.AddImageSubItem(item, "", 0, 0);
+                    EvteTo.CustomControls.ImageObject imageObject = mAdapterList.AddImageSubItem(item, "", 0, 0);
                     imageObject.CanToggle = true;
 
                     mAdapterList.AddSubItem(item, pNic.Device, 0);
@@ -192,7 +193,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                     // Store the pNic object in the item tag
                     mAdapterList.SetItemTag(item, pNic);
 
-                    VMware.CustomControls.ImageObject imageObject = mAdapterList.AddImageSubItem(item, "", 0, 0);
+                    EvteTo.CustomControls.ImageObject imageObject = mAdapterList.AddImageSubItem(item, "", 0, 0);
                     imageObject.CanToggle = true;
 
                     mAdapterList.AddSubItem(item, pNic.Device, 0);
@@ -246,16 +247,16 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                 foreach (ListViewItem item in mAdapterList.Items)
                 {
                     // Only plain item rows can be moved; category and group rows are skipped.
-                    VMware.CustomControls.ItemInfo ii = (VMware.CustomControls.ItemInfo)item.Tag;
+                    EvteTo.CustomControls.ItemInfo ii = (EvteTo.CustomControls.ItemInfo)item.Tag;
                     if (ii == null)
                         continue;
                     switch(ii.Style)
                     {
-                        case VMware.CustomControls.ItemStyle.Item:
+                        case EvteTo.CustomControls.ItemStyle.Item:
                         break;
-                        case VMware.CustomControls.ItemStyle.Category:
+                        case EvteTo.CustomControls.ItemStyle.Category:
                             continue;
-                        case VMware.CustomControls.ItemStyle.Group:
+                        case EvteTo.CustomControls.ItemStyle.Group:
                             continue;
                         default:
                             continue;
@@ -399,7 +400,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             bool check = false;
             try
             {
-                VMware.CustomControls.ImageObject check_object = mAdapterList.GetObject(item.SubItems[0]) as VMware.CustomControls.ImageObject;
+                EvteTo.CustomControls.ImageObject check_object = mAdapterList.GetObject(item.SubItems[0]) as EvteTo.CustomControls.ImageObject;
                 // An index above 0 is the checked image.
                 check = check_object.ImageIndex > 0;
             }
@@ -441,12 +442,12 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 		{
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormAddNetworkAdapter));
-            this.mBackgroundPanel = new VMware.CustomControls.PanelEx();
-            this.mAdapterList = new VMware.CustomControls.ListViewEx();
-            this.mCheckColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mAdapterColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mSpeedColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mNetworksColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
+            this.mBackgroundPanel = new EvteTo.CustomControls.PanelEx();
+            this.mAdapterList = new EvteTo.CustomControls.ListViewEx();
+            this.mCheckColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mAdapterColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mSpeedColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mNetworksColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
             this.mAdapterDetailsGroupBox = new System.Windows.Forms.GroupBox();
             this.mAdapterDriver = new System.Windows.Forms.Label();
             this.staticDriver = new System.Windows.Forms.Label();
@@ -513,7 +514,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             this.mAdapterList.FullRowSelect = true;
             this.mAdapterList.HeaderColumnsWidthProp = "";
             this.mAdapterList.HeaderControlHeight = 0;
-            this.mAdapterList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.None;
+            this.mAdapterList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.None;
             this.mAdapterList.InitialExpandState = true;
             this.mAdapterList.InsertItems = false;
             this.mAdapterList.IntegralHeight = false;
@@ -667,7 +668,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
         private VirtualSwitchArray  mvSwitches;
         private VirtualSwitch		mvSwitch;
         private PhysicalNicArray	mPhysicalNics;
-        private VMware.CustomControls.ColumnHeaderEx mCheckColumnHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mCheckColumnHeader;
         private ArrayList			mUnclaimedAdapters;
         private ArrayList			mSwitchAdapters;
 	}

@@ -34,9 +34,9 @@ namespace VpxClient.HostConfig.EthernetVSwitches
       /// </summary>
       private Vmomi.Host.NetworkPolicy mNetworkPolicy;
       private System.Windows.Forms.Label staticUnusedAdapters;
-      private VMware.CustomControls.LabelEx mActiveAdapters;
-      private VMware.CustomControls.LabelEx mStandbyAdapters;
-      private VMware.CustomControls.LabelEx mUnusedAdapters;
+      private EvteTo.CustomControls.LabelEx mActiveAdapters;
+      private EvteTo.CustomControls.LabelEx mStandbyAdapters;
+      private EvteTo.CustomControls.LabelEx mUnusedAdapters;
       private System.Windows.Forms.Label mBurst;
       private System.Windows.Forms.Label mPeak;
       private System.Windows.Forms.Label mAverage;
@@ -55,10 +55,10 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             mTitleGroupBox.Text = value;
          }
       }
-      private VMware.CustomControls.LabelEx mNotify;
+      private EvteTo.CustomControls.LabelEx mNotify;
       private System.Windows.Forms.Label staticNotify;
       private System.Windows.Forms.Label staticRolling;
-      private VMware.CustomControls.LabelEx mRolling;
+      private EvteTo.CustomControls.LabelEx mRolling;
       private System.Windows.Forms.Label mInterPgTx;
       private System.Windows.Forms.Label mLocalPackets;
       private System.Windows.Forms.Label label3;
@@ -466,13 +466,13 @@ namespace VpxClient.HostConfig.EthernetVSwitches
           this.mLocalPackets = new System.Windows.Forms.Label();
           this.label3 = new System.Windows.Forms.Label();
           this.label4 = new System.Windows.Forms.Label();
-          this.mRolling = new VMware.CustomControls.LabelEx();
+          this.mRolling = new EvteTo.CustomControls.LabelEx();
           this.staticRolling = new System.Windows.Forms.Label();
-          this.mNotify = new VMware.CustomControls.LabelEx();
+          this.mNotify = new EvteTo.CustomControls.LabelEx();
           this.staticNotify = new System.Windows.Forms.Label();
-          this.mUnusedAdapters = new VMware.CustomControls.LabelEx();
-          this.mStandbyAdapters = new VMware.CustomControls.LabelEx();
-          this.mActiveAdapters = new VMware.CustomControls.LabelEx();
+          this.mUnusedAdapters = new EvteTo.CustomControls.LabelEx();
+          this.mStandbyAdapters = new EvteTo.CustomControls.LabelEx();
+          this.mActiveAdapters = new EvteTo.CustomControls.LabelEx();
           this.staticUnusedAdapters = new System.Windows.Forms.Label();
           this.mNetworkFailureDetection = new System.Windows.Forms.Label();
           this.mLoadBalancing = new System.Windows.Forms.Label();

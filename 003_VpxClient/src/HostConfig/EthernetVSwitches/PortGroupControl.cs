@@ -11,7 +11,6 @@ using Vim = Vmomi;
 using VpxClient.Common;
 
 using VirtualInfrastructure.Utils;
-using VpxClientCommon.Controls;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.HostConfig.EthernetVSwitches

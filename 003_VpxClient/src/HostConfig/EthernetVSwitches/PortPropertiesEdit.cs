@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VMWControls = VMware.CustomControls;
-using VMware.CustomControls;
+using VMWControls = EvteTo.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.HostConfig.EthernetVSwitches
@@ -15,9 +15,9 @@ namespace VpxClient.HostConfig.EthernetVSwitches
       {
             #region Variables
             private System.Windows.Forms.GroupBox    mTitleGroupBox;
-            private VMware.CustomControls.NumericTextBox   mVLANID;
+            private EvteTo.CustomControls.NumericTextBox   mVLANID;
             private System.Windows.Forms.Label staticVLANID;
-            private VMware.CustomControls.ValidatingTextBox  mNetworkLabel;
+            private EvteTo.CustomControls.ValidatingTextBox  mNetworkLabel;
             private System.Windows.Forms.Label    staticNetworkLabel;
 
             private Vmomi.Host.PortGroup mPortGroup = null;
@@ -116,7 +116,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                   this.mNetworkLabel = new ValidatingTextBox();
                   this.mTitleGroupBox = new System.Windows.Forms.GroupBox();
                   this.staticVLANID = new System.Windows.Forms.Label();
-                  this.mVLANID = new VMware.CustomControls.NumericTextBox();
+                  this.mVLANID = new EvteTo.CustomControls.NumericTextBox();
                   this.mTitleGroupBox.SuspendLayout();
                   this.SuspendLayout();
                   //
@@ -171,14 +171,14 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 
 		private void mVLANID_TextChanged(object sender, EventArgs e)
 		{
-			VMware.CustomControls.NumericTextBox vlanid = (VMware.CustomControls.NumericTextBox) sender;
+			EvteTo.CustomControls.NumericTextBox vlanid = (EvteTo.CustomControls.NumericTextBox) sender;
 			// Text ending in a letter is reset to "0" unless it is one of the two VLAN words,
 			// which lets those words stay in a numeric box. For example, "12a" becomes "0".
 			if( (vlanid.Text != Util.VLAN_NONE) && 
 				(vlanid.Text != Util.VLAN_ALL) && 
 				System.Text.RegularExpressions.Regex.IsMatch( vlanid.Text, "[A-Za-z]$" ) )
 			{
-				((VMware.CustomControls.NumericTextBox) sender).Text = "0";
+				((EvteTo.CustomControls.NumericTextBox) sender).Text = "0";
 			}
 		}
       }

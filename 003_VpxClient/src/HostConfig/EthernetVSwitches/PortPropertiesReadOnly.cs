@@ -2,8 +2,8 @@ using System;
 
 using System.ComponentModel;
 using System.Windows.Forms;
-using VMWControls = VMware.CustomControls;
-using VMware.CustomControls;
+using VMWControls = EvteTo.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.HostConfig.EthernetVSwitches
@@ -18,7 +18,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             private System.Windows.Forms.GroupBox    mTitleGroupBox;
             private System.Windows.Forms.Label mVlanId;
             private System.Windows.Forms.Label staticVLANID;
-            private VMware.CustomControls.LabelEx    mNetworkLabel;
+            private EvteTo.CustomControls.LabelEx    mNetworkLabel;
             private System.Windows.Forms.Label    staticNetworkLabel;
 
             private Vmomi.Host.PortGroup mPortGroup = null;

@@ -17,10 +17,10 @@ namespace VpxClient.HostConfig.EthernetVSwitches
          private System.Windows.Forms.RadioButton mStaticRadioButton;
          private System.Windows.Forms.Label staticIPAddress;
          private System.Windows.Forms.Label staticSubnetMask;
-         private VMware.CustomControls.IPAddressEdit mIPAddressEdit;
-         private VMware.CustomControls.IPAddressEdit mSubnetMaskEdit;        
+         private EvteTo.CustomControls.IPAddressEdit mIPAddressEdit;
+         private EvteTo.CustomControls.IPAddressEdit mSubnetMaskEdit;        
          private System.Windows.Forms.Label staticServiceConsoleDefaultGateway;
-         private VMware.CustomControls.IPAddressEdit mServiceConsoleDefaultGatewayEdit;
+         private EvteTo.CustomControls.IPAddressEdit mServiceConsoleDefaultGatewayEdit;
          private System.Windows.Forms.Button mEditButton;
 
          /// <summary>
@@ -182,11 +182,11 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                   System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ServiceConsoleIPEdit));
                   this.mEditButton = new System.Windows.Forms.Button();
                   this.staticServiceConsoleDefaultGateway = new System.Windows.Forms.Label();
-                  this.mServiceConsoleDefaultGatewayEdit = new VMware.CustomControls.IPAddressEdit();
+                  this.mServiceConsoleDefaultGatewayEdit = new EvteTo.CustomControls.IPAddressEdit();
                   this.staticSubnetMask = new System.Windows.Forms.Label();
-                  this.mSubnetMaskEdit = new VMware.CustomControls.IPAddressEdit();
+                  this.mSubnetMaskEdit = new EvteTo.CustomControls.IPAddressEdit();
                   this.staticIPAddress = new System.Windows.Forms.Label();
-                  this.mIPAddressEdit = new VMware.CustomControls.IPAddressEdit();
+                  this.mIPAddressEdit = new EvteTo.CustomControls.IPAddressEdit();
                   this.mStaticRadioButton = new System.Windows.Forms.RadioButton();
                   this.mDHCPRadioButton = new System.Windows.Forms.RadioButton();
                   this.mGroupBox = new System.Windows.Forms.GroupBox();

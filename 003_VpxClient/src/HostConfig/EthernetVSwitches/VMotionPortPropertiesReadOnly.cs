@@ -4,10 +4,8 @@ using System.Windows.Forms;
 
 using VpxClientCommon.Util;
 
-using VirtualInfrastructure.MoRef;
 using Vmomi.Host;
 
-using Vim = Vmomi.Core.Types;
 
 namespace VpxClient.HostConfig.EthernetVSwitches
 {

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Host;
-using VirtualInfrastructure.HostNetworking;
 
 namespace VpxClient.HostConfig.EthernetVSwitches
 {

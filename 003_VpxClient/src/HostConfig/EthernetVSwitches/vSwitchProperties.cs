@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Host;
-using VirtualInfrastructure.HostNetworking;
 
 namespace VpxClient.HostConfig.EthernetVSwitches
 {

@@ -1,7 +1,7 @@
 using VmomiHost = Vmomi.Host;
 using System;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 
@@ -10,7 +10,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
 	public  class FormCHAPAuthentication : VpxClient.HostConfig.iSCSIInitiators.FormPropertiesBase
 	{
 		#region Controls
-		private VMware.CustomControls.PanelEx panel1;
+		private EvteTo.CustomControls.PanelEx panel1;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Label staticLoginName;
 		private System.Windows.Forms.CheckBox mUseInitiatorNameCheck;
@@ -192,7 +192,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormCHAPAuthentication));
-            this.panel1 = new VMware.CustomControls.PanelEx();
+            this.panel1 = new EvteTo.CustomControls.PanelEx();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.mDisableCHAPRadio = new System.Windows.Forms.RadioButton();
             this.label1 = new System.Windows.Forms.Label();

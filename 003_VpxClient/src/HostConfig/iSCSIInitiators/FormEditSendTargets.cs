@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VirtualInfrastructure;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
@@ -16,7 +16,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       private GroupBox mSendTargetsGroup;
       private Label staticiScsiServer;
       private Label staticAuthInformation;
-      private VMware.CustomControls.PanelEx panelEx1;
+      private EvteTo.CustomControls.PanelEx panelEx1;
       private const int DEFAULT_TARGET_PORT = 3260;
       private StorageSystem mStorageSystem = null;
       private InternetScsiHba miScsiHba = null;
@@ -64,7 +64,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       protected override bool ValidateForm()
       {
 
-         if (!VMware.CustomControls.IPAddressEdit.CheckIp(miScsiServer.AddressString))
+         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(miScsiServer.AddressString))
          {
             Dialogs.ShowError(Resource.GetString("iSCSIInitiators.Util.SpecifySendTarget"));
             miScsiServer.Focus();
@@ -153,9 +153,9 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       }
 
 
-      private VMware.CustomControls.IPAddressEdit miScsiServer;
+      private EvteTo.CustomControls.IPAddressEdit miScsiServer;
       private System.Windows.Forms.Label staticPort;
-      private VMware.CustomControls.NumericTextBox miScsiServerPort;
+      private EvteTo.CustomControls.NumericTextBox miScsiServerPort;
 
       private System.ComponentModel.Container components = null;
 
@@ -179,11 +179,11 @@ namespace VpxClient.HostConfig.iSCSIInitiators
          this.mSendTargetsGroup = new System.Windows.Forms.GroupBox();
          this.staticPort = new System.Windows.Forms.Label();
          this.staticiScsiServer = new System.Windows.Forms.Label();
-         this.miScsiServer = new VMware.CustomControls.IPAddressEdit();
+         this.miScsiServer = new EvteTo.CustomControls.IPAddressEdit();
          this.staticAuthInformation = new System.Windows.Forms.Label();
-         this.panelEx1 = new VMware.CustomControls.PanelEx();
+         this.panelEx1 = new EvteTo.CustomControls.PanelEx();
          this.staticInfo = new System.Windows.Forms.Label();
-         this.miScsiServerPort = new VMware.CustomControls.NumericTextBox();
+         this.miScsiServerPort = new EvteTo.CustomControls.NumericTextBox();
          this.mSendTargetsGroup.SuspendLayout();
          this.panelEx1.SuspendLayout();
          this.SuspendLayout();

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClientCommon.Util;
 using VpxClientCommon;
 
@@ -13,10 +13,10 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
 
     #region Member Variables
 
-    private VMware.CustomControls.ColumnHeaderEx mBindColumnHeader;
-    private VMware.CustomControls.ColumnHeaderEx mSCSIIDColumnHeader;
-    private VMware.CustomControls.ColumnHeaderEx miSCSIAliasColumnHeader;
-    private VMware.CustomControls.ColumnHeaderEx miSCSINameColumnHeader;
+    private EvteTo.CustomControls.ColumnHeaderEx mBindColumnHeader;
+    private EvteTo.CustomControls.ColumnHeaderEx mSCSIIDColumnHeader;
+    private EvteTo.CustomControls.ColumnHeaderEx miSCSIAliasColumnHeader;
+    private EvteTo.CustomControls.ColumnHeaderEx miSCSINameColumnHeader;
 
     private System.Windows.Forms.GroupBox TargetsGroupBox;
     private System.Windows.Forms.Button mRemoveTargetButton;
@@ -42,7 +42,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
     private System.Windows.Forms.CheckBox mSLPEnabledCheckBox;
     private System.Windows.Forms.CheckBox miSNSEnabledCheckBox;
     private System.ComponentModel.IContainer components;
-    private VMware.CustomControls.PanelEx mBackgroundPanel;
+    private EvteTo.CustomControls.PanelEx mBackgroundPanel;
 
     #endregion
 
@@ -100,10 +100,10 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
     /// </summary>
     private void InitializeComponent() {
       System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormHardwareInitiator));
-      this.mBindColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-      this.mSCSIIDColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-      this.miSCSIAliasColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
-      this.miSCSINameColumnHeader = new VMware.CustomControls.ColumnHeaderEx();
+      this.mBindColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.mSCSIIDColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.miSCSIAliasColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+      this.miSCSINameColumnHeader = new EvteTo.CustomControls.ColumnHeaderEx();
       this.TargetsGroupBox = new System.Windows.Forms.GroupBox();
       this.mRemoveTargetButton = new System.Windows.Forms.Button();
       this.mAddTargetButton = new System.Windows.Forms.Button();
@@ -127,7 +127,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
       this.staticiSCSAlias = new System.Windows.Forms.Label();
       this.miSCSINameTextBox = new System.Windows.Forms.TextBox();
       this.staticiSCSIName = new System.Windows.Forms.Label();
-      this.mBackgroundPanel = new VMware.CustomControls.PanelEx();
+      this.mBackgroundPanel = new EvteTo.CustomControls.PanelEx();
       this.TargetsGroupBox.SuspendLayout();
       this.AutoDiscoveryGroupBox.SuspendLayout();
       this.PropertiesGroupBox.SuspendLayout();
@@ -146,21 +146,21 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
       this.mBindColumnHeader.ColumnImageCount = 1;
       this.mBindColumnHeader.ColumnImageCountEx = 1;
       this.mBindColumnHeader.ColumnImageEx = null;
-      this.mBindColumnHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.CheckBox;
+      this.mBindColumnHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.CheckBox;
       this.mBindColumnHeader.Custom = false;
       this.mBindColumnHeader.Disabled = false;
       this.mBindColumnHeader.HeaderImage = null;
       this.mBindColumnHeader.Hidden = false;
       this.mBindColumnHeader.ImageOffset = 4;
       this.mBindColumnHeader.IntegralHeight = false;
-      this.mBindColumnHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.AlwaysUnderline;
+      this.mBindColumnHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.AlwaysUnderline;
       this.mBindColumnHeader.LinkColor = System.Drawing.Color.Blue;
       this.mBindColumnHeader.LinkLabel = false;
       this.mBindColumnHeader.SortOrder = System.Windows.Forms.SortOrder.None;
       this.mBindColumnHeader.Tag = null;
       this.mBindColumnHeader.Text = resources.GetString("mBindColumnHeader.Text");
       this.mBindColumnHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mBindColumnHeader.TextAlign")));
-      this.mBindColumnHeader.TextBoxType = VMware.CustomControls.TextBoxType.NormalText;
+      this.mBindColumnHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.NormalText;
       this.mBindColumnHeader.TransparentColor = System.Drawing.Color.Empty;
       this.mBindColumnHeader.ValidateValue = false;
       this.mBindColumnHeader.Width = ((int)(resources.GetObject("mBindColumnHeader.Width")));
@@ -178,21 +178,21 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
       this.mSCSIIDColumnHeader.ColumnImageCount = 1;
       this.mSCSIIDColumnHeader.ColumnImageCountEx = 1;
       this.mSCSIIDColumnHeader.ColumnImageEx = null;
-      this.mSCSIIDColumnHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.CheckBox;
+      this.mSCSIIDColumnHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.CheckBox;
       this.mSCSIIDColumnHeader.Custom = false;
       this.mSCSIIDColumnHeader.Disabled = false;
       this.mSCSIIDColumnHeader.HeaderImage = null;
       this.mSCSIIDColumnHeader.Hidden = false;
       this.mSCSIIDColumnHeader.ImageOffset = 4;
       this.mSCSIIDColumnHeader.IntegralHeight = false;
-      this.mSCSIIDColumnHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.AlwaysUnderline;
+      this.mSCSIIDColumnHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.AlwaysUnderline;
       this.mSCSIIDColumnHeader.LinkColor = System.Drawing.Color.Blue;
       this.mSCSIIDColumnHeader.LinkLabel = false;
       this.mSCSIIDColumnHeader.SortOrder = System.Windows.Forms.SortOrder.None;
       this.mSCSIIDColumnHeader.Tag = null;
       this.mSCSIIDColumnHeader.Text = resources.GetString("mSCSIIDColumnHeader.Text");
       this.mSCSIIDColumnHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mSCSIIDColumnHeader.TextAlign")));
-      this.mSCSIIDColumnHeader.TextBoxType = VMware.CustomControls.TextBoxType.NormalText;
+      this.mSCSIIDColumnHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.NormalText;
       this.mSCSIIDColumnHeader.TransparentColor = System.Drawing.Color.Empty;
       this.mSCSIIDColumnHeader.ValidateValue = false;
       this.mSCSIIDColumnHeader.Width = ((int)(resources.GetObject("mSCSIIDColumnHeader.Width")));
@@ -210,21 +210,21 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
       this.miSCSIAliasColumnHeader.ColumnImageCount = 1;
       this.miSCSIAliasColumnHeader.ColumnImageCountEx = 1;
       this.miSCSIAliasColumnHeader.ColumnImageEx = null;
-      this.miSCSIAliasColumnHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.CheckBox;
+      this.miSCSIAliasColumnHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.CheckBox;
       this.miSCSIAliasColumnHeader.Custom = false;
       this.miSCSIAliasColumnHeader.Disabled = false;
       this.miSCSIAliasColumnHeader.HeaderImage = null;
       this.miSCSIAliasColumnHeader.Hidden = false;
       this.miSCSIAliasColumnHeader.ImageOffset = 4;
       this.miSCSIAliasColumnHeader.IntegralHeight = false;
-      this.miSCSIAliasColumnHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.AlwaysUnderline;
+      this.miSCSIAliasColumnHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.AlwaysUnderline;
       this.miSCSIAliasColumnHeader.LinkColor = System.Drawing.Color.Blue;
       this.miSCSIAliasColumnHeader.LinkLabel = false;
       this.miSCSIAliasColumnHeader.SortOrder = System.Windows.Forms.SortOrder.None;
       this.miSCSIAliasColumnHeader.Tag = null;
       this.miSCSIAliasColumnHeader.Text = resources.GetString("miSCSIAliasColumnHeader.Text");
       this.miSCSIAliasColumnHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("miSCSIAliasColumnHeader.TextAlign")));
-      this.miSCSIAliasColumnHeader.TextBoxType = VMware.CustomControls.TextBoxType.NormalText;
+      this.miSCSIAliasColumnHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.NormalText;
       this.miSCSIAliasColumnHeader.TransparentColor = System.Drawing.Color.Empty;
       this.miSCSIAliasColumnHeader.ValidateValue = false;
       this.miSCSIAliasColumnHeader.Width = ((int)(resources.GetObject("miSCSIAliasColumnHeader.Width")));
@@ -242,21 +242,21 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
       this.miSCSINameColumnHeader.ColumnImageCount = 1;
       this.miSCSINameColumnHeader.ColumnImageCountEx = 1;
       this.miSCSINameColumnHeader.ColumnImageEx = null;
-      this.miSCSINameColumnHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.CheckBox;
+      this.miSCSINameColumnHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.CheckBox;
       this.miSCSINameColumnHeader.Custom = false;
       this.miSCSINameColumnHeader.Disabled = false;
       this.miSCSINameColumnHeader.HeaderImage = null;
       this.miSCSINameColumnHeader.Hidden = false;
       this.miSCSINameColumnHeader.ImageOffset = 4;
       this.miSCSINameColumnHeader.IntegralHeight = false;
-      this.miSCSINameColumnHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.AlwaysUnderline;
+      this.miSCSINameColumnHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.AlwaysUnderline;
       this.miSCSINameColumnHeader.LinkColor = System.Drawing.Color.Blue;
       this.miSCSINameColumnHeader.LinkLabel = false;
       this.miSCSINameColumnHeader.SortOrder = System.Windows.Forms.SortOrder.None;
       this.miSCSINameColumnHeader.Tag = null;
       this.miSCSINameColumnHeader.Text = resources.GetString("miSCSINameColumnHeader.Text");
       this.miSCSINameColumnHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("miSCSINameColumnHeader.TextAlign")));
-      this.miSCSINameColumnHeader.TextBoxType = VMware.CustomControls.TextBoxType.NormalText;
+      this.miSCSINameColumnHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.NormalText;
       this.miSCSINameColumnHeader.TransparentColor = System.Drawing.Color.Empty;
       this.miSCSINameColumnHeader.ValidateValue = false;
       this.miSCSINameColumnHeader.Width = ((int)(resources.GetObject("miSCSINameColumnHeader.Width")));
@@ -399,7 +399,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators {
       this.mTargetsList.FullRowSelect = true;
       this.mTargetsList.HeaderColumnsWidthProp = "";
       this.mTargetsList.HeaderControlHeight = 17;
-      this.mTargetsList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+      this.mTargetsList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
       this.mTargetsList.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mTargetsList.ImeMode")));
       this.mTargetsList.InsertItems = false;
       this.mTargetsList.IntegralHeight = false;

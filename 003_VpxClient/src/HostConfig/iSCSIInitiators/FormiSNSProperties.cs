@@ -6,8 +6,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VMware.CustomControls;
 
+using EvteTo.CustomControls;
 using Vmodl = VMware.Vim;
 using Vmomi = VMware.Vim;
 using VW = VMware.Vim;
@@ -16,8 +16,6 @@ using VpxClient.Common;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
 
-using VirtualInfrastructure.PerfCharts;
-using VirtualInfrastructure.SoapAdapter;
 using VirtualInfrastructure.Utils;
 
 #endregion
@@ -188,7 +186,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormiSNSProperties));
          this.mDHCPRadioButton = new System.Windows.Forms.RadioButton();
-         this.mBackgroundPanel = new VMware.CustomControls.PanelEx();
+         this.mBackgroundPanel = new EvteTo.CustomControls.PanelEx();
          this.staticInfo = new System.Windows.Forms.Label();
          this.staticSLPInfo = new System.Windows.Forms.Label();
          this.miSNSPropertiesGroup = new System.Windows.Forms.GroupBox();

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Vmomi.Host;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Localization;

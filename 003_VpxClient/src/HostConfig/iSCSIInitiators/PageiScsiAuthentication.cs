@@ -8,7 +8,6 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
 using VirtualInfrastructure;
-using VpxClientCommon.Provisioning.Queries;
 
 namespace VpxClient.HostConfig.iSCSIInitiators
 {

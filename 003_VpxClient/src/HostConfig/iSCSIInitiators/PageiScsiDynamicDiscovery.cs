@@ -1,5 +1,5 @@
 using System.Drawing;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VmomiDBC = Vmomi.Host;
 using VpxSst = Vmomi.Host;
 
@@ -38,7 +38,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       private System.Windows.Forms.Button mEditSendTargetsButton;
       private System.Windows.Forms.Button mRemoveSendTargetsButton;
       private ListViewEx miScsiServerList;
-      private VMware.CustomControls.ColumnHeaderEx miScsiServerCol;
+      private EvteTo.CustomControls.ColumnHeaderEx miScsiServerCol;
 
       private VpxSst.InternetScsiHba miScsiHba;
       /// <summary>
@@ -307,8 +307,8 @@ namespace VpxClient.HostConfig.iSCSIInitiators
          this.mAddSendTargetsButton = new System.Windows.Forms.Button ();
          this.mEditSendTargetsButton = new System.Windows.Forms.Button ();
          this.mRemoveSendTargetsButton = new System.Windows.Forms.Button ();
-         this.miScsiServerList = new VMware.CustomControls.ListViewEx ();
-         this.miScsiServerCol = new VMware.CustomControls.ColumnHeaderEx ();
+         this.miScsiServerList = new EvteTo.CustomControls.ListViewEx ();
+         this.miScsiServerCol = new EvteTo.CustomControls.ColumnHeaderEx ();
          this.SuspendLayout ();
          // 
          // staticISNSHeader
@@ -440,7 +440,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
          this.miScsiServerList.FullRowSelect = true;
          this.miScsiServerList.HeaderColumnsWidthProp = "";
          this.miScsiServerList.HeaderControlHeight = 17;
-         this.miScsiServerList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Default;
+         this.miScsiServerList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Default;
          this.miScsiServerList.InitialExpandState = true;
          this.miScsiServerList.InsertItems = false;
          this.miScsiServerList.IntegralHeight = false;

@@ -7,7 +7,6 @@ using VpxClient.Common.Localization;
 using VpxClient.HostConfig.EthernetVSwitches;
 using VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard;
 using Vmomi.Host;
-using VpxClient.Common.DTO;
 using VpxClientCommon.Util;
 using VirtualInfrastructure;
 

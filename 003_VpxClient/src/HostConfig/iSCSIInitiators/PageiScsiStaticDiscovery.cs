@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
 
+using EvteTo.CustomControls;
 namespace VpxClient.HostConfig.iSCSIInitiators
 {
     public class PageiScsiStaticDiscovery : UserControl
@@ -121,9 +121,9 @@ namespace VpxClient.HostConfig.iSCSIInitiators
             this.mAddButton = new System.Windows.Forms.Button();
             this.mEditButton = new System.Windows.Forms.Button();
             this.mRemoveButton = new System.Windows.Forms.Button();
-            this.mStaticDiscList = new VMware.CustomControls.ListViewEx();
-            this.miScsiServerAddressCol = new VMware.CustomControls.ColumnHeaderEx();
-            this.mTargetNameCol = new VMware.CustomControls.ColumnHeaderEx();
+            this.mStaticDiscList = new EvteTo.CustomControls.ListViewEx();
+            this.miScsiServerAddressCol = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mTargetNameCol = new EvteTo.CustomControls.ColumnHeaderEx();
             this.SuspendLayout();
             // 
             // staticStaticDiscDesc
@@ -187,7 +187,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
             this.mStaticDiscList.HasEmbeddedControls = false;
             this.mStaticDiscList.HeaderColumnsWidthProp = "";
             this.mStaticDiscList.HeaderControlHeight = 17;
-            this.mStaticDiscList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+            this.mStaticDiscList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
             this.mStaticDiscList.InitialExpandState = true;
             this.mStaticDiscList.InsertItems = false;
             this.mStaticDiscList.IntegralHeight = false;
@@ -435,9 +435,9 @@ namespace VpxClient.HostConfig.iSCSIInitiators
         private Button mAddButton;
         private Button mEditButton;
         private Button mRemoveButton;
-        private VMware.CustomControls.ListViewEx mStaticDiscList;
-        private VMware.CustomControls.ColumnHeaderEx miScsiServerAddressCol;
-        private VMware.CustomControls.ColumnHeaderEx mTargetNameCol;
+        private EvteTo.CustomControls.ListViewEx mStaticDiscList;
+        private EvteTo.CustomControls.ColumnHeaderEx miScsiServerAddressCol;
+        private EvteTo.CustomControls.ColumnHeaderEx mTargetNameCol;
         private Vmomi.Host.InternetScsiHba miScsiHba;
         private Vmomi.Host.StorageSystem mStorageSystem;
         private bool mRescanRequired;

@@ -9,12 +9,15 @@ using VpxClient.VMConfig.HWzInternals;
 using VpxClient.Common.ControlBinding;
 using VirtualInfrastructure;
 using Vmomi;
+using Vm = Vmomi.Vm;
 using VpxClientCommon.DatastoreBrowserClient;
 
 #endregion
 
 namespace VpxClient.VMConfig.HWzInternals
 {
+   using Host = Vmomi.Host;
+
     internal class VirtualContext : IVirtualContext
     {
    

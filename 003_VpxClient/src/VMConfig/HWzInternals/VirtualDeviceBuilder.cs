@@ -13,9 +13,8 @@ namespace VpxClient.VMConfig.HWzInternals {
 	using Vmomi.Vm.Device;
 	using Vmomi.Option;
 
-	using VirtualInfrastructure.Data;
-	using Vmomi.Datastore;
 	using Vmomi.Host;
+	using SummaryArray = Vmomi.Datastore.SummaryArray;
 	using VpxClient.Common;
 
 	using VirtualInfrastructure;
@@ -194,7 +193,7 @@ namespace VpxClient.VMConfig.HWzInternals {
 
 				VirtualDeviceSpec spec = VirtualDeviceSpec.NewInstance();
 				spec.Device = device;
-				spec.Operation_ = VirtualDeviceSpec.Operation.add_;
+				spec.Operation_ = VirtualDeviceSpec.Operation.add;
 				spec.FileOperation_ = FileOperation;
 
 				Tracer.TraceTodo("Operation Add or Create");
@@ -213,7 +212,7 @@ namespace VpxClient.VMConfig.HWzInternals {
 			set {
 				// FileOperation was previously defaulted to create.
 				if ( Object.ReferenceEquals(null, mFileOperation) ) {
-					mFileOperation = VirtualDeviceSpec.FileOperation.create_;
+					mFileOperation = VirtualDeviceSpec.FileOperation.create;
 				}
 				mFileOperation = value ;
 			}

@@ -8,7 +8,6 @@ namespace VpxClient.VMConfig.HWzInternals
    using VpxClient.Common.Util;
    using Vmomi.Host;
 
-   using VpxClientCommon.Apps.WindowsForms;
    using VpxClientCommon.Util;
    using VpxClient.Common.Localization;
 

@@ -1,17 +1,15 @@
 using System;
-using VMware.VIClient.Plugins;
 using VpxClientCommon.WizardFramework;
 using Vmomi;
-using Vmomi.PrivateClient;
 using Vm = Vmomi.Vm;
 using Vmomi.Vm.Device;
-using Host = Vmomi.Host;
-using Vmomi.Host.Storage;
 using VpxClient.Common.ControlBinding;
 using VpxClientCommon.DatastoreBrowserClient;
 
 namespace VpxClient.VMConfig.HWzInternals
 {
+   using Host = Vmomi.Host;
+
    /// <summary>
    /// Device page group's manager
    /// </summary>

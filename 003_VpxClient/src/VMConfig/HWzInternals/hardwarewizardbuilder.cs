@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using TransportInterfaces;
 using VpxClientCommon.WizardFramework;
 using VpxClient.VMConfig.HWzInternals;
-using Vmomi.Data.Types;
 using Vmomi.Host;
-using Vmomi.VirtualMachine;
+using static Vmomi.VirtualMachine;
 using Vmomi.Vm.Device;
 
 namespace VpxClient.VMConfig.HWzInternals

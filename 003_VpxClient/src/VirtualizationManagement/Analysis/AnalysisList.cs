@@ -9,14 +9,14 @@ namespace VpxClient.VirtualizationManagement.Analysis
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 	using VpxClient.Common;
-	using VpxClient.Common.Events;
-	using VpxClient.Common.InvtObjectsState;
+	using VirtualInfrastructure;
+	using EvteTo.CustomControls;
 	using VpxClient.Common.Localization;
-	using VpxClient.Common.RuntimeImage;
-	using VpxClient.Common.UI;
+	using VpxClientCommon;
+	using Vmomi.Core;
 	using VpxClient.Common.Util;
 	using VpxClient.VirtualizationManagement.Controls;
-	using Vmomi = Vmomi;
+	using Vmomi;
 	using VmomiSupport = VmomiSupport;
 
 	/// <summary>

@@ -10,9 +10,8 @@ using System.Reflection;
 using Vim = VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClientCommon.Util;
-using VpxClientCommon.Licensing;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.PluginManager;
 
 namespace VpxClient.VirtualizationManagement.Analysis
@@ -78,14 +77,14 @@ namespace VpxClient.VirtualizationManagement.Analysis
       /// Required designer variable.
       /// </summary>
       private System.ComponentModel.Container components = null;
-      private VMware.CustomControls.ColumnHeaderEx mColumnName;
-      private VMware.CustomControls.ColumnHeaderEx mColumnState;
-      private VMware.CustomControls.ColumnHeaderEx mColumnCpu;
-      private VMware.CustomControls.ColumnHeaderEx mColumnMem;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnName;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnState;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnCpu;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnMem;
       internal System.Windows.Forms.ContextMenu mItemContextMenu;
-      private VMware.CustomControls.ColumnHeaderEx mColumnCPUInfo;
-      private VMware.CustomControls.ColumnHeaderEx mColumnMemInfo;
-      private VMware.CustomControls.ColumnHeaderEx mColumnConfidence;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnCPUInfo;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnMemInfo;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnConfidence;
       private MenuItem miAuthenticate;
       private MenuItem miRemove;
       private MenuItem miResumeAnalysis;
@@ -559,13 +558,13 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.miUseConverter = new System.Windows.Forms.MenuItem();
          this.miWithRecommendations = new System.Windows.Forms.MenuItem();
          this.mList = new VpxClient.VirtualizationManagement.Analysis.AnalysisList();
-         this.mColumnName = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnCPUInfo = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnMemInfo = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnState = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnConfidence = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnCpu = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnMem = new VMware.CustomControls.ColumnHeaderEx();
+         this.mColumnName = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnCPUInfo = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnMemInfo = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnState = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnConfidence = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnCpu = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnMem = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mButtonConsolidate
@@ -703,7 +702,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mList.HasEmbeddedControls = false;
          this.mList.HeaderColumnsWidthProp = "";
          this.mList.HeaderControlHeight = 17;
-         this.mList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+         this.mList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
          this.mList.InitialExpandState = true;
          this.mList.InsertItems = false;
          this.mList.IntegralHeight = false;
@@ -737,7 +736,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnName.CanSort = true;
          this.mColumnName.CheckBoxImage = null;
          this.mColumnName.CheckBoxImageCount = 5;
-         this.mColumnName.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnName.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnName.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnName.CollapseExpandImage = null;
          this.mColumnName.CollapseExpandImageCount = 1;
@@ -746,7 +745,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnName.ColumnImageCount = 1;
          this.mColumnName.ColumnImageCountEx = 1;
          this.mColumnName.ColumnImageEx = null;
-         this.mColumnName.ColumnStyle = VMware.CustomControls.ColumnStyle.Name;
+         this.mColumnName.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Name;
          this.mColumnName.Custom = false;
          this.mColumnName.Disabled = false;
          this.mColumnName.HasCheckBox = false;
@@ -758,7 +757,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnName.Hidden = false;
          this.mColumnName.ImageOffset = 4;
          this.mColumnName.IntegralHeight = false;
-         this.mColumnName.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnName.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnName.LinkColor = System.Drawing.Color.Blue;
          this.mColumnName.LinkLabel = false;
          this.mColumnName.RadioButtonImage = null;
@@ -766,7 +765,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnName.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnName.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnName, "mColumnName");
-         this.mColumnName.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnName.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnName.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnName.ValidateValue = false;
          this.mColumnName.WidthEx = 60;
@@ -782,7 +781,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCPUInfo.CanSort = true;
          this.mColumnCPUInfo.CheckBoxImage = null;
          this.mColumnCPUInfo.CheckBoxImageCount = 5;
-         this.mColumnCPUInfo.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnCPUInfo.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnCPUInfo.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnCPUInfo.CollapseExpandImage = null;
          this.mColumnCPUInfo.CollapseExpandImageCount = 1;
@@ -791,7 +790,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCPUInfo.ColumnImageCount = 1;
          this.mColumnCPUInfo.ColumnImageCountEx = 1;
          this.mColumnCPUInfo.ColumnImageEx = null;
-         this.mColumnCPUInfo.ColumnStyle = VMware.CustomControls.ColumnStyle.Name;
+         this.mColumnCPUInfo.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Name;
          this.mColumnCPUInfo.Custom = false;
          this.mColumnCPUInfo.Disabled = false;
          this.mColumnCPUInfo.HasCheckBox = false;
@@ -803,7 +802,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCPUInfo.Hidden = false;
          this.mColumnCPUInfo.ImageOffset = 4;
          this.mColumnCPUInfo.IntegralHeight = false;
-         this.mColumnCPUInfo.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnCPUInfo.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnCPUInfo.LinkColor = System.Drawing.Color.Blue;
          this.mColumnCPUInfo.LinkLabel = false;
          this.mColumnCPUInfo.RadioButtonImage = null;
@@ -811,7 +810,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCPUInfo.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnCPUInfo.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnCPUInfo, "mColumnCPUInfo");
-         this.mColumnCPUInfo.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnCPUInfo.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnCPUInfo.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnCPUInfo.ValidateValue = false;
          this.mColumnCPUInfo.WidthEx = 60;
@@ -827,7 +826,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMemInfo.CanSort = true;
          this.mColumnMemInfo.CheckBoxImage = null;
          this.mColumnMemInfo.CheckBoxImageCount = 5;
-         this.mColumnMemInfo.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnMemInfo.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnMemInfo.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnMemInfo.CollapseExpandImage = null;
          this.mColumnMemInfo.CollapseExpandImageCount = 1;
@@ -836,7 +835,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMemInfo.ColumnImageCount = 1;
          this.mColumnMemInfo.ColumnImageCountEx = 1;
          this.mColumnMemInfo.ColumnImageEx = null;
-         this.mColumnMemInfo.ColumnStyle = VMware.CustomControls.ColumnStyle.ByteString;
+         this.mColumnMemInfo.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ByteString;
          this.mColumnMemInfo.Custom = false;
          this.mColumnMemInfo.Disabled = false;
          this.mColumnMemInfo.HasCheckBox = false;
@@ -848,7 +847,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMemInfo.Hidden = false;
          this.mColumnMemInfo.ImageOffset = 4;
          this.mColumnMemInfo.IntegralHeight = false;
-         this.mColumnMemInfo.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnMemInfo.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnMemInfo.LinkColor = System.Drawing.Color.Blue;
          this.mColumnMemInfo.LinkLabel = false;
          this.mColumnMemInfo.RadioButtonImage = null;
@@ -856,7 +855,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMemInfo.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnMemInfo.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnMemInfo, "mColumnMemInfo");
-         this.mColumnMemInfo.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnMemInfo.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnMemInfo.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnMemInfo.ValidateValue = false;
          this.mColumnMemInfo.WidthEx = 60;
@@ -872,7 +871,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnState.CanSort = true;
          this.mColumnState.CheckBoxImage = null;
          this.mColumnState.CheckBoxImageCount = 5;
-         this.mColumnState.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnState.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnState.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnState.CollapseExpandImage = null;
          this.mColumnState.CollapseExpandImageCount = 1;
@@ -881,7 +880,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnState.ColumnImageCount = 1;
          this.mColumnState.ColumnImageCountEx = 1;
          this.mColumnState.ColumnImageEx = null;
-         this.mColumnState.ColumnStyle = VMware.CustomControls.ColumnStyle.Name;
+         this.mColumnState.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Name;
          this.mColumnState.Custom = false;
          this.mColumnState.Disabled = false;
          this.mColumnState.HasCheckBox = false;
@@ -893,7 +892,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnState.Hidden = false;
          this.mColumnState.ImageOffset = 4;
          this.mColumnState.IntegralHeight = false;
-         this.mColumnState.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnState.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnState.LinkColor = System.Drawing.Color.Blue;
          this.mColumnState.LinkLabel = false;
          this.mColumnState.RadioButtonImage = null;
@@ -901,7 +900,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnState.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnState.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnState, "mColumnState");
-         this.mColumnState.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnState.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnState.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnState.ValidateValue = false;
          this.mColumnState.WidthEx = 60;
@@ -917,7 +916,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnConfidence.CanSort = true;
          this.mColumnConfidence.CheckBoxImage = null;
          this.mColumnConfidence.CheckBoxImageCount = 5;
-         this.mColumnConfidence.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnConfidence.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnConfidence.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnConfidence.CollapseExpandImage = null;
          this.mColumnConfidence.CollapseExpandImageCount = 1;
@@ -926,7 +925,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnConfidence.ColumnImageCount = 1;
          this.mColumnConfidence.ColumnImageCountEx = 1;
          this.mColumnConfidence.ColumnImageEx = null;
-         this.mColumnConfidence.ColumnStyle = VMware.CustomControls.ColumnStyle.Name;
+         this.mColumnConfidence.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Name;
          this.mColumnConfidence.Custom = false;
          this.mColumnConfidence.Disabled = false;
          this.mColumnConfidence.HasCheckBox = false;
@@ -938,7 +937,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnConfidence.Hidden = false;
          this.mColumnConfidence.ImageOffset = 4;
          this.mColumnConfidence.IntegralHeight = false;
-         this.mColumnConfidence.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnConfidence.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnConfidence.LinkColor = System.Drawing.Color.Blue;
          this.mColumnConfidence.LinkLabel = false;
          this.mColumnConfidence.RadioButtonImage = null;
@@ -946,7 +945,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnConfidence.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnConfidence.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnConfidence, "mColumnConfidence");
-         this.mColumnConfidence.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnConfidence.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnConfidence.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnConfidence.ValidateValue = false;
          this.mColumnConfidence.WidthEx = 60;
@@ -962,7 +961,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCpu.CanSort = true;
          this.mColumnCpu.CheckBoxImage = null;
          this.mColumnCpu.CheckBoxImageCount = 5;
-         this.mColumnCpu.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnCpu.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnCpu.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnCpu.CollapseExpandImage = null;
          this.mColumnCpu.CollapseExpandImageCount = 1;
@@ -971,7 +970,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCpu.ColumnImageCount = 1;
          this.mColumnCpu.ColumnImageCountEx = 1;
          this.mColumnCpu.ColumnImageEx = null;
-         this.mColumnCpu.ColumnStyle = VMware.CustomControls.ColumnStyle.Speed;
+         this.mColumnCpu.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Speed;
          this.mColumnCpu.Custom = false;
          this.mColumnCpu.Disabled = false;
          this.mColumnCpu.HasCheckBox = false;
@@ -983,7 +982,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCpu.Hidden = false;
          this.mColumnCpu.ImageOffset = 4;
          this.mColumnCpu.IntegralHeight = false;
-         this.mColumnCpu.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnCpu.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnCpu.LinkColor = System.Drawing.Color.Blue;
          this.mColumnCpu.LinkLabel = false;
          this.mColumnCpu.RadioButtonImage = null;
@@ -991,7 +990,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnCpu.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnCpu.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnCpu, "mColumnCpu");
-         this.mColumnCpu.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnCpu.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnCpu.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnCpu.ValidateValue = false;
          this.mColumnCpu.WidthEx = 120;
@@ -1007,7 +1006,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMem.CanSort = true;
          this.mColumnMem.CheckBoxImage = null;
          this.mColumnMem.CheckBoxImageCount = 5;
-         this.mColumnMem.CheckBoxState = VMware.CustomControls.CheckBoxState.Unmarked;
+         this.mColumnMem.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unmarked;
          this.mColumnMem.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnMem.CollapseExpandImage = null;
          this.mColumnMem.CollapseExpandImageCount = 1;
@@ -1016,7 +1015,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMem.ColumnImageCount = 1;
          this.mColumnMem.ColumnImageCountEx = 1;
          this.mColumnMem.ColumnImageEx = null;
-         this.mColumnMem.ColumnStyle = VMware.CustomControls.ColumnStyle.Speed;
+         this.mColumnMem.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Speed;
          this.mColumnMem.Custom = false;
          this.mColumnMem.Disabled = false;
          this.mColumnMem.HasCheckBox = false;
@@ -1028,7 +1027,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMem.Hidden = false;
          this.mColumnMem.ImageOffset = 4;
          this.mColumnMem.IntegralHeight = false;
-         this.mColumnMem.LinkBehavior = VMware.CustomControls.LinkBehavior.NeverUnderline;
+         this.mColumnMem.LinkBehavior = EvteTo.CustomControls.LinkBehavior.NeverUnderline;
          this.mColumnMem.LinkColor = System.Drawing.Color.Blue;
          this.mColumnMem.LinkLabel = false;
          this.mColumnMem.RadioButtonImage = null;
@@ -1036,7 +1035,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
          this.mColumnMem.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnMem.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnMem, "mColumnMem");
-         this.mColumnMem.TextBoxType = VMware.CustomControls.TextBoxType.SingleLine;
+         this.mColumnMem.TextBoxType = EvteTo.CustomControls.TextBoxType.SingleLine;
          this.mColumnMem.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnMem.ValidateValue = false;
          this.mColumnMem.WidthEx = 120;

@@ -8,7 +8,6 @@ using VmomiSupport;
 using VpxClient.Common;
 using VpxClientCommon.Util;
 using VirtualInfrastructure;
-using VirtualizationManagement;
 
 namespace VpxClient.VirtualizationManagement.Analysis
 {

@@ -2,15 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using VpxClient.Common;
-using VpxClientCommon.Cabinet;
 using VpxClientCommon.Util;
 using VpxClientCommon;
 using VirtualInfrastructure;
 using VmomiSupport;
-using VirtualizationManagement;
-using VpxClientCommon.Docking;
 using System.ComponentModel;
-using VpxClient.VirtualizationManagement.Views;
 
 namespace VpxClient.VirtualizationManagement.Analysis
 {

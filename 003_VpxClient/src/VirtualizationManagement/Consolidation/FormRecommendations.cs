@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using VpxClientCommon;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Util;
 using VpxClient.VirtualizationManagement.Controls;
 using VpxClient.Common.Localization;
@@ -332,10 +332,10 @@ namespace VpxClient.VirtualizationManagement.Consolidation {
          this.mButtonCancel = new System.Windows.Forms.Button();
          this.mButtonOK = new System.Windows.Forms.Button();
          this.staticHelp = new System.Windows.Forms.Label();
-         this.mList = new VMware.CustomControls.ListViewEx();
-         this.mColumnSource = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnDest = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnScore = new VMware.CustomControls.ColumnHeaderEx();
+         this.mList = new EvteTo.CustomControls.ListViewEx();
+         this.mColumnSource = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnDest = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnScore = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mButtonHelp
@@ -403,7 +403,7 @@ namespace VpxClient.VirtualizationManagement.Consolidation {
          this.mList.HasEmbeddedControls = false;
          this.mList.HeaderColumnsWidthProp = "";
          this.mList.HeaderControlHeight = 17;
-         this.mList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Standard;
+         this.mList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Standard;
          this.mList.InitialExpandState = true;
          this.mList.InsertItems = false;
          this.mList.IntegralHeight = false;

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 using VirtualInfrastructure;
 
 using VmomiSupport;
 using VpxClientCommon;
-using VpxClient.AppUtil;
 
 namespace VpxClient.VirtualizationManagement.Consolidation {
    class TaskView : StatusTaskView {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 
 using VpxClientCommon;
 using VpxClientCommon.Util;
-using VpxClientCommon.Controls.DialogPlus;
 
 using VpxClient.Common;
 

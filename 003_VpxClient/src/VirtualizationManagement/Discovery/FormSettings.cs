@@ -7,7 +7,7 @@ using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using Vmomi.VirtualizationManager;
+using static Vmomi.VirtualizationManager;
 using SystemGroup = Vmomi.VirtualizationManager.SystemGroup;
 using SystemGroupArray = Vmomi.VirtualizationManager.SystemGroupArray;
 using IpRange = Vmomi.VirtualizationManager.IpRange;

@@ -4,9 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using VmomiSupport;
 using VirtualInfrastructure;
-using VpxClient.Common.Interaction;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.VirtualizationManagement.Discovery
 {
@@ -48,10 +47,10 @@ namespace VpxClient.VirtualizationManagement.Discovery
       #region Component Designer generated code
       private System.ComponentModel.IContainer components = null;
       private PhysicalEntityList mPhysicalEntityList;
-      private VMware.CustomControls.ColumnHeaderEx mColName;
-      private VMware.CustomControls.ColumnHeaderEx mColIP;
-      private VMware.CustomControls.ColumnHeaderEx mColDomain;
-      private VMware.CustomControls.ColumnHeaderEx mColAnalyzing;
+      private EvteTo.CustomControls.ColumnHeaderEx mColName;
+      private EvteTo.CustomControls.ColumnHeaderEx mColIP;
+      private EvteTo.CustomControls.ColumnHeaderEx mColDomain;
+      private EvteTo.CustomControls.ColumnHeaderEx mColAnalyzing;
 
       public override void Init(Form main, Control parent, long styleEx)
       {
@@ -88,10 +87,10 @@ namespace VpxClient.VirtualizationManagement.Discovery
       {
          this.components = new System.ComponentModel.Container();
          this.mPhysicalEntityList = new VpxClient.VirtualizationManagement.Discovery.PhysicalEntityList(this.components);
-         this.mColName = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColIP = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColDomain = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColAnalyzing = new VMware.CustomControls.ColumnHeaderEx();
+         this.mColName = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColIP = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColDomain = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColAnalyzing = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mPhysicalEntityList
@@ -140,7 +139,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mPhysicalEntityList.HasEmbeddedControls = false;
          this.mPhysicalEntityList.HeaderColumnsWidthProp = "";
          this.mPhysicalEntityList.HeaderControlHeight = 17;
-         this.mPhysicalEntityList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.ShadowEtched;
+         this.mPhysicalEntityList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.ShadowEtched;
          this.mPhysicalEntityList.InitialExpandState = true;
          this.mPhysicalEntityList.InsertItems = false;
          this.mPhysicalEntityList.IntegralHeight = false;
@@ -175,7 +174,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColName.CanSort = true;
          this.mColName.CheckBoxImage = null;
          this.mColName.CheckBoxImageCount = 5;
-         this.mColName.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.mColName.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.mColName.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColName.CollapseExpandImage = null;
          this.mColName.CollapseExpandImageCount = 2;
@@ -184,7 +183,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColName.ColumnImageCount = 1;
          this.mColName.ColumnImageCountEx = 1;
          this.mColName.ColumnImageEx = null;
-         this.mColName.ColumnStyle = VMware.CustomControls.ColumnStyle.Sizeable;
+         this.mColName.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Sizeable;
          this.mColName.Custom = false;
          this.mColName.Disabled = false;
          this.mColName.HasCheckBox = false;
@@ -196,7 +195,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColName.Hidden = false;
          this.mColName.ImageOffset = 4;
          this.mColName.IntegralHeight = false;
-         this.mColName.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mColName.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mColName.LinkColor = System.Drawing.Color.Blue;
          this.mColName.LinkLabel = false;
          this.mColName.RadioButtonImage = null;
@@ -204,7 +203,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColName.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColName.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mColName.Text = "Computer Name";
-         this.mColName.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mColName.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mColName.TransparentColor = System.Drawing.Color.Empty;
          this.mColName.ValidateValue = false;
          this.mColName.Width = 150;
@@ -221,7 +220,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColIP.CanSort = true;
          this.mColIP.CheckBoxImage = null;
          this.mColIP.CheckBoxImageCount = 5;
-         this.mColIP.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.mColIP.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.mColIP.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColIP.CollapseExpandImage = null;
          this.mColIP.CollapseExpandImageCount = 2;
@@ -230,7 +229,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColIP.ColumnImageCount = 1;
          this.mColIP.ColumnImageCountEx = 1;
          this.mColIP.ColumnImageEx = null;
-         this.mColIP.ColumnStyle = VMware.CustomControls.ColumnStyle.Sizeable;
+         this.mColIP.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Sizeable;
          this.mColIP.Custom = false;
          this.mColIP.Disabled = false;
          this.mColIP.HasCheckBox = false;
@@ -242,7 +241,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColIP.Hidden = false;
          this.mColIP.ImageOffset = 4;
          this.mColIP.IntegralHeight = false;
-         this.mColIP.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mColIP.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mColIP.LinkColor = System.Drawing.Color.Blue;
          this.mColIP.LinkLabel = false;
          this.mColIP.RadioButtonImage = null;
@@ -250,7 +249,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColIP.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColIP.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mColIP.Text = "IP Address";
-         this.mColIP.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mColIP.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mColIP.TransparentColor = System.Drawing.Color.Empty;
          this.mColIP.ValidateValue = false;
          this.mColIP.Width = 120;
@@ -267,7 +266,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColDomain.CanSort = true;
          this.mColDomain.CheckBoxImage = null;
          this.mColDomain.CheckBoxImageCount = 5;
-         this.mColDomain.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.mColDomain.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.mColDomain.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColDomain.CollapseExpandImage = null;
          this.mColDomain.CollapseExpandImageCount = 2;
@@ -276,7 +275,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColDomain.ColumnImageCount = 1;
          this.mColDomain.ColumnImageCountEx = 1;
          this.mColDomain.ColumnImageEx = null;
-         this.mColDomain.ColumnStyle = VMware.CustomControls.ColumnStyle.Sizeable;
+         this.mColDomain.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Sizeable;
          this.mColDomain.Custom = false;
          this.mColDomain.Disabled = false;
          this.mColDomain.HasCheckBox = false;
@@ -288,7 +287,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColDomain.Hidden = false;
          this.mColDomain.ImageOffset = 4;
          this.mColDomain.IntegralHeight = false;
-         this.mColDomain.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mColDomain.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mColDomain.LinkColor = System.Drawing.Color.Blue;
          this.mColDomain.LinkLabel = false;
          this.mColDomain.RadioButtonImage = null;
@@ -296,7 +295,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColDomain.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColDomain.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mColDomain.Text = "Domain";
-         this.mColDomain.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mColDomain.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mColDomain.TransparentColor = System.Drawing.Color.Empty;
          this.mColDomain.ValidateValue = false;
          this.mColDomain.Width = 100;
@@ -313,7 +312,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColAnalyzing.CanSort = true;
          this.mColAnalyzing.CheckBoxImage = null;
          this.mColAnalyzing.CheckBoxImageCount = 5;
-         this.mColAnalyzing.CheckBoxState = VMware.CustomControls.CheckBoxState.Unchecked;
+         this.mColAnalyzing.CheckBoxState = EvteTo.CustomControls.CheckBoxState.Unchecked;
          this.mColAnalyzing.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColAnalyzing.CollapseExpandImage = null;
          this.mColAnalyzing.CollapseExpandImageCount = 2;
@@ -322,7 +321,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColAnalyzing.ColumnImageCount = 1;
          this.mColAnalyzing.ColumnImageCountEx = 1;
          this.mColAnalyzing.ColumnImageEx = null;
-         this.mColAnalyzing.ColumnStyle = VMware.CustomControls.ColumnStyle.Sizeable;
+         this.mColAnalyzing.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Sizeable;
          this.mColAnalyzing.Custom = false;
          this.mColAnalyzing.Disabled = false;
          this.mColAnalyzing.HasCheckBox = false;
@@ -334,7 +333,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColAnalyzing.Hidden = false;
          this.mColAnalyzing.ImageOffset = 4;
          this.mColAnalyzing.IntegralHeight = false;
-         this.mColAnalyzing.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mColAnalyzing.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mColAnalyzing.LinkColor = System.Drawing.Color.Blue;
          this.mColAnalyzing.LinkLabel = false;
          this.mColAnalyzing.RadioButtonImage = null;
@@ -342,7 +341,7 @@ namespace VpxClient.VirtualizationManagement.Discovery
          this.mColAnalyzing.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColAnalyzing.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mColAnalyzing.Text = "Analyzing";
-         this.mColAnalyzing.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.mColAnalyzing.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.mColAnalyzing.TransparentColor = System.Drawing.Color.Empty;
          this.mColAnalyzing.ValidateValue = false;
          this.mColAnalyzing.WidthEx = 60;

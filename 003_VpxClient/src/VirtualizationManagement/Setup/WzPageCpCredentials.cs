@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
-using VPX.Localization;
 using VpxClient.Common;
 using VpxClientCommon;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
 using VirtualInfrastructure;
-using Vmomi = VpxClient.Common.Vmomi;
 
 using VpxClient.Common.Localization;
 

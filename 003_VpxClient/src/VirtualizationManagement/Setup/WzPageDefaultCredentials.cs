@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using VmomiSupport;
 using VpxClientCommon;
 using VpxClientCommon.Util;
-using Vmomi = VpxClient.Common.Vmomi;
 using VirtualInfrastructure;
 using VpxClientCommon.WizardFramework;
 

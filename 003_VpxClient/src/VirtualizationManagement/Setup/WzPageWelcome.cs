@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VPX.Localization;
 using VpxClientCommon.WizardFramework;
 using VirtualInfrastructure;
 

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
-using VPX.Localization;
 using VpxClientCommon.WizardFramework;
 using VpxClient.Common.Util;
-using Vmomi = VpxClient.Common.Vmomi;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 

@@ -9,7 +9,7 @@ using VpxClientCommon.Util;
 
 using VpxClient.Common.Localization;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Host.UsersGroups.Forms
 {
@@ -302,7 +302,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 		   this.mButtonAddUser = new System.Windows.Forms.Button();
 		   this.mButtonRemoveUser = new System.Windows.Forms.Button();
 		   this.mTextBoxUser = new System.Windows.Forms.TextBox();
-		   this.panelEx1 = new VMware.CustomControls.PanelEx();
+		   this.panelEx1 = new EvteTo.CustomControls.PanelEx();
 		   this.staticGroupBoxUsers = new System.Windows.Forms.GroupBox();
 		   this.staticUserName = new System.Windows.Forms.Label();
 		   this.groupBox1.SuspendLayout();

@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
-using VpxClientCommon.SAM;
 using VpxClientCommon.Util;
 using VpxClient.Common;
 using VmomiSupport;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
-using VpxClientCommon.SAM;
 using VpxClientCommon;
 using VpxClientCommon.Util;
 using VpxClient.Host.UsersGroups;

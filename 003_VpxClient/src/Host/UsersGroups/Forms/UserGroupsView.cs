@@ -8,7 +8,7 @@ using VpxClient.Common.Localization;
 
 using VpxClientCommon;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 using VpxClient.Host.UsersGroups;
 

@@ -7,11 +7,7 @@ using System.Windows.Forms;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
 using VpxClient.HostConfig.EthernetVSwitches;
-using VpxClient.Common.Network;
-using VpxClient.Common.UIHelpers;
-using VpxClient.Common.Category;
 
-using VpxClient.Common.GenericLogic;
 using Vim = Vmomi;
 
 namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
@@ -22,17 +18,17 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
 	/// </summary>
 	public class SelectNicOrder : VpxClientCommon.WizardFramework.TocWzPage
 	{
-        private VMware.CustomControls.ColumnHeaderEx mConfigHeader;
-        private VMware.CustomControls.ColumnHeaderEx mSummaryHeader;
-        private VMware.CustomControls.ColumnHeaderEx mNameHeader;
-        private VMware.CustomControls.ColumnHeaderEx mSpeedHeader;
-        private VMware.CustomControls.ColumnHeaderEx mNwHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mConfigHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mSummaryHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mNameHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mSpeedHeader;
+        private EvteTo.CustomControls.ColumnHeaderEx mNwHeader;
 
 		private System.ComponentModel.IContainer components;
 		
 		//UI controls
-        private VMware.CustomControls.ListViewEx mPortList;
-        private VMware.CustomControls.ListViewEx mFailoverAdaptersList;
+        private EvteTo.CustomControls.ListViewEx mPortList;
+        private EvteTo.CustomControls.ListViewEx mFailoverAdaptersList;
 		private AddAdapterWizard mParent;
         private PortListItemTag mInfo = null;
 
@@ -387,13 +383,13 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
         /// </summary>
         private void InitializeComponent() {
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SelectNicOrder));
-            this.mPortList = new VMware.CustomControls.ListViewEx();
-            this.mConfigHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mSummaryHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mFailoverAdaptersList = new VMware.CustomControls.ListViewEx();
-            this.mNameHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mSpeedHeader = new VMware.CustomControls.ColumnHeaderEx();
-            this.mNwHeader = new VMware.CustomControls.ColumnHeaderEx();
+            this.mPortList = new EvteTo.CustomControls.ListViewEx();
+            this.mConfigHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mSummaryHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mFailoverAdaptersList = new EvteTo.CustomControls.ListViewEx();
+            this.mNameHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mSpeedHeader = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mNwHeader = new EvteTo.CustomControls.ColumnHeaderEx();
             this.mMoveUpButton = new System.Windows.Forms.Button();
             this.mMoveDownButton = new System.Windows.Forms.Button();
             this.FailoverLbl = new System.Windows.Forms.Label();
@@ -440,7 +436,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mPortList.FullRowSelect = true;
             this.mPortList.HeaderColumnsWidthProp = "";
             this.mPortList.HeaderControlHeight = 17;
-            this.mPortList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Default;
+            this.mPortList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Default;
             this.mPortList.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mPortList.ImeMode")));
             this.mPortList.InsertItems = false;
             this.mPortList.IntegralHeight = false;
@@ -475,21 +471,21 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mConfigHeader.ColumnImageCount = 1;
             this.mConfigHeader.ColumnImageCountEx = 1;
             this.mConfigHeader.ColumnImageEx = null;
-            this.mConfigHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.ProportionalResize;
+            this.mConfigHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ProportionalResize;
             this.mConfigHeader.Custom = false;
             this.mConfigHeader.Disabled = false;
             this.mConfigHeader.HeaderImage = null;
             this.mConfigHeader.Hidden = false;
             this.mConfigHeader.ImageOffset = 4;
             this.mConfigHeader.IntegralHeight = false;
-            this.mConfigHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.HideUnderline;
+            this.mConfigHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HideUnderline;
             this.mConfigHeader.LinkColor = System.Drawing.Color.Blue;
             this.mConfigHeader.LinkLabel = false;
             this.mConfigHeader.SortOrder = System.Windows.Forms.SortOrder.None;
             this.mConfigHeader.Tag = null;
             this.mConfigHeader.Text = resources.GetString("mConfigHeader.Text");
             this.mConfigHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mConfigHeader.TextAlign")));
-            this.mConfigHeader.TextBoxType = VMware.CustomControls.TextBoxType.None;
+            this.mConfigHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
             this.mConfigHeader.TransparentColor = System.Drawing.Color.Empty;
             this.mConfigHeader.ValidateValue = false;
             this.mConfigHeader.Width = ((int)(resources.GetObject("mConfigHeader.Width")));
@@ -507,21 +503,21 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mSummaryHeader.ColumnImageCount = 1;
             this.mSummaryHeader.ColumnImageCountEx = 1;
             this.mSummaryHeader.ColumnImageEx = null;
-            this.mSummaryHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.ProportionalResize;
+            this.mSummaryHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ProportionalResize;
             this.mSummaryHeader.Custom = false;
             this.mSummaryHeader.Disabled = false;
             this.mSummaryHeader.HeaderImage = null;
             this.mSummaryHeader.Hidden = false;
             this.mSummaryHeader.ImageOffset = 4;
             this.mSummaryHeader.IntegralHeight = false;
-            this.mSummaryHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.HideUnderline;
+            this.mSummaryHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HideUnderline;
             this.mSummaryHeader.LinkColor = System.Drawing.Color.Blue;
             this.mSummaryHeader.LinkLabel = false;
             this.mSummaryHeader.SortOrder = System.Windows.Forms.SortOrder.None;
             this.mSummaryHeader.Tag = null;
             this.mSummaryHeader.Text = resources.GetString("mSummaryHeader.Text");
             this.mSummaryHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mSummaryHeader.TextAlign")));
-            this.mSummaryHeader.TextBoxType = VMware.CustomControls.TextBoxType.None;
+            this.mSummaryHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
             this.mSummaryHeader.TransparentColor = System.Drawing.Color.Empty;
             this.mSummaryHeader.ValidateValue = false;
             this.mSummaryHeader.Width = ((int)(resources.GetObject("mSummaryHeader.Width")));
@@ -569,7 +565,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mFailoverAdaptersList.FullRowSelect = true;
             this.mFailoverAdaptersList.HeaderColumnsWidthProp = "";
             this.mFailoverAdaptersList.HeaderControlHeight = 17;
-            this.mFailoverAdaptersList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Default;
+            this.mFailoverAdaptersList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Default;
             this.mFailoverAdaptersList.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mFailoverAdaptersList.ImeMode")));
             this.mFailoverAdaptersList.InsertItems = false;
             this.mFailoverAdaptersList.IntegralHeight = false;
@@ -604,21 +600,21 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mNameHeader.ColumnImageCount = 1;
             this.mNameHeader.ColumnImageCountEx = 1;
             this.mNameHeader.ColumnImageEx = null;
-            this.mNameHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.ProportionalResize;
+            this.mNameHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ProportionalResize;
             this.mNameHeader.Custom = false;
             this.mNameHeader.Disabled = false;
             this.mNameHeader.HeaderImage = null;
             this.mNameHeader.Hidden = false;
             this.mNameHeader.ImageOffset = 4;
             this.mNameHeader.IntegralHeight = false;
-            this.mNameHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.HideUnderline;
+            this.mNameHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HideUnderline;
             this.mNameHeader.LinkColor = System.Drawing.Color.Blue;
             this.mNameHeader.LinkLabel = false;
             this.mNameHeader.SortOrder = System.Windows.Forms.SortOrder.None;
             this.mNameHeader.Tag = null;
             this.mNameHeader.Text = resources.GetString("mNameHeader.Text");
             this.mNameHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mNameHeader.TextAlign")));
-            this.mNameHeader.TextBoxType = VMware.CustomControls.TextBoxType.None;
+            this.mNameHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
             this.mNameHeader.TransparentColor = System.Drawing.Color.Empty;
             this.mNameHeader.ValidateValue = false;
             this.mNameHeader.Width = ((int)(resources.GetObject("mNameHeader.Width")));
@@ -636,21 +632,21 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mSpeedHeader.ColumnImageCount = 1;
             this.mSpeedHeader.ColumnImageCountEx = 1;
             this.mSpeedHeader.ColumnImageEx = null;
-            this.mSpeedHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.ProportionalResize;
+            this.mSpeedHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ProportionalResize;
             this.mSpeedHeader.Custom = false;
             this.mSpeedHeader.Disabled = false;
             this.mSpeedHeader.HeaderImage = null;
             this.mSpeedHeader.Hidden = false;
             this.mSpeedHeader.ImageOffset = 4;
             this.mSpeedHeader.IntegralHeight = false;
-            this.mSpeedHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.HideUnderline;
+            this.mSpeedHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HideUnderline;
             this.mSpeedHeader.LinkColor = System.Drawing.Color.Blue;
             this.mSpeedHeader.LinkLabel = false;
             this.mSpeedHeader.SortOrder = System.Windows.Forms.SortOrder.None;
             this.mSpeedHeader.Tag = null;
             this.mSpeedHeader.Text = resources.GetString("mSpeedHeader.Text");
             this.mSpeedHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mSpeedHeader.TextAlign")));
-            this.mSpeedHeader.TextBoxType = VMware.CustomControls.TextBoxType.None;
+            this.mSpeedHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
             this.mSpeedHeader.TransparentColor = System.Drawing.Color.Empty;
             this.mSpeedHeader.ValidateValue = false;
             this.mSpeedHeader.Width = ((int)(resources.GetObject("mSpeedHeader.Width")));
@@ -668,21 +664,21 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
             this.mNwHeader.ColumnImageCount = 1;
             this.mNwHeader.ColumnImageCountEx = 1;
             this.mNwHeader.ColumnImageEx = null;
-            this.mNwHeader.ColumnStyle = VMware.CustomControls.ColumnStyle.ProportionalResize;
+            this.mNwHeader.ColumnStyle = EvteTo.CustomControls.ColumnStyle.ProportionalResize;
             this.mNwHeader.Custom = false;
             this.mNwHeader.Disabled = false;
             this.mNwHeader.HeaderImage = null;
             this.mNwHeader.Hidden = false;
             this.mNwHeader.ImageOffset = 4;
             this.mNwHeader.IntegralHeight = false;
-            this.mNwHeader.LinkBehavior = VMware.CustomControls.LinkBehavior.HideUnderline;
+            this.mNwHeader.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HideUnderline;
             this.mNwHeader.LinkColor = System.Drawing.Color.Blue;
             this.mNwHeader.LinkLabel = false;
             this.mNwHeader.SortOrder = System.Windows.Forms.SortOrder.None;
             this.mNwHeader.Tag = null;
             this.mNwHeader.Text = resources.GetString("mNwHeader.Text");
             this.mNwHeader.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mNwHeader.TextAlign")));
-            this.mNwHeader.TextBoxType = VMware.CustomControls.TextBoxType.None;
+            this.mNwHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
             this.mNwHeader.TransparentColor = System.Drawing.Color.Empty;
             this.mNwHeader.ValidateValue = false;
             this.mNwHeader.Width = ((int)(resources.GetObject("mNwHeader.Width")));

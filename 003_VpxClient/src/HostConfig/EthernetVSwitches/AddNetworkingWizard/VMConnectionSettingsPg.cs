@@ -3,13 +3,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
-using VMware.CustomControls;
-using Vmomi.Runtime;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Localization;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
-using VpxClientCommon.Interfaces;
 using Vmomi.Host;
 
 namespace VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard
@@ -34,7 +32,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard
       private VMotionIPEdit mVmotionIpEdit;
       private System.Windows.Forms.CheckBox mCheckboxVmotion;
       private ServiceConsoleIPEdit mConsoleIpEdit;
-      private VMware.CustomControls.ValidatingTextBox mNetworkLabelTextBox;
+      private EvteTo.CustomControls.ValidatingTextBox mNetworkLabelTextBox;
       private bool mNetworkLabelChanged;
       #endregion
 
@@ -219,13 +217,13 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard
             // checks are skipped.
             if ( !( ( mParent.AboutInfo.ProductLineId == "embeddedEsx" ) && mConsoleIpEdit.Dhcp ) )
             {
-               if ( !VMware.CustomControls.IPAddressEdit.CheckIp( mParent.NewVnic.Spec.Ip.IpAddress ) )
+               if ( !EvteTo.CustomControls.IPAddressEdit.CheckIp( mParent.NewVnic.Spec.Ip.IpAddress ) )
                {
                   Dialogs.ShowError( Resource.GetString( "AddNetworkingWizard.VMConnectionSettingsPg.InputIP" ) );
                   return InValidateData();
                }
 
-               if ( !VMware.CustomControls.IPAddressEdit.CheckIp( mParent.NewVnic.Spec.Ip.SubnetMask ) )
+               if ( !EvteTo.CustomControls.IPAddressEdit.CheckIp( mParent.NewVnic.Spec.Ip.SubnetMask ) )
                {
                   Dialogs.ShowError( Resource.GetString( "AddNetworkingWizard.VMConnectionSettingsPg.InputSubnet" ) );
                   return InValidateData();
@@ -353,7 +351,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard
          this.mVLANIDComboBox = new System.Windows.Forms.ComboBox();
          this.staticVLANID = new System.Windows.Forms.Label();
          this.staticNetworkLabel = new System.Windows.Forms.Label();
-         this.mNetworkLabelTextBox = new VMware.CustomControls.ValidatingTextBox();
+         this.mNetworkLabelTextBox = new EvteTo.CustomControls.ValidatingTextBox();
          this.mSplitter = new System.Windows.Forms.Splitter();
          this.mBottomPanel = new System.Windows.Forms.Panel();
          this.mTopPanel.SuspendLayout();

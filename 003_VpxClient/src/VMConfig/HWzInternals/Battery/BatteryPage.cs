@@ -3,7 +3,6 @@ namespace VpxClient.VMConfig.HWzInternals.Battery {
 	using System.Windows.Forms;
 	using System.Resources;
 	using VpxClient.Common.Localization;
-	using VpxClient.VMConfig.CompUtils;
 	using VpxClient.Common.ControlBinding;
 	using VpxClient.Common;
 	using Vmomi.Vm;

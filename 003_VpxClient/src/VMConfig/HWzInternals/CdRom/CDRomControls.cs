@@ -4,11 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VirtualInfrastructure;
-using VpxClientCommon.Views.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClient.Common.ControlBinding;
 using VpxClientCommon.Util;
-using VpxClient.VMConfig.HWzInternals.Controls;
 using VpxClientCommon.WizardFramework;
 using Vmomi.Vm.Device;
 

@@ -4,11 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using VpxClientCommon.WizardFramework;
-using EvteTo.Vim;
 using VpxClient.Common.Localization;
-using VpxClient.VMConfig.HWzPages;
-using VpxClient.Common.FormFramework;
-using VpxClient.VMConfig.HWzInternals.Controls;
 using VpxClient.VMConfig.HWzInternals;
 using VpxClient.Common.ControlBinding;
 

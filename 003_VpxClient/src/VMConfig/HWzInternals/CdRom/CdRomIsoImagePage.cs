@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClientCommon.WizardFramework;
 using VpxClient.Common.Localization; 
-using VpxClientCommon.CustomControls;
 
 namespace VpxClient.VMConfig.HWzInternals.CdRom
 {

@@ -1,12 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VmCommon.Wizard;
 
 using VpxClientCommon.WizardFramework;
-using VMware.Vim;
 using VpxClient.Common;
-using VpxClient.Common.Cache;
 using VpxClient.Common.Localization;
 using VpxClient.Common.ControlBinding;
 

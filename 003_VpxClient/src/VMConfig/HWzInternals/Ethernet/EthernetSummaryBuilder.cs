@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 
-using VMware.Vim;
 using VpxClientCommon.WizardFramework;
 
 using VpxClient.Common;
-using VpxClient.Common.Cache;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.VMConfig.HWzInternals.Ethernet 

@@ -2,21 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using VMware.Vim;
-using VpxClient.Common.Icons;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using VpxClient.Common.VMHardware;
-using VpxClient.Common.Wizard;
-using VpxClient.Wkr;
-using VpxClient.Wkr.Wizards;
-using VMware.CustomControls;
-using VMware.Packaging;
+using EvteTo.CustomControls;
 using VpxClient.VMConfig;
-using VpxClient.VMConfig.HWzControls;
 using VpxClient.VMConfig.HWzInternals.HardDisk;
-using VpxClient.VMConfig.HWzInternals.CDDVD;
-using Vmomi = VMware.Vim;
 
 namespace VpxClient.VMConfig.HWzInternals.HardDisk
 {
@@ -83,10 +73,10 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
       private System.Windows.Forms.Button	mButtonOK;
       private System.Windows.Forms.Button	mbuttonCancel;
       private System.Windows.Forms.ImageList	mImageListNameColumn;
-      private VMware.CustomControls.ListViewEx	mListViewDatastores;
-      private VMware.CustomControls.ColumnHeaderEx	columnHeaderEx1;
-      private VMware.CustomControls.ColumnHeaderEx	columnHeaderEx2;
-      private VMware.CustomControls.ColumnHeaderEx	columnHeaderEx3;
+      private EvteTo.CustomControls.ListViewEx	mListViewDatastores;
+      private EvteTo.CustomControls.ColumnHeaderEx	columnHeaderEx1;
+      private EvteTo.CustomControls.ColumnHeaderEx	columnHeaderEx2;
+      private EvteTo.CustomControls.ColumnHeaderEx	columnHeaderEx3;
 
       private Vmomi.Datastore				mSelectedDatastore = null;
 
@@ -129,10 +119,10 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
          this.mImageListNameColumn = new System.Windows.Forms.ImageList(this.components);
          this.mButtonOK = new System.Windows.Forms.Button();
          this.mbuttonCancel = new System.Windows.Forms.Button();
-         this.mListViewDatastores = new VMware.CustomControls.ListViewEx();
-         this.columnHeaderEx1 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx2 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx3 = new VMware.CustomControls.ColumnHeaderEx();
+         this.mListViewDatastores = new EvteTo.CustomControls.ListViewEx();
+         this.columnHeaderEx1 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx2 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx3 = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // staticLabelSelectDatastore
@@ -253,7 +243,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
          this.mListViewDatastores.FullRowSelect = true;
          this.mListViewDatastores.HeaderColumnsWidthProp = "";
          this.mListViewDatastores.HeaderControlHeight = 17;
-         this.mListViewDatastores.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.BlackTransparent;
+         this.mListViewDatastores.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.BlackTransparent;
          this.mListViewDatastores.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mListViewDatastores.ImeMode")));
          this.mListViewDatastores.InsertItems = false;
          this.mListViewDatastores.IntegralHeight = false;
@@ -288,21 +278,21 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
          this.columnHeaderEx1.ColumnImageCount = 1;
          this.columnHeaderEx1.ColumnImageCountEx = 1;
          this.columnHeaderEx1.ColumnImageEx = null;
-         this.columnHeaderEx1.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.columnHeaderEx1.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.columnHeaderEx1.Custom = false;
          this.columnHeaderEx1.Disabled = false;
          this.columnHeaderEx1.HeaderImage = null;
          this.columnHeaderEx1.Hidden = false;
          this.columnHeaderEx1.ImageOffset = 4;
          this.columnHeaderEx1.IntegralHeight = false;
-         this.columnHeaderEx1.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx1.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx1.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx1.LinkLabel = false;
          this.columnHeaderEx1.SortOrder = System.Windows.Forms.SortOrder.None;
          this.columnHeaderEx1.Tag = null;
          this.columnHeaderEx1.Text = resources.GetString("columnHeaderEx1.Text");
          this.columnHeaderEx1.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("columnHeaderEx1.TextAlign")));
-         this.columnHeaderEx1.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.ValidateValue = false;
          this.columnHeaderEx1.Width = ((int)(resources.GetObject("columnHeaderEx1.Width")));
@@ -320,21 +310,21 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
          this.columnHeaderEx2.ColumnImageCount = 1;
          this.columnHeaderEx2.ColumnImageCountEx = 1;
          this.columnHeaderEx2.ColumnImageEx = null;
-         this.columnHeaderEx2.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.columnHeaderEx2.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.columnHeaderEx2.Custom = false;
          this.columnHeaderEx2.Disabled = false;
          this.columnHeaderEx2.HeaderImage = null;
          this.columnHeaderEx2.Hidden = false;
          this.columnHeaderEx2.ImageOffset = 4;
          this.columnHeaderEx2.IntegralHeight = false;
-         this.columnHeaderEx2.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx2.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx2.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx2.LinkLabel = false;
          this.columnHeaderEx2.SortOrder = System.Windows.Forms.SortOrder.None;
          this.columnHeaderEx2.Tag = null;
          this.columnHeaderEx2.Text = resources.GetString("columnHeaderEx2.Text");
          this.columnHeaderEx2.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("columnHeaderEx2.TextAlign")));
-         this.columnHeaderEx2.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.columnHeaderEx2.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.columnHeaderEx2.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.ValidateValue = false;
          this.columnHeaderEx2.Width = ((int)(resources.GetObject("columnHeaderEx2.Width")));
@@ -352,21 +342,21 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
          this.columnHeaderEx3.ColumnImageCount = 1;
          this.columnHeaderEx3.ColumnImageCountEx = 1;
          this.columnHeaderEx3.ColumnImageEx = null;
-         this.columnHeaderEx3.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.columnHeaderEx3.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.columnHeaderEx3.Custom = false;
          this.columnHeaderEx3.Disabled = false;
          this.columnHeaderEx3.HeaderImage = null;
          this.columnHeaderEx3.Hidden = false;
          this.columnHeaderEx3.ImageOffset = 4;
          this.columnHeaderEx3.IntegralHeight = false;
-         this.columnHeaderEx3.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+         this.columnHeaderEx3.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
          this.columnHeaderEx3.LinkColor = System.Drawing.Color.Blue;
          this.columnHeaderEx3.LinkLabel = false;
          this.columnHeaderEx3.SortOrder = System.Windows.Forms.SortOrder.None;
          this.columnHeaderEx3.Tag = null;
          this.columnHeaderEx3.Text = resources.GetString("columnHeaderEx3.Text");
          this.columnHeaderEx3.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("columnHeaderEx3.TextAlign")));
-         this.columnHeaderEx3.TextBoxType = VMware.CustomControls.TextBoxType.TextBox;
+         this.columnHeaderEx3.TextBoxType = EvteTo.CustomControls.TextBoxType.TextBox;
          this.columnHeaderEx3.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.ValidateValue = false;
          this.columnHeaderEx3.Width = ((int)(resources.GetObject("columnHeaderEx3.Width")));

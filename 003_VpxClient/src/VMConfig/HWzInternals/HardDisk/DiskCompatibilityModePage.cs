@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using VpxClientCommon.WizardFramework;
-using VimCommon.Transport.SimpleSoapInvoker;
 
 using VpxClient.Common.Localization;
 

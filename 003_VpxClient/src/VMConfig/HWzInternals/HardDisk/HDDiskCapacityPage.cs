@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
-using VpxClientCommon.CustomControls;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
-using VpxClientCommon.Vim;
 using Vmomi;
 #endregion
 

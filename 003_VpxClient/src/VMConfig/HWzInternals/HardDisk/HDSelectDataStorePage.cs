@@ -4,9 +4,7 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using VirtualInfrastructure.Message;
 using VpxClient.Common.Localization;
-using VpxClient.Common.WizardPage;
 
 namespace VpxClient.VMConfig.HWzInternals.HardDisk
 {

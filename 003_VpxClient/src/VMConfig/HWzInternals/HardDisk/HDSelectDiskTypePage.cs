@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using VpxClient.Common;
-using VpxClient.Common.WizardPage;
 using VpxClientCommon.WizardFramework;
 
 namespace VpxClient.VMConfig.HWzInternals.HardDisk

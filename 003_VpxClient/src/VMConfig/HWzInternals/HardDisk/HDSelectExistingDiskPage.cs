@@ -6,7 +6,7 @@ using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
-using Vmomi.Host.DatastoreBrowser;
+using static Vmomi.Host.DatastoreBrowser;
 namespace VpxClient.VMConfig.HWzInternals.HardDisk
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
 using VpxClient.VMConfig;
-using VpxClient.VMConfig.HWzControls;
-using VMware.Vim;
 
 namespace VpxClient.VMConfig.HWzInternals.HardDisk
 {

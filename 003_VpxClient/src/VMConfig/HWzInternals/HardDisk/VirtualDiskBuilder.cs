@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 
 using VpxClient.Common;
 using VpxClient.Common.ControlBinding;
-using VpxClient.VMConfig.LogicalObjects;
 using VpxClient.Common.Localization;
 using ArrayObject = VirtualInfrastructure.ArrayObject;
 using MountInfo = Vmomi.Host.MountInfo;

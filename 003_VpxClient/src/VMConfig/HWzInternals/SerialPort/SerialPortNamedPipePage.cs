@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using EvteTo.Client.VI.HostComponents;
 
 using VpxClient.Common.Localization;
 

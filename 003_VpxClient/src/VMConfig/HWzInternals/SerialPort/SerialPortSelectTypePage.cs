@@ -6,8 +6,6 @@ using System.Resources;
 using System.Windows.Forms;
 
 using VpxClientCommon.WizardFramework;
-using VpxClientCommon.Interaction.Vm;
-using EvteTo.Vim;
 
 namespace VpxClient.VMConfig.HWzInternals.SerialPort {
    /// <summary>

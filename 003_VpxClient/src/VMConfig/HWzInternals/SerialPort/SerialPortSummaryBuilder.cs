@@ -2,7 +2,6 @@ using System.Text;
 using System.Resources;
 using System.Windows.Forms;
 
-using EvteTo.Vim;
 
 namespace VpxClient.VMConfig.HWzInternals.SerialPort {
    /// <summary>

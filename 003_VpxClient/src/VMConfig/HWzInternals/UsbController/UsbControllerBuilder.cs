@@ -5,7 +5,6 @@ namespace VpxClient.VMConfig.HWzInternals.UsbController
    using System.Collections.Generic;
    using System.ComponentModel;
    using System.Windows.Forms;
-   using VpxClientCommon.Apps.WindowsForms;
    using VpxClient.Common.Localization;
    using VpxClient.Common.Util;
    using VpxClient.Common.ControlBinding;

@@ -5,7 +5,6 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
    using System.Collections.Generic;
 
    using VpxClient;
-   using VpxClientCommon.Apps.WindowsForms;
    using VpxClient.Common.ControlBinding;
    using VpxClient.Common.Localization;
    using VpxClient.Common.Util;

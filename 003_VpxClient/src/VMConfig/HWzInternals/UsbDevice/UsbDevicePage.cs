@@ -6,8 +6,6 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
    using System.Windows.Forms;
 
    using VpxClientCommon.WizardFramework;
-   using VpxClientCommon.Apps.WindowsForms;
-   using VpxClientCommon.Util.UIValidation;
    using VpxClient.Common.ControlBinding;
    using VpxClient.Common.Localization;
 

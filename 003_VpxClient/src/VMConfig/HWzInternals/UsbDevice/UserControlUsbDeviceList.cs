@@ -17,9 +17,9 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
    {
       private const string    TEXT_AVAILABLE = "UsbDevice.UserControlUsbDeviceList.available";
       private System.ComponentModel.IContainer components;
-      private VMware.CustomControls.ListViewEx mListViewEx;
-      private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExDevice;
-      private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExConnection;
+      private EvteTo.CustomControls.ListViewEx mListViewEx;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExDevice;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExConnection;
       /// <summary>
       /// Placeholder until Bind supplies the builder's selection. Selection changes are written
       /// back into whichever selection is bound.
@@ -117,9 +117,9 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
       {
          this.components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserControlUsbDeviceList));
-         this.mListViewEx = new VMware.CustomControls.ListViewEx();
-         this.mColumnHeaderExDevice = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnHeaderExConnection = new VMware.CustomControls.ColumnHeaderEx();
+         this.mListViewEx = new EvteTo.CustomControls.ListViewEx();
+         this.mColumnHeaderExDevice = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnHeaderExConnection = new EvteTo.CustomControls.ColumnHeaderEx();
          this.SuspendLayout();
          // 
          // mListViewEx
@@ -157,7 +157,7 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
          this.mListViewEx.FullRowSelect = true;
          this.mListViewEx.HeaderColumnsWidthProp = "";
          this.mListViewEx.HeaderControlHeight = 17;
-         this.mListViewEx.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Classic;
+         this.mListViewEx.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Classic;
          this.mListViewEx.InsertItems = false;
          this.mListViewEx.IntegralHeight = false;
          this.mListViewEx.ItemHeight = 17;

@@ -1,0 +1,46 @@
+namespace VpxClientCommon
+{
+   using System.Collections;
+
+   using EvteTo.CustomControls;
+
+   /// <summary>
+   /// The tree control of a NavView. Its nodes carry a NodeInfo; while a node is dragged,
+   /// DragObjects holds the managed objects being dragged.
+   /// </summary>
+   public class NavTree : TreeViewEx
+   {
+      #region Fields
+
+      private NavView   mNavView;
+      private ArrayList mDragObjects = new ArrayList();
+
+      #endregion
+
+      #region Constructor
+
+      public NavTree(NavView navView)
+      {
+         mNavView = navView;
+      }
+
+      #endregion
+
+      #region Properties
+
+      /// <summary>The view the tree belongs to.</summary>
+      public NavView NavView
+      {
+         get { return mNavView; }
+      }
+
+      /// <summary>The managed objects being dragged; empty when no drag is going on.</summary>
+      public ArrayList DragObjects
+      {
+         get { return mDragObjects; }
+         set { mDragObjects = value ?? new ArrayList(); }
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,335 @@
+namespace VpxClientCommon
+{
+   using System;
+   using System.Collections.Generic;
+   using System.ComponentModel;
+   using System.Drawing;
+   using System.Windows.Forms;
+
+   using EvteTo.CustomControls;
+   using VirtualInfrastructure;
+   using VmomiSupport;
+   using VpxClientCommon.Util;
+
+   /// <summary>Raised by a PropViewBase after it has set its header text.</summary>
+   public delegate void NeedHeaderTextEventHandler();
+
+   /// <summary>
+   /// The right-hand page of one kind of entity: a header with the entity's name and a row of
+   /// tabs, each opening a view of the entity. The views are made when their tab is first shown;
+   /// every view made is handed the page's object. The header follows the entity's name unless
+   /// AutoUpdateHeaderText is off, and after it is set NeedHeaderText lets the owner put its own
+   /// text there.
+   /// </summary>
+   public class PropViewBase : ViewData
+   {
+      #region Constants
+
+      private const int HEADER_HEIGHT = 24;
+      private const int MARGIN        = 4;
+
+      #endregion
+
+      #region Fields
+
+      private Label              mHeaderLabel;
+      private bool               mHasHeaderLabel = true;
+      private bool               mAutoUpdateHeaderText = true;
+      private bool               mHasAlarmCounter = true;
+      private int                mRedrawSuspended;
+      private InventoryTreeNode  mWatchedNode;
+
+      #endregion
+
+      #region Events
+
+      public event NeedHeaderTextEventHandler NeedHeaderText;
+
+      #endregion
+
+      #region Constructor
+
+      public PropViewBase()
+      {
+         mHeaderLabel = new Label();
+         mHeaderLabel.AutoSize = false;
+         mHeaderLabel.AutoEllipsis = true;
+         mHeaderLabel.TextAlign = ContentAlignment.MiddleLeft;
+         mHeaderLabel.Font = new Font(Font.FontFamily, Font.Size + 2, FontStyle.Bold);
+         mHeaderLabel.Bounds = new Rectangle(MARGIN, MARGIN, Width - 2 * MARGIN, HEADER_HEIGHT);
+         mHeaderLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+         Controls.Add(mHeaderLabel);
+         Dock = DockStyle.Fill;
+         TabStyleButtons = true;
+         PlaceTabs();
+      }
+
+      #endregion
+
+      #region Properties
+
+      /// <summary>Whether the page shows its header above the tabs.</summary>
+      public bool HasHeaderLabel
+      {
+         get { return mHasHeaderLabel; }
+         set
+         {
+            mHasHeaderLabel = value;
+            mHeaderLabel.Visible = value;
+            PlaceTabs();
+         }
+      }
+
+      /// <summary>The text of the header.</summary>
+      [Browsable(false)]
+      public string HeaderText
+      {
+         get { return mHeaderLabel.Text; }
+         set { mHeaderLabel.Text = value ?? string.Empty; }
+      }
+
+      /// <summary>Whether the header follows the entity's name.</summary>
+      public bool AutoUpdateHeaderText
+      {
+         get { return mAutoUpdateHeaderText; }
+         set { mAutoUpdateHeaderText = value; }
+      }
+
+      /// <summary>Whether the header has room for the counter of the entity's alarms.</summary>
+      public bool HasAlarmCounter
+      {
+         get { return mHasAlarmCounter; }
+         set { mHasAlarmCounter = value; }
+      }
+
+      #endregion
+
+      #region Set-up
+
+      public override void Init(Form main, Control parent, long styleEx)
+      {
+         base.Init(main, parent, styleEx);
+         InitPropView();
+      }
+
+      /// <summary>Lays the header and the tabs out; pages set their flags before calling it.</summary>
+      protected virtual void InitPropView()
+      {
+         mHeaderLabel.Visible = mHasHeaderLabel;
+         PlaceTabs();
+         ResetButtons();
+      }
+
+      /// <summary>The tabs start below the header when there is one.</summary>
+      private void PlaceTabs()
+      {
+         int top = mHasHeaderLabel ? MARGIN + HEADER_HEIGHT + MARGIN : MARGIN;
+         ButtonsStartPosition = new Point(MARGIN, top);
+         DoAutoArrangeButtons();
+         SetDockPadding();
+      }
+
+      /// <summary>Made views get the page's service and object.</summary>
+      public override ViewEx AddView(ViewID viewId, ViewConstructorProp vcp)
+      {
+         ViewEx view = base.AddView(viewId, vcp);
+         ViewData data = view as ViewData;
+         if (data != null && data != this)
+         {
+            if (data.VIService == null)
+            {
+               data.VIService = VIService;
+            }
+            if (mManagedObject != null && data.ManagedObject != mManagedObject)
+            {
+               data.SetObject(mManagedObject);
+            }
+         }
+         return view;
+      }
+
+      #endregion
+
+      #region Object
+
+      /// <summary>Shows obj in the header and in every view made so far.</summary>
+      public override void SetObject(ManagedObject obj)
+      {
+         base.SetObject(obj);
+         foreach (ViewEx view in Views)
+         {
+            ViewData data = view as ViewData;
+            if (data != null && data != this)
+            {
+               if (data.VIService == null)
+               {
+                  data.VIService = VIService;
+               }
+               data.SetObject(obj);
+            }
+         }
+         UpdateHeaderFromObject();
+      }
+
+      protected override void RefreshManagedObjectRelatedData()
+      {
+         base.RefreshManagedObjectRelatedData();
+         Service service = VIService;
+         if (service != null && service.Inventory != null)
+         {
+            mWatchedNode = service.Inventory.GetNode(mManagedObject);
+            if (mWatchedNode != null)
+            {
+               mWatchedNode.DataChangeListeners += new InventoryNodeChangeHandler(OnWatchedNodeChanged);
+            }
+         }
+      }
+
+      protected override void CleanupManagedObjectRelatedData()
+      {
+         StopWatchingNode();
+         base.CleanupManagedObjectRelatedData();
+      }
+
+      private void StopWatchingNode()
+      {
+         if (mWatchedNode != null)
+         {
+            mWatchedNode.DataChangeListeners -= new InventoryNodeChangeHandler(OnWatchedNodeChanged);
+            mWatchedNode = null;
+         }
+      }
+
+      private void OnWatchedNodeChanged(InventoryTreeNode node)
+      {
+         if (!IsDisposed)
+         {
+            UpdateHeaderFromObject();
+         }
+      }
+
+      /// <summary>The entity's name in the header (when it follows the name), then NeedHeaderText.</summary>
+      private void UpdateHeaderFromObject()
+      {
+         if (mAutoUpdateHeaderText)
+         {
+            Vmomi.ManagedEntity entity = mManagedObject as Vmomi.ManagedEntity;
+            HeaderText = entity == null ? string.Empty : entity.GetName();
+         }
+         OnSetHeaderLabelToGivenTreeStyle();
+      }
+
+      /// <summary>Lets the owner set the header for the tree shown beside the page.</summary>
+      public void OnSetHeaderLabelToGivenTreeStyle()
+      {
+         if (NeedHeaderText != null)
+         {
+            NeedHeaderText();
+         }
+      }
+
+      /// <summary>
+      /// The inventory tree beside the page now shows another part; pages that change their tabs
+      /// for it override this and then call it, which lays the tabs out again.
+      /// </summary>
+      public virtual void OnNavViewTreeStyleChanged()
+      {
+         DoAutoArrangeButtons();
+         ResetButtons();
+      }
+
+      #endregion
+
+      #region Tabs
+
+      /// <summary>The view of the index-th shown tab of the button group, or 0 when there is none.</summary>
+      public ViewID GetViewID(int group, int index)
+      {
+         int i = 0;
+         foreach (ButtonEx button in Buttons)
+         {
+            if (!button.TabStyleButton || !button.Visible || button.GroupID != group || button.ViewIDs.Count == 0)
+            {
+               continue;
+            }
+            if (i == index)
+            {
+               return button.ViewIDs[0].ViewID;
+            }
+            i++;
+         }
+         return 0;
+      }
+
+      /// <summary>
+      /// Whether the user closed the tab with this caption for good (the user setting
+      /// "TabDisabled.&lt;caption&gt;" is "true").
+      /// </summary>
+      public bool TabDisabledInRegistry(string caption)
+      {
+         string value = null;
+         RegKey.GetUIProp("TabDisabled." + caption, ref value);
+         return string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+      }
+
+      /// <summary>The line under the tabs shows while the view's filter bar is shown.</summary>
+      public void ShowFilteringSeparator(ViewData view)
+      {
+         BottomSeparator = view != null && view.FilteringVisible();
+         Invalidate();
+      }
+
+      #endregion
+
+      #region Drawing
+
+      /// <summary>0 stops laying out and drawing the page, 1 draws it again.</summary>
+      public void SetRedraw(int redraw)
+      {
+         if (redraw == 0)
+         {
+            if (mRedrawSuspended++ == 0)
+            {
+               SuspendLayout();
+            }
+         }
+         else if (mRedrawSuspended > 0 && --mRedrawSuspended == 0)
+         {
+            ResumeLayout(true);
+            Invalidate(true);
+         }
+      }
+
+      #endregion
+
+      #region Dispose
+
+      protected override void Dispose(bool disposing)
+      {
+         if (disposing)
+         {
+            StopWatchingNode();
+         }
+         base.Dispose(disposing);
+      }
+
+      #endregion
+   }
+
+   /// <summary>A list of property pages.</summary>
+   public class PropViewBaseArray : List<PropViewBase>
+   {
+      public PropViewBaseArray()
+      {
+      }
+
+      public PropViewBaseArray(int capacity) : base(capacity)
+      {
+      }
+
+      public void Append(PropViewBase view)
+      {
+         Add(view);
+      }
+   }
+}

@@ -1,0 +1,275 @@
+namespace VpxClientCommon
+{
+   using System;
+   using System.Collections;
+   using System.ComponentModel;
+   using System.Windows.Forms;
+
+   using EvteTo.CustomControls;
+   using VirtualInfrastructure;
+   using VmomiSupport;
+   using static Vmomi.Core.PropertyCollector;
+
+   /// <summary>
+   /// A view that shows data about one managed object. SetObject hands the object to the lists of
+   /// the view (every ListViewData among its controls, outside nested views) and lets the view
+   /// watch the object's properties through filters made with CreateFilter; their updates arrive
+   /// in OnUpdates. The filters are removed when the object changes or the view is disposed.
+   /// </summary>
+   public class ViewData : ViewEx
+   {
+      #region Fields
+
+      /// <summary>The object the view shows.</summary>
+      protected ManagedObject mManagedObject;
+
+      private Service           mVIService;
+      private ArrayList         mFilters = new ArrayList();
+      private UpdatesHandler    mUpdatesHandler;
+      private FilterControl     mFilterControl;
+
+      #endregion
+
+      #region Constructor
+
+      public ViewData()
+      {
+         mUpdatesHandler = new UpdatesHandler(OnFilterUpdates);
+      }
+
+      #endregion
+
+      #region Properties
+
+      /// <summary>
+      /// The service the view talks to; when none is set here, the service of the nearest view
+      /// above that has one.
+      /// </summary>
+      [Browsable(false)]
+      public Service VIService
+      {
+         get
+         {
+            if (mVIService != null)
+            {
+               return mVIService;
+            }
+            for (Control c = Parent; c != null; c = c.Parent)
+            {
+               ViewData view = c as ViewData;
+               if (view != null && view.mVIService != null)
+               {
+                  return view.mVIService;
+               }
+            }
+            return null;
+         }
+         set { mVIService = value; }
+      }
+
+      /// <summary>The object the view shows, or null.</summary>
+      [Browsable(false)]
+      public ManagedObject ManagedObject
+      {
+         get { return mManagedObject; }
+      }
+
+      /// <summary>The filter bar made by CreateFilterControl, or null.</summary>
+      [Browsable(false)]
+      public FilterControl FilterControl
+      {
+         get { return mFilterControl; }
+      }
+
+      #endregion
+
+      #region Object
+
+      /// <summary>
+      /// Shows obj: the data of the previous object is cleaned up, then the view and its lists
+      /// load the data of the new one. Null leaves the view empty.
+      /// </summary>
+      public virtual void SetObject(ManagedObject obj)
+      {
+         CleanupManagedObjectRelatedData();
+         mManagedObject = obj;
+         if (obj != null)
+         {
+            RefreshManagedObjectRelatedData();
+         }
+      }
+
+      /// <summary>Hands the object to the view's lists. Views that watch more override it.</summary>
+      protected virtual void RefreshManagedObjectRelatedData()
+      {
+         foreach (ListViewData list in Lists(this))
+         {
+            if (list.VIService == null)
+            {
+               list.VIService = VIService;
+            }
+            list.SetManagedObject(mManagedObject);
+         }
+      }
+
+      /// <summary>Removes the view's filters and empties its lists.</summary>
+      protected virtual void CleanupManagedObjectRelatedData()
+      {
+         RemoveFilters();
+         foreach (ListViewData list in Lists(this))
+         {
+            if (list.ManagedObject != null)
+            {
+               list.SetManagedObject(null);
+            }
+         }
+      }
+
+      /// <summary>The lists among the controls, not looking into nested views.</summary>
+      private static ArrayList Lists(Control parent)
+      {
+         ArrayList lists = new ArrayList();
+         foreach (Control c in parent.Controls)
+         {
+            if (c is ListViewData)
+            {
+               lists.Add(c);
+            }
+            else if (!(c is ViewEx))
+            {
+               lists.AddRange(Lists(c));
+            }
+         }
+         return lists;
+      }
+
+      #endregion
+
+      #region Filters
+
+      /// <summary>
+      /// Watches what spec selects; the current values and every change arrive in OnUpdates. With
+      /// partialUpdates the changes inside a property are sent rather than the whole value.
+      /// </summary>
+      public Filter CreateFilter(FilterSpec spec, bool partialUpdates)
+      {
+         Service service = VIService;
+         if (service == null || service.UpdatesManager == null)
+         {
+            return null;
+         }
+         Filter filter = service.UpdatesManager.CreateFilter(spec, partialUpdates, mUpdatesHandler);
+         mFilters.Add(filter);
+         return filter;
+      }
+
+      /// <summary>Watches what spec selects; the whole values arrive in OnUpdates.</summary>
+      public Filter CreateFilter(FilterSpec spec)
+      {
+         return CreateFilter(spec, false);
+      }
+
+      /// <summary>Watches the given properties of one object.</summary>
+      public Filter CreateFilter(ManagedObject mo, PropertyPathArray properties)
+      {
+         FilterSpec spec = FilterSpec.NewInstance();
+         ObjectSpec objSpec = ObjectSpec.NewInstance();
+         objSpec.Obj = mo;
+         spec.ObjectSet.Append(objSpec);
+         PropertySpec propSpec = PropertySpec.NewInstance();
+         propSpec.Type = mo.GetType();
+         propSpec.PathSet = properties;
+         spec.PropSet.Append(propSpec);
+         return CreateFilter(spec, false);
+      }
+
+      /// <summary>Removes the filters the view made.</summary>
+      protected void RemoveFilters()
+      {
+         Service service = mFilters.Count == 0 ? null : VIService;
+         if (service != null && service.UpdatesManager != null)
+         {
+            foreach (Filter filter in mFilters)
+            {
+               service.UpdatesManager.Remove(filter);
+            }
+         }
+         mFilters.Clear();
+      }
+
+      private void OnFilterUpdates(FilterUpdateArray fUpdates)
+      {
+         if (IsDisposed)
+         {
+            return;
+         }
+         OnUpdates(fUpdates);
+      }
+
+      /// <summary>Updates of the view's filters; views that make filters override it.</summary>
+      protected virtual void OnUpdates(FilterUpdateArray fUpdates)
+      {
+      }
+
+      #endregion
+
+      #region Filtering
+
+      /// <summary>
+      /// Puts a filter bar above the list; it filters the rows by the text typed, in the list's
+      /// DefaultFilterColumns. It shows at once when the list asks for it (DefaultShowFiltering).
+      /// </summary>
+      public void CreateFilterControl(ListViewEx list)
+      {
+         if (mFilterControl != null)
+         {
+            Controls.Remove(mFilterControl);
+            mFilterControl.Dispose();
+         }
+         mFilterControl = new FilterControl(list);
+         mFilterControl.Dock = DockStyle.Top;
+         mFilterControl.Visible = list.DefaultShowFiltering;
+         Controls.Add(mFilterControl);
+         mFilterControl.SendToBack();
+      }
+
+      public override bool CanFilter()
+      {
+         return mFilterControl != null;
+      }
+
+      public override bool FilteringVisible()
+      {
+         return mFilterControl != null && mFilterControl.Visible;
+      }
+
+      /// <summary>Shows or hides the filter bar.</summary>
+      public override void ShowFiltering()
+      {
+         if (mFilterControl == null)
+         {
+            return;
+         }
+         mFilterControl.Visible = !mFilterControl.Visible;
+         if (!mFilterControl.Visible)
+         {
+            mFilterControl.ClearFilter();
+         }
+      }
+
+      #endregion
+
+      #region Dispose
+
+      protected override void Dispose(bool disposing)
+      {
+         if (disposing)
+         {
+            RemoveFilters();
+         }
+         base.Dispose(disposing);
+      }
+
+      #endregion
+   }
+}

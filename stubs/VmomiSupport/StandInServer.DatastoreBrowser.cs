@@ -1,0 +1,155 @@
+// The server stand-in's datastore browsers (see stubs/Vmomi/DatastoreBrowser.cs). A datastore
+// holds a folder for each virtual machine placed on it, named after the machine, with the
+// machine's configuration file (.vmx, or .vmtx for a template), disk, NVRAM and log files. The
+// folders follow the inventory: a machine created, renamed or removed shows at once.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Vmomi;
+using Vmomi.Host;
+
+namespace VmomiSupport
+{
+   internal partial class StandInServer
+   {
+      private static readonly Regex sDatastorePath = new Regex(@"^\[([^\]]*)\]\s*(.*)$");
+
+      /// <summary>Makes the browser of a datastore and keeps it as the datastore's browser.</summary>
+      internal DatastoreBrowser NewDatastoreBrowser(Datastore ds)
+      {
+         DatastoreBrowser browser = Add(new DatastoreBrowser(mService, NewId("datastoreBrowser")));
+         DatastoreArray datastores = new DatastoreArray();
+         datastores.Append(ds);
+         browser.SetProperty("datastore", datastores);
+         ds.SetProperty("browser", browser);
+         return browser;
+      }
+
+      /// <summary>
+      /// What the folder at the path holds that matches the spec, and with subFolders what each
+      /// folder below it holds. An unknown datastore or folder is a FileNotFound fault.
+      /// </summary>
+      internal DatastoreBrowser.SearchResultsArray SearchDatastore(DatastoreBrowser browser, string path,
+                                                                   DatastoreBrowser.SearchSpec spec, bool subFolders)
+      {
+         Match m = sDatastorePath.Match(path ?? string.Empty);
+         if (!m.Success)
+         {
+            throw new Vmomi.Fault.InvalidArgument(string.Format("'{0}' is not a datastore path.", path));
+         }
+         string dsName = m.Groups[1].Value;
+         string folder = m.Groups[2].Value.Trim().Trim('/');
+         Datastore ds = browser.GetDatastore().FirstOrDefault(d => d.GetName() == dsName);
+         if (ds == null)
+         {
+            throw new Vmomi.Fault.FileNotFound(string.Format("The datastore '{0}' can't be reached from here.", dsName));
+         }
+
+         List<VirtualMachine> machines = MachinesOn(ds);
+         DatastoreBrowser.SearchResultsArray results = new DatastoreBrowser.SearchResultsArray();
+         if (folder.Length == 0)
+         {
+            results.Append(Results(ds, "[" + dsName + "]", machines.Select(vm => (DatastoreBrowser.FileInfo)Folder(vm)), spec));
+            if (subFolders)
+            {
+               foreach (VirtualMachine vm in machines)
+               {
+                  results.Append(Results(ds, "[" + dsName + "] " + vm.GetName(), FilesOf(vm), spec));
+               }
+            }
+         }
+         else
+         {
+            VirtualMachine vm = machines.FirstOrDefault(v => v.GetName() == folder);
+            if (vm == null)
+            {
+               throw new Vmomi.Fault.FileNotFound(string.Format("The folder '{0}' was not found.", path));
+            }
+            results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(vm), spec));
+         }
+         return results;
+      }
+
+      private List<VirtualMachine> MachinesOn(Datastore ds)
+      {
+         lock (mObjects)
+         {
+            return mObjects.Values.OfType<VirtualMachine>()
+                           .Where(vm => vm.GetDatastore().Contains(ds))
+                           .OrderBy(vm => vm.GetName(), StringComparer.OrdinalIgnoreCase)
+                           .ToList();
+         }
+      }
+
+      private static DatastoreBrowser.FolderInfo Folder(VirtualMachine vm)
+      {
+         DatastoreBrowser.FolderInfo folder = new DatastoreBrowser.FolderInfo();
+         folder.Path = vm.GetName();
+         return folder;
+      }
+
+      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(VirtualMachine vm)
+      {
+         string name = vm.GetName();
+         bool template = vm.GetConfig() != null && vm.GetConfig().Template;
+         yield return new DatastoreBrowser.VmConfigInfo { Path = name + (template ? ".vmtx" : ".vmx") };
+         // The disk is as large as the storage the machine takes.
+         Vmomi.Vm.Summary summary = vm.GetSummary();
+         long diskBytes = summary != null && summary.Storage != null ? summary.Storage.Committed : 0;
+         yield return new DatastoreBrowser.VmDiskInfo { Path = name + ".vmdk", FileSize = diskBytes, CapacityKb = diskBytes / 1024 };
+         yield return new DatastoreBrowser.VmNvramInfo { Path = name + ".nvram" };
+         yield return new DatastoreBrowser.VmLogInfo { Path = "vmware.log" };
+      }
+
+      private static DatastoreBrowser.SearchResults Results(Datastore ds, string folderPath,
+                                                            IEnumerable<DatastoreBrowser.FileInfo> files,
+                                                            DatastoreBrowser.SearchSpec spec)
+      {
+         DatastoreBrowser.SearchResults results = new DatastoreBrowser.SearchResults();
+         results.Datastore = ds;
+         results.FolderPath = folderPath;
+         results.File = new DatastoreBrowser.FileInfoArray();
+         foreach (DatastoreBrowser.FileInfo file in files)
+         {
+            if (Matches(file, spec))
+            {
+               results.File.Append(file);
+            }
+         }
+         return results;
+      }
+
+      /// <summary>
+      /// A file matches when a query asks for its kind (or no query is given) and, for a file
+      /// that is no folder, its name matches one of the patterns (or no pattern is given).
+      /// </summary>
+      private static bool Matches(DatastoreBrowser.FileInfo file, DatastoreBrowser.SearchSpec spec)
+      {
+         if (spec == null)
+         {
+            return true;
+         }
+         if (spec.Query != null && spec.Query.Count > 0 && !spec.Query.Any(q => Asks(q, file)))
+         {
+            return false;
+         }
+         if (!(file is DatastoreBrowser.FolderInfo) && spec.MatchPattern != null && spec.MatchPattern.Length > 0)
+         {
+            return spec.MatchPattern.Any(p => Regex.IsMatch(file.Path,
+               "^" + Regex.Escape(p).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase));
+         }
+         return true;
+      }
+
+      private static bool Asks(DatastoreBrowser.Query query, DatastoreBrowser.FileInfo file)
+      {
+         if (query is DatastoreBrowser.FolderQuery) return file is DatastoreBrowser.FolderInfo;
+         if (query is DatastoreBrowser.VmConfigQuery) return file is DatastoreBrowser.VmConfigInfo;
+         if (query is DatastoreBrowser.VmDiskQuery) return file is DatastoreBrowser.VmDiskInfo;
+         if (query is DatastoreBrowser.IsoImageQuery) return file is DatastoreBrowser.IsoImageInfo;
+         if (query is DatastoreBrowser.FloppyImageQuery) return file is DatastoreBrowser.FloppyImageInfo;
+         return true;
+      }
+   }
+}
