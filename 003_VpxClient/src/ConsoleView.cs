@@ -6,13 +6,11 @@ using System.Windows.Forms;
 
 using VirtualInfrastructure;
 using Vmomi;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using Vmomi.Vm;
-using QuerySoap;
 
 using VirtualInfrastructure.Utils;
-using VpxClient.Common.Globals;
-using VpxClient.Common.UIFramework;
+using VpxClient.Common;
 
 using VpxClient.VM;
 
@@ -120,7 +118,7 @@ namespace VpxClient {
           ObjectUpdateArray oUpdates = fUpdates[0].ObjectSet;
           foreach (ObjectUpdate oUpdate in oUpdates) {
              foreach (Change change in oUpdate.ChangeSet) {
-                if (change.Name == VirtualMachine.PropertyPath.Runtime.Question) {
+                if (change.Name == VirtualMachine.PropertyPath.Summary.Runtime.Question) {
                    // A null value means the question is gone, so its dialog is closed.
                    if (change.Val != null) {
                        ShowQuestion((QuestionInfo)change.Val);

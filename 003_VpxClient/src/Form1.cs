@@ -246,6 +246,20 @@ namespace VpxClient
          return view;
       }
 
+      /// <summary>
+      /// Like NavigateTo, then selects the named item (a task's id, for example) in the view
+      /// opened.
+      /// </summary>
+      public ViewEx NavigateTo(ManagedObject obj, string selection, params ViewID[] viewIds)
+      {
+         ViewEx view = NavigateTo(obj, viewIds);
+         if (!string.IsNullOrEmpty(selection))
+         {
+            view.SelectObject(selection);
+         }
+         return view;
+      }
+
       public ViewEx SetActiveView(ViewID viewId)
       {
          return mMainView.InventoryView.PropView.SetActiveView(viewId);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using VpxClient.Common.Localization;
 using VpxClient.VM;
 
-namespace VpxClient
+namespace VpxClient.VM
 {
 	public class FormQuestion : Form
 	{

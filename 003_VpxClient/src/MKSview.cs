@@ -4,12 +4,15 @@ using System.Threading;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VirtualInfrastructure;
+using VirtualInfrastructure.Utils;
+using Utils = VirtualInfrastructure.Utils;
 using MetaTypes = VmomiSupport.MetaTypes;
 using VpxClient.Common;
 using VpxClient.Common.Controls;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
+using AsyncError = VpxClient.Common.Util.AsyncError;
 
 namespace VpxClient
 {
@@ -359,12 +362,12 @@ namespace VpxClient
                             if (ch.Name == MetaTypes.Vmomi.VirtualMachine.PropertyPath.Summary.Runtime.PowerState)
                             {
                                 Vmomi.VirtualMachine.PowerState ps = (Vmomi.VirtualMachine.PowerState)ch.Val;
-                                if (ps == Vmomi.VirtualMachine.PowerState.PoweredOn && mIsPoweredOn == false)
+                                if (ps == Vmomi.VirtualMachine.PowerState.poweredOn && mIsPoweredOn == false)
                                 {
                                     mIsPoweredOn = true;
                                     wasConnected = true;
                                 }
-                                else if (ps != Vmomi.VirtualMachine.PowerState.PoweredOn && mIsPoweredOn == true)
+                                else if (ps != Vmomi.VirtualMachine.PowerState.poweredOn && mIsPoweredOn == true)
                                 {
                                     mIsPoweredOn = false;
                                     wasConnected = false;
@@ -377,12 +380,12 @@ namespace VpxClient
                             else if (ch.Name == MetaTypes.Vmomi.VirtualMachine.PropertyPath.Summary.Runtime.ConnectionState)
                             {
                                 Vmomi.VirtualMachine.ConnectionState cs = (Vmomi.VirtualMachine.ConnectionState)ch.Val;
-                                if (cs == Vmomi.VirtualMachine.ConnectionState.Connected && mConnectedToClient == false)
+                                if (cs == Vmomi.VirtualMachine.ConnectionState.connected && mConnectedToClient == false)
                                 {
                                     mConnectedToClient = true;
                                     wasConnected = true;
                                 }
-                                else if (cs != Vmomi.VirtualMachine.ConnectionState.Connected && mConnectedToClient == true)
+                                else if (cs != Vmomi.VirtualMachine.ConnectionState.connected && mConnectedToClient == true)
                                 {
                                     mConnectedToClient = false;
                                     wasConnected = false;

@@ -636,7 +636,7 @@ namespace VpxClient
             index = VMImageIndex.VirtualMachineStuck;
          else if (summary.Config != null && summary.Config.Template == true)
             index = VMImageIndex.VirtualMachineTemplate;
-         else if (summary.Runtime.PowerState == Vmomi.VirtualMachine.PowerState.PoweredOn)
+         else if (summary.Runtime.PowerState == Vmomi.VirtualMachine.PowerState.poweredOn)
             index = VMImageIndex.VirtualMachineOn;
          else
             index = VMImageIndex.VirtualMachine;

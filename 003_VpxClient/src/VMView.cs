@@ -66,7 +66,7 @@ namespace VpxClient
       
       void InitImages() 
       {
-         System.Drawing.Bitmap columnBmp = Resource.GetImage("icons/virtualMachine");
+         System.Drawing.Bitmap columnBmp = (System.Drawing.Bitmap)Resource.GetImage("icons/virtualMachine");
          Description.AddColumnImage(columnBmp);
          Description.AddColumnImage(Resource.GetImage("icons/virtualMachine-poweredOn"));
          Description.AddColumnImage(Resource.GetImage("icons/virtualMachine-stuck"));
@@ -760,7 +760,7 @@ namespace VpxClient
          this.Name = "VMView";
          this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
          this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-         this.ViewID = EvteTo.CustomControls.ViewID.EsxVms;
+         this.ViewID = EvteTo.CustomControls.ViewID.Host_VMsView;
          this.ViewType = EvteTo.CustomControls.ViewType.Default;
          this.ResumeLayout(false);
 

@@ -260,7 +260,7 @@ namespace EvteTo.CustomControls
       private int mDefault;
 
       /// <summary>The user has finished typing (the box lost the focus or Enter was pressed).</summary>
-      public event OnInputCompleted OnInputCompleted;
+      public OnInputCompleted OnInputCompleted;
 
       public int Min
       {

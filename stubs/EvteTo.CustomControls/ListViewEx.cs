@@ -37,6 +37,12 @@ namespace EvteTo.CustomControls
       private ListViewItem mLastFocused;
       private bool mDoubleBuffer;
 
+      /// <summary>
+      /// The column of the cell being edited in place, or of the last edit: set before OnBeginEdit
+      /// is asked and kept through OnEndEdit, so a list can tell which column the edit is in.
+      /// </summary>
+      protected int m_textBoxIndex = -1;
+
       public ListViewEx()
       {
          View = View.Details;
@@ -173,6 +179,13 @@ namespace EvteTo.CustomControls
             mHeaderControlHeight = value;
             ApplyHeaderStyle();
          }
+      }
+
+      /// <summary>The height of the horizontal scroll bar while it shows, else 0.</summary>
+      [Browsable(false)]
+      public int HScrollBarHeight
+      {
+         get { return mHScrollVisible ? SystemInformation.HorizontalScrollBarHeight : 0; }
       }
 
       /// <summary>How the header is drawn; DoNotDraw hides it.</summary>
@@ -490,7 +503,7 @@ namespace EvteTo.CustomControls
       /// <summary>Removes a row (and its child rows); with updateCache also from the filter cache.</summary>
       public virtual void RemoveItem(ListViewItem item, bool updateCache)
       {
-         if (item == null || !CanRemoveItem(item))
+         if (item == null)
          {
             return;
          }
@@ -531,7 +544,7 @@ namespace EvteTo.CustomControls
          }
       }
 
-      /// <summary>Whether a row may be removed.</summary>
+      /// <summary>Whether the user may remove a row (DoDelete asks it).</summary>
       protected virtual bool CanRemoveItem(ListViewItem item)
       {
          return true;
@@ -726,7 +739,7 @@ namespace EvteTo.CustomControls
       {
          while (item.SubItems.Count <= index)
          {
-            item.SubItems.Add(string.Empty);
+            item.SubItems.Add(new ListViewSubItemEx(item, string.Empty));
          }
          return item.SubItems[index];
       }
@@ -787,11 +800,16 @@ namespace EvteTo.CustomControls
          return obj;
       }
 
-      /// <summary>Appends a cell with text, a tag and an image.</summary>
+      /// <summary>Appends a cell with text, a tag and an image; the column sorts the cell by its tag.</summary>
       public TextObject AddSubItemEx(ListViewItem item, string text, object tag, int imageIndex)
       {
          TextObject obj = AddTextSubItem(item, tag, item.SubItems.Count, text);
          obj.ImageIndex = imageIndex;
+         ListViewSubItemEx sub = obj.SubItem as ListViewSubItemEx;
+         if (sub != null)
+         {
+            sub.SortValue = tag;
+         }
          return obj;
       }
 
@@ -1220,6 +1238,13 @@ namespace EvteTo.CustomControls
 
       private int CompareCells(ListViewItem a, ListViewItem b, int col)
       {
+         ListViewSubItemEx xa = col < a.SubItems.Count ? a.SubItems[col] as ListViewSubItemEx : null;
+         ListViewSubItemEx xb = col < b.SubItems.Count ? b.SubItems[col] as ListViewSubItemEx : null;
+         if (xa != null && xb != null && xa.SortValue is IComparable && xb.SortValue != null
+             && xa.SortValue.GetType() == xb.SortValue.GetType())
+         {
+            return ((IComparable)xa.SortValue).CompareTo(xb.SortValue);
+         }
          string sa = GetColumnText(a, col);
          string sb = GetColumnText(b, col);
          ColumnHeaderEx header = GetColumnHeaderEx(col);
@@ -1293,6 +1318,7 @@ namespace EvteTo.CustomControls
          CancelEdit();
          ListViewItem.ListViewSubItem sub = EnsureSubItem(item, col);
          object tag = GetCellTag(item, col);
+         m_textBoxIndex = col;
 
          BeforeInlineEditHintEventArgs hint = new BeforeInlineEditHintEventArgs(item, col, tag);
          OnBeforeInlineEditHint(this, hint);
@@ -1421,6 +1447,12 @@ namespace EvteTo.CustomControls
                EscapeEdit = false;
             }
          }
+      }
+
+      /// <summary>Ends an open in-place edit by keeping its text, as Enter does; nothing without one.</summary>
+      public void FinishPendingInlineEditing()
+      {
+         CommitEdit();
       }
 
       /// <summary>Closes the open editor without keeping its text.</summary>
@@ -1624,7 +1656,10 @@ namespace EvteTo.CustomControls
          }
          foreach (ListViewItem item in SelectedItems.Copy())
          {
-            RemoveItem(item, true);
+            if (CanRemoveItem(item))
+            {
+               RemoveItem(item, true);
+            }
          }
          return true;
       }

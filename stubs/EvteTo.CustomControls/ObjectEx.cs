@@ -208,6 +208,9 @@ namespace EvteTo.CustomControls
    /// <summary>Cell that shows only an image, which can toggle on click (a check box).</summary>
    public class ImageObject : ObjectEx
    {
+      /// <summary>What a row's image stands for: a plain image, or a check box.</summary>
+      public enum ImageTypes { Image, CheckBox }
+
       private int mToggleCount = 2;
 
       /// <summary>Whether a click on the image moves it to the next image.</summary>

@@ -202,6 +202,12 @@ namespace EvteTo.CustomControls
       /// <summary>The view widens to fit its buttons.</summary>
       public bool AutoSizeToFitWidth { get; set; }
 
+      /// <summary>
+      /// Whether the view's settings are saved with the user's settings and read back; views
+      /// that keep settings of their own read it.
+      /// </summary>
+      public virtual bool Serializable { get; set; }
+
       /// <summary>Main window given to Init.</summary>
       protected Form MainForm
       {
@@ -403,6 +409,16 @@ namespace EvteTo.CustomControls
          {
             mToolTip.SetToolTip(b, string.IsNullOrEmpty(b.Tooltip) ? null : b.Tooltip);
          }
+      }
+
+      /// <summary>Applies the Tooltip text of one button.</summary>
+      public void SetButtonsTooltip(ButtonEx button)
+      {
+         if (button == null)
+         {
+            return;
+         }
+         SetButtonsTooltip(button, button.Tooltip);
       }
 
       /// <summary>Sets the tooltip of one button.</summary>
@@ -896,6 +912,19 @@ namespace EvteTo.CustomControls
                   mActiveView.Visible = false;
                   mActiveView = null;
                }
+               break;
+            }
+         }
+      }
+
+      /// <summary>Hides the tab button that opens the view viewId; PutTabBack shows it again.</summary>
+      public void RemoveTab(ViewID viewId)
+      {
+         foreach (ButtonEx b in mButtons)
+         {
+            if (b.TabStyleButton && b.ViewIDs.Count > 0 && b.ViewIDs[0].ViewID == viewId)
+            {
+               RemoveTab(b.Text);
                break;
             }
          }

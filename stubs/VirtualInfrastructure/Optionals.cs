@@ -24,7 +24,7 @@ namespace VirtualInfrastructure
       public long Value { get; private set; }
 
       public static implicit operator LongOptional(long value) { return new LongOptional(value); }
-      public static explicit operator long(LongOptional value) { return value.Value; }
+      public static implicit operator long(LongOptional value) { return value.Value; }
       public static implicit operator long?(LongOptional value) { return value == null ? (long?)null : value.Value; }
       public override string ToString() { return Value.ToString(); }
    }

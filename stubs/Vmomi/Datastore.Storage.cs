@@ -39,7 +39,7 @@ namespace Vmomi.Host
    public partial class FileSystemVolumeInfo : DataObject
    {
       public FileSystemVolumeInfo() { MountInfo = new FileSystemMountInfoArray(); }
-      public string[] VolumeTypeList { get; set; }
+      public StringArray VolumeTypeList { get; set; }
       public FileSystemMountInfoArray MountInfo { get; set; }
    }
 

@@ -177,6 +177,12 @@ namespace Vmomi.Host
          Server.RefreshNetworkSystem(this);
       }
 
+      public void Refresh(MethodInvocationReturnHandler handler)
+      {
+         Invoke(new MethodName("Host.NetworkSystem", "Refresh"),
+                delegate { Server.RefreshNetworkSystem(this); return null; }, handler);
+      }
+
       public void RefreshNetworkSystem()
       {
          Server.RefreshNetworkSystem(this);
@@ -272,6 +278,8 @@ namespace Vmomi.Host
    {
       public string DefaultGateway { get; set; }
       public string GatewayDevice { get; set; }
+
+      public static IpRouteConfig NewInstance() { return new IpRouteConfig(); }
    }
 
    /// <summary>An address of an adapter: by DHCP, or fixed with its mask.</summary>

@@ -85,6 +85,8 @@ namespace Vmomi.Host
    {
       public string Key { get; set; }
       public string LunType { get; set; }
+      /// <summary>The SCSI device type ("disk", "cdrom" ...).</summary>
+      public string DeviceType { get; set; }
       public string DisplayName { get; set; }
       public string Revision { get; set; }
       public string[] OperationalState { get; set; }
@@ -115,6 +117,12 @@ namespace Vmomi.Host
    }
 
    #endregion
+
+   public partial class Capability
+   {
+      /// <summary>Whether the host has iSCSI adapters (software or hardware).</summary>
+      public bool IscsiSupported { get; set; }
+   }
 
    #region Storage adapters and topology
 
@@ -430,6 +438,13 @@ namespace Vmomi.Host
          return (StorageDeviceInfo)GetProperty("storageDeviceInfo");
       }
 
+      /// <summary>Reads the storage device info asynchronously.</summary>
+      public void GetStorageDeviceInfo(PropertyInvocationReturnHandler handler)
+      {
+         Read(VmomiSupport.MetaTypes.Vmomi.Host.StorageSystem.PropertyPath.StorageDeviceInfo,
+              delegate { return GetStorageDeviceInfo(); }, handler);
+      }
+
       public FileSystemVolumeInfo GetFileSystemVolumeInfo()
       {
          return (FileSystemVolumeInfo)GetProperty("fileSystemVolumeInfo");
@@ -573,6 +588,11 @@ namespace Vmomi.Host
       {
          Invoke(VmomiSupport.MetaTypes.Vmomi.Host.StorageSystem.AddInternetScsiStaticTargets,
                 delegate { Server.ChangeStaticTargets(this, iScsiHbaDevice, targets, true); return null; }, handler);
+      }
+
+      public void RemoveInternetScsiStaticTargets(string iScsiHbaDevice, InternetScsiHba.StaticTargetArray targets)
+      {
+         Server.ChangeStaticTargets(this, iScsiHbaDevice, targets, false);
       }
 
       public void RemoveInternetScsiStaticTargets(string iScsiHbaDevice, InternetScsiHba.StaticTargetArray targets,
@@ -795,6 +815,30 @@ namespace Vmomi.Host
 
    public partial class DiagnosticPartitionArray : DataArray<DiagnosticPartition>
    {
+   }
+
+   /// <summary>
+   /// The diagnostic partitions of a host (where it writes core dumps). The stand-in's hosts
+   /// have none and offer no place for one.
+   /// </summary>
+   public partial class DiagnosticSystem : ManagedObject
+   {
+      public DiagnosticSystem(IManagedObjectHost host, string id) : base(host, "Host.DiagnosticSystem", id) { }
+
+      public DiagnosticPartitionArray QueryAvailablePartition()
+      {
+         return new DiagnosticPartitionArray();
+      }
+
+      public DiagnosticPartition.CreateOptionArray QueryPartitionCreateOptions(string storageType, string diagnosticType)
+      {
+         return new DiagnosticPartition.CreateOptionArray();
+      }
+
+      public DiagnosticPartition.CreateDescription QueryPartitionCreateDesc(string diskUuid, string diagnosticType)
+      {
+         throw new Vmomi.Fault.NotSupported("The host makes no diagnostic partition.");
+      }
    }
 
    #endregion

@@ -191,7 +191,7 @@ namespace Vmomi.Vm
       public string Annotation { get; set; }
       public string GuestId { get; set; }
       public int? NumCPUs { get; set; }
-      public long? MemoryMB { get; set; }
+      public LongOptional MemoryMB { get; set; }
       public FileInfo Files { get; set; }
       public Device.VirtualDeviceSpecArray DeviceChange { get; set; }
 

@@ -113,7 +113,7 @@ namespace Vmomi.Vm.Device
    {
       public enum Operation { add, remove, edit }
 
-      public Operation Operation_ { get; set; }
+      public Operation? Operation_ { get; set; }
       public VirtualDevice Device { get; set; }
 
       public static VirtualDeviceSpec NewInstance() { return new VirtualDeviceSpec(); }

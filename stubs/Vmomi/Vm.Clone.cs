@@ -215,7 +215,6 @@ namespace Vmomi.Vm.Customization
       public IdentitySettings Identity { get; set; }
       public GlobalIPSettings GlobalIPSettings { get; set; }
       public AdapterMappingArray NicSettingMap { get; set; }
-      public byte[] EncryptionKey { get; set; }
    }
 
    public partial class Options : DataObject

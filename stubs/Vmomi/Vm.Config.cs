@@ -17,8 +17,8 @@ namespace Vmomi.Vm
 
    public partial class ConfigInfo
    {
-      /// <summary>How the NPIV world wide names were got: "vc", "host", "external".</summary>
-      public enum NpivWwnType { vc, host, external, zero_table }
+      /// <summary>Who gave the NPIV world wide names: the management server, the host, or someone else.</summary>
+      public enum NpivWwnType { vc, host, external }
       /// <summary>Where the swap file goes: "inherit" from the host, "vmDirectory", "hostLocal".</summary>
       public enum SwapPlacementType { inherit, vmDirectory, hostLocal }
 
@@ -46,9 +46,8 @@ namespace Vmomi.Vm
       public enum NpivWwnOp { generate, set, remove, extend }
 
       /// <summary>A change to one level of the CPUID mask.</summary>
-      public partial class CpuIdInfoSpec : DataObject
+      public partial class CpuIdInfoSpec : Vmomi.Option.ArrayUpdateSpec
       {
-         public ArrayUpdateOperation Operation_ { get; set; }
          public Vmomi.Host.CpuIdInfo Info { get; set; }
          public static CpuIdInfoSpec NewInstance() { return new CpuIdInfoSpec(); }
       }
@@ -78,14 +77,11 @@ namespace Vmomi.Vm
       public LongArray NpivPortWorldWideName { get; set; }
    }
 
-   /// <summary>How an array member of a spec changes: added, removed or edited.</summary>
-   public enum ArrayUpdateOperation { add, remove, edit }
-
    /// <summary>The machine's flags: monitor, snapshots, logging, hyperthreading, MMU.</summary>
    public partial class FlagInfo : DataObject
    {
-      public enum HtSharing { any, none, @internal }
-      public enum MonitorType { release, debug, stats }
+      public enum HtSharing { any, none, internal_ }
+      public enum MonitorType { normal, debugOnly, statisticsOnly }
       public enum PowerOffBehavior { powerOff, revert, prompt }
       public enum VirtualMmuUsage { automatic, on, off }
 
@@ -172,6 +168,7 @@ namespace Vmomi.Vm
       public bool VirtualMmuUsageSupported { get; set; }
       public bool LocalSwapDatastoreSupported { get; set; }
       public bool RecursiveResourcePoolsSupported { get; set; }
+      public bool SwapPlacementSupported { get; set; }
    }
 
    #endregion
@@ -192,14 +189,14 @@ namespace Vmomi.Vm
       public VirtualHardwareOption HardwareOptions { get; set; }
       public Capability Capabilities { get; set; }
       public Device.VirtualDeviceArray DefaultDevice { get; set; }
-      public string[] SupportedMonitorType { get; set; }
+      public StringArray SupportedMonitorType { get; set; }
    }
 
    /// <summary>The hardware limits: CPUs, memory in MB, and what devices may be added.</summary>
    public partial class VirtualHardwareOption : DataObject
    {
       public int HwVersion { get; set; }
-      public int[] NumCPU { get; set; }
+      public IntArray NumCPU { get; set; }
       public bool NumCpuReadonly { get; set; }
       public LongOption MemoryMB { get; set; }
       public IntOption NumPCIControllers { get; set; }
@@ -228,12 +225,12 @@ namespace Vmomi.Vm
       public int SupportedMaxMemMB { get; set; }
       public int RecommendedMemMB { get; set; }
       public int RecommendedColorDepth { get; set; }
-      public Type[] SupportedDiskControllerList { get; set; }
+      public TypeArray SupportedDiskControllerList { get; set; }
       public Type RecommendedSCSIController { get; set; }
       public Type RecommendedDiskController { get; set; }
       public int SupportedNumDisks { get; set; }
       public int RecommendedDiskSizeMB { get; set; }
-      public Type[] SupportedEthernetCard { get; set; }
+      public TypeArray SupportedEthernetCard { get; set; }
       public Type RecommendedEthernetCard { get; set; }
       public bool SupportsSlaveDisk { get; set; }
       public bool SupportsWakeOnLan { get; set; }
@@ -285,7 +282,9 @@ namespace Vmomi.Vm
    /// <summary>A device of the host a machine's device may be backed by.</summary>
    public partial class TargetInfo : DataObject
    {
-      public string Name { get; set; }
+      protected string mName;
+
+      public string Name { get { return mName; } set { mName = value; } }
       public bool ConfigurationTag { get; set; }
    }
 
@@ -350,10 +349,16 @@ namespace Vmomi.Vm
    {
    }
 
-   /// <summary>A USB device of the host: its description.</summary>
+   /// <summary>
+   /// A USB device of the host: its description, and the summary of the machine that has it
+   /// (none while the device is free).
+   /// </summary>
    public partial class UsbInfo : TargetInfo
    {
-      public string Description { get; set; }
+      protected string mDescription;
+
+      public string Description { get { return mDescription; } set { mDescription = value; } }
+      public Summary Summary { get; set; }
    }
 
    public partial class UsbInfoArray : DataArray<UsbInfo>
@@ -363,7 +368,7 @@ namespace Vmomi.Vm
    /// <summary>A SCSI device of the host that may be passed to a machine: its type and unit.</summary>
    public partial class ScsiPassthroughInfo : TargetInfo
    {
-      public string ScsiClass { get; set; }
+      public string ScsiClass_ { get; set; }
       public string Vendor { get; set; }
       public int PhysicalUnitNumber { get; set; }
    }
@@ -372,8 +377,14 @@ namespace Vmomi.Vm
    {
    }
 
+   /// <summary>A disk of the host: its capacity in KB.</summary>
+   public partial class DiskDeviceInfo : TargetInfo
+   {
+      public long Capacity { get; set; }
+   }
+
    /// <summary>A SCSI disk (LUN) of the host that a raw disk mapping may point at.</summary>
-   public partial class ScsiDiskDeviceInfo : TargetInfo
+   public partial class ScsiDiskDeviceInfo : DiskDeviceInfo
    {
       public Vmomi.Host.ScsiDisk Disk { get; set; }
    }
@@ -387,6 +398,12 @@ namespace Vmomi.Vm
 
 namespace Vmomi.Host
 {
+   public partial class Capability
+   {
+      /// <summary>Whether the host may keep the swap files of its machines on a datastore of its own.</summary>
+      public bool LocalSwapDatastoreSupported { get; set; }
+   }
+
    /// <summary>
    /// One level of CPUID: the vendor ("" for any, "amd") and the four registers as 32 mask
    /// characters each, highest bit first.

@@ -495,7 +495,7 @@ namespace Vmomi.Vm.Device
    public partial class VirtualControllerOption : VirtualDeviceOption
    {
       public IntOption Devices { get; set; }
-      public Type[] SupportedDevice { get; set; }
+      public TypeArray SupportedDevice { get; set; }
    }
 
    public partial class VirtualIDEControllerOption : VirtualControllerOption
@@ -532,7 +532,7 @@ namespace Vmomi.Vm.Device
       public IntOption NumSCSICdroms { get; set; }
       public IntOption NumSCSIPassthrough { get; set; }
       /// <summary>The sharing modes the controller may have (VirtualSCSIController.Sharing).</summary>
-      public VirtualSCSIController.Sharing[] Sharing { get; set; }
+      public DataArray<VirtualSCSIController.Sharing> Sharing { get; set; }
       public int DefaultSharedIndex { get; set; }
       public BoolOption HotAddRemove { get; set; }
       public int ScsiCtlrUnitNumber { get; set; }
@@ -572,7 +572,7 @@ namespace Vmomi.Vm.Device
          public BoolOption Split { get; set; }
          public BoolOption WriteThrough { get; set; }
          public bool Growable { get; set; }
-         public BoolOption HotGrowable { get; set; }
+         public bool HotGrowable { get; set; }
          public BoolOption Uuid { get; set; }
       }
 
@@ -590,7 +590,7 @@ namespace Vmomi.Vm.Device
          public BoolOption Split { get; set; }
          public BoolOption WriteThrough { get; set; }
          public bool Growable { get; set; }
-         public BoolOption HotGrowable { get; set; }
+         public bool HotGrowable { get; set; }
          public BoolOption Uuid { get; set; }
       }
 

@@ -92,8 +92,10 @@ namespace VmomiSupport
          config.DasConfig.DefaultVmSettings = new Vmomi.Cluster.DasVmSettings();
          config.DasConfig.DefaultVmSettings.RestartPriority_ = "medium";
          config.DasConfig.DefaultVmSettings.IsolationResponse_ = "powerOff";
+         CompleteClusterConfig(config);
          cluster.SetProperty("configurationEx", config);
          cluster.SetProperty("recommendation", new Vmomi.Cluster.RecommendationArray());
+         cluster.SetProperty("actionHistory", new Vmomi.Cluster.ActionHistoryArray());
       }
 
       /// <summary>
@@ -400,10 +402,7 @@ namespace VmomiSupport
          InitCluster(cluster, new XElement("none"));
          if (spec != null)
          {
-            Vmomi.Cluster.ConfigInfoEx config = ChangedCopy((Vmomi.Cluster.ConfigInfoEx)cluster.GetConfigurationEx());
-            if (spec.DrsConfig != null) config.DrsConfig = spec.DrsConfig;
-            if (spec.DasConfig != null) config.DasConfig = spec.DasConfig;
-            cluster.SetProperty("configurationEx", config);
+            ReconfigureCluster(cluster, spec, true);
          }
          ResourcePool root = NewRootPool(cluster);
          cluster.SetProperty("resourcePool", root);
@@ -702,26 +701,6 @@ namespace VmomiSupport
       }
 
       /// <summary>
-      /// The stand-in has no load figures that DRS could balance, so a cluster has no
-      /// recommendations once they are worked out.
-      /// </summary>
-      public void RefreshRecommendation(ClusterComputeResource cluster)
-      {
-         cluster.SetProperty("recommendation", new Vmomi.Cluster.RecommendationArray());
-      }
-
-      public void ApplyRecommendation(ClusterComputeResource cluster, string key)
-      {
-         Vmomi.Cluster.Recommendation rec = cluster.GetRecommendation().FirstOrDefault(r => r.Key == key);
-         if (rec == null)
-         {
-            throw new Vmomi.Fault.InvalidArgument(string.Format("The cluster has no recommendation '{0}'.", key));
-         }
-         cluster.SetProperty("recommendation",
-            Fill(new Vmomi.Cluster.RecommendationArray(), cluster.GetRecommendation().Where(r => r != rec)));
-      }
-
-      /// <summary>
       /// The totals of a compute resource's hosts: those connected and not in maintenance mode
       /// count as effective. A cluster with HA can keep one failover level per effective host
       /// beyond the first.
@@ -779,6 +758,10 @@ namespace VmomiSupport
                if (host != null)
                {
                   CheckHostIsUp(host);
+               }
+               if (PlaceForPowerOn(vm, result))
+               {
+                  continue;
                }
                VirtualMachine target = vm;
                Task task = RunTask(vm, "PowerOn", delegate
@@ -1028,6 +1011,11 @@ namespace VmomiSupport
       {
          Datastore ds = entity as Datastore;
          Network net = entity as Network;
+         if (entity is ResourcePool)
+         {
+            DestroyPool((ResourcePool)entity);
+            return;
+         }
          if (ds == null && net == null)
          {
             Remove(entity);
@@ -1203,6 +1191,7 @@ namespace VmomiSupport
          mEntityData[vm] = e;
          LoadVmDetails(vm, e);
          InitVm(vm, e);
+         ApplyCreateDeviceChanges(vm, config);
          vm.SetProperty("config", vm.GetConfig());
          host.SetProperty("vm", Fill(new VirtualMachineArray(), host.GetVm()));
          pool.SetProperty("vm", Fill(new VirtualMachineArray(), pool.GetVm()));
@@ -1433,6 +1422,7 @@ namespace VmomiSupport
             memory = false;
          }
          Vmomi.Vm.Snapshot snapshot = Add(new Vmomi.Vm.Snapshot(mService, NewId("snapshot")));
+         snapshot.SetProperty("config", ChangedCopy(vm.GetConfig()));
          Vmomi.Vm.SnapshotTree node = new Vmomi.Vm.SnapshotTree();
          node.Snapshot = snapshot;
          node.Vm = vm;

@@ -210,6 +210,13 @@ namespace VmomiSupport
          caps.NfsMountCreationSupported = true;
          caps.LocalDatastoreSupported = product != null && product.ProductLineId == "gsx";
          cm.DatastoreSystem.SetProperty("capabilities", caps);
+         Vmomi.Host.Capability capability = host.GetCapability();
+         if (capability != null)
+         {
+            capability = (Vmomi.Host.Capability)capability.Clone();
+            capability.IscsiSupported = state.Adapters.Any(a => a is InternetScsiHba);
+            host.SetProperty("capability", capability);
+         }
 
          DiscoverIscsiDisks(state);
          PublishStorage(state);
@@ -331,6 +338,7 @@ namespace VmomiSupport
                lun.Model = disk.Model;
                lun.Revision = "1.0";
                lun.LunType = "disk";
+               lun.DeviceType = "disk";
                lun.OperationalState = new[] { "ok" };
                lun.Capacity = new DiskDimensions.Lba();
                lun.Capacity.BlockSize = BLOCK_SIZE;
@@ -448,7 +456,7 @@ namespace VmomiSupport
       private void RefreshHostVolumes(HostSystem host)
       {
          FileSystemVolumeInfo fsInfo = new FileSystemVolumeInfo();
-         fsInfo.VolumeTypeList = new string[] { "VMFS", "NFS" };
+         fsInfo.VolumeTypeList = new StringArray(new string[] { "VMFS", "NFS" });
          foreach (Datastore ds in host.GetDatastore())
          {
             Datastore.Info info = ds.GetInfo();
@@ -1026,8 +1034,8 @@ namespace VmomiSupport
                partition.StartSector = 128;
                partition.EndSector = disk.Blocks - 1;
                spec.Partition.Append(partition);
-               VmfsDatastoreOption.AllExtentInfo info = new VmfsDatastoreOption.AllExtentInfo();
-               info.VmfsExtent.Append(Range(1, "vmfs", 128, disk.Blocks - 1));
+               VmfsDatastoreOption.SingleExtentInfo info = new VmfsDatastoreOption.SingleExtentInfo();
+               info.VmfsExtent = Range(1, "vmfs", 128, disk.Blocks - 1);
                info.Layout = new DiskPartitionInfo.Layout();
                info.Layout.Total = Lba(disk.Blocks);
                info.Layout.Partition.Append(Range(1, "vmfs", 128, disk.Blocks - 1));

@@ -123,6 +123,8 @@ namespace VmomiSupport
          host.SetProperty("configManager", cm);
 
          LoadHostHardware(host, cm, section);
+         LoadSystemResources(host, section);
+         LoadHealth(host, section);
          LoadHostNetwork(host, cm, section);
          LoadHostServices(host, cm, section);
          LoadHostStorageConfig(host, cm, section);
@@ -330,6 +332,216 @@ namespace VmomiSupport
          }
          mm.SetProperty("virtualMachineReservationInfo", changed);
       }
+
+      #region System resources and health
+
+      private static ResourceConfigSpec Reservation(long cpuMhz, long memMb)
+      {
+         ResourceConfigSpec spec = new ResourceConfigSpec();
+         spec.CpuAllocation = new ResourceAllocationInfo();
+         spec.CpuAllocation.Reservation = cpuMhz;
+         spec.CpuAllocation.Limit = -1;
+         spec.CpuAllocation.ExpandableReservation = false;
+         spec.MemoryAllocation = new ResourceAllocationInfo();
+         spec.MemoryAllocation.Reservation = memMb;
+         spec.MemoryAllocation.Limit = -1;
+         spec.MemoryAllocation.ExpandableReservation = false;
+         return spec;
+      }
+
+      private static SystemResourceInfo ResourceNode(string key, long cpuMhz, long memMb)
+      {
+         SystemResourceInfo node = new SystemResourceInfo();
+         node.Key = key;
+         node.Config = Reservation(cpuMhz, memMb);
+         return node;
+      }
+
+      /// <summary>
+      /// The host's resource tree: the host, what it keeps for its system (kernel and helpers),
+      /// its management agents and its service console; the machines get the rest.
+      /// </summary>
+      private void LoadSystemResources(HostSystem host, XElement section)
+      {
+         HardwareSummary hw = host.GetSummary() == null ? null : host.GetSummary().Hardware;
+         long totalMhz = hw == null ? 0 : (long)hw.CpuMhz * hw.NumCpuCores;
+         long totalMb = hw == null ? 0 : hw.MemorySize / (1024 * 1024);
+         XElement res = section.Element("resources");
+         long systemMhz = long.Parse(Attr(res, "systemCpu", "200"));
+         long systemMb = long.Parse(Attr(res, "systemMemory", "300"));
+         long consoleMb = long.Parse(Attr(section.Element("memory"), "console", "272"));
+         SystemResourceInfo system = ResourceNode("host/system", systemMhz, systemMb);
+         system.Child.Append(ResourceNode("host/system/kernel", systemMhz / 2, systemMb / 2));
+         system.Child.Append(ResourceNode("host/system/helper", systemMhz / 2, systemMb - systemMb / 2));
+         SystemResourceInfo root = ResourceNode("host", Math.Max(0, totalMhz - systemMhz), Math.Max(0, totalMb - systemMb - consoleMb - 100));
+         root.Child.Append(system);
+         root.Child.Append(ResourceNode("host/vim", 0, 100));
+         root.Child.Append(ResourceNode("host/console", 0, consoleMb));
+         host.SetProperty("systemResources", root);
+      }
+
+      /// <summary>Sets the reservations of the node of the key; the host's capacity bounds them.</summary>
+      public void UpdateSystemResources(HostSystem host, SystemResourceInfo changed)
+      {
+         SystemResourceInfo root = (SystemResourceInfo)host.GetSystemResources().ValueClone();
+         SystemResourceInfo node = FindResourceNode(root, changed.Key);
+         if (node == null)
+         {
+            throw new Vmomi.Fault.NotFound(string.Format("The host has no resource '{0}'.", changed.Key));
+         }
+         HardwareSummary hw = host.GetSummary().Hardware;
+         long totalMhz = (long)hw.CpuMhz * hw.NumCpuCores;
+         long totalMb = hw.MemorySize / (1024 * 1024);
+         long cpu = changed.Config.CpuAllocation.Reservation ?? 0;
+         long mem = changed.Config.MemoryAllocation.Reservation ?? 0;
+         if (cpu < 0 || cpu > totalMhz || mem < 0 || mem > totalMb)
+         {
+            throw new Vmomi.Fault.InvalidArgument("The reservation is more than the host has.");
+         }
+         node.Config = (ResourceConfigSpec)changed.Config.ValueClone();
+         host.SetProperty("systemResources", root);
+      }
+
+      private static SystemResourceInfo FindResourceNode(SystemResourceInfo node, string key)
+      {
+         if (node.Key == key)
+         {
+            return node;
+         }
+         foreach (SystemResourceInfo child in node.Child)
+         {
+            SystemResourceInfo found = FindResourceNode(child, key);
+            if (found != null)
+            {
+               return found;
+            }
+         }
+         return null;
+      }
+
+      private static HardwareStatusInfo.HardwareElementInfo Element(string name, string status)
+      {
+         HardwareStatusInfo.HardwareElementInfo element = new HardwareStatusInfo.HardwareElementInfo();
+         element.Name = name;
+         element.Status = new ElementDescription();
+         element.Status.Key = status.ToLowerInvariant();
+         element.Status.Label = status;
+         element.Status.Summary = status;
+         return element;
+      }
+
+      /// <summary>The status of the host's processors, memory and storage controller.</summary>
+      private void LoadHealth(HostSystem host, XElement section)
+      {
+         HardwareSummary hw = host.GetSummary() == null ? null : host.GetSummary().Hardware;
+         XElement health = section.Element("health");
+         HardwareStatusInfo status = new HardwareStatusInfo();
+         status.CpuStatusInfo = new HardwareStatusInfo.HardwareElementInfoArray();
+         for (int i = 0; i < (hw == null ? 1 : Math.Max(1, (int)hw.NumCpuPkgs)); i++)
+         {
+            status.CpuStatusInfo.Append(Element("CPU" + i, Attr(health, "cpu", "Green")));
+         }
+         status.MemoryStatusInfo = new HardwareStatusInfo.HardwareElementInfoArray();
+         status.MemoryStatusInfo.Append(Element("Memory", Attr(health, "memory", "Green")));
+         status.StorageStatusInfo_ = new HardwareStatusInfo.StorageStatusInfoArray();
+         HardwareStatusInfo.StorageStatusInfo controller = new HardwareStatusInfo.StorageStatusInfo();
+         controller.Name = "Controller 0";
+         controller.Status = Element("", Attr(health, "storage", "Green")).Status;
+         controller.OperationalInfo_ = new HardwareStatusInfo.StorageStatusInfo.OperationalInfoArray();
+         HardwareStatusInfo.StorageStatusInfo.OperationalInfo op = new HardwareStatusInfo.StorageStatusInfo.OperationalInfo();
+         op.Property = "Firmware";
+         op.Value = "1.0";
+         controller.OperationalInfo_.Append(op);
+         status.StorageStatusInfo_.Append(controller);
+
+         // The numeric sensors: <sensor name type reading unitModifier baseUnits rateUnits health/>
+         // under <health>; without any, one temperature and one fan sensor.
+         NumericSensorInfoArray sensors = new NumericSensorInfoArray();
+         foreach (XElement e in health == null ? new XElement[0] : health.Elements("sensor").ToArray())
+         {
+            sensors.Append(Sensor(Attr(e, "name", "Sensor"), Attr(e, "type", "other"),
+                                  long.Parse(Attr(e, "reading", "0")), int.Parse(Attr(e, "unitModifier", "0")),
+                                  Attr(e, "baseUnits", ""), Attr(e, "rateUnits", ""), Attr(e, "health", "green")));
+         }
+         if (health == null || !health.Elements("sensor").Any())
+         {
+            sensors.Append(Sensor("System Board 1 Ambient Temp", "temperature", 2400, -2, "Degrees C", "", "green"));
+            sensors.Append(Sensor("System Board 1 FAN 1", "fan", 480000, -2, "RPM", "", "green"));
+         }
+         lock (mHealth)
+         {
+            mHealth[host] = status;
+            mSensors[host] = sensors;
+         }
+         PublishHealth(host);
+      }
+
+      private static NumericSensorInfo Sensor(string name, string type, long reading, int modifier,
+                                              string baseUnits, string rateUnits, string health)
+      {
+         NumericSensorInfo sensor = new NumericSensorInfo();
+         sensor.Name = name;
+         sensor.SensorType_ = type;
+         sensor.CurrentReading = reading;
+         sensor.UnitModifier = modifier;
+         sensor.BaseUnits = baseUnits;
+         sensor.RateUnits = rateUnits;
+         sensor.HealthState_ = new ElementDescription { Key = health, Label = health, Summary = health };
+         return sensor;
+      }
+
+      private readonly Dictionary<HostSystem, HardwareStatusInfo> mHealth = new Dictionary<HostSystem, HardwareStatusInfo>();
+      private readonly Dictionary<HostSystem, NumericSensorInfoArray> mSensors = new Dictionary<HostSystem, NumericSensorInfoArray>();
+
+      private void PublishHealth(HostSystem host)
+      {
+         HardwareStatusInfo status;
+         NumericSensorInfoArray sensors;
+         lock (mHealth)
+         {
+            mHealth.TryGetValue(host, out status);
+            mSensors.TryGetValue(host, out sensors);
+         }
+         Vmomi.Host.RuntimeInfo runtime = host.GetRuntime();
+         if (runtime == null || status == null)
+         {
+            return;
+         }
+         runtime = (Vmomi.Host.RuntimeInfo)runtime.Clone();
+         HealthSystemRuntime health = runtime.HealthSystemRuntime == null ? new HealthSystemRuntime() : (HealthSystemRuntime)runtime.HealthSystemRuntime.Clone();
+         health.HardwareStatusInfo = (HardwareStatusInfo)status.ValueClone();
+         // The sensor of the whole system stays; the numeric sensors follow it.
+         SystemHealthInfo system = new SystemHealthInfo();
+         system.NumericSensorInfo = new NumericSensorInfoArray();
+         if (health.SystemHealthInfo != null && health.SystemHealthInfo.NumericSensorInfo != null)
+         {
+            foreach (NumericSensorInfo sensor in health.SystemHealthInfo.NumericSensorInfo)
+            {
+               if (sensor.SensorType_ == "system")
+               {
+                  system.NumericSensorInfo.Append(sensor);
+               }
+            }
+         }
+         if (sensors != null)
+         {
+            foreach (NumericSensorInfo sensor in sensors)
+            {
+               system.NumericSensorInfo.Append((NumericSensorInfo)sensor.ValueClone());
+            }
+         }
+         health.SystemHealthInfo = system;
+         runtime.HealthSystemRuntime = health;
+         host.SetProperty("runtime", runtime);
+      }
+
+      /// <summary>Reads the sensors again: the same readings are raised anew.</summary>
+      public void RefreshHealth(HealthStatusSystem hss)
+      {
+         PublishHealth(hss.Owner);
+      }
+
+      #endregion
 
       #endregion
 

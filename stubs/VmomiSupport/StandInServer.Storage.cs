@@ -42,7 +42,7 @@ namespace VmomiSupport
          foreach (HostSystem host in all.OfType<HostSystem>())
          {
             FileSystemVolumeInfo fsInfo = new FileSystemVolumeInfo();
-            fsInfo.VolumeTypeList = new string[] { "VMFS", "NFS" };
+            fsInfo.VolumeTypeList = new StringArray(new string[] { "VMFS", "NFS" });
             foreach (Datastore ds in host.GetDatastore())
             {
                FileSystemVolume volume;

@@ -456,6 +456,7 @@ namespace VmomiSupport
             stats.OverallCpuUsage = cpu;
             stats.OverallMemoryUsage = memory;
          }
+         SetFairness(host, stats);
          summary.QuickStats_ = stats;
          host.SetProperty("summary", summary);
       }
@@ -653,6 +654,7 @@ namespace VmomiSupport
          {
             ResourceConfigSpec merged = Merge(pool.GetConfig(), spec);
             merged.Entity = pool;
+            CheckPoolReservation(pool.GetParent() as ResourcePool, pool, merged);
             pool.SetProperty("config", merged);
          }
       }
@@ -678,6 +680,7 @@ namespace VmomiSupport
          ResourceConfigSpec config = LoadPoolConfig(pool, new XElement("none"));
          config = Merge(config, spec);
          config.Entity = pool;
+         CheckPoolReservation(parent, null, config);
          pool.SetProperty("config", config);
          RefreshPoolSummary(pool);
          ResourcePoolArray pools = Fill(new ResourcePoolArray(), parent.GetResourcePool());

@@ -123,6 +123,8 @@ namespace VmomiSupport
          LoadHistory(data);
          LoadCommands(data);
          LoadHostConfig(data);
+         LoadProvisioning(data);
+         LoadVmOperations(data);
       }
 
       private static string[] Ids(XElement e, string name)
@@ -289,6 +291,7 @@ namespace VmomiSupport
 
          vm.SetProperty("datastore", Fill(new DatastoreArray(), Ids(e, "datastore").Select(id => Ref<Datastore>("Datastore", id))));
          vm.SetProperty("network", Fill(new NetworkArray(), Ids(e, "network").Select(id => Ref<Network>("Network", id))));
+         SetVmFiles(vm);
          if (host != null)
          {
             host.GetVm().Append(vm);

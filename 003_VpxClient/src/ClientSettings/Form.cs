@@ -534,7 +534,7 @@ namespace VpxClient.ClientSettings
          Form1 globals = Common.Globals.TheApp;
          foreach (VpxClientCommon.PropViewBase pvBase in globals.MainView.InventoryView.PropView.PropViewBases)
          {
-            pvBase.RemoveTab((ViewID)VpxClientCommon.ViewID.GETTINGSTARTED_TAB);
+            pvBase.RemoveTab(ViewID.GettingStarted);
             pvBase.ResetButtons();
          }
          mButtonRemoveTabs.Enabled = false;

@@ -1,7 +1,7 @@
-using VpxClient.Performance.Metric;
 using VpxClientCommon.Util;
 using System;
 using System.Text;
+using Log = VirtualInfrastructure.Utils.Log;
 
 namespace VpxClient.Cluster
 {

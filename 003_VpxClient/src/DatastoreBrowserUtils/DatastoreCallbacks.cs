@@ -10,14 +10,10 @@ using VmomiSupport;
 
 using Vmomi.Core;
 
-using Vmomi.Core.Types;
-using Vmomi.Core.Types.Enum;
 
 using Vmomi.Host;
 
 using VpxClientCommon.DatastoreBrowserClient;
-
-using VpxClientCommon.Remote;
 
 using EvteTo.CustomControls;
 
@@ -26,7 +22,6 @@ using VirtualInfrastructure.Utils;
 
 using VpxClientCommon;
 
-using VpxClientCommon.Bindings;
 #endregion
 
 namespace VpxClient.DatastoreBrowserUtils

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Vmomi = VpxClient.Vmomi;
 using VpxClient.Common.Util;
 using VpxClient.Common;
 using VpxClientCommon.Util;

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VpxClientCommon = VpxClient.Common;
 using VpxClient.Common.Localization;
-using Vmomi = VpxClient.Vmomi;
 
 namespace VpxClient.GOSInstall
 {

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Vmomi = VpxClient.Vmomi;
 using VpxClient.Common.Localization;
-using VpxClientCommon = VpxClient.Common;
 
 namespace VpxClient.GOSInstall
 {

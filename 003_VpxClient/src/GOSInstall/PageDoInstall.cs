@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
-using Vmomi.Vm.Device.VirtualDevice;
+using static Vmomi.Vm.Device.VirtualDevice;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.GOSInstall {

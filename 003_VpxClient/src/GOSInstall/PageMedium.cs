@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
 using Vmomi.Vm;
-using Vmomi.Vm.Device.VirtualCdrom;
+using static Vmomi.Vm.Device.VirtualCdrom;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.GOSInstall {

@@ -239,12 +239,6 @@ namespace VpxClient.GettingStarted
          }
       }
 
-      /// <summary>Watches what the spec selects; the changes arrive in OnUpdates.</summary>
-      protected Vmomi.Core.PropertyCollector.Filter CreateFilter(Vmomi.Core.PropertyCollector.FilterSpec spec)
-      {
-         return CreateFilter(spec, false);
-      }
-
       /// <summary>A link of the page was followed; the views handle their commands here.</summary>
       protected virtual void mHtmlView_Navigating(WebBrowserNavigatingEventArgs e)
       {

@@ -107,6 +107,13 @@ namespace VpxClient.Common.Util
          }
       }
 
+      /// <summary>Whether OK can be pressed (a dialog turns it off while its entries are incomplete).</summary>
+      protected bool OkEnabled
+      {
+         get { return mButtonOk.Enabled; }
+         set { mButtonOk.Enabled = value; }
+      }
+
       #endregion
 
       #region What a dialog overrides

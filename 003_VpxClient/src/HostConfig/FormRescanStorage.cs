@@ -1,11 +1,7 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VmomiVim = Vmodl.Vim;
-using VmomiVmodl = Vmodl;
-using VmTypes = Vmodl.Vim.VirtualMachine;
-using HostTypes = Vmodl.Vim.Host;
-using ServiceContent = Vmodl.Vim.ServiceInstanceContent;
+using VpxClient.Common.Util;
 namespace VpxClient.HostConfig {
 	/// <summary>
 	/// Summary description for FormRescanStorage.

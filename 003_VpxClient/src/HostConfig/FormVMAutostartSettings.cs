@@ -347,7 +347,7 @@ namespace VpxClient.HostConfig
                // A delay of -1 means "use the host default"; InitForm reads the same marker to
                // pick the default radio.
                mAPI.StartDelay = -1;
-               mAPI.StartAction = Vmomi.Host.AutoStartManager.Action.PowerOn.ToString();
+               mAPI.StartAction = Vmomi.Host.AutoStartManager.Action.powerOn.ToString();
                mAPI.WaitForHeartbeat = Vmomi.Host.AutoStartManager.AutoPowerInfo.WaitHeartbeatSetting.SystemDefault;
             }
             else
@@ -371,7 +371,7 @@ namespace VpxClient.HostConfig
             if (mShutdownUseDefault.Checked)
             {
                mAPI.StopDelay = -1;
-               mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.SystemDefault.ToString();
+               mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.systemDefault.ToString();
             }
             else
             {
@@ -381,13 +381,13 @@ namespace VpxClient.HostConfig
                switch (mShutdownActionCombo.SelectedIndex)
                {
                   case 0:
-                     mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.GuestShutdown.ToString();
+                     mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.guestShutdown.ToString();
                      break;
                   case 1:
-                     mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.PowerOff.ToString();
+                     mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.powerOff.ToString();
                      break;
                   case 2:
-                     mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.Suspend.ToString();
+                     mAPI.StopAction = Vmomi.Host.AutoStartManager.Action.suspend.ToString();
                      break;
                   default:
                      break;

@@ -3,6 +3,7 @@ using System.Resources;
 namespace VpxClient.HostConfig
 {
    using System.Windows.Forms;
+   using VpxClient.Common.Util;
    using System.Drawing;
    using System.ComponentModel; // for ISite
    using VirtualInfrastructure;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using VpxClient.Common.Util;
 
 
 
@@ -12,6 +13,7 @@ using VirtualInfrastructure;
 
 namespace VpxClient.HostConfig
 {
+   using Host = Vmomi.Host;
 	/// <summary>
 	/// Dialog that edits a host's auto start/stop config in place (mAutoStartCfg) and sends the
 	/// whole config back through the AutoStartManager when changes are applied.

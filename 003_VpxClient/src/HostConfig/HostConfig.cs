@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EvteTo.CustomControls;
+using LinkBehavior = System.Windows.Forms.LinkBehavior;
 using VirtualInfrastructure;
 using VmomiSupport;
 using VpxClientCommon;

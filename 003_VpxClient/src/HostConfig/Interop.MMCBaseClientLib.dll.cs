@@ -181,7 +181,7 @@ namespace VpxClient.HostConfig
 			this.mHealthStatusList.Cursor = Cursors.Default;
 			// Drops the property filter created in CreateHealthStatusPoller, so updates for the
 			// previous host stop reaching this page.
-			VpxClient.Common.Globals.Vmomi.Service.UpdatesManager.RemoveAssociatedFilters( new VirtualInfrastructure.UpdatesHandler( Updates));
+			VpxClient.Common.Globals.Vmomi.Service.UpdatesManager.RemoveAssociatedFilters( new VmomiSupport.UpdatesHandler( Updates));
 			base.CleanupManagedObjectRelatedData();
 		}
 
@@ -192,7 +192,7 @@ namespace VpxClient.HostConfig
 		/// </summary>
 		private void CreateHealthStatusPoller()
 		{
-			VirtualInfrastructure.UpdatesManager um = VpxClient.Common.Globals.Vmomi.Service.UpdatesManager;
+			VmomiSupport.UpdatesManager um = VpxClient.Common.Globals.Vmomi.Service.UpdatesManager;
 			Vmomi.Core.PropertyCollector.FilterSpec filterSpec = Vmomi.Core.PropertyCollector.FilterSpec.NewInstance();
 
 			Vmomi.Core.PropertyCollector.ObjectSpec ois = Vmomi.Core.PropertyCollector.ObjectSpec.NewInstance();
@@ -206,7 +206,7 @@ namespace VpxClient.HostConfig
 			pls.PathSet.Append( VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.Summary.Hardware);
 			filterSpec.PropSet.Append( pls);		
 
-			um.CreateFilter( null, filterSpec, false, new VirtualInfrastructure.UpdatesHandler( this.Updates));
+			um.CreateFilter( null, filterSpec, false, new VmomiSupport.UpdatesHandler( this.Updates));
 		}
 
 		private void Updates( Vmomi.Core.PropertyCollector.FilterUpdateArray fUpdates)

@@ -11,6 +11,7 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
+using Format = VpxClient.Common.Util.Format;
 
 namespace VpxClient.HostConfig
 {

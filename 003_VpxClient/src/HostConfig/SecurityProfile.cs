@@ -11,6 +11,8 @@ using VirtualInfrastructure;
 using EvteTo.CustomControls;
 using VpxClient.Common;
 using VpxClient.Common.Util;
+using Localization = VpxClient.Common.Localization;
+using Service = Vmomi.Host.Service;
 
 namespace VpxClient.HostConfig
 {
@@ -117,7 +119,7 @@ namespace VpxClient.HostConfig
                 mHostAboutInfo = hostNode.AboutInfo;
 
                 mHostConnected = (hostNode.ConnectionState 
-                    == HostSystem.ConnectionState.Connected);
+                    == HostSystem.ConnectionState.connected);
                 mlinkEditLockDownMode.Enabled = CanModifyDisableAdminSetting();
             }
         }

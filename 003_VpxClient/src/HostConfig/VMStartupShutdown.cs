@@ -5,9 +5,12 @@ using VmomiSupport;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
+using Helper = VpxClient.Common.Util.Helper;
+using Format = VpxClient.Common.Util.Format;
 
 namespace VpxClient.HostConfig
 {
+   using Host = Vmomi.Host;
    public partial class VMStartupShutdown : HostConfigPage
    {
       public VMStartupShutdown()
@@ -34,7 +37,7 @@ namespace VpxClient.HostConfig
       protected override void CleanupManagedObjectRelatedData()
       {
          base.CleanupManagedObjectRelatedData();
-         VirtualInfrastructure.UpdatesManager updM = VpxClient.Common.Globals.Vmomi.Service.UpdatesManager;
+         VmomiSupport.UpdatesManager updM = VpxClient.Common.Globals.Vmomi.Service.UpdatesManager;
          // This drops the filter CreateFilter registered with Updates, so a page no longer shown
          // stops receiving changes.
          updM.RemoveAssociatedFilters( Updates );
@@ -71,7 +74,7 @@ namespace VpxClient.HostConfig
       }
       private void CreateFilter()
       {
-         VirtualInfrastructure.UpdatesManager updM = VpxClient.Common.Globals.Vmomi.Service.UpdatesManager;
+         VmomiSupport.UpdatesManager updM = VpxClient.Common.Globals.Vmomi.Service.UpdatesManager;
          FilterSpec fSpec = FilterSpec.NewInstance();
          ObjectSpec oSpec = ObjectSpec.NewInstance();
          oSpec.Obj = mAutoStartManager as VirtualInfrastructure.ManagedObject;

@@ -4,6 +4,7 @@ namespace VpxClient.HostConfig
     using System.Windows.Forms;
     using VpxClient.Common;
     using Vmomi;
+    using Host = Vmomi.Host;
     using VpxClientCommon;
 
     public class VMSwapfileLocation : HostConfigPage

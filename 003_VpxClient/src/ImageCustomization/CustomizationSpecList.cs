@@ -7,6 +7,7 @@ using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using Vmomi;
 using VmomiSupport;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.ImageCustomization
 {

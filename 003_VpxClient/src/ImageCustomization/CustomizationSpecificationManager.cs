@@ -7,16 +7,15 @@ namespace VpxClient.ImageCustomization
    using System.Resources;
    using System.Text;
    using System.Windows.Forms;
-   using VMware.CustomControls;
+   using EvteTo.CustomControls;
    using VpxClient.Common;
    using VpxClient.Common.Localization;
-   using VpxClient.Common.Soap;
    using VpxClient.Common.Util;
-   using VpxClient.Common.Ui;
    using VpxClientCommon.Util;
    using VpxClientCommon.WizardFramework;
    using VmomiSupport = Vmomi;
-   using PrivilegeId  = VmomiSupport.PrivilegeIds;
+   using PrivilegeId  = global::VmomiSupport.PrivilegeIds;
+   using Helper = VpxClient.Common.Util.Helper;
 
    /// <summary>
    /// CustomizationSpecificationManager is the view used to provide customization specification explorer
@@ -138,14 +137,14 @@ namespace VpxClient.ImageCustomization
       private void InitializeComponent()
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(VpxClient.ImageCustomization.CustomizationSpecificationManager));
-         this.mNewBtn = new VMware.CustomControls.ButtonEx();
-         this.mImportBtn = new VMware.CustomControls.ButtonEx();
-         this.mViewList = new VMware.CustomControls.ViewEx();
+         this.mNewBtn = new EvteTo.CustomControls.ButtonEx();
+         this.mImportBtn = new EvteTo.CustomControls.ButtonEx();
+         this.mViewList = new EvteTo.CustomControls.ViewEx();
          this.mList = new VpxClient.ImageCustomization.CustomizationSpecList();
-         this.mName = new VMware.CustomControls.ColumnHeaderEx();
-         this.mType = new VMware.CustomControls.ColumnHeaderEx();
-         this.mDesc = new VMware.CustomControls.ColumnHeaderEx();
-         this.mDate = new VMware.CustomControls.ColumnHeaderEx();
+         this.mName = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mType = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mDesc = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mDate = new EvteTo.CustomControls.ColumnHeaderEx();
          this.mViewList.SuspendLayout();
          this.SuspendLayout();
          // 
@@ -160,7 +159,7 @@ namespace VpxClient.ImageCustomization
          this.mNewBtn.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("mNewBtn.BackgroundImage")));
          this.mNewBtn.BackgroundImageEx = ((System.Drawing.Bitmap)(resources.GetObject("mNewBtn.BackgroundImageEx")));
          this.mNewBtn.BorderColor = System.Drawing.SystemColors.ControlDark;
-         this.mNewBtn.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.TextBelow;
+         this.mNewBtn.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.TextBelow;
          this.mNewBtn.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("mNewBtn.Dock")));
          this.mNewBtn.DownArrowImage = null;
          this.mNewBtn.DownStateColor = System.Drawing.SystemColors.Control;
@@ -187,11 +186,11 @@ namespace VpxClient.ImageCustomization
          this.mNewBtn.Location = ((System.Drawing.Point)(resources.GetObject("mNewBtn.Location")));
          this.mNewBtn.Name = "mNewBtn";
          this.mNewBtn.NormalStateColor = System.Drawing.SystemColors.ControlDark;
-         this.mNewBtn.RgnStyle = VMware.CustomControls.ButtonRgnStyle.Standard;
+         this.mNewBtn.RgnStyle = EvteTo.CustomControls.ButtonRgnStyle.Standard;
          this.mNewBtn.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("mNewBtn.RightToLeft")));
          this.mNewBtn.Size = ((System.Drawing.Size)(resources.GetObject("mNewBtn.Size")));
-         this.mNewBtn.State = VMware.CustomControls.ButtonState.Normal;
-         this.mNewBtn.Style = VMware.CustomControls.ButtonStyle.Toolbar;
+         this.mNewBtn.State = EvteTo.CustomControls.ButtonState.Normal;
+         this.mNewBtn.Style = EvteTo.CustomControls.ButtonStyle.Toolbar;
          this.mNewBtn.StyleEx = ((long)(0));
          this.mNewBtn.TabIndex = ((int)(resources.GetObject("mNewBtn.TabIndex")));
          this.mNewBtn.TabStyleButton = false;
@@ -217,7 +216,7 @@ namespace VpxClient.ImageCustomization
          this.mImportBtn.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("mImportBtn.BackgroundImage")));
          this.mImportBtn.BackgroundImageEx = ((System.Drawing.Bitmap)(resources.GetObject("mImportBtn.BackgroundImageEx")));
          this.mImportBtn.BorderColor = System.Drawing.SystemColors.ControlDark;
-         this.mImportBtn.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.TextBelow;
+         this.mImportBtn.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.TextBelow;
          this.mImportBtn.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("mImportBtn.Dock")));
          this.mImportBtn.DownArrowImage = null;
          this.mImportBtn.DownStateColor = System.Drawing.SystemColors.Control;
@@ -244,11 +243,11 @@ namespace VpxClient.ImageCustomization
          this.mImportBtn.Location = ((System.Drawing.Point)(resources.GetObject("mImportBtn.Location")));
          this.mImportBtn.Name = "mImportBtn";
          this.mImportBtn.NormalStateColor = System.Drawing.SystemColors.ControlDark;
-         this.mImportBtn.RgnStyle = VMware.CustomControls.ButtonRgnStyle.Standard;
+         this.mImportBtn.RgnStyle = EvteTo.CustomControls.ButtonRgnStyle.Standard;
          this.mImportBtn.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("mImportBtn.RightToLeft")));
          this.mImportBtn.Size = ((System.Drawing.Size)(resources.GetObject("mImportBtn.Size")));
-         this.mImportBtn.State = VMware.CustomControls.ButtonState.Normal;
-         this.mImportBtn.Style = VMware.CustomControls.ButtonStyle.Toolbar;
+         this.mImportBtn.State = EvteTo.CustomControls.ButtonState.Normal;
+         this.mImportBtn.Style = EvteTo.CustomControls.ButtonStyle.Toolbar;
          this.mImportBtn.StyleEx = ((long)(0));
          this.mImportBtn.TabIndex = ((int)(resources.GetObject("mImportBtn.TabIndex")));
          this.mImportBtn.TabStyleButton = false;
@@ -279,7 +278,7 @@ namespace VpxClient.ImageCustomization
          this.mViewList.BorderStyle = System.Windows.Forms.BorderStyle.None;
          this.mViewList.BottomSeparator = false;
          this.mViewList.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-         this.mViewList.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.TextRight;
+         this.mViewList.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.TextRight;
          this.mViewList.CanHideToolbar = false;
          this.mViewList.CanShowButtonsTextOptions = false;
          this.mViewList.ControlIndex = 0;
@@ -304,8 +303,8 @@ namespace VpxClient.ImageCustomization
          this.mViewList.TabStyleButtons = false;
          this.mViewList.ToolbarProp = "";
          this.mViewList.TopSeparator = false;
-         this.mViewList.ViewID = VMware.CustomControls.ViewID.None;
-         this.mViewList.ViewType = VMware.CustomControls.ViewType.NoView;
+         this.mViewList.ViewID = EvteTo.CustomControls.ViewID.None;
+         this.mViewList.ViewType = EvteTo.CustomControls.ViewType.NoView;
          this.mViewList.Visible = ((bool)(resources.GetObject("mViewList.Visible")));
          // 
          // mList
@@ -352,7 +351,7 @@ namespace VpxClient.ImageCustomization
          this.mList.FullRowSelect = true;
          this.mList.HeaderColumnsWidthProp = "";
          this.mList.HeaderControlHeight = 17;
-         this.mList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Standard;
+         this.mList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Standard;
          this.mList.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mList.ImeMode")));
          this.mList.InsertItems = false;
          this.mList.IntegralHeight = false;
@@ -389,21 +388,21 @@ namespace VpxClient.ImageCustomization
          this.mName.ColumnImageCount = 1;
          this.mName.ColumnImageCountEx = 1;
          this.mName.ColumnImageEx = null;
-         this.mName.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.mName.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.mName.Custom = false;
          this.mName.Disabled = false;
          this.mName.HeaderImage = null;
          this.mName.Hidden = false;
          this.mName.ImageOffset = 4;
          this.mName.IntegralHeight = false;
-         this.mName.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mName.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mName.LinkColor = System.Drawing.Color.Blue;
          this.mName.LinkLabel = false;
          this.mName.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mName.Tag = null;
          this.mName.Text = resources.GetString("mName.Text");
          this.mName.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mName.TextAlign")));
-         this.mName.TextBoxType = VMware.CustomControls.TextBoxType.Regular;
+         this.mName.TextBoxType = EvteTo.CustomControls.TextBoxType.Regular;
          this.mName.TransparentColor = System.Drawing.Color.Empty;
          this.mName.ValidateValue = false;
          this.mName.Width = ((int)(resources.GetObject("mName.Width")));
@@ -421,21 +420,21 @@ namespace VpxClient.ImageCustomization
          this.mType.ColumnImageCount = 1;
          this.mType.ColumnImageCountEx = 1;
          this.mType.ColumnImageEx = null;
-         this.mType.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.mType.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.mType.Custom = false;
          this.mType.Disabled = false;
          this.mType.HeaderImage = null;
          this.mType.Hidden = false;
          this.mType.ImageOffset = 4;
          this.mType.IntegralHeight = false;
-         this.mType.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mType.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mType.LinkColor = System.Drawing.Color.Blue;
          this.mType.LinkLabel = false;
          this.mType.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mType.Tag = null;
          this.mType.Text = resources.GetString("mType.Text");
          this.mType.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mType.TextAlign")));
-         this.mType.TextBoxType = VMware.CustomControls.TextBoxType.Regular;
+         this.mType.TextBoxType = EvteTo.CustomControls.TextBoxType.Regular;
          this.mType.TransparentColor = System.Drawing.Color.Empty;
          this.mType.ValidateValue = false;
          this.mType.Width = ((int)(resources.GetObject("mType.Width")));
@@ -453,21 +452,21 @@ namespace VpxClient.ImageCustomization
          this.mDesc.ColumnImageCount = 1;
          this.mDesc.ColumnImageCountEx = 1;
          this.mDesc.ColumnImageEx = null;
-         this.mDesc.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.mDesc.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.mDesc.Custom = false;
          this.mDesc.Disabled = false;
          this.mDesc.HeaderImage = null;
          this.mDesc.Hidden = false;
          this.mDesc.ImageOffset = 4;
          this.mDesc.IntegralHeight = false;
-         this.mDesc.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mDesc.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mDesc.LinkColor = System.Drawing.Color.Blue;
          this.mDesc.LinkLabel = false;
          this.mDesc.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mDesc.Tag = null;
          this.mDesc.Text = resources.GetString("mDesc.Text");
          this.mDesc.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mDesc.TextAlign")));
-         this.mDesc.TextBoxType = VMware.CustomControls.TextBoxType.Regular;
+         this.mDesc.TextBoxType = EvteTo.CustomControls.TextBoxType.Regular;
          this.mDesc.TransparentColor = System.Drawing.Color.Empty;
          this.mDesc.ValidateValue = false;
          this.mDesc.Width = ((int)(resources.GetObject("mDesc.Width")));
@@ -485,21 +484,21 @@ namespace VpxClient.ImageCustomization
          this.mDate.ColumnImageCount = 1;
          this.mDate.ColumnImageCountEx = 1;
          this.mDate.ColumnImageEx = null;
-         this.mDate.ColumnStyle = VMware.CustomControls.ColumnStyle.Custom;
+         this.mDate.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Custom;
          this.mDate.Custom = false;
          this.mDate.Disabled = false;
          this.mDate.HeaderImage = null;
          this.mDate.Hidden = false;
          this.mDate.ImageOffset = 4;
          this.mDate.IntegralHeight = false;
-         this.mDate.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mDate.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mDate.LinkColor = System.Drawing.Color.Blue;
          this.mDate.LinkLabel = false;
          this.mDate.SortOrder = System.Windows.Forms.SortOrder.None;
          this.mDate.Tag = null;
          this.mDate.Text = resources.GetString("mDate.Text");
          this.mDate.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mDate.TextAlign")));
-         this.mDate.TextBoxType = VMware.CustomControls.TextBoxType.Regular;
+         this.mDate.TextBoxType = EvteTo.CustomControls.TextBoxType.Regular;
          this.mDate.TransparentColor = System.Drawing.Color.Empty;
          this.mDate.ValidateValue = false;
          this.mDate.Width = ((int)(resources.GetObject("mDate.Width")));
@@ -515,7 +514,7 @@ namespace VpxClient.ImageCustomization
          this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
          this.Buttons.Add(this.mNewBtn);
          this.Buttons.Add(this.mImportBtn);
-         this.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.TextBelow;
+         this.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.TextBelow;
          this.CanHideToolbar = false;
          this.Controls.Add(this.mNewBtn);
          this.Controls.Add(this.mImportBtn);
@@ -568,7 +567,7 @@ namespace VpxClient.ImageCustomization
       {
          VmomiSupport.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
          // Button state depends only on the ModifyCustSpecs privilege on the inventory root.
-         VMware.CustomControls.ButtonState state = GetButtonState(Helper.CheckPrivilegeOnEntity(serverRoot, PrivilegeId.VirtualMachine.Provisioning.ModifyCustSpecs));
+         EvteTo.CustomControls.ButtonState state = GetButtonState(Helper.CheckPrivilegeOnEntity(serverRoot, PrivilegeId.VirtualMachine.Provisioning.ModifyCustSpecs));
 
          mNewBtn.State = state;
          mImportBtn.State = state;
@@ -578,11 +577,11 @@ namespace VpxClient.ImageCustomization
       /// Returns the ButtonState to be applied to buttons.
       /// </summary>
       /// <returns></returns>
-      protected VMware.CustomControls.ButtonState GetButtonState(bool enabled)
+      protected EvteTo.CustomControls.ButtonState GetButtonState(bool enabled)
       {
          // Normal when allowed, Grayed otherwise.
-         VMware.CustomControls.ButtonState state =
-            enabled ? VMware.CustomControls.ButtonState.Normal : VMware.CustomControls.ButtonState.Grayed;
+         EvteTo.CustomControls.ButtonState state =
+            enabled ? EvteTo.CustomControls.ButtonState.Normal : EvteTo.CustomControls.ButtonState.Grayed;
          return state;
       }
 

@@ -14,6 +14,7 @@ using Vmomi;
 using VmomiSupport;
 using Vmomi.Option;
 using Vmomi.Fault;
+using AsyncError = VpxClient.Common.Util.AsyncError;
 
 namespace VpxClient.ImageCustomization
 {

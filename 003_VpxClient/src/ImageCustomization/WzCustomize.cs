@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
-using VpxClient.ImageCustomization.SelectWindowsCustomizationSpec;
 using VpxClient.VMMigration;
 
 using VpxClient.Common.Localization;

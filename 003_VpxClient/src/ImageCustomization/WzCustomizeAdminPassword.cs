@@ -11,6 +11,7 @@ using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
 using Vmomi;
 using Vmomi.Vm.Customization;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {

@@ -8,6 +8,7 @@ using EvteTo.CustomControls;
 using System.Text.RegularExpressions;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {

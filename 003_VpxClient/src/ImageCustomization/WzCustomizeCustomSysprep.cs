@@ -2,10 +2,11 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
-using VpxClientCommon.Localization;
+using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {

@@ -9,6 +9,7 @@ using VpxClientCommon.Localization;
 using VpxClientCommon.Util;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {

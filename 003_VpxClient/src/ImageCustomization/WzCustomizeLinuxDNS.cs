@@ -6,20 +6,21 @@ using System.Security.Cryptography;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
 using VpxClient.Common.Util;
-using VMControls = VMware.CustomControls;
+using VMControls = EvteTo.CustomControls;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {
 public class WzCustomizeLinuxDNS : TocWzPage
 {
-    private VMware.CustomControls.ListViewEx mList;
-    private VMware.CustomControls.ColumnHeaderEx mColumnDomain;
+    private EvteTo.CustomControls.ListViewEx mList;
+    private EvteTo.CustomControls.ColumnHeaderEx mColumnDomain;
     private System.Windows.Forms.GroupBox groupBox1;
-    private VMware.CustomControls.IPAddressEdit mTxtDNS1;
+    private EvteTo.CustomControls.IPAddressEdit mTxtDNS1;
     private System.Windows.Forms.Label label1;
-    private VMware.CustomControls.IPAddressEdit mTxtDNS2;
+    private EvteTo.CustomControls.IPAddressEdit mTxtDNS2;
     private System.Windows.Forms.Label label2;
-    private VMware.CustomControls.IPAddressEdit mTxtDNS3;
+    private EvteTo.CustomControls.IPAddressEdit mTxtDNS3;
     private System.Windows.Forms.Label label3;
     private System.Windows.Forms.Button mButtonAdd;
     private System.Windows.Forms.Button mButtonRemove;
@@ -199,19 +200,19 @@ public class WzCustomizeLinuxDNS : TocWzPage
     private void InitializeComponent()
     {
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(WzCustomizeLinuxDNS));
-        this.mList = new VMware.CustomControls.ListViewEx();
-        this.mColumnDomain = new VMware.CustomControls.ColumnHeaderEx();
+        this.mList = new EvteTo.CustomControls.ListViewEx();
+        this.mColumnDomain = new EvteTo.CustomControls.ColumnHeaderEx();
         this.groupBox1 = new System.Windows.Forms.GroupBox();
         this.mButtonDown = new System.Windows.Forms.Button();
         this.mButtonUp = new System.Windows.Forms.Button();
         this.mButtonRemove = new System.Windows.Forms.Button();
         this.mButtonAdd = new System.Windows.Forms.Button();
         this.mTxtAdd = new System.Windows.Forms.TextBox();
-        this.mTxtDNS1 = new VMware.CustomControls.IPAddressEdit();
+        this.mTxtDNS1 = new EvteTo.CustomControls.IPAddressEdit();
         this.label1 = new System.Windows.Forms.Label();
-        this.mTxtDNS2 = new VMware.CustomControls.IPAddressEdit();
+        this.mTxtDNS2 = new EvteTo.CustomControls.IPAddressEdit();
         this.label2 = new System.Windows.Forms.Label();
-        this.mTxtDNS3 = new VMware.CustomControls.IPAddressEdit();
+        this.mTxtDNS3 = new EvteTo.CustomControls.IPAddressEdit();
         this.label3 = new System.Windows.Forms.Label();
         this.groupBox1.SuspendLayout();
         this.SuspendLayout();
@@ -254,7 +255,7 @@ public class WzCustomizeLinuxDNS : TocWzPage
         this.mList.FullRowSelect = true;
         this.mList.HeaderColumnsWidthProp = "";
         this.mList.HeaderControlHeight = 17;
-        this.mList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.GradientAll;
+        this.mList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.GradientAll;
         this.mList.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mList.ImeMode")));
         this.mList.InsertItems = false;
         this.mList.IntegralHeight = false;
@@ -290,21 +291,21 @@ public class WzCustomizeLinuxDNS : TocWzPage
         this.mColumnDomain.ColumnImageCount = 1;
         this.mColumnDomain.ColumnImageCountEx = 1;
         this.mColumnDomain.ColumnImageEx = null;
-        this.mColumnDomain.ColumnStyle = VMware.CustomControls.ColumnStyle.String;
+        this.mColumnDomain.ColumnStyle = EvteTo.CustomControls.ColumnStyle.String;
         this.mColumnDomain.Custom = false;
         this.mColumnDomain.Disabled = false;
         this.mColumnDomain.HeaderImage = null;
         this.mColumnDomain.Hidden = false;
         this.mColumnDomain.ImageOffset = 4;
         this.mColumnDomain.IntegralHeight = false;
-        this.mColumnDomain.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+        this.mColumnDomain.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
         this.mColumnDomain.LinkColor = System.Drawing.Color.Blue;
         this.mColumnDomain.LinkLabel = false;
         this.mColumnDomain.SortOrder = System.Windows.Forms.SortOrder.None;
         this.mColumnDomain.Tag = null;
         this.mColumnDomain.Text = resources.GetString("mColumnDomain.Text");
         this.mColumnDomain.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("mColumnDomain.TextAlign")));
-        this.mColumnDomain.TextBoxType = VMware.CustomControls.TextBoxType.Normal;
+        this.mColumnDomain.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
         this.mColumnDomain.TransparentColor = System.Drawing.Color.Empty;
         this.mColumnDomain.ValidateValue = false;
         this.mColumnDomain.Width = ((int)(resources.GetObject("mColumnDomain.Width")));

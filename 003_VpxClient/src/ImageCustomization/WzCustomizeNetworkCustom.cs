@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClient.ImageCustomization;
@@ -14,6 +14,8 @@ using VpxClientCommon.Util;
 using Vmomi.Option;
 using Vmomi.Vm;
 using Vmomi.Vm.Customization;
+using CustomizationGlobalIPSettings = Vmomi.Vm.Customization.GlobalIPSettings;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {
@@ -44,8 +46,8 @@ namespace VpxClient.ImageCustomization
       private ListViewEx mList;
       private System.ComponentModel.IContainer components;
       private System.Windows.Forms.Button mButtonNew;
-      private VMware.CustomControls.ColumnHeaderEx columnHeaderEx1;
-      private VMware.CustomControls.ColumnHeaderEx columnHeaderEx2;
+      private EvteTo.CustomControls.ColumnHeaderEx columnHeaderEx1;
+      private EvteTo.CustomControls.ColumnHeaderEx columnHeaderEx2;
       private System.Windows.Forms.Button mDeleteBtn;
       #endregion
 
@@ -368,9 +370,9 @@ namespace VpxClient.ImageCustomization
 		{
          this.components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WzCustomizeNetworkCustom));
-         this.mList = new VMware.CustomControls.ListViewEx();
-         this.columnHeaderEx1 = new VMware.CustomControls.ColumnHeaderEx();
-         this.columnHeaderEx2 = new VMware.CustomControls.ColumnHeaderEx();
+         this.mList = new EvteTo.CustomControls.ListViewEx();
+         this.columnHeaderEx1 = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.columnHeaderEx2 = new EvteTo.CustomControls.ColumnHeaderEx();
          this.label1 = new System.Windows.Forms.Label();
          this.mButtonCustomize = new System.Windows.Forms.Button();
          this.mButtonNew = new System.Windows.Forms.Button();
@@ -413,7 +415,7 @@ namespace VpxClient.ImageCustomization
          this.mList.FullRowSelect = true;
          this.mList.HeaderColumnsWidthProp = "";
          this.mList.HeaderControlHeight = 17;
-         this.mList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+         this.mList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
          this.mList.InitialExpandState = true;
          this.mList.InsertItems = false;
          this.mList.IntegralHeight = false;

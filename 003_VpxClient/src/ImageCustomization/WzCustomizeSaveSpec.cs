@@ -11,6 +11,7 @@ using VmomiSupport;
 using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Util;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.ImageCustomization
 {

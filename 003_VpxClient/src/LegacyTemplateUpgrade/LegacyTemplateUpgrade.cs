@@ -494,7 +494,7 @@ namespace VpxClient.LegacyTemplateUpgrade
         {
             // Relies on RefreshNextButton keeping Next disabled until an item is selected. With no
             // selection, SelectedItems[0] would throw.
-            DatastoreItem selectedItem = mDatastoreView.GetDSItemInfo(mDatastoreView.List.SelectedItems[0]);
+            DatastoreList.DatastoreItemInfo selectedItem = mDatastoreView.GetDSItemInfo(mDatastoreView.List.SelectedItems[0]);
             ((Wz)mWizard).Datastore = selectedItem.datastore;
             return base.ValidateData();
         }
@@ -557,7 +557,7 @@ namespace VpxClient.LegacyTemplateUpgrade
             this.mDatastoreView.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.mDatastoreView.BottomSeparator = false;
             this.mDatastoreView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-            this.mDatastoreView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.RIGHT;
+            this.mDatastoreView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.RIGHT;
             this.mDatastoreView.CanHideToolbar = true;
             this.mDatastoreView.CanShowButtonsTextOptions = true;
             this.mDatastoreView.ControlIndex = 0;
@@ -580,8 +580,8 @@ namespace VpxClient.LegacyTemplateUpgrade
             this.mDatastoreView.TabIndex = ((int)(resources.GetObject("mDatastoreView.TabIndex")));
             this.mDatastoreView.TabStyleButtons = false;
             this.mDatastoreView.TopSeparator = false;
-            this.mDatastoreView.ViewID = VMware.CustomControls.ViewID.SomeView;
-            this.mDatastoreView.ViewType = VMware.CustomControls.ViewType.View_Standalone;
+            this.mDatastoreView.ViewID = EvteTo.CustomControls.ViewID.SomeView;
+            this.mDatastoreView.ViewType = EvteTo.CustomControls.ViewType.View_Standalone;
             this.mDatastoreView.Visible = ((bool)(resources.GetObject("mDatastoreView.Visible")));
             // 
             // WzSelectDatastore
@@ -728,7 +728,7 @@ namespace VpxClient.LegacyTemplateUpgrade
             this.mNavView.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.mNavView.BottomSeparator = false;
             this.mNavView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-            this.mNavView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.RIGHT;
+            this.mNavView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.RIGHT;
             this.mNavView.CanHideToolbar = true;
             this.mNavView.CanShowButtonsTextOptions = true;
             this.mNavView.ControlIndex = 0;
@@ -753,8 +753,8 @@ namespace VpxClient.LegacyTemplateUpgrade
             this.mNavView.TabStyleButtons = false;
             this.mNavView.TopSeparator = false;
             this.mNavView.TreeStyle = VpxClientCommon.NavView.TreeStyles.vmsAndTemplates;
-            this.mNavView.ViewID = VMware.CustomControls.ViewID.SomeView;
-            this.mNavView.ViewType = VMware.CustomControls.ViewType.View_Navigation;
+            this.mNavView.ViewID = EvteTo.CustomControls.ViewID.SomeView;
+            this.mNavView.ViewType = EvteTo.CustomControls.ViewType.View_Navigation;
             this.mNavView.Visible = ((bool)(resources.GetObject("mNavView.Visible")));
             // 
             // WzSelectFolder

@@ -195,7 +195,7 @@ namespace VpxClient.LegacyTemplateUpgrade {
             this.mNavView.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.mNavView.BottomSeparator = false;
             this.mNavView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-            this.mNavView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ImagesOnly;
+            this.mNavView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ImagesOnly;
             this.mNavView.CanHideToolbar = true;
             this.mNavView.CanShowButtonsTextOptions = true;
             this.mNavView.ControlIndex = 0;
@@ -220,8 +220,8 @@ namespace VpxClient.LegacyTemplateUpgrade {
             this.mNavView.TabStyleButtons = false;
             this.mNavView.TopSeparator = false;
             this.mNavView.TreeStyle = VpxClientCommon.NavView.TreeStyles.DomainTreeView;
-            this.mNavView.ViewID = VMware.CustomControls.ViewID.NONE;
-            this.mNavView.ViewType = VMware.CustomControls.ViewType.Normal;
+            this.mNavView.ViewID = EvteTo.CustomControls.ViewID.NONE;
+            this.mNavView.ViewType = EvteTo.CustomControls.ViewType.Normal;
             this.mNavView.Visible = ((bool)(resources.GetObject("mNavView.Visible")));
             // 
             // staticHelp

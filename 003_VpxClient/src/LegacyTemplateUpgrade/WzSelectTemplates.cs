@@ -9,6 +9,7 @@ namespace VpxClient.LegacyTemplateUpgrade {
    using VpxClient.Common.Localization;
    using VpxClient.Common.Util;
    using VpxClientCommon.Util;
+   using Format = VpxClient.Common.Util.Format;
    using VpxClientCommon.WizardFramework;
 
    /// <summary>

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Data;
 using SoldeTro;
-using SoldeTro.Layout;
 using VpxClient.Common.Localization;
 using VirtualInfrastructure;
 using EvteTo.Imaging;

@@ -2,7 +2,6 @@ namespace VpxClient.Maps {
     using System;
     using VirtualInfrastructure;
     using VirtualInfrastructure.Utils;
-    using TSEDefaultExtFactoryLib;
     using SoldeTro;
     using VpxClient.Common.Localization;
     using Vmomi = VMPropertyCollector.GenVI;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Vmomi;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using VpxClient.Common;
 
 namespace VpxClient.Ovf

@@ -9,14 +9,12 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using Vmomi;
 using VmomiSupport;
-using SoldeTro.Interop;
 using EvteTo.CustomControls;
 
 using VirtualInfrastructure;
 using VpxClientCommon;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClientCommon.FilterControl;
 using VpxClientCommon.Extensions;
 using VpxClient.Common.Util;
 

@@ -5,15 +5,11 @@ using System.IO;
 using System.Windows.Forms;
 using VirtualInfrastructure;
 
-using VpxClient.Common.Support;
-using VpxClient.Common.Command;
 
-using VpxClient.Common.ListView;
 using VpxClientCommon.Util;
 using VpxClient.Common.Util;
 using VmomiSupport;
 using HostModel = Vmomi;
-using Vmomi = Vmomi;
 using VirtualInfrastructure.Utils;
 using VpxClient.Common;
 using VpxClient.Common.Localization;

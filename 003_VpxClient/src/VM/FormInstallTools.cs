@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
 using HostModel = Vmomi;
-using Vmomi = Vmomi;
 using VpxClient.Common.Util;
 
 namespace VpxClient.VM {

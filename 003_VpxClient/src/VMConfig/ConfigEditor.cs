@@ -1085,7 +1085,7 @@ namespace VpxClient.VMConfig {
             AddGenericItem(mListOptions, new OPGeneral(this), 0);
             AddGenericItem(mListOptions, new OPPower(this), 1);
             OPPowerManagement pm = new OPPowerManagement(this);
-            if (pm.State != OptionPageState.InactiveByFeatures) {
+            if (pm.State != OPPowerManagement.States.None) {
                 AddGenericItem(mListOptions, pm, 1);
             }
             AddGenericItem(mListOptions, new OPAdvancedHeader(this), 2);

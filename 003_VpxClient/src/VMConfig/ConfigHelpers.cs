@@ -13,6 +13,8 @@ using Vmomi.Host;
 using Vmomi.Vm;
 using Vmomi.Vm.Device;
 using ConfigInfo = Vmomi.Vm.ConfigInfo;
+using NetworkInfo = Vmomi.Vm.NetworkInfo;
+using Localization = VpxClient.Common.Localization;
 
 namespace VpxClient.VMConfig {
    internal class ConfigHelpers {
@@ -1243,18 +1245,18 @@ namespace VpxClient.VMConfig {
       }
 
       public static ConfigInfo.NpivWwnType NpivWwnTypeFromString(string s) {
-         if (CheckEnum(s, typeof(ConfigInfo.NpivWwnType), ConfigInfo.NpivWwnType.zero_table)) {
-            return ConfigInfo.NpivWwnType.zero_table;
+         if (CheckEnum(s, typeof(ConfigInfo.NpivWwnType), ConfigInfo.NpivWwnType.external)) {
+            return ConfigInfo.NpivWwnType.external;
          }
-         if (CheckEnum(s, typeof(ConfigInfo.NpivWwnType), ConfigInfo.NpivWwnType.existing)) {
-            return ConfigInfo.NpivWwnType.existing;
+         if (CheckEnum(s, typeof(ConfigInfo.NpivWwnType), ConfigInfo.NpivWwnType.host)) {
+            return ConfigInfo.NpivWwnType.host;
          }
-         if (CheckEnum(s, typeof(ConfigInfo.NpivWwnType), ConfigInfo.NpivWwnType.generated)) {
-            return ConfigInfo.NpivWwnType.generated;
+         if (CheckEnum(s, typeof(ConfigInfo.NpivWwnType), ConfigInfo.NpivWwnType.vc)) {
+            return ConfigInfo.NpivWwnType.vc;
          }
          Log.Trace("WwnTypeFromString: string '" + s + "' not recognized");
          // Unrecognized text falls back to zero_table.
-         return ConfigInfo.NpivWwnType.zero_table;
+         return ConfigInfo.NpivWwnType.external;
       }
 
       public static string NpivWwnTypeToString(ConfigInfo.NpivWwnType t) {
@@ -1268,11 +1270,11 @@ namespace VpxClient.VMConfig {
          if (CheckEnum(s, typeof(ConfigSpec.NpivWwnOp), ConfigSpec.NpivWwnOp.generate)) {
             return ConfigSpec.NpivWwnOp.generate;
          }
-         if (CheckEnum(s, typeof(ConfigSpec.NpivWwnOp), ConfigSpec.NpivWwnOp.zero_table)) {
-            return ConfigSpec.NpivWwnOp.zero_table;
+         if (CheckEnum(s, typeof(ConfigSpec.NpivWwnOp), ConfigSpec.NpivWwnOp.remove)) {
+            return ConfigSpec.NpivWwnOp.remove;
          }
          Log.Trace("NpivWwnOpFromString: string '" + s + "' not recognized");
-         return ConfigSpec.NpivWwnOp.zero_table;
+         return ConfigSpec.NpivWwnOp.remove;
       }
 
       public static string NpivWwnOpToString(ConfigSpec.NpivWwnOp o) {

@@ -340,15 +340,15 @@ namespace VpxClient.VMConfig
          //
          // A powered on VM needs hot add support; a suspended VM can't get new devices.
          //
-         if (mCE.VMPowerState != VirtualMachine.PowerState.PoweredOff) {
-            if (mCE.VMPowerState == VirtualMachine.PowerState.PoweredOn) {
+         if (mCE.VMPowerState != VirtualMachine.PowerState.poweredOff) {
+            if (mCE.VMPowerState == VirtualMachine.PowerState.poweredOn) {
                if (!mAllowHotAdd) {
                   allowedWorking = false;
                   reason += Resource.GetString("CfgEdit.ConfigLimitChecker.ReasonNoVMHotAdd");
                   reason += System.Environment.NewLine;
                }
             } else {
-               VpxDebug.Assert (mCE.VMPowerState == VirtualMachine.PowerState.Suspended, "VM Powerstate is not on, off, or suspended");
+               VpxDebug.Assert (mCE.VMPowerState == VirtualMachine.PowerState.suspended, "VM Powerstate is not on, off, or suspended");
                allowedWorking = false;
                reason += Resource.GetString("CfgEdit.ConfigLimitChecker.ReasonVMSuspended");
                reason += System.Environment.NewLine;
@@ -476,7 +476,7 @@ namespace VpxClient.VMConfig
          //
          // Possible second point of hot add operation.  VM is on, is it supported?
          //
-         if (mCE.VMPowerState == VirtualMachine.PowerState.PoweredOn && mAllowHotAdd && !hotPlugPossible ) {
+         if (mCE.VMPowerState == VirtualMachine.PowerState.poweredOn && mAllowHotAdd && !hotPlugPossible ) {
             allowedWorking = false;
             reason += Resource.GetString("CfgEdit.ConfigLimitChecker.ReasonNoDeviceHotAdd");
             reason += System.Environment.NewLine;
@@ -629,7 +629,7 @@ namespace VpxClient.VMConfig
 
          // The argument is true whenever the VM is not powered off, so powered-on and suspended
          // states ask the same question.
-         bool scsiNodesAvailable = mCE.mBmgrSCSI.NodeAvailable(mCE.VMPowerState != VirtualMachine.PowerState.PoweredOff);
+         bool scsiNodesAvailable = mCE.mBmgrSCSI.NodeAvailable(mCE.VMPowerState != VirtualMachine.PowerState.poweredOff);
          if (hotPlugPossible && scsiOption != null && !scsiNodesAvailable) {
             allowedWorking = false;
             reason += Resource.GetString("CfgEdit.ConfigLimitChecker.ReasonNoHotAddSCSINodes");

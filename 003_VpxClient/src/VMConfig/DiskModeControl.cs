@@ -192,12 +192,12 @@ namespace VpxClient.VMConfig
 
         if (radIndepPers.Checked)
         {
-          mValue = VirtualDiskOption.DiskMode.IndependentPersistent;
+          mValue = VirtualDiskOption.DiskMode.independent_persistent;
         }
         else
         {
           VpxDebug.Assert(radIndepNonPers.Checked);
-          mValue = VirtualDiskOption.DiskMode.IndependentNonPersistent;
+          mValue = VirtualDiskOption.DiskMode.independent_nonpersistent;
         }
       }
       else
@@ -206,7 +206,7 @@ namespace VpxClient.VMConfig
         radIndepNonPers.Enabled = false;
 
         // Turning independence off always means Persistent, whatever was picked before.
-        mValue = VirtualDiskOption.DiskMode.Persistent;
+        mValue = VirtualDiskOption.DiskMode.persistent;
       }
 
       if (!suppressEvents && oldMode != mValue)
@@ -225,12 +225,12 @@ namespace VpxClient.VMConfig
 
       if (radIndepPers.Checked)
       {
-        mValue = VirtualDiskOption.DiskMode.IndependentPersistent;
+        mValue = VirtualDiskOption.DiskMode.independent_persistent;
       }
       else
       {
         VpxDebug.Assert(radIndepNonPers.Checked);
-        mValue = VirtualDiskOption.DiskMode.IndependentNonPersistent;
+        mValue = VirtualDiskOption.DiskMode.independent_nonpersistent;
       }
 
       if (!suppressEvents && oldMode != mValue)
@@ -244,20 +244,20 @@ namespace VpxClient.VMConfig
 
       if (radPers.Checked)
       {
-        mValue = VirtualDiskOption.DiskMode.Persistent;
+        mValue = VirtualDiskOption.DiskMode.persistent;
       }
       else if (radNonPers.Checked)
       {
-        mValue = VirtualDiskOption.DiskMode.NonPersistent;
+        mValue = VirtualDiskOption.DiskMode.nonpersistent;
       }
       else if (radUndoable.Checked)
       {
-        mValue = VirtualDiskOption.DiskMode.Undoable;
+        mValue = VirtualDiskOption.DiskMode.undoable;
       }
       else
       {
         VpxDebug.Assert(radAppend.Checked);
-        mValue = VirtualDiskOption.DiskMode.Append;
+        mValue = VirtualDiskOption.DiskMode.append;
       }
 
       if (!suppressEvents && oldMode != mValue)
@@ -325,7 +325,7 @@ namespace VpxClient.VMConfig
           mDiskModeSet = value;
           if (!ConfigHelpers.DiskModeAllowed(mDiskModeSet, mValue))
           {
-            mValue = VirtualDiskOption.DiskMode.Persistent;
+            mValue = VirtualDiskOption.DiskMode.persistent;
           }
           ReviseDisplay();
           suppressEvents = false;
@@ -451,7 +451,7 @@ namespace VpxClient.VMConfig
       {
         // Persistent means the checkbox is off in the Modern view and radPers is checked in the
         // legacy view.
-        case VirtualDiskOption.DiskMode.Persistent:
+        case VirtualDiskOption.DiskMode.persistent:
           if (DiskModeSet.Modern == mDiskModeSet)
           {
             chkIndep.Checked = false;
@@ -462,24 +462,24 @@ namespace VpxClient.VMConfig
           }
           break;
 
-        case VirtualDiskOption.DiskMode.NonPersistent:
+        case VirtualDiskOption.DiskMode.nonpersistent:
           radNonPers.Checked = true;
           break;
 
-        case VirtualDiskOption.DiskMode.Undoable:
+        case VirtualDiskOption.DiskMode.undoable:
           radUndoable.Checked = true;
           break;
 
-        case VirtualDiskOption.DiskMode.Append:
+        case VirtualDiskOption.DiskMode.append:
           radAppend.Checked = true;
           break;
 
-        case VirtualDiskOption.DiskMode.IndependentPersistent:
+        case VirtualDiskOption.DiskMode.independent_persistent:
           chkIndep.Checked = true;
           radIndepPers.Checked = true;
           break;
 
-        case VirtualDiskOption.DiskMode.IndependentNonPersistent:
+        case VirtualDiskOption.DiskMode.independent_nonpersistent:
           chkIndep.Checked = true;
           radIndepNonPers.Checked = true;
           break;

@@ -333,7 +333,7 @@ namespace VpxClient.VMConfig
 		protected void PopulateBusNodes()
 		{
 			// Update the PropPage
-			mCE.SetPageInfo(String.Empty, mIsSCSI, mController.BusNumber, mDevice.UnitNumber);
+			mCE.SetPageInfo(String.Empty, mIsSCSI, mController.BusNumber, (int)mDevice.UnitNumber);
 
 			mCmbSCSI.Enabled = mIsSCSI;
 			mCmbIDE.Enabled = !mIsSCSI;
@@ -772,7 +772,7 @@ namespace VpxClient.VMConfig
 
 				// The existence check runs only when the editor records an operation for this
 				// device.
-				if (op != DeviceOp.None)
+				if (op != DeviceOp.Nop)
 				{
 					DatastoreBrowserUserInterface browser = mCE.mDatastoreBrowserUI;
 					bool bFileExists = false;
@@ -1193,7 +1193,7 @@ namespace VpxClient.VMConfig
 					// We might be using a new SCSI controller as a result of this change.
 					mController = (Vmomi.Vm.Device.VirtualController)
 						ConfigHelpers.FindDevice(mCE.OutSpec.DeviceChange, mDevice.ControllerKey).Device;
-					mCE.SetPageInfo(mCE.HPHeading1, mIsSCSI, mController.BusNumber, mDevice.UnitNumber, mCE.HPHeading3);
+					mCE.SetPageInfo(mCE.HPHeading1, mIsSCSI, mController.BusNumber, (int)mDevice.UnitNumber, mCE.HPHeading3);
 				}
 			}
 		}

@@ -136,7 +136,7 @@ namespace VpxClient.VMConfig
       protected override void CheckPrivileges()
       {
          // Only a Valid status is lowered to Underprivileged; any other status is left as it is.
-         if (mStatus != DeviceStatus.Valid)
+         if (mStatus != DeviceStatus.OK)
             return;
 
          if (mCE.Privileges.SetFloppyMedia == false)

@@ -133,7 +133,7 @@ namespace VpxClient.VMConfig
       protected override void CheckPrivileges()
       {
          // Only do this check if there is no error yet.
-         if ( mStatus != DeviceStatus.Ok )
+         if ( mStatus != DeviceStatus.OK )
             return;
 
          // If we don't have the privilege, it's easy.

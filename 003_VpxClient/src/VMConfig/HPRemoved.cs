@@ -66,7 +66,7 @@ namespace VpxClient.VMConfig {
 			grpRemovalOps.Visible = (rt == HardwareRemoveType.RemoveDelete) && (ConfigHelpers.BackingIsDeletable(spec.Device.Backing));
 
 			if (grpRemovalOps.Visible) {
-				VirtualDeviceSpec.FileOperation fileOp = mCE.FileOperationOf(mToken);
+				VirtualDeviceSpec.FileOperation? fileOp = mCE.FileOperationOf(mToken);
 				// note default is "remove" (but it should not matter)
 				if (fileOp == VirtualDeviceSpec.FileOperation.destroy) {
 					radDelete.Checked = true;

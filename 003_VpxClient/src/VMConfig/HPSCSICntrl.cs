@@ -1,6 +1,7 @@
 namespace VpxClient.VMConfig
 {
    using System;
+   using Utils = VirtualInfrastructure.Utils;
    using System.ComponentModel;
    using System.Windows.Forms;
 

@@ -131,7 +131,7 @@ namespace VpxClient.VMConfig
       /// </summary>
       protected override void CheckPrivileges()
       {
-         if (mStatus != DeviceStatus.normal)
+         if (mStatus != DeviceStatus.OK)
             return;
 
          if (mCE.Options.HardwareOptions.NumCpuReadonly || !mCE.Privileges.CPUCount)

@@ -15,6 +15,7 @@ using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Util;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.VMConfig {
  public class HPVirtualDisk : HardwarePage {

@@ -592,7 +592,7 @@ public class NWzHostClusterPage : TocWzPage
    public override PageValidationResult ValidateData()
       {
       // Nothing selected is an error.
-      Vmomi.ManagedEntity selection = navHosts.SelectedObject;
+      Vmomi.ManagedEntity selection = navHosts.SelectedObject as Vmomi.ManagedEntity;
       Vmomi.ComputeResource computeResource = selection as Vmomi.ComputeResource;
       // GoodComputeResource also resets EnvBrowser and sets the migration validator target used by
       // later checks.
@@ -779,7 +779,7 @@ public class NWzHostClusterPage : TocWzPage
       {
       mUserControlCompatibility.Clear();
 
-      Vmomi.ManagedEntity selection = navHosts.SelectedObject;
+      Vmomi.ManagedEntity selection = navHosts.SelectedObject as Vmomi.ManagedEntity;
       if (selection == null || !(selection is Vmomi.ComputeResource))
          {
          mNWz.NextEnabled = false;

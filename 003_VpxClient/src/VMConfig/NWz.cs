@@ -19,6 +19,7 @@ using VirtualInfrastructure.Utils;
 using VpxClient.Common;
 using VpxClient.VMConfig.HWzInternals;
 using VpxClient.VMMigration;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.VMConfig {	// namespace name must not be identical with "VMConfig.VirtualMachine" because this namespace is used with "VpxClient.VMConfig.NWz.SelectSource.VirtualMachine".
 
@@ -1359,7 +1360,7 @@ namespace VpxClient.VMConfig {	// namespace name must not be identical with "VMC
                     Vmomi.Cluster.ConfigInfoEx report = cluster.GetConfigurationEx() as Vmomi.Cluster.ConfigInfoEx;
                     VpxDebug.Assert(report != null);
                     Vmomi.Cluster.DrsConfigInfo drsReport = report.DrsConfig;
-                    if (drsReport.Enabled) {
+                    if (drsReport.Enabled == true) {
                         if (drsReport.DefaultVmBehavior == Vmomi.Cluster.DrsConfigInfo.DrsBehavior.partiallyAutomated ||
                             drsReport.DefaultVmBehavior == Vmomi.Cluster.DrsConfigInfo.DrsBehavior.fullyAutomated)
                         {

@@ -57,8 +57,6 @@ namespace VpxClient.VMConfig
         {
             base.OnLoad (e);
 
-            Connection conn = Globals.Vmomi;
-            vim.ServiceContent content = conn.ServiceContent;
 
             mSpec = mNWz.OutCloneSpec.Customization;
 

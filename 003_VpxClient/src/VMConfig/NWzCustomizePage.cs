@@ -9,6 +9,7 @@ using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
 using VpxClient.ImageCustomization;
 using VpxClient.Common.Localization;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.VMConfig
 {

@@ -10,6 +10,8 @@ using Microsoft.Win32;
 using VirtualInfrastructure.Ovf;
 using System.IO;
 using System.Net;
+using Helper = VpxClient.Common.Util.Helper;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace VpxClient.VMConfig
 {

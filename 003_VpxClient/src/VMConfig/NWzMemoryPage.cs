@@ -134,7 +134,7 @@ namespace VpxClient.VMConfig {
          // PR 498009, Along with 498016. Check if we need to display 
          // special note for linux guests.
          mLblLinuxSpecial.Visible = 0 == string.Compare(mNWz.mHardware.GOS.Family, 
-                                       TypeOps.ServerGivenEnumName(GuestOsDescriptor.GuestOsFamily.Linux), 
+                                       TypeOps.ServerGivenEnumName(GuestOsDescriptor.GuestOsFamily.linuxGuest), 
                                        true);
 
          mMin = mNWz.Options.HardwareOptions.MemoryMB.Min;

@@ -14,6 +14,7 @@ namespace VpxClient.VMConfig
     using VirtualInfrastructure;
     using Vmomi;
     using VmomiSupport;
+    using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
     public class NWzNameLocPage : TocWzPage
     {
@@ -77,7 +78,7 @@ namespace VpxClient.VMConfig
         {
             // Only creation and OVF import need privileges checked here. Every other mode accepts
             // any folder.
-            if (mNWz.Mode == NWzModes.Create
+            if (mNWz.Mode == NWzModes.Normal
                 || mNWz.Mode == NWzModes.OvfImport)
             {
                 if (!VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(
@@ -160,7 +161,7 @@ namespace VpxClient.VMConfig
 
             switch (mNWz.Mode)
             {
-                case NWzModes.Create:
+                case NWzModes.Normal:
                 case NWzModes.OvfImport:
                     name.SubItems.Add(mNWz.OutConfig.Name);
                     break;
@@ -219,7 +220,7 @@ namespace VpxClient.VMConfig
         {
             switch (mNWz.Mode)
             {
-                case NWzModes.Create:
+                case NWzModes.Normal:
                     // Only an empty name gets a generated one, so a name kept from an earlier
                     // visit to this page survives re-activation.
                     if ((mNWz.OutConfig.Name == string.Empty) || (mNWz.OutConfig.Name == null))
@@ -625,7 +626,7 @@ namespace VpxClient.VMConfig
 
             switch (mNWz.Mode)
             {
-                case NWzModes.Create:
+                case NWzModes.Normal:
                 case NWzModes.OvfImport:
                     mNWz.OutConfig.Name = namestr;
                     break;
@@ -780,7 +781,7 @@ namespace VpxClient.VMConfig
             {
                 switch (mNWz.Mode)
                 {
-                    case NWzModes.Create:
+                    case NWzModes.Normal:
                     case NWzModes.OvfImport:
                         mNWz.OutConfig.Name = namestr;
                         break;

@@ -59,7 +59,7 @@ namespace VpxClient.VMConfig
             {
                 if ( mNWz.IsScheduling )
                     return false;
-                if (mNWz.Mode == NWzModes.Create)
+                if (mNWz.Mode == NWzModes.Normal)
                     return mExtraCheckbox.Checked;
                 else
                     return (mNWz.Mode == NWzModes.Clone ||

@@ -5,6 +5,7 @@ using System.Text;
 
 using Vmomi.Vm;
 using static Vmomi.VirtualMachine;
+using PowerState = Vmomi.VirtualMachine.PowerState;
 
 using EvteTo.CustomControls;
 using VirtualInfrastructure.Utils;

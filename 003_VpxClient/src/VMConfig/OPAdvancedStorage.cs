@@ -97,13 +97,13 @@ namespace VpxClient.VMConfig
                   {
                      switch (ConfigHelpers.NpivWwnTypeFromString(mCE.OrigConfig.NpivWorldWideNameType))
                      {
-                        case ConfigInfo.NpivWwnType.VC:
+                        case ConfigInfo.NpivWwnType.vc:
                            mOrigStatus = NPIVStatus.VCAssigned;
                            break;
-                        case ConfigInfo.NpivWwnType.Host:
+                        case ConfigInfo.NpivWwnType.host:
                            mOrigStatus = NPIVStatus.HostAssigned;
                            break;
-                        case ConfigInfo.NpivWwnType.External:
+                        case ConfigInfo.NpivWwnType.external:
                            mOrigStatus = NPIVStatus.External;
                            break;
                         default:
@@ -134,11 +134,11 @@ namespace VpxClient.VMConfig
          {
             switch (ConfigHelpers.NpivWwnOpFromString(mCE.OutSpec.NpivWorldWideNameOp))
             {
-               case ConfigSpec.NpivWwnOp.Generate:
+               case ConfigSpec.NpivWwnOp.generate:
                   return mSummaryGenerating;
-               case ConfigSpec.NpivWwnOp.Remove:
+               case ConfigSpec.NpivWwnOp.remove:
                   return mSummaryRemoving;
-               case ConfigSpec.NpivWwnOp.Set:
+               case ConfigSpec.NpivWwnOp.set:
                   return mSummarySetting;
                default:
                   VpxDebug.Assert(false, "Unrecognized WWN Op");
@@ -308,14 +308,14 @@ namespace VpxClient.VMConfig
                      VpxDebug.Assert(false, "Unrecognized WWN Op");
                      radUnchanged.Checked = true;
                      break;
-                  case ConfigSpec.NpivWwnOp.Generate:
+                  case ConfigSpec.NpivWwnOp.generate:
                      radGenerate.Checked = true;
                      break;
-                  case ConfigSpec.NpivWwnOp.Remove:
+                  case ConfigSpec.NpivWwnOp.remove:
                      VpxDebug.Assert(radRemove.Enabled, "Hey, WWN Op is remove when that's not valid!");
                      radRemove.Checked = true;
                      break;
-                  case ConfigSpec.NpivWwnOp.Set:
+                  case ConfigSpec.NpivWwnOp.set:
                      // A pending Set is shown as Generate, so leaving the page rewrites it as
                      // Generate.
                      VpxDebug.Assert(false, "WWN Op is 'Set' but that is not supported in this release!");
@@ -355,9 +355,9 @@ namespace VpxClient.VMConfig
          if (!mChangesOK || radUnchanged.Checked)
             mCE.OutSpec.NpivWorldWideNameOp = null;
          else if (radGenerate.Checked)
-            mCE.OutSpec.NpivWorldWideNameOp = ConfigHelpers.NpivWwnOpToString(ConfigSpec.NpivWwnOp.Generate);
+            mCE.OutSpec.NpivWorldWideNameOp = ConfigHelpers.NpivWwnOpToString(ConfigSpec.NpivWwnOp.generate);
          else if (radRemove.Checked)
-            mCE.OutSpec.NpivWorldWideNameOp = ConfigHelpers.NpivWwnOpToString(ConfigSpec.NpivWwnOp.Remove);
+            mCE.OutSpec.NpivWorldWideNameOp = ConfigHelpers.NpivWwnOpToString(ConfigSpec.NpivWwnOp.remove);
          else
          {
             VpxDebug.Assert(false, "Hey, no radio button was checked, treating as 'Unchanged'");

@@ -114,7 +114,7 @@ namespace VpxClient.VMConfig
          mRadLinux.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.linuxGuest);
          mRadNetware.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.netwareGuest);
          mRadSolaris.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.solarisGuest);
-         mRadOther.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.otherFamily);
+         mRadOther.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.otherGuest);
 
          // Doing all this junk explicitly because the 'Other' textbox just puzzles
          // our ActiveX control.
@@ -312,7 +312,7 @@ namespace VpxClient.VMConfig
                case Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.solarisGuest:
                   mNumSolaris++;
                   break;
-               case Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.otherFamily:
+               case Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.otherGuest:
                   mNumOther++;
                   break;
                default:
@@ -396,7 +396,7 @@ namespace VpxClient.VMConfig
          else
          {
             VpxDebug.Assert(mRadOther.Checked);
-            family = Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.otherFamily;
+            family = Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.otherGuest;
          }
 
          // Re-derives mSelGOS from the out-spec guest id, which changes only in Deactivate, so a

@@ -1,4 +1,5 @@
 using System;
+using Utils = VirtualInfrastructure.Utils;
 using System.Windows.Forms;
 
 
@@ -164,7 +165,7 @@ namespace VpxClient.VMConfig
          VpxDebug.Assert(mState != States.None, "Page summarized when it shouldn't be shown");
          Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType sa;
          sa = ConfigHelpers.StandbyActionFromString(mCE.OutSpec.PowerOpInfo.StandbyAction);
-         if (sa == Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.suspend)
+         if (sa == Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.checkpoint)
          {
             return mSummarySuspend;
          }
@@ -183,7 +184,7 @@ namespace VpxClient.VMConfig
          Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType sa;
          sa = ConfigHelpers.StandbyActionFromString(mCE.OutSpec.PowerOpInfo.StandbyAction);
          // Any standby action other than suspend is shown as staying on.
-         bool isSuspend = (sa == Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.suspend);
+         bool isSuspend = (sa == Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.checkpoint);
 
          if (mState == States.NoWake)
          {
@@ -367,7 +368,7 @@ namespace VpxClient.VMConfig
 
             if (isSuspend)
             {
-               mCE.OutSpec.PowerOpInfo.StandbyAction = ConfigHelpers.StandbyActionToString(Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.suspend);
+               mCE.OutSpec.PowerOpInfo.StandbyAction = ConfigHelpers.StandbyActionToString(Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.checkpoint);
             }
             else
             {

@@ -14,6 +14,7 @@ using VirtualInfrastructure.Utils;
 
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.VMConfig
 {
@@ -452,7 +453,7 @@ namespace VpxClient.VMConfig
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(RPCpu));
-			this.mResAlloc = new VpxClient.VMConfig.ResAlloc();
+			this.mResAlloc = new VpxClient.ResAlloc();
 			this.SuspendLayout();
 			// 
 			// mResAlloc

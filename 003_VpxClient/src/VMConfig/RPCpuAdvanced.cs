@@ -103,7 +103,7 @@ namespace VpxClient.VMConfig
 			mCmbHtSharing.Items.AddRange(new object[] { 
 				GetHtSharingMode(FlagInfo.HtSharing.any),
 				GetHtSharingMode(FlagInfo.HtSharing.none),
-				GetHtSharingMode(FlagInfo.HtSharing.@internal) });
+				GetHtSharingMode(FlagInfo.HtSharing.internal_) });
 
 			mHelpID = 1107;
 		}
@@ -273,7 +273,7 @@ namespace VpxClient.VMConfig
 				case FlagInfo.HtSharing.none:
 					text = Resource.GetString("CfgEdit.RPCpuAdvanced.HtSharingNone");
 					break;
-				case FlagInfo.HtSharing.@internal:
+				case FlagInfo.HtSharing.internal_:
 					text = Resource.GetString("CfgEdit.RPCpuAdvanced.HtSharingInternal");
 					break;
 			}
@@ -1475,7 +1475,7 @@ namespace VpxClient.VMConfig
 					case FlagInfo.HtSharing.none:
 						modeText = Resource.GetString("CfgEdit.RPCpuAdvanced.HtSharingTextNone");
 						break;
-					case FlagInfo.HtSharing.@internal:
+					case FlagInfo.HtSharing.internal_:
 						modeText = Resource.GetString("CfgEdit.RPCpuAdvanced.HtSharingTextInternal");
 						break;
 				}

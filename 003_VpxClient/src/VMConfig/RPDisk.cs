@@ -84,7 +84,7 @@ namespace VpxClient.VMConfig
 			base.Activate (list, item);
 			// Any state other than powered off disables every control, so the list is shown
 			// read-only.
-			if (mCE.VMPowerState != Vmomi.VirtualMachine.PowerState.PoweredOff)
+			if (mCE.VMPowerState != Vmomi.VirtualMachine.PowerState.poweredOff)
 			{
 				foreach (System.Windows.Forms.Control c in this.Controls)
 					c.Enabled = false;

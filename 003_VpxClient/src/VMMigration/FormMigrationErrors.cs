@@ -11,7 +11,7 @@ namespace VpxClient.VMMigration
    internal class FormMigrationErrors : System.Windows.Forms.Form
    {
       private MigrationCompatibilityUserControl    mUserControlErrors;
-      private VMware.CustomControls.PanelEx        staticPanelEx1;
+      private EvteTo.CustomControls.PanelEx        staticPanelEx1;
       private System.Windows.Forms.Button          mButtonOK;
       private System.ComponentModel.Container components = null;
 
@@ -72,7 +72,7 @@ namespace VpxClient.VMMigration
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormMigrationErrors));
          this.mUserControlErrors = new VpxClient.VMMigration.MigrationCompatibilityUserControl();
-         this.staticPanelEx1 = new VMware.CustomControls.PanelEx();
+         this.staticPanelEx1 = new EvteTo.CustomControls.PanelEx();
          this.mButtonOK = new System.Windows.Forms.Button();
          this.staticPanelEx1.SuspendLayout();
          this.SuspendLayout();

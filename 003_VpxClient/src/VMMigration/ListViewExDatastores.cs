@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using EvteTo.CustomControls;
 using VpxClient.Common;
 using VirtualInfrastructure;
-using EvteTo.Vim;
+using Vmomi;
 
 namespace VpxClient.VMMigration
 {

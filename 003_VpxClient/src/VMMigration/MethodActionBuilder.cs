@@ -1,6 +1,5 @@
 using Vmomi;
 using Vmomi.Action;
-using EvteTo.Vim;
 using VpxClient.VMMigration;
 using VirtualInfrastructure;
 

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing.Design;
 using VpxClient.Common;
-using EvteTo.Vim;
+using Vmomi;
 
 namespace VpxClient.VMMigration
 {

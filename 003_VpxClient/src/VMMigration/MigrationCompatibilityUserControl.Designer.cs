@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using VpxClient.VMMigration;
 using VirtualInfrastructure;
 using VpxClient.Common;
-using EvteTo.Vim;
+using Vmomi;
 
 namespace VpxClient.VMMigration
 {

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Data;
 using EvteTo.CustomControls;
 using VpxClient.Common;
+using Localization = VpxClient.Common.Localization;
 using Vmomi;
 using VirtualInfrastructure;
 using VpxClient.VMMigration;

@@ -2,9 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 
-using Vmomi = EvteTo.Vim;
 using System.Collections.Generic;
-using EvteTo.Vim;
+using Vmomi;
 using VpxClientCommon.WizardFramework;
 using VpxClient.Common.Localization;
 
@@ -93,7 +92,7 @@ namespace VpxClient.VMMigration
             // with no host skips the validator tests.
             if (mMigrate && mHostSystem != null && mResourcePool != null)
             {
-               mValidator.RunTests(EnumTest.TargetEntity, EnumTest.Compat, 
+               mValidator.RunTests(EnumTest.Source, EnumTest.Compat, 
                                    EnumTest.Disk, EnumTest.Pool);
                if (ConfirmWarning() == true)
                {
@@ -105,7 +104,7 @@ namespace VpxClient.VMMigration
             {
                if (mHostSystem != null)
                {
-                  mValidator.RunTests(EnumTest.TargetEntity, EnumTest.Compat, 
+                  mValidator.RunTests(EnumTest.Source, EnumTest.Compat, 
                                       EnumTest.Pool, EnumTest.Disk);
 
                   if (ConfirmWarning() == false)

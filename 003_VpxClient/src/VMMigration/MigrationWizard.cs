@@ -4,14 +4,9 @@ using System.Windows.Forms;
 using System.Collections;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClient.Common.Auth;
-using VpxClient.Common.Metadata;
 using VpxClient.Common.Util;
-using VmomiSupport = VpxClient.Common.VmomiSupport;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon.SchedulableWizardFramework;
-using Vmomi = VpxClient.Common.Vmomi;
-using VMClone;
 
 namespace VpxClient.VMMigration
 {

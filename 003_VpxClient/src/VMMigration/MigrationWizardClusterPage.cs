@@ -4,7 +4,7 @@ using VirtualInfrastructure;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClientCommon.NavView;
+using static VpxClientCommon.NavView;
 using VpxClientCommon.WizardFramework;
 
 namespace VpxClient.VMMigration
@@ -91,7 +91,7 @@ namespace VpxClient.VMMigration
 				return;
 			}
 
-			ok = RunTests(EnumTest.Vds, EnumTest.Compat, EnumTest.Disk);
+			ok = RunTests(EnumTest.Source, EnumTest.Compat, EnumTest.Disk);
 
 			if (ok)
 			{
@@ -113,7 +113,7 @@ namespace VpxClient.VMMigration
 
 			if (ok)
 			{
-				ok = RunTests(EnumTest.Vds, EnumTest.Compat, EnumTest.Disk);
+				ok = RunTests(EnumTest.Source, EnumTest.Compat, EnumTest.Disk);
 			}
 
 			// A host that passes still leaves Next off when the selection has no compute resource.

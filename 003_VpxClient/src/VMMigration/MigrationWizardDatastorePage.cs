@@ -4,10 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using VirtualInfrastructure;
 using VpxClientCommon.WizardFramework;
-using VpxClient.Common.Globals;
+using Vm = Vmomi.Vm;
 using VpxClient.Common;
 
-using VpxClient.Common.UI;
 using VpxClient.Common.Localization;
 using Vmomi;
 using VmomiSupport;
@@ -405,7 +404,7 @@ namespace VpxClient.VMMigration
 
 		public override PageValidationResult ValidateData()
 		{
-			DatastoreSummary datastoreSummary = null;
+			Vmomi.DatastoreSummary datastoreSummary = null;
 
 			// Only basic mode needs a datastore picked here; keeping files or per-disk mode always
 			// passes.

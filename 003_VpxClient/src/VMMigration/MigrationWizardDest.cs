@@ -7,7 +7,7 @@ using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.VMConfig;
-using VpxClientCommon.NavView;
+using static VpxClientCommon.NavView;
 using VpxClientCommon.WizardFramework;
 
 namespace VpxClient.VMMigration

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using VpxClientCommon;
 using VpxClientCommon.WizardFramework;
 using VpxClient.Common.Util;
 using VmomiSupport;
@@ -73,7 +74,7 @@ namespace VpxClient.VMMigration
 
          // Run the Compat and Disk checks here...since this information
          // is available at this point...
-         ok = RunTests(default(MigrationWizardDest.EnumTest), MigrationWizardDest.EnumTest.Compat, MigrationWizardDest.EnumTest.Disk);
+         ok = RunTests(default(EnumTest), EnumTest.Compat, EnumTest.Disk);
          if (ok)
          {
             EnableButtonNext();
@@ -95,7 +96,7 @@ namespace VpxClient.VMMigration
 
          if( ok )
          {
-            ok = RunTests(default(MigrationWizardDest.EnumTest), MigrationWizardDest.EnumTest.Compat, MigrationWizardDest.EnumTest.Disk);
+            ok = RunTests(default(EnumTest), EnumTest.Compat, EnumTest.Disk);
          }
 
          if (ok)

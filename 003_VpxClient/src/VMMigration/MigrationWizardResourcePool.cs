@@ -69,7 +69,7 @@ namespace VpxClient.VMMigration
             base.OnClusterComputeResourceSelected(source, args); // perform existing logic
 
             // Here both clusters and hosts go through the Pool test only.
-            bool ok = RunTests(MigrationWizardDest.EnumTest.Pool);
+            bool ok = RunTests(EnumTest.Pool);
             if (ok)
             {
                 EnableButtonNext();
@@ -83,7 +83,7 @@ namespace VpxClient.VMMigration
         {
             base.OnHostSystemSelected(source, args); // perform existing logic
 
-            bool ok = RunTests(MigrationWizardDest.EnumTest.Pool);
+            bool ok = RunTests(EnumTest.Pool);
             if (ok)
             {
                 EnableButtonNext();
@@ -108,7 +108,7 @@ namespace VpxClient.VMMigration
             	 return;
             }
             
-            bool ok = RunTests(MigrationWizardDest.EnumTest.Pool);
+            bool ok = RunTests(EnumTest.Pool);
             if (ok)
             {
                 EnableButtonNext();

@@ -7,8 +7,6 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClientCommon;
 using VpxClientCommon.WizardFramework;
-using VpxWeb.Common;
-using Vmomi = VirtualInfrastructure.Inventory;
 
 namespace VpxClient.VMMigration
 {
@@ -32,7 +30,7 @@ namespace VpxClient.VMMigration
 
         System.ComponentModel.Container components = null;
         private NavView mNavView;
-        private VMware.CustomControls.LabelEx staticInvalidEntity;
+        private EvteTo.CustomControls.LabelEx staticInvalidEntity;
         private Vmomi.VirtualMachine mVirtualMachine;
 
         // ************************************************************************
@@ -145,7 +143,7 @@ namespace VpxClient.VMMigration
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MigrationWizardSrcVM));
             this.mNavView = new VpxClientCommon.NavView();
-            this.staticInvalidEntity = new VMware.CustomControls.LabelEx();
+            this.staticInvalidEntity = new EvteTo.CustomControls.LabelEx();
             this.SuspendLayout();
             // 
             // mNavView
@@ -157,7 +155,7 @@ namespace VpxClient.VMMigration
             this.mNavView.BorderColor = System.Drawing.SystemColors.ControlDark;
             this.mNavView.BottomSeparator = false;
             this.mNavView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-            this.mNavView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ShowAll;
+            this.mNavView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ShowAll;
             this.mNavView.CanHideToolbar = true;
             this.mNavView.CanShowButtonsTextOptions = true;
             this.mNavView.CanShowVMs = true;
@@ -179,8 +177,8 @@ namespace VpxClient.VMMigration
             this.mNavView.ToolbarProp = "";
             this.mNavView.TopSeparator = false;
             this.mNavView.TreeStyle = VpxClientCommon.NavView.TreeStyles.MoreInfo;
-            this.mNavView.ViewID = VMware.CustomControls.ViewID.ViewID_5;
-            this.mNavView.ViewType = VMware.CustomControls.ViewType.ExplorerView;
+            this.mNavView.ViewID = EvteTo.CustomControls.ViewID.ViewID_5;
+            this.mNavView.ViewType = EvteTo.CustomControls.ViewType.ExplorerView;
             // 
             // staticInvalidEntity
             // 

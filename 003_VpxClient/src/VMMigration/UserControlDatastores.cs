@@ -5,7 +5,6 @@ using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClient.Common;
 using VpxClientCommon.WizardFramework;
-using Vmomi = VirtualInfrastructure.Inventory;
 
 
 namespace VpxClient.VMMigration
@@ -19,12 +18,12 @@ namespace VpxClient.VMMigration
     {
         private bool mShowVmfs3PlusOnly = false;
 
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExName;
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExCapacity;
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExFree;
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExType;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExName;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExCapacity;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExFree;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExType;
         private ListViewExDatastores mListViewExDatastores;
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExAccess;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExAccess;
         private System.ComponentModel.IContainer components;
 
         private Vmomi.Vm.DatastoreInfoArray mDatastoreInfoArray = new Vmomi.Vm.DatastoreInfoArray();
@@ -361,11 +360,11 @@ namespace VpxClient.VMMigration
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserControlDatastores));
             this.mListViewExDatastores = new VpxClient.VMMigration.ListViewExDatastores();
-            this.mColumnHeaderExName = new VMware.CustomControls.ColumnHeaderEx();
-            this.mColumnHeaderExCapacity = new VMware.CustomControls.ColumnHeaderEx();
-            this.mColumnHeaderExFree = new VMware.CustomControls.ColumnHeaderEx();
-            this.mColumnHeaderExType = new VMware.CustomControls.ColumnHeaderEx();
-            this.mColumnHeaderExAccess = new VMware.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExName = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExCapacity = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExFree = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExType = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExAccess = new EvteTo.CustomControls.ColumnHeaderEx();
             this.SuspendLayout();
             // 
             // mListViewEx
@@ -410,7 +409,7 @@ namespace VpxClient.VMMigration
             this.mListViewExDatastores.FullRowSelect = true;
             this.mListViewExDatastores.HeaderColumnsWidthProp = "";
             this.mListViewExDatastores.HeaderControlHeight = 17;
-            this.mListViewExDatastores.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Automatic;
+            this.mListViewExDatastores.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Automatic;
             this.mListViewExDatastores.InitialExpandState = true;
             this.mListViewExDatastores.InsertItems = false;
             this.mListViewExDatastores.IntegralHeight = false;

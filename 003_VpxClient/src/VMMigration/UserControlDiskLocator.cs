@@ -19,9 +19,9 @@ namespace VpxClient.VMMigration
         private RelocateSpec.DiskLocatorArray mDiskLocatorArray = new RelocateSpec.DiskLocatorArray();
         private ArrayList mVMInfoArray = new ArrayList();
         private ArrayList mFileLocators = new ArrayList();
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExFile;
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExDatastore;
-        private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExVM;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExFile;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExDatastore;
+        private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExVM;
         private System.ComponentModel.IContainer components;
 
         private ListViewExDiskLocator mListViewEx;
@@ -166,15 +166,15 @@ namespace VpxClient.VMMigration
         private void HookListViewEx()
         {
             // Unsubscribe first so the handler is never attached twice
-            mListViewEx.EndEdit -= new VMware.CustomControls.ListViewEditEventHandler(mListViewEx_EndEdit);
+            mListViewEx.EndEdit -= new EvteTo.CustomControls.ListViewEditEventHandler(mListViewEx_EndEdit);
 
             // Subscribe event handlers
-            mListViewEx.EndEdit += new VMware.CustomControls.ListViewEditEventHandler(mListViewEx_EndEdit);
+            mListViewEx.EndEdit += new EvteTo.CustomControls.ListViewEditEventHandler(mListViewEx_EndEdit);
         }
 
         private void UnhookListViewEx()
         {
-            mListViewEx.EndEdit -= new VMware.CustomControls.ListViewEditEventHandler(mListViewEx_EndEdit);
+            mListViewEx.EndEdit -= new EvteTo.CustomControls.ListViewEditEventHandler(mListViewEx_EndEdit);
         }
 
         private void BuildFileLocators()
@@ -261,7 +261,7 @@ namespace VpxClient.VMMigration
             this.mListViewEx.Items.Add(lvi);
         }
 
-        private void mListViewEx_EndEdit(object sender, VMware.CustomControls.LabelEditEventArgsEx e)
+        private void mListViewEx_EndEdit(object sender, EvteTo.CustomControls.LabelEditEventArgsEx e)
         {
             object tag = e.Tag;
             System.Windows.Forms.ListViewItem lvi = e.Item;
@@ -334,9 +334,9 @@ namespace VpxClient.VMMigration
             this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserControlDiskLocator));
             this.mListViewEx = new ListViewExDiskLocator();
-            this.mColumnHeaderExFile = new VMware.CustomControls.ColumnHeaderEx();
-            this.mColumnHeaderExDatastore = new VMware.CustomControls.ColumnHeaderEx();
-            this.mColumnHeaderExVM = new VMware.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExFile = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExDatastore = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.mColumnHeaderExVM = new EvteTo.CustomControls.ColumnHeaderEx();
             this.SuspendLayout();
             // 
             // mListViewEx
@@ -382,7 +382,7 @@ namespace VpxClient.VMMigration
             this.mListViewEx.HasEmbeddedControls = false;
             this.mListViewEx.HeaderColumnsWidthProp = "";
             this.mListViewEx.HeaderControlHeight = 17;
-            this.mListViewEx.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Plain;
+            this.mListViewEx.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Plain;
             this.mListViewEx.InitialExpandState = true;
             this.mListViewEx.InsertItems = false;
             this.mListViewEx.IntegralHeight = false;
@@ -419,7 +419,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExFile.ColumnImageCount = 1;
             this.mColumnHeaderExFile.ColumnImageCountEx = 1;
             this.mColumnHeaderExFile.ColumnImageEx = null;
-            this.mColumnHeaderExFile.ColumnStyle = VMware.CustomControls.ColumnStyle.Plain;
+            this.mColumnHeaderExFile.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Plain;
             this.mColumnHeaderExFile.Custom = false;
             this.mColumnHeaderExFile.Disabled = false;
             this.mColumnHeaderExFile.HasCheckBox = false;
@@ -429,7 +429,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExFile.Hidden = false;
             this.mColumnHeaderExFile.ImageOffset = 4;
             this.mColumnHeaderExFile.IntegralHeight = false;
-            this.mColumnHeaderExFile.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+            this.mColumnHeaderExFile.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
             this.mColumnHeaderExFile.LinkColor = System.Drawing.Color.Blue;
             this.mColumnHeaderExFile.LinkLabel = false;
             this.mColumnHeaderExFile.RadioButtonImage = null;
@@ -437,7 +437,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExFile.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.mColumnHeaderExFile.SortOrder = System.Windows.Forms.SortOrder.None;
             resources.ApplyResources(this.mColumnHeaderExFile, "mColumnHeaderExFile");
-            this.mColumnHeaderExFile.TextBoxType = VMware.CustomControls.TextBoxType.normal;
+            this.mColumnHeaderExFile.TextBoxType = EvteTo.CustomControls.TextBoxType.normal;
             this.mColumnHeaderExFile.TransparentColor = System.Drawing.Color.Empty;
             this.mColumnHeaderExFile.ValidateValue = false;
             this.mColumnHeaderExFile.WidthEx = 149;
@@ -461,7 +461,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExDatastore.ColumnImageCount = 1;
             this.mColumnHeaderExDatastore.ColumnImageCountEx = 1;
             this.mColumnHeaderExDatastore.ColumnImageEx = null;
-            this.mColumnHeaderExDatastore.ColumnStyle = VMware.CustomControls.ColumnStyle.Plain;
+            this.mColumnHeaderExDatastore.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Plain;
             this.mColumnHeaderExDatastore.Custom = false;
             this.mColumnHeaderExDatastore.Disabled = false;
             this.mColumnHeaderExDatastore.HasCheckBox = false;
@@ -471,7 +471,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExDatastore.Hidden = false;
             this.mColumnHeaderExDatastore.ImageOffset = 4;
             this.mColumnHeaderExDatastore.IntegralHeight = false;
-            this.mColumnHeaderExDatastore.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+            this.mColumnHeaderExDatastore.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
             this.mColumnHeaderExDatastore.LinkColor = System.Drawing.Color.Blue;
             this.mColumnHeaderExDatastore.LinkLabel = false;
             this.mColumnHeaderExDatastore.RadioButtonImage = null;
@@ -479,7 +479,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExDatastore.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.mColumnHeaderExDatastore.SortOrder = System.Windows.Forms.SortOrder.None;
             resources.ApplyResources(this.mColumnHeaderExDatastore, "mColumnHeaderExDatastore");
-            this.mColumnHeaderExDatastore.TextBoxType = VMware.CustomControls.TextBoxType.dropDownList;
+            this.mColumnHeaderExDatastore.TextBoxType = EvteTo.CustomControls.TextBoxType.dropDownList;
             this.mColumnHeaderExDatastore.TransparentColor = System.Drawing.Color.Empty;
             this.mColumnHeaderExDatastore.ValidateValue = false;
             this.mColumnHeaderExDatastore.WidthEx = 166;
@@ -503,7 +503,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExVM.ColumnImageCount = 1;
             this.mColumnHeaderExVM.ColumnImageCountEx = 1;
             this.mColumnHeaderExVM.ColumnImageEx = null;
-            this.mColumnHeaderExVM.ColumnStyle = VMware.CustomControls.ColumnStyle.Plain;
+            this.mColumnHeaderExVM.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Plain;
             this.mColumnHeaderExVM.Custom = false;
             this.mColumnHeaderExVM.Disabled = false;
             this.mColumnHeaderExVM.HasCheckBox = false;
@@ -513,7 +513,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExVM.Hidden = false;
             this.mColumnHeaderExVM.ImageOffset = 4;
             this.mColumnHeaderExVM.IntegralHeight = false;
-            this.mColumnHeaderExVM.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+            this.mColumnHeaderExVM.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
             this.mColumnHeaderExVM.LinkColor = System.Drawing.Color.Blue;
             this.mColumnHeaderExVM.LinkLabel = false;
             this.mColumnHeaderExVM.RadioButtonImage = null;
@@ -521,7 +521,7 @@ namespace VpxClient.VMMigration
             this.mColumnHeaderExVM.RadioButtonTransparentColor = System.Drawing.Color.Empty;
             this.mColumnHeaderExVM.SortOrder = System.Windows.Forms.SortOrder.None;
             resources.ApplyResources(this.mColumnHeaderExVM, "mColumnHeaderExVM");
-            this.mColumnHeaderExVM.TextBoxType = VMware.CustomControls.TextBoxType.normal;
+            this.mColumnHeaderExVM.TextBoxType = EvteTo.CustomControls.TextBoxType.normal;
             this.mColumnHeaderExVM.TransparentColor = System.Drawing.Color.Empty;
             this.mColumnHeaderExVM.ValidateValue = false;
             this.mColumnHeaderExVM.WidthEx = 145;

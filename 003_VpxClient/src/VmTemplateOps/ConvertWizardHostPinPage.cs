@@ -8,8 +8,6 @@ using VpxClientCommon.Util;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 
-using Vmomi = Vmomi.VimService;
-using VimAuto = VimAutomation;
 
 namespace VpxClient.VmTemplateOps
 {

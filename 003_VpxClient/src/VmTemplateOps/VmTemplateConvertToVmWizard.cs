@@ -1,13 +1,11 @@
 using System.Windows.Forms;
 using VpxClientCommon.WizardFramework;
-using VMShared;
 using VmomiSupport;
 using VpxClient.VMConfig;
 using VpxClient.Common.Localization;
 using System.ComponentModel;
 using System.Drawing;
 using Vmomi;
-using Vim;
 using VpxClient.Common;
 
 namespace VpxClient.VmTemplateOps {

@@ -98,13 +98,13 @@ namespace VpxClientCommon.DatastoreBrowserClient
       /// Lets the user pick a virtual disk. Every disk the stand-in's datastores hold is of the
       /// one kind the editor accepts, so the kinds of disk asked for narrow nothing.
       /// </summary>
-      public bool BrowseForVmDisk(ref string path, TypeArray diskTypes, ref DatastoreBrowser.FileInfo info)
+      public bool BrowseForVmDisk(ref string path, TypeArray diskTypes, ref DatastoreBrowser.VmDiskInfo info)
       {
          DatastoreBrowser.FileInfo picked;
          bool ok = Browse(SearchFileTypes.VmDisk, false, false, ref path, out picked);
          if (ok)
          {
-            info = picked;
+            info = picked as DatastoreBrowser.VmDiskInfo;
          }
          return ok;
       }

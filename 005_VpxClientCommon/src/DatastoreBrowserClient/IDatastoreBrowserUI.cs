@@ -17,7 +17,7 @@ namespace VpxClientCommon.DatastoreBrowserClient
       bool CheckFileExists(string path, out DatastoreBrowser.FileInfo info, DatastoreBrowser.QueryArray query);
 
       /// <summary>Lets the user pick a virtual disk; true when one was picked.</summary>
-      bool BrowseForVmDisk(ref string path, TypeArray diskTypes, ref DatastoreBrowser.FileInfo info);
+      bool BrowseForVmDisk(ref string path, TypeArray diskTypes, ref DatastoreBrowser.VmDiskInfo info);
 
       /// <summary>Lets the user pick a file or name a new one; true when one was chosen.</summary>
       bool BrowseForExistingOrNewFile(ref string path);

@@ -140,6 +140,7 @@ namespace VpxClientCommon
          Datacenter                      = Datacenters,
          DataCenterLevelTrees            = Datacenters,
          Folders                         = DatacenterFolders | ComputeResourceFolders | VirtualMachineFolders,
+         Groups                          = Folders,
          VMandVmTemplateInventoryFolders = VirtualMachineFolders,
          ComputeResource                 = ComputeResources,
          ClusterCompute                  = ComputeResources,
@@ -149,6 +150,7 @@ namespace VpxClientCommon
          Hosts                           = HostSystems,
          HostClusters                    = ComputeResources | HostSystems,
          allHosts                        = DatacenterFolders | Datacenters | ComputeResourceFolders | ComputeResources | HostSystems,
+         HostsAndCluster                 = allHosts,
          ResourcePool                    = ResourcePools,
          Pools                           = ResourcePools,
          All_Pools                       = ResourcePools,
@@ -404,7 +406,7 @@ namespace VpxClientCommon
       }
 
       /// <summary>Whether the tree style is saved and restored with the user's settings.</summary>
-      public bool Serializable
+      public override bool Serializable
       {
          get { return mSerializable; }
          set { mSerializable = value; }

@@ -58,6 +58,23 @@ namespace VpxClientCommon.SchedulableWizardFramework
          set { mScheduledTaskSpec = value; }
       }
 
+      /// <summary>
+      /// The method the scheduled task calls, or null while the wizard has no method action. Set,
+      /// it becomes the name of the wizard's method action, made when there is none yet.
+      /// </summary>
+      public VirtualInfrastructure.MethodName MethodName
+      {
+         get { return mMethodAction == null ? null : mMethodAction.Name; }
+         set
+         {
+            if (mMethodAction == null)
+            {
+               mMethodAction = new MethodAction();
+            }
+            mMethodAction.Name = value;
+         }
+      }
+
       /// <summary>The entity the scheduled task acts on.</summary>
       public ManagedEntity ManagedTaskEntity
       {

@@ -58,6 +58,12 @@ namespace VpxClientCommon.Toolbars
          return button;
       }
 
+      /// <summary>The state of a button that is usable when enabled: Normal, else Grayed.</summary>
+      protected ButtonState GetButtonState(bool enabled)
+      {
+         return enabled ? ButtonState.Normal : ButtonState.Grayed;
+      }
+
       /// <summary>
       /// Disables the buttons whose command the user holds no privilege for. The base toolbar
       /// has no such buttons.

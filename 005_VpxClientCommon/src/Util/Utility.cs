@@ -148,6 +148,8 @@ namespace VpxClientCommon.Util
          VmAndTemplates = VirtualMachineFolder,
          ClusterComputeResource = Cluster,
          StandaloneHostSystem = StandAloneComputeResource,
+         ComputeResource = StandAloneComputeResource,
+         Folder = VirtualMachineFolder,
       }
       #endregion
 

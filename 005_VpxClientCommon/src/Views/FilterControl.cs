@@ -8,11 +8,15 @@ namespace VpxClientCommon
    using EvteTo.CustomControls;
    using VpxClientCommon.Localization;
 
+   /// <summary>Raised when the user hides a filter bar.</summary>
+   public delegate void FilterControlHide();
+
    /// <summary>
    /// The filter bar of a view's list: the rows whose text in the filtered columns contains the
    /// typed text stay, the others are taken out of the list until the text changes. The filtered
    /// columns are the list's DefaultFilterColumns (every column when it has none); the list of
-   /// entries made by DoCreateShowEntriesBtn narrows the filter to one of them.
+   /// entries made by DoCreateShowEntriesBtn narrows the filter to one of them. Its Hide button
+   /// (shown while CanHide) hides the bar, clears the filter and raises HideControl.
    /// </summary>
    public class FilterControl : Panel
    {
@@ -23,8 +27,17 @@ namespace VpxClientCommon
       private TextBox            mText;
       private ComboBox           mShowEntries;
       private Button             mClear;
+      private Button             mHide;
       private List<ListViewItem> mAllRows;
       private int                mRedrawSuspended;
+      private bool               mCanHide = true;
+
+      #endregion
+
+      #region Events
+
+      /// <summary>The user hid the bar with its Hide button.</summary>
+      public event FilterControlHide HideControl;
 
       #endregion
 
@@ -51,9 +64,17 @@ namespace VpxClientCommon
          mClear.AutoSize = true;
          mClear.Click += new EventHandler(OnClearClicked);
 
+         mHide = new Button();
+         mHide.Text = Resource.GetString("FilterControl_Hide");
+         mHide.AutoSize = true;
+         mHide.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+         mHide.Location = new Point(Width - mHide.PreferredSize.Width - 4, 3);
+         mHide.Click += new EventHandler(OnHideClicked);
+
          Controls.Add(mLabel);
          Controls.Add(mText);
          Controls.Add(mClear);
+         Controls.Add(mHide);
       }
 
       #endregion
@@ -64,6 +85,17 @@ namespace VpxClientCommon
       public ListViewEx List
       {
          get { return mList; }
+      }
+
+      /// <summary>Whether the user can hide the bar; a bar that cannot be hidden has no Hide button.</summary>
+      public bool CanHide
+      {
+         get { return mCanHide; }
+         set
+         {
+            mCanHide = value;
+            mHide.Visible = value;
+         }
       }
 
       /// <summary>The text the rows are filtered by.</summary>
@@ -218,6 +250,17 @@ namespace VpxClientCommon
       private void OnClearClicked(object sender, EventArgs e)
       {
          ClearFilter();
+      }
+
+      private void OnHideClicked(object sender, EventArgs e)
+      {
+         Visible = false;
+         ClearFilter();
+         FilterControlHide handler = HideControl;
+         if (handler != null)
+         {
+            handler();
+         }
       }
 
       #endregion

@@ -9,6 +9,7 @@ namespace VpxClientCommon
    using VirtualInfrastructure;
    using VmomiSupport;
    using static Vmomi.Core.PropertyCollector;
+   using VpxClientCommon.Localization;
    using VpxClientCommon.Util;
 
    /// <summary>
@@ -19,6 +20,11 @@ namespace VpxClientCommon
    /// (AddItem, then AddSubItems with its change set), a change of its properties updates the row
    /// (UpdateItem) and an object leaving it takes its row away (RemoveItem). Objects of other
    /// types that the traversal passes through are not listed.
+   /// A list that ListsDataObjectArray shows the elements of an array property of its object
+   /// instead: each element is one row (AddItem(element, null)), found again by its GetItemID.
+   /// Task and event lists read such an array, the latest page, from a history collector they
+   /// make with CreateHistoryCollector for the entries of their object, or of their object and
+   /// the objects below it (TaskRecursionOption, EventRecursionOption).
    /// </summary>
    public class ListViewData : ListViewEx
    {
@@ -30,6 +36,24 @@ namespace VpxClientCommon
       /// <summary>The row of each listed object, keyed by the object.</summary>
       protected Hashtable m_dictionary = new Hashtable();
 
+      /// <summary>
+      /// Set when the entries the list asks for changed (its object, or whose entries it shows):
+      /// the history collector is then made anew.
+      /// </summary>
+      protected bool m_hierarchyChanged = true;
+
+      /// <summary>
+      /// The number of newest entries the history collector's page holds; 0 while none was
+      /// chosen (the user's page size is taken), -1 for no limit.
+      /// </summary>
+      protected int m_pageSize;
+
+      /// <summary>The name of the view the list shows its rows for, as "schedule"; null for none.</summary>
+      protected string m_view;
+
+      /// <summary>The history collector whose latest page the list shows, or null.</summary>
+      protected Vmomi.HistoryCollector mHistoryCollector;
+
       private Type[]          mListedTypes = new Type[0];
       private Service         mVIService;
       private Filter          mFilter;
@@ -37,6 +61,10 @@ namespace VpxClientCommon
       private UpdatesHandler  mUpdatesHandler;
       private bool            mRequestsPartialUpdates;
       private bool            mCanHaveCustomColumns;
+      private bool            mListsDataObjectArray;
+      private string          mPath = string.Empty;
+      private UpdatesHandler  mRawUpdatesListeners;
+      private Vmomi.TaskFilterSpec.RecursionOption mRecursion = Vmomi.TaskFilterSpec.RecursionOption.all;
 
       #endregion
 
@@ -119,6 +147,69 @@ namespace VpxClientCommon
          set { mCanHaveCustomColumns = value; }
       }
 
+      /// <summary>
+      /// Whether each row is an element of an array property of the list's object (a data
+      /// object) rather than a managed object found from it.
+      /// </summary>
+      [Browsable(false)]
+      public bool ListsDataObjectArray
+      {
+         get { return mListsDataObjectArray; }
+         set { mListsDataObjectArray = value; }
+      }
+
+      /// <summary>The path the list's owner gives the list; kept for the owner to read back.</summary>
+      public string Path
+      {
+         get { return mPath; }
+         set { mPath = value ?? string.Empty; }
+      }
+
+      /// <summary>
+      /// Listeners that hear the updates of the list's filter as they come, before the list
+      /// applies them to its rows; null for none.
+      /// </summary>
+      [Browsable(false)]
+      public UpdatesHandler RawUpdatesListeners
+      {
+         get { return mRawUpdatesListeners; }
+         set { mRawUpdatesListeners = value; }
+      }
+
+      /// <summary>
+      /// Whose tasks the list's history collector reads: the object's own (self), or also those
+      /// of the objects below it (all, the default). A change makes the collector anew.
+      /// </summary>
+      [Browsable(false)]
+      public Vmomi.TaskFilterSpec.RecursionOption TaskRecursionOption
+      {
+         get { return mRecursion; }
+         set
+         {
+            if (mRecursion != value)
+            {
+               mRecursion = value;
+               m_hierarchyChanged = true;
+            }
+         }
+      }
+
+      /// <summary>Whose events the list's history collector reads; the same choice as TaskRecursionOption.</summary>
+      [Browsable(false)]
+      public Vmomi.Event.EventFilterSpec.RecursionOption EventRecursionOption
+      {
+         get
+         {
+            return (Vmomi.Event.EventFilterSpec.RecursionOption)Enum.Parse(
+               typeof(Vmomi.Event.EventFilterSpec.RecursionOption), mRecursion.ToString());
+         }
+         set
+         {
+            TaskRecursionOption = (Vmomi.TaskFilterSpec.RecursionOption)Enum.Parse(
+               typeof(Vmomi.TaskFilterSpec.RecursionOption), value.ToString());
+         }
+      }
+
       /// <summary>Whether the list can also show what happened below its object; lists that can say so.</summary>
       [Browsable(false)]
       public virtual bool CanFilterHierarchy
@@ -196,18 +287,19 @@ namespace VpxClientCommon
       #region Managed object
 
       /// <summary>
-      /// Shows the contents of mo: the filter and the rows of the previous object go, and the
-      /// rows of mo arrive through a new filter. Null leaves the list empty.
+      /// Shows the contents of mo: the filter, the history collector and the rows of the previous
+      /// object go, and the rows of mo arrive (AddItems). Null leaves the list empty.
       /// </summary>
       public virtual void SetManagedObject(ManagedObject mo)
       {
          RemoveFilter();
+         DestroyHistoryCollector();
          RemoveItems(true);
          m_dictionary.Clear();
          m_managedObject = mo;
          if (mo != null)
          {
-            AddItems(mo);
+            AddItems();
          }
       }
 
@@ -232,8 +324,16 @@ namespace VpxClientCommon
 
          mObjectSpec = ObjectSpec.NewInstance();
          mObjectSpec.Obj = mo;
-         mObjectSpec.Skip = true;
-         mObjectSpec.SelectSet = TraversalSpecs;
+         if (mListsDataObjectArray)
+         {
+            // The rows are the elements of the object's own array property.
+            mObjectSpec.Skip = false;
+         }
+         else
+         {
+            mObjectSpec.Skip = true;
+            mObjectSpec.SelectSet = TraversalSpecs;
+         }
 
          FilterSpec spec = FilterSpec.NewInstance();
          spec.ObjectSet.Append(mObjectSpec);
@@ -269,6 +369,67 @@ namespace VpxClientCommon
          }
       }
 
+      /// <summary>
+      /// Makes the history collector of the tasks (manager is the task manager, filterSpec a
+      /// TaskFilterSpec) or of the events (the event manager and an EventFilterSpec) the filter
+      /// selects, gives it the list's page size and shows its latest page.
+      /// </summary>
+      protected void CreateHistoryCollector(ManagedObject manager, VirtualInfrastructure.DataObject filterSpec)
+      {
+         DestroyHistoryCollector();
+         m_hierarchyChanged = false;
+         Loading = true;
+
+         Vmomi.TaskManager taskManager = manager as Vmomi.TaskManager;
+         if (taskManager != null)
+         {
+            mHistoryCollector = taskManager.CreateCollector((Vmomi.TaskFilterSpec)filterSpec);
+         }
+         else
+         {
+            mHistoryCollector = ((Vmomi.Event.EventManager)manager).CreateCollector((Vmomi.Event.EventFilterSpec)filterSpec);
+         }
+
+         if (m_pageSize == 0)
+         {
+            m_pageSize = Helper.GetTasksEventsPageSize();
+         }
+         if (m_pageSize > 0)
+         {
+            mHistoryCollector.SetLatestPageSize(m_pageSize);
+         }
+         AddItems(mHistoryCollector);
+      }
+
+      /// <summary>Removes the list's filter and its history collector, if it has one.</summary>
+      protected void DestroyHistoryCollector()
+      {
+         if (mHistoryCollector == null)
+         {
+            return;
+         }
+         RemoveFilter();
+         // The collector is dropped whether or not the server still knows it.
+         mHistoryCollector.Remove(null);
+         mHistoryCollector = null;
+      }
+
+      /// <summary>
+      /// The status bar text that says whose entries the list shows: those of its object, or
+      /// also those of the objects below it. Empty while the list shows no entity.
+      /// </summary>
+      public string GetListHierarchyStatusInfo()
+      {
+         Vmomi.ManagedEntity entity = m_managedObject as Vmomi.ManagedEntity;
+         if (entity == null)
+         {
+            return string.Empty;
+         }
+         string key = CanFilterHierarchy && mRecursion != Vmomi.TaskFilterSpec.RecursionOption.self
+            ? "ListViewData_HierarchyAll" : "ListViewData_HierarchySelf";
+         return string.Format(Resource.GetString(key), entity.GetName());
+      }
+
       /// <summary>Whether obj is of one of the listed types.</summary>
       protected bool IsListed(object obj)
       {
@@ -292,6 +453,11 @@ namespace VpxClientCommon
          {
             return;
          }
+         UpdatesHandler listeners = mRawUpdatesListeners;
+         if (listeners != null)
+         {
+            listeners(fUpdates);
+         }
          OnUpdate(fUpdates);
       }
 
@@ -308,6 +474,11 @@ namespace VpxClientCommon
             {
                foreach (ObjectUpdate oUpdate in fUpdate.ObjectSet)
                {
+                  if (mListsDataObjectArray)
+                  {
+                     OnDataObjectArrayUpdate(oUpdate);
+                     continue;
+                  }
                   ManagedObject mo = oUpdate.Obj;
                   switch (oUpdate.Kind_)
                   {
@@ -341,6 +512,113 @@ namespace VpxClientCommon
             EndUpdate();
          }
          Loading = false;
+      }
+
+      /// <summary>
+      /// The rows of a list of array elements follow the object's changes: a whole array makes
+      /// a row for each new element, updates the rows of the elements it still holds and takes
+      /// away the others; a change of one element (array["key"]) adds, removes or updates its
+      /// row (a change for an element without a row reaches UpdateItem with no row). The object
+      /// leaving the filter takes every row away.
+      /// </summary>
+      private void OnDataObjectArrayUpdate(ObjectUpdate oUpdate)
+      {
+         if (oUpdate.Kind_ == ObjectUpdate.Kind.leave)
+         {
+            RemoveItems(true);
+            return;
+         }
+         foreach (Change change in oUpdate.ChangeSet)
+         {
+            PropertyPath top = change.Name == null ? null : change.Name.Top;
+            string key = top == null ? null : top.GetArrayKeyAt(top.Super);
+            if (key == null)
+            {
+               OnArrayAssigned(change);
+               continue;
+            }
+            ListViewItem item = FindElementItem(key);
+            if (change.Op_ == Change.Op.add && item == null)
+            {
+               AddItem(change.Val, null);
+            }
+            else if (change.Op_ == Change.Op.remove || change.Op_ == Change.Op.indirectRemove)
+            {
+               if (item != null)
+               {
+                  RemoveItem(item, true);
+               }
+            }
+            else
+            {
+               UpdateItem(item, change);
+            }
+         }
+      }
+
+      /// <summary>A whole array: one row for each element, none for the elements it lost.</summary>
+      private void OnArrayAssigned(Change change)
+      {
+         IEnumerable elements = change.Val as IEnumerable;
+         if (elements == null || change.Val is string)
+         {
+            return;
+         }
+         Hashtable kept = new Hashtable();
+         foreach (object element in elements)
+         {
+            if (element == null)
+            {
+               continue;
+            }
+            string key = KeyOf(GetItemID(element));
+            kept[key] = element;
+            ListViewItem item = FindElementItem(key);
+            if (item == null)
+            {
+               AddItem(element, null);
+            }
+            else
+            {
+               Change elementChange = new Change();
+               elementChange.Name = PropertyPath.ForArrayMember(change.Name, key, null);
+               elementChange.Op_ = Change.Op.assign;
+               elementChange.Val = element;
+               UpdateItem(item, elementChange);
+            }
+         }
+         ArrayList gone = new ArrayList();
+         foreach (ListViewItem item in Items)
+         {
+            ItemInfo info = item.Tag as ItemInfo;
+            if (info != null && !kept.Contains(KeyOf(info.ID)))
+            {
+               gone.Add(item);
+            }
+         }
+         foreach (ListViewItem item in gone)
+         {
+            RemoveItem(item, true);
+         }
+      }
+
+      /// <summary>The row of the element whose id reads key, or null.</summary>
+      private ListViewItem FindElementItem(string key)
+      {
+         foreach (ListViewItem item in Items)
+         {
+            ItemInfo info = item.Tag as ItemInfo;
+            if (info != null && KeyOf(info.ID) == key)
+            {
+               return item;
+            }
+         }
+         return null;
+      }
+
+      private static string KeyOf(object id)
+      {
+         return id == null ? string.Empty : id.ToString();
       }
 
       /// <summary>Applies each change of a change set to the row.</summary>
@@ -527,6 +805,7 @@ namespace VpxClientCommon
          if (disposing)
          {
             RemoveFilter();
+            DestroyHistoryCollector();
          }
          base.Dispose(disposing);
       }

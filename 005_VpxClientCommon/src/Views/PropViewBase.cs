@@ -1,6 +1,7 @@
 namespace VpxClientCommon
 {
    using System;
+   using System.Collections;
    using System.Collections.Generic;
    using System.ComponentModel;
    using System.Drawing;
@@ -62,6 +63,17 @@ namespace VpxClientCommon
          Dock = DockStyle.Fill;
          TabStyleButtons = true;
          PlaceTabs();
+      }
+
+      /// <summary>
+      /// A page with or without the header, with its buttons as tabs or plain buttons, with or
+      /// without room for the alarm counter.
+      /// </summary>
+      public PropViewBase(bool hasHeaderLabel, bool tabStyleButtons, bool hasAlarmCounter) : this()
+      {
+         TabStyleButtons = tabStyleButtons;
+         mHasAlarmCounter = hasAlarmCounter;
+         HasHeaderLabel = hasHeaderLabel;
       }
 
       #endregion
@@ -272,11 +284,54 @@ namespace VpxClientCommon
          return string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
       }
 
+      /// <summary>The view of the tab shown now, or null.</summary>
+      public new ViewData GetActiveView()
+      {
+         return base.GetActiveView() as ViewData;
+      }
+
+      /// <summary>Shows again every tab that was removed or disabled.</summary>
+      public void PutBackAllDisabledTabs()
+      {
+         foreach (ButtonEx button in Buttons)
+         {
+            if (button.TabStyleButton && !button.Visible)
+            {
+               PutTabBack(button.Text);
+            }
+         }
+      }
+
       /// <summary>The line under the tabs shows while the view's filter bar is shown.</summary>
       public void ShowFilteringSeparator(ViewData view)
       {
          BottomSeparator = view != null && view.FilteringVisible();
          Invalidate();
+      }
+
+      #endregion
+
+      #region Commands of the shown tab
+
+      /// <summary>The objects selected in the view of the tab shown now; none without one.</summary>
+      public ArrayList GetCurrSelectionObjectEx(bool ignoreFocus)
+      {
+         ViewData view = GetActiveView();
+         return view == null ? new ArrayList() : view.GetCurrSelectionObject(ignoreFocus);
+      }
+
+      /// <summary>Renames in the view of the tab shown now; false without one.</summary>
+      public bool DoRenameEx()
+      {
+         ViewData view = GetActiveView();
+         return view != null && view.DoRename();
+      }
+
+      /// <summary>Whether the view of the tab shown now shows its filter bar.</summary>
+      public bool FilteringVisibleEx()
+      {
+         ViewData view = GetActiveView();
+         return view != null && view.FilteringVisible();
       }
 
       #endregion

@@ -7,6 +7,7 @@ namespace VpxClientCommon
 
    using EvteTo.CustomControls;
    using VirtualInfrastructure;
+   using VirtualInfrastructure.Utils;
    using VmomiSupport;
    using static Vmomi.Core.PropertyCollector;
 
@@ -22,6 +23,12 @@ namespace VpxClientCommon
 
       /// <summary>The object the view shows.</summary>
       protected ManagedObject mManagedObject;
+
+      /// <summary>
+      /// Set when the data of the object is to be loaded later: the view loads it again the next
+      /// time it is shown.
+      /// </summary>
+      protected bool mDataNeedsRefresh;
 
       private Service           mVIService;
       private ArrayList         mFilters = new ArrayList();
@@ -74,6 +81,19 @@ namespace VpxClientCommon
          get { return mManagedObject; }
       }
 
+      /// <summary>
+      /// Where the view's debug assertions go: the diagnostics of its service, or
+      /// Diagnostics.Unknown while it has none.
+      /// </summary>
+      protected Diagnostics VIDebug
+      {
+         get
+         {
+            Service service = VIService;
+            return service == null ? Diagnostics.Unknown : service.VIDebug;
+         }
+      }
+
       /// <summary>The filter bar made by CreateFilterControl, or null.</summary>
       [Browsable(false)]
       public FilterControl FilterControl
@@ -121,6 +141,24 @@ namespace VpxClientCommon
             if (list.ManagedObject != null)
             {
                list.SetManagedObject(null);
+            }
+         }
+      }
+
+      /// <summary>
+      /// A view whose object's data was left to be loaded later (mDataNeedsRefresh) loads it anew
+      /// when it is shown.
+      /// </summary>
+      protected override void OnVisibleChanged(EventArgs e)
+      {
+         base.OnVisibleChanged(e);
+         if (Visible && mDataNeedsRefresh && !IsDisposed)
+         {
+            mDataNeedsRefresh = false;
+            if (mManagedObject != null)
+            {
+               CleanupManagedObjectRelatedData();
+               RefreshManagedObjectRelatedData();
             }
          }
       }
@@ -181,6 +219,20 @@ namespace VpxClientCommon
          propSpec.PathSet = properties;
          spec.PropSet.Append(propSpec);
          return CreateFilter(spec, false);
+      }
+
+      /// <summary>Watches one property of one object.</summary>
+      public Filter CreateFilter(ManagedObject mo, PropertyPath property)
+      {
+         PropertyPathArray properties = new PropertyPathArray();
+         properties.Append(property);
+         return CreateFilter(mo, properties);
+      }
+
+      /// <summary>Watches one property of the view's object.</summary>
+      public Filter CreateFilter(PropertyPath property)
+      {
+         return CreateFilter(mManagedObject, property);
       }
 
       /// <summary>Removes the filters the view made.</summary>
@@ -246,7 +298,7 @@ namespace VpxClientCommon
       /// <summary>Shows or hides the filter bar.</summary>
       public override void ShowFiltering()
       {
-         if (mFilterControl == null)
+         if (mFilterControl == null || mFilterControl.Visible && !mFilterControl.CanHide)
          {
             return;
          }

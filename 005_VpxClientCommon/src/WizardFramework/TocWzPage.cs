@@ -120,6 +120,16 @@ namespace VpxClientCommon.WizardFramework
          return PageValidationResult.Success;
       }
 
+      /// <summary>
+      /// The answer of a page whose data does not hold: the page is no longer complete and the
+      /// user stays on it.
+      /// </summary>
+      protected PageValidationResult InValidateData()
+      {
+         mComplete = false;
+         return PageValidationResult.Invalid;
+      }
+
       /// <summary>Called when the user goes back from the page.</summary>
       public virtual void OnBack()
       {

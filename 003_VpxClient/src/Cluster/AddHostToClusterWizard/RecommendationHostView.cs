@@ -5,8 +5,6 @@ using VirtualInfrastructure.Utils;
 using Vmomi;
 using VpxClient.Common.Util;
 using System.Windows.Forms;
-using VpxClient.Extensions;
-using VpxClient.Common.Views;
 using EvteTo.CustomControls;
 
 namespace VpxClient.Cluster.AddHostToClusterWizard

@@ -7,7 +7,6 @@ using VirtualInfrastructure;
 using VpxClient.Common.Controls;
 using VpxClient.Common.Util;
 using VpxClient.Common.Localization;
-using Vmomi = Vmomi.VpxClient;
 
 namespace VpxClient.Cluster.Migration
 {

@@ -24,7 +24,7 @@ namespace VpxClient.Cluster.Migration {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            VMware.CustomControls.ColumnHeaderEx staticColumnHeaderExSucc;
+            EvteTo.CustomControls.ColumnHeaderEx staticColumnHeaderExSucc;
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GroupPowerOnResultForm));
             this.mTabControl = new System.Windows.Forms.TabControl();
             this.mTabPageRecs = new System.Windows.Forms.TabPage();
@@ -33,16 +33,16 @@ namespace VpxClient.Cluster.Migration {
             this.staticLabelRec = new System.Windows.Forms.Label();
             this.mTabPageFails = new System.Windows.Forms.TabPage();
             this.staticLabelFailed = new System.Windows.Forms.Label();
-            this.mListViewExFailed = new VMware.CustomControls.ListViewEx();
-            this.staticColumnHeaderExFailed = new VMware.CustomControls.ColumnHeaderEx();
+            this.mListViewExFailed = new EvteTo.CustomControls.ListViewEx();
+            this.staticColumnHeaderExFailed = new EvteTo.CustomControls.ColumnHeaderEx();
             this.mTabPageAutos = new System.Windows.Forms.TabPage();
-            this.mListViewExSuccess = new VMware.CustomControls.ListViewEx();
+            this.mListViewExSuccess = new EvteTo.CustomControls.ListViewEx();
             this.staticLabelAttempted = new System.Windows.Forms.Label();
             this.mButtonApply = new System.Windows.Forms.Button();
             this.mButtonCancelOrOK = new System.Windows.Forms.Button();
             this.mButtonHelp = new System.Windows.Forms.Button();
             this.mRecommendationTable = new VpxClient.Cluster.Migration.RecommendationTable();
-            staticColumnHeaderExSucc = new VMware.CustomControls.ColumnHeaderEx();
+            staticColumnHeaderExSucc = new EvteTo.CustomControls.ColumnHeaderEx();
             this.mTabControl.SuspendLayout();
             this.mTabPageRecs.SuspendLayout();
             this.mTabPageFails.SuspendLayout();
@@ -65,18 +65,18 @@ namespace VpxClient.Cluster.Migration {
             staticColumnHeaderExSucc.ColumnImageCount = 1;
             staticColumnHeaderExSucc.ColumnImageCountEx = 1;
             staticColumnHeaderExSucc.ColumnImageEx = null;
-            staticColumnHeaderExSucc.ColumnStyle = VMware.CustomControls.ColumnStyle.Normal;
+            staticColumnHeaderExSucc.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Normal;
             staticColumnHeaderExSucc.Custom = false;
             staticColumnHeaderExSucc.Disabled = false;
             staticColumnHeaderExSucc.HeaderImage = null;
             staticColumnHeaderExSucc.Hidden = false;
             staticColumnHeaderExSucc.ImageOffset = 4;
             staticColumnHeaderExSucc.IntegralHeight = false;
-            staticColumnHeaderExSucc.LinkBehavior = VMware.CustomControls.LinkBehavior.HoverUnderline;
+            staticColumnHeaderExSucc.LinkBehavior = EvteTo.CustomControls.LinkBehavior.HoverUnderline;
             staticColumnHeaderExSucc.LinkColor = System.Drawing.Color.Blue;
             staticColumnHeaderExSucc.LinkLabel = false;
             staticColumnHeaderExSucc.SortOrder = System.Windows.Forms.SortOrder.None;
-            staticColumnHeaderExSucc.TextBoxType = VMware.CustomControls.TextBoxType.None;
+            staticColumnHeaderExSucc.TextBoxType = EvteTo.CustomControls.TextBoxType.None;
             staticColumnHeaderExSucc.TransparentColor = System.Drawing.Color.Empty;
             staticColumnHeaderExSucc.ValidateValue = false;
             resources.ApplyResources(staticColumnHeaderExSucc, "staticColumnHeaderExSucc");
@@ -163,7 +163,7 @@ namespace VpxClient.Cluster.Migration {
             this.mListViewExFailed.FullRowSelect = true;
             this.mListViewExFailed.HeaderColumnsWidthProp = "";
             this.mListViewExFailed.HeaderControlHeight = 17;
-            this.mListViewExFailed.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+            this.mListViewExFailed.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
             this.mListViewExFailed.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.mListViewExFailed.InitialExpandState = true;
             this.mListViewExFailed.InsertItems = false;
@@ -233,7 +233,7 @@ namespace VpxClient.Cluster.Migration {
             this.mListViewExSuccess.FullRowSelect = true;
             this.mListViewExSuccess.HeaderColumnsWidthProp = "";
             this.mListViewExSuccess.HeaderControlHeight = 17;
-            this.mListViewExSuccess.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+            this.mListViewExSuccess.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
             this.mListViewExSuccess.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.mListViewExSuccess.InitialExpandState = true;
             this.mListViewExSuccess.InsertItems = false;
@@ -322,10 +322,10 @@ namespace VpxClient.Cluster.Migration {
         private System.Windows.Forms.Label staticLabelAttempted;
         private System.Windows.Forms.Label staticLabelPriority;
         private System.Windows.Forms.Label staticLabelRec;
-        private VMware.CustomControls.ListViewEx mListViewExSuccess;
+        private EvteTo.CustomControls.ListViewEx mListViewExSuccess;
         private System.Windows.Forms.TabPage mTabPageFails;
-        private VMware.CustomControls.ListViewEx mListViewExFailed;
-        private VMware.CustomControls.ColumnHeaderEx staticColumnHeaderExFailed;
+        private EvteTo.CustomControls.ListViewEx mListViewExFailed;
+        private EvteTo.CustomControls.ColumnHeaderEx staticColumnHeaderExFailed;
         private System.Windows.Forms.Label staticLabelFailed;
     }
 }

@@ -6,15 +6,9 @@ using System.Windows.Forms;
 using VirtualInfrastructure;
 using VpxClient.Common.Controls;
 using VpxClient.Common.Util;
-using VpxClient.Common.Viewer;
 using VpxClient.Common.Localization;
 using VpxClient.Common;
-using VpxClient.Common.Interfaces;
-using VpxClient.Common.PlugIn;
-using VpxClient.Core.Data;
-using VpxClient.Common.CustomAttributes;
-using VpxClient.Common.CustomAttributes.Observable;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Cluster.Migration
 {

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VpxClient.Common.Util;
 namespace VpxClient.Cluster.Migration
 {

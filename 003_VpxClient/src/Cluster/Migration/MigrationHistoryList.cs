@@ -2,9 +2,8 @@ using System.Windows.Forms;
 using VirtualInfrastructure;
 using VpxClient.Common;
 using VpxClient.Common.Controls;
-using VpxClient.Core.Data;
 using VpxClient.Common.Localization;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Cluster.Migration
 {

@@ -26,8 +26,8 @@ namespace VpxClient.Cluster.Migration {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MigrationHistoryView));
             this.mMigrationHistoryList = new VpxClient.Cluster.Migration.MigrationHistoryList();
-            this.columnAction = new VMware.CustomControls.ColumnHeaderEx();
-            this.columnTime = new VMware.CustomControls.ColumnHeaderEx();
+            this.columnAction = new EvteTo.CustomControls.ColumnHeaderEx();
+            this.columnTime = new EvteTo.CustomControls.ColumnHeaderEx();
             this.SuspendLayout();
             // 
             // mMigrationHistoryList
@@ -64,7 +64,7 @@ namespace VpxClient.Cluster.Migration {
             this.mMigrationHistoryList.FullRowSelect = true;
             this.mMigrationHistoryList.HeaderColumnsWidthProp = "";
             this.mMigrationHistoryList.HeaderControlHeight = 17;
-            this.mMigrationHistoryList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Normal;
+            this.mMigrationHistoryList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Normal;
             this.mMigrationHistoryList.InsertItems = false;
             this.mMigrationHistoryList.IntegralHeight = false;
             this.mMigrationHistoryList.ItemHeight = 17;

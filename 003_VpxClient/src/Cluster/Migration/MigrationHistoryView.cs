@@ -1,13 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VpxClientCommon.Interfaces;
 using VpxClient.Common.Controls;
-using VpxClient.Core.Data;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClientCommon;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 
 namespace VpxClient.Cluster.Migration
 {
@@ -17,8 +15,8 @@ namespace VpxClient.Cluster.Migration
 	public partial class MigrationHistoryView : ViewData
 	{
 		private MigrationHistoryList mMigrationHistoryList;
-        private VMware.CustomControls.ColumnHeaderEx columnAction;
-        private VMware.CustomControls.ColumnHeaderEx columnTime;		
+        private EvteTo.CustomControls.ColumnHeaderEx columnAction;
+        private EvteTo.CustomControls.ColumnHeaderEx columnTime;		
 
         public MigrationHistoryView()
 		{

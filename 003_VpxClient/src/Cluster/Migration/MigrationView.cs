@@ -2,12 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using VMware.CustomControls;
+using EvteTo.CustomControls;
 using VirtualInfrastructure;
-using Vmomi.Core.PropertyCollector;
+using static Vmomi.Core.PropertyCollector;
 using Vmomi.Cluster;
 
-using VpxClient.Common.Main;
 namespace VpxClient.Cluster.Migration {
    /// <summary>
    /// Cluster pane holding the recommendations list and the move history, divided by a splitter;
@@ -180,7 +179,7 @@ namespace VpxClient.Cluster.Migration {
             this.mMigrationHistoryView.BorderColor = System.Drawing.SystemColors.ControlDark;
             this.mMigrationHistoryView.BottomSeparator = false;
             this.mMigrationHistoryView.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-            this.mMigrationHistoryView.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.UI;
+            this.mMigrationHistoryView.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.UI;
             this.mMigrationHistoryView.CanHideToolbar = true;
             this.mMigrationHistoryView.CanShowButtonsTextOptions = true;
             this.mMigrationHistoryView.ControlIndex = 0;
@@ -197,8 +196,8 @@ namespace VpxClient.Cluster.Migration {
             this.mMigrationHistoryView.TabStyleButtons = false;
             this.mMigrationHistoryView.ToolbarProp = "";
             this.mMigrationHistoryView.TopSeparator = false;
-            this.mMigrationHistoryView.ViewID = VMware.CustomControls.ViewID.Dummy;
-            this.mMigrationHistoryView.ViewType = VMware.CustomControls.ViewType.Multi;
+            this.mMigrationHistoryView.ViewID = EvteTo.CustomControls.ViewID.Dummy;
+            this.mMigrationHistoryView.ViewType = EvteTo.CustomControls.ViewType.Multi;
             this.mMigrationHistoryView.VIService = null;
             // 
             // MigrationView

@@ -6,7 +6,6 @@ using Vim = Vmomi;
 using VpxClient.Common.Controls;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
-using VpxClient.Common.VI.Util;
 using VpxClient.Common;
 
 using Vmomi.Cluster;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using VirtualInfrastructure;
+using Utils = VirtualInfrastructure.Utils;
 
 namespace VpxClient.Cluster.Migration {
    public class RecommendationTable : UserControl {

@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Vmomi;
-using VMware.VData.ObjectManager;
 
-using VMware.Demitasse.Core;
 using VirtualInfrastructure;
-using VirtualInfrastructure.Controls;
 
 
 namespace VpxClient.Cluster.Migration

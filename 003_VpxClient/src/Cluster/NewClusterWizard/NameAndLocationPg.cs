@@ -115,40 +115,40 @@ namespace VpxClient.Cluster.NewClusterWizard
             // 
             // mNavView
             // 
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).Active = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).AutoArrangeButtons = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).Active = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).AutoArrangeButtons = false;
             this.mNavView.BackColor = System.Drawing.SystemColors.Control;
             this.mNavView.Behavior = VpxClientCommon.NavView.Options.none;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).BorderColor = System.Drawing.SystemColors.ControlDark;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).BottomSeparator = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).ButtonsStartPosition = new System.Drawing.Point(4, 6);
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.none;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).CanHideToolbar = true;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).CanShowButtonsTextOptions = true;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).BorderColor = System.Drawing.SystemColors.ControlDark;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).BottomSeparator = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).ButtonsStartPosition = new System.Drawing.Point(4, 6);
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.none;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).CanHideToolbar = true;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).CanShowButtonsTextOptions = true;
             this.mNavView.CanShowVMs = true;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).ControlIndex = 0;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).DockPaddingExtend = 6;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).GapBetweenButtons = 4;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).HasBorder = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).InsertControl = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).LeftSeparator = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).ControlIndex = 0;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).DockPaddingExtend = 6;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).GapBetweenButtons = 4;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).HasBorder = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).InsertControl = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).LeftSeparator = false;
             resources.ApplyResources(this.mNavView, "mNavView");
             this.mNavView.Name = "mNavView";
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).RightSeparator = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).RightSeparator = false;
             this.mNavView.SelectedObject = null;
             this.mNavView.SelectionOnlyMode = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).Serializable = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).Serializable = false;
             this.mNavView.Service = null;
             this.mNavView.ShowDomainSelector = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).SlidingBtnText = "";
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).StyleEx = 0L;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).TabStyleButtons = false;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).ToolbarProp = "";
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).TopSeparator = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).SlidingBtnText = "";
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).StyleEx = 0L;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).TabStyleButtons = false;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).ToolbarProp = "";
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).TopSeparator = false;
             this.mNavView.TreeFilter = VpxClientCommon.NavView.TreeFilters.allHosts;
             this.mNavView.TreeStyle = VpxClientCommon.NavView.TreeStyles.none;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).ViewID = VMware.CustomControls.ViewID.RESERVE;
-            ((VMware.CustomControls.ViewEx)(this.mNavView)).ViewType = VMware.CustomControls.ViewType.STACKED;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).ViewID = EvteTo.CustomControls.ViewID.RESERVE;
+            ((EvteTo.CustomControls.ViewEx)(this.mNavView)).ViewType = EvteTo.CustomControls.ViewType.STACKED;
             // 
             // staticLocationDetails
             // 

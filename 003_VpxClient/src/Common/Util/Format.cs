@@ -33,6 +33,26 @@ namespace VpxClient.Common.Util
 		/// then picks the largest unit the value reaches, unless unitsOut forces one. An unitsIn
 		/// other than k/m/g/t is taken as already in base units.
 		/// </summary>
+		/// <summary>
+		/// A size in bytes, in the largest unit it reaches, with two decimals and 1024 as the step.
+		/// </summary>
+		public static string Storage(float value)
+		{
+			return Storage(value, 2, null, null, "B", 1024);
+		}
+
+		/// <summary>A size in bytes with the given decimals, in the largest unit it reaches.</summary>
+		public static string Storage(float value, int precision)
+		{
+			return Storage(value, precision, null, null, "B", 1024);
+		}
+
+		/// <summary>As the six-argument form, with 1024 as the step.</summary>
+		public static string Storage(float value, int precision, string unitsIn, string unitsOut, string unitsBase)
+		{
+			return Storage(value, precision, unitsIn, unitsOut, unitsBase, 1024);
+		}
+
 		public static string Storage(float value, int precision, string unitsIn,
 			string unitsOut, string unitsBase, long kb)
 		{

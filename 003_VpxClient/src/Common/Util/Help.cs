@@ -6,7 +6,7 @@ namespace VpxClient.Common.Util
 	/// Displays help window.
 	/// </summary>
 	///
-	public class Help
+	public partial class Help
 	{
         /// <summary>
         /// Opens the help topic ctx in the help file under Globals.DllPath, with the main

@@ -135,7 +135,7 @@ namespace VpxClient.Host.SystemLog
          this.mListViewEx.FullRowSelect = true;
          this.mListViewEx.HeaderColumnsWidthProp = "";
          this.mListViewEx.HeaderControlHeight = 17;
-         this.mListViewEx.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.VMware;
+         this.mListViewEx.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Default;
          this.mListViewEx.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("mListViewEx.ImeMode")));
          this.mListViewEx.InsertItems = false;
          this.mListViewEx.IntegralHeight = false;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using VirtualInfrastructure.Utils;
 using VirtualInfrastructure;
 using VpxClientCommon.Util;
-using VmomiForms = Vmomi.Forms;
 using Vmodl = Vmomi.Host;
 using Resource = VpxClient.Common.Localization.Resource;
 using Format = VpxClient.Common.Util.Format;

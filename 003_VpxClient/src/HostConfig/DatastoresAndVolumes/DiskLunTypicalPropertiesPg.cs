@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Resource = VpxClient.Common.Localization.Resource;
-using VmomiForms = Vmomi.Forms;
 using Vmomi = Vmomi.Host;
 using Vmodl = Vmomi.Host;
 using VirtualInfrastructure.Utils;

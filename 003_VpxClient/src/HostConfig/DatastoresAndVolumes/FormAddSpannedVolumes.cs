@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Resources;
 using EvteTo.CustomControls;
 using VpxClient.HostConfig;
+using VpxClient.Common.Util;
 using VpxClientCommon;
 
 namespace VpxClient.HostConfig.DatastoresAndVolumes

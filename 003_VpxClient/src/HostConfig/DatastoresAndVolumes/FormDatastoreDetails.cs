@@ -5,6 +5,7 @@ using Vmomi.Core;
 using PropertyCollector = Vmomi.Core.PropertyCollector;
 using VmomiSupport;
 using VirtualInfrastructure.Utils;
+using static VpxClientCommon.DatastoreList;
 using VpxClient.Common.Util;
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {
@@ -16,6 +17,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
    using VpxClient.Common;
    using VpxClient.Common.Localization;
    using VpxClientCommon.Util;
+   using Format = VpxClient.Common.Util.Format;
 
    using EvteTo.CustomControls;
    /// <summary>
@@ -1020,7 +1022,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          // 
          resources.ApplyResources(this, "$this");
          this.Controls.Add(this.panelEx1);
-         this.FormCloseStyle = EvteTo.CustomControls.FormPropertiesBase.FormCloseStyles.Close;
+         this.FormCloseStyle = VpxClient.Common.Util.FormPropertiesBase.FormCloseStyles.Close;
          this.Name = "FormDatastoreDetails";
          this.Controls.SetChildIndex(this.panelEx1, 0);
          this.mVolumeGeneralGroupBox.ResumeLayout(false);

@@ -4,6 +4,7 @@ using VpxClient.Common.Localization;
 using Vmomi.Host;
 using VirtualInfrastructure;
 using VpxClientCommon;
+using static VpxClientCommon.DatastoreList;
 namespace VpxClient.HostConfig.DatastoresAndVolumes
 {
 	/// <summary>

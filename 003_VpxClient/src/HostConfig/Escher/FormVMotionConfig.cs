@@ -5,6 +5,7 @@ namespace VpxClient.HostConfig.Escher
    using System.ComponentModel;
    using System.Drawing;
    using System.Windows.Forms;
+   using VpxClient.Common.Util;
 
    using VirtualInfrastructure;
    using Vmomi.Host;

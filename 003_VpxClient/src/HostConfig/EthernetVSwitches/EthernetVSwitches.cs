@@ -13,6 +13,8 @@ using VpxClient.Common;
 using VpxClient.Common.Util;
 using VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard;
 using VpxClientCommon.Util;
+using Helper = VpxClient.Common.Util.Helper;
+using AsyncError = VpxClient.Common.Util.AsyncError;
 using VpxClient.Common.Localization;
 
 namespace VpxClient.HostConfig.EthernetVSwitches

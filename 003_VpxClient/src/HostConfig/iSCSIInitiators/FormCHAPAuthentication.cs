@@ -7,7 +7,7 @@ using VpxClient.Common.Util;
 
 namespace VpxClient.HostConfig.iSCSIInitiators
 {
-	public  class FormCHAPAuthentication : VpxClient.HostConfig.iSCSIInitiators.FormPropertiesBase
+	public  class FormCHAPAuthentication : VpxClient.Common.Util.FormPropertiesBase
 	{
 		#region Controls
 		private EvteTo.CustomControls.PanelEx panel1;

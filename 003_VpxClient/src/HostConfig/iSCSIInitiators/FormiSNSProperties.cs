@@ -8,9 +8,6 @@ using System.Windows.Forms;
 
 
 using EvteTo.CustomControls;
-using Vmodl = VMware.Vim;
-using Vmomi = VMware.Vim;
-using VW = VMware.Vim;
 
 using VpxClient.Common;
 using VpxClient.Common.Util;

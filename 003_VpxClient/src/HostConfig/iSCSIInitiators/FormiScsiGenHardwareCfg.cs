@@ -8,7 +8,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
    /// <summary>
    /// FormiScsiHardwareCfg contains properties for iSCSI hardware adapters.
    /// </summary>
-   public class FormiScsiGenHardwareCfg : VpxClientCommon.Util.FormPropertiesBase
+   public class FormiScsiGenHardwareCfg : VpxClient.Common.Util.FormPropertiesBase
    {
       private EvteTo.CustomControls.PanelEx panelEx1;
       private System.Windows.Forms.GroupBox mPropertiesGroup;

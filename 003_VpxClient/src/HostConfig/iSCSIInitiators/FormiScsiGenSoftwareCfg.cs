@@ -10,6 +10,7 @@ using VpxClient.Common.Localization;
 using Vim=Vmomi;
 using EvteTo.CustomControls;
 using VpxClientCommon.Util;
+using VpxClient.Common.Util;
 
 namespace VpxClient.HostConfig.iSCSIInitiators
 {

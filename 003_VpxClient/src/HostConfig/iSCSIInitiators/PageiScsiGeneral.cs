@@ -6,6 +6,7 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.HostConfig.EthernetVSwitches;
 using VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard;
+using Vmomi;
 using Vmomi.Host;
 using VpxClientCommon.Util;
 using VirtualInfrastructure;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
-using VmomiSupport = Vmomi;
 using VirtualInfrastructure;
 
 using VpxClient.Common.Localization;
@@ -36,9 +35,9 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       /// </summary>
       public SCSIAdapters.ScsiConfigChangedHandler ScsiConfigChangedHandler;
 
-      private VmomiSupport.HostSystem mHost = null;
-      private VmomiSupport.Host.InternetScsiHba miScsiHba = null;
-      private VmomiSupport.Host.StorageSystem mStorageSystem = null;
+      private Vmomi.HostSystem mHost = null;
+      private Vmomi.Host.InternetScsiHba miScsiHba = null;
+      private Vmomi.Host.StorageSystem mStorageSystem = null;
       private bool miScsiSoftwareInitEnabled = false;
       private System.Windows.Forms.TextBox mDetails_iSCSINameLabel;
       private bool mIPStorageEnabled = false;
@@ -53,7 +52,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       /// <summary>
       /// Must be set before an edit that can start a rescan, since that path calls into it.
       /// </summary>
-      public VmomiSupport.Host.StorageSystem StorageSystem
+      public Vmomi.Host.StorageSystem StorageSystem
       {
          get
          {
@@ -65,7 +64,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
          }
       }
 
-      public VmomiSupport.HostSystem Host
+      public Vmomi.HostSystem Host
       {
          set
          {
@@ -77,7 +76,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
       /// If scsiInt is null or its adapter is not iSCSI, the labels keep their resource text. The
       /// edit link is usable only while the host is connected.
       /// </summary>
-      public iSCSIInitiators(VmomiSupport.Host.ScsiTopology.Interface scsiInt, bool biScsiSoftwareInitEnabled, bool bIPStorageEnabled, bool bIsHostConnected)
+      public iSCSIInitiators(Vmomi.Host.ScsiTopology.Interface scsiInt, bool biScsiSoftwareInitEnabled, bool bIPStorageEnabled, bool bIsHostConnected)
       {
          InitializeComponent();
          this.miScsiSoftwareInitEnabled = biScsiSoftwareInitEnabled;
@@ -86,7 +85,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
 
          if (scsiInt != null)
          {
-            miScsiHba = scsiInt.Adapter as VmomiSupport.Host.InternetScsiHba;
+            miScsiHba = scsiInt.Adapter as Vmomi.Host.InternetScsiHba;
 
             if (miScsiHba != null)
             {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Security.Permissions;
 using EvteTo.CustomControls;
-using Vim = EvteTo.Vim;
 
 namespace VpxClient.HostConfig.iSCSIInitiators
 {
@@ -9,7 +8,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
    /// Adds alias, name and LUN count fields to the base panel; the inherited LUN list and hide link
    /// are placed from this class's resources.
    /// </summary>
-   public class iSCSITargetDetails : iSCSIStaticTargets.SCSITargetDetails
+   public class iSCSITargetDetails : VpxClient.HostConfig.SCSITargetDetails
    {
 
        #region Windows Forms Designer generated code

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VimSoap = VI.VimSoap;
-using Vmomi = VI.Vmomi;
 using System.Drawing;
 using VpxClient.Common.Localization;
 

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using VI.Vmomi;
-using VI.Ovf;
+using Vmomi;
 using VirtualInfrastructure.Ovf;
 using VpxClient.Common.Localization;
 using VpxClient.Common;
 using VirtualInfrastructure.Nfc;
 using System.IO;
-using VpxClient.Common.Ovf.Export;
 
 namespace VpxClient.Ovf.Export
 {
@@ -123,7 +121,7 @@ namespace VpxClient.Ovf.Export
         {
             string msg = Resource.GetString("vpxClient.ExportBackgroundWork.Connecting");
             mProgressData.Description = msg;
-            VI.Vmomi.NfcService nfcService = Globals.Vmomi.InternalServiceContent.NfcService;
+            Vmomi.NfcService nfcService = Globals.Vmomi.InternalServiceContent.NfcService;
             HostServiceTicket nfc = nfcService.GetVmFiles(mVm, null);
 
             // Get host name for connecting 

@@ -7,6 +7,7 @@ using VpxClientCommon.Util;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VMs = Vmomi.Vm;
+using Vm = Vmomi.Vm;
 using Vmomi;
 using VirtualInfrastructure.Ovf;
 using Microsoft.Win32;

@@ -5,6 +5,7 @@ using Vmomi.Vm.Device;
 using VirtualInfrastructure.Ovf;
 using System.IO;
 using Vmomi;
+using Vmomi.Vm;
 using System.Threading;
 using VpxClientCommon.Util;
 

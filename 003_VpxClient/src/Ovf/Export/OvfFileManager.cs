@@ -43,7 +43,7 @@ namespace VpxClient.Ovf.Export
 
         public OvfVirtualDisk AddDisk(long capacity, OvfFile file)
         {
-            String sn = "http://www.vmware.com/specifications/vmdk.html#sparse";
+            String sn = "http://www.evteto.com/specifications/vmdk.html#sparse";
             // Ids are 1-based and follow insertion order: the third disk added is "vmdisk3".
             // Nothing is ever removed, so ids stay unique.
             String id = "vmdisk" + (1 + Disks.Count);

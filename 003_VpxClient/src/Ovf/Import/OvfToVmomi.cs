@@ -4,9 +4,7 @@ using System.Text;
 using VpxClient.Common;
 
 using VpxClient.Common.Localization;
-using VpxClient.Ovf.Ui;
 using Vmomi.Vm;
-using Vmomi.Sv;
 using Vmomi.Vm.Device;
 
 using VirtualInfrastructure.Ovf;

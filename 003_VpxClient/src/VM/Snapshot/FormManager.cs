@@ -9,11 +9,10 @@ namespace VpxClient.VM.Snapshot
    using VmomiSupport;
    using Vmomi;
    using Vmomi.Vm;
-   using Vmomi.Core.PropertyCollector;
+   using static Vmomi.Core.PropertyCollector;
 
-   using VMware.CustomControls;
+   using EvteTo.CustomControls;
 
-   using VpxClient.Common.UiCommands;
    using VpxClient.Common.Util;
    using VpxClient.Common.Localization;
 
@@ -467,13 +466,13 @@ namespace VpxClient.VM.Snapshot
       private void InitializeComponent()
       {
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormManager));
-         this.panelEx1 = new VMware.CustomControls.PanelEx();
+         this.panelEx1 = new EvteTo.CustomControls.PanelEx();
          this.mButtonDeleteAll = new System.Windows.Forms.Button();
          this.groupBox1 = new System.Windows.Forms.GroupBox();
          this.mTextDescription = new System.Windows.Forms.TextBox();
          this.staticGroupName = new System.Windows.Forms.GroupBox();
          this.mTextName = new System.Windows.Forms.Label();
-         this.mTree = new VMware.CustomControls.TreeViewEx();
+         this.mTree = new EvteTo.CustomControls.TreeViewEx();
          this.mButtonDelete = new System.Windows.Forms.Button();
          this.mButtonRestore = new System.Windows.Forms.Button();
          this.mEdit = new System.Windows.Forms.Button();

@@ -305,7 +305,7 @@ namespace VpxClient.VM.Snapshot
 
       private void mButtonHelp_Click(object sender, System.EventArgs e)
       {
-         VpxClient.Common.Util.Help.OpenHelp( HelpIDs.IDH_SNAPSHOT_NEW );
+         VpxClient.Common.Util.Help.OpenHelp( (int)HelpIDs.IDH_SNAPSHOT_NEW );
       }
    }
 }

@@ -1,7 +1,5 @@
 using System;
 
-using Vmomi=VireoAbstraction;
-
 namespace VpxClient.Cluster.ClusterProperties.DAS
 {
     /// <summary>

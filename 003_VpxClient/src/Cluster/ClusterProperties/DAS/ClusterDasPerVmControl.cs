@@ -6,12 +6,11 @@ using System.Windows.Forms;
 
 using VpxClient.Common.Util;
 using EvteTo.CustomControls;
-using EvteTo.Common;
 
 using System.ComponentModel;
 using VpxClient.Common.Localization;
 using VirtualInfrastructure.Utils;
-using VpxClient.Common.Globals;
+using Globals = VpxClient.Common.Globals;
 
 namespace VpxClient.Cluster.ClusterProperties.DAS
 {

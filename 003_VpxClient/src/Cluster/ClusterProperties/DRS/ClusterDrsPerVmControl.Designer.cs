@@ -6,7 +6,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
    using System.Drawing;
    using System.Windows.Forms;
 
-   using VMware.CustomControls;
+   using EvteTo.CustomControls;
    using VpxClient.Cluster.ClusterProperties.DAS;
    using VirtualInfrastructure.Utils;
 
@@ -123,7 +123,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
       this.drsPerVmVewData1.BorderStyle = System.Windows.Forms.BorderStyle.None;
       this.drsPerVmVewData1.BottomSeparator = false;
       this.drsPerVmVewData1.ButtonsStartPosition = new System.Drawing.Point(4, 6);
-      this.drsPerVmVewData1.ButtonTextOptions = VMware.CustomControls.ButtonTextOptions.ShowNoText;
+      this.drsPerVmVewData1.ButtonTextOptions = EvteTo.CustomControls.ButtonTextOptions.ShowNoText;
       this.drsPerVmVewData1.CanHideToolbar = true;
       this.drsPerVmVewData1.CanShowButtonsTextOptions = true;
       this.drsPerVmVewData1.ControlIndex = 0;
@@ -146,8 +146,8 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
       this.drsPerVmVewData1.TabIndex = ((int)(resources.GetObject("drsPerVmVewData1.TabIndex")));
       this.drsPerVmVewData1.TabStyleButtons = false;
       this.drsPerVmVewData1.TopSeparator = false;
-      this.drsPerVmVewData1.ViewID = VMware.CustomControls.ViewID.None;
-      this.drsPerVmVewData1.ViewType = VMware.CustomControls.ViewType.Data;
+      this.drsPerVmVewData1.ViewID = EvteTo.CustomControls.ViewID.None;
+      this.drsPerVmVewData1.ViewType = EvteTo.CustomControls.ViewType.Data;
       this.drsPerVmVewData1.Visible = ((bool)(resources.GetObject("drsPerVmVewData1.Visible")));
       // 
       // ClusterDrsPerVmControl

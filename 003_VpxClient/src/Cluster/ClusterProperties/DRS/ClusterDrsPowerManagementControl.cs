@@ -26,9 +26,9 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
       private System.Windows.Forms.Label label1;
       private System.Windows.Forms.GroupBox mOverridesGrpBox;
       private System.Windows.Forms.Label label4;
-      private VMware.CustomControls.ListViewEx mHostList;
-      private VMware.CustomControls.ColumnHeaderEx mHostColumn;
-      private VMware.CustomControls.ColumnHeaderEx mPowerManagementColumn;
+      private EvteTo.CustomControls.ListViewEx mHostList;
+      private EvteTo.CustomControls.ColumnHeaderEx mHostColumn;
+      private EvteTo.CustomControls.ColumnHeaderEx mPowerManagementColumn;
       private System.Windows.Forms.Label mInstructionLabel;
       private System.Windows.Forms.Label label5;
       
@@ -366,9 +366,9 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
          this.label1 = new System.Windows.Forms.Label();
          this.mOffRadioBtn = new System.Windows.Forms.RadioButton();
          this.mOverridesGrpBox = new System.Windows.Forms.GroupBox();
-         this.mHostList = new VMware.CustomControls.ListViewEx();
-         this.mHostColumn = new VMware.CustomControls.ColumnHeaderEx();
-         this.mPowerManagementColumn = new VMware.CustomControls.ColumnHeaderEx();
+         this.mHostList = new EvteTo.CustomControls.ListViewEx();
+         this.mHostColumn = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mPowerManagementColumn = new EvteTo.CustomControls.ColumnHeaderEx();
          this.label4 = new System.Windows.Forms.Label();
          this.mPowerManagementGrpBox.SuspendLayout();
          this.mOverridesGrpBox.SuspendLayout();
@@ -485,7 +485,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
          this.mHostList.HasEmbeddedControls = false;
          this.mHostList.HeaderColumnsWidthProp = "";
          this.mHostList.HeaderControlHeight = 17;
-         this.mHostList.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.Custom2003;
+         this.mHostList.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.Custom2003;
          this.mHostList.InitialExpandState = true;
          this.mHostList.InsertItems = false;
          this.mHostList.IntegralHeight = false;

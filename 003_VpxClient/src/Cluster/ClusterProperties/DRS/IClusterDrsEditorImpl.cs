@@ -16,7 +16,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
         {
             // A null info leaves every control at its field default, so BuildReconfigureSpec still
             // produces a spec from those defaults.
-            Common.VpxDebug.Assert(null != info);
+            VpxDebug.Assert(null != info);
             if (null == info)
             {
                 return;
@@ -37,7 +37,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
             {
                 // Only the checkbox's Enabled flag is turned off; its State keeps the field
                 // default of true.
-                Common.VpxDebug.Assert(false);
+                VpxDebug.Assert(false);
                 // field didn't get initialized, treat as a bug
                 mEnableService.Enabled = false;
             }
@@ -77,7 +77,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
             VirtualInfrastructure.BoolOptional connected = true;
             // Disabled is a per-VM choice offered in the list, not a valid cluster-wide default
             // behavior.
-            Common.VpxDebug.Assert(DrsAutomation.Level.Disabled != level);
+            VpxDebug.Assert(DrsAutomation.Level.Disabled != level);
             info.DefaultVmBehavior = DrsAutomation.EnumToDrsBehavior(level, ref connected);
 
             info.Enabled = mEnableService.State;

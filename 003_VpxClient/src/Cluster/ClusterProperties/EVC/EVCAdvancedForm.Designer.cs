@@ -31,9 +31,9 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.components = new System.ComponentModel.Container();
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EVCAdvancedForm));
          this.staticLabelDesc = new System.Windows.Forms.Label();
-         this.mListViewExMask = new VMware.CustomControls.ListViewEx();
-         this.mColumnHeaderExReg = new VMware.CustomControls.ColumnHeaderEx();
-         this.mColumnHeaderExValue = new VMware.CustomControls.ColumnHeaderEx();
+         this.mListViewExMask = new EvteTo.CustomControls.ListViewEx();
+         this.mColumnHeaderExReg = new EvteTo.CustomControls.ColumnHeaderEx();
+         this.mColumnHeaderExValue = new EvteTo.CustomControls.ColumnHeaderEx();
          this.mButtonOK = new System.Windows.Forms.Button();
          this.staticLabelCurrentMode = new System.Windows.Forms.Label();
          this.mLabelCurrentMode = new System.Windows.Forms.Label();
@@ -84,7 +84,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mListViewExMask.HasEmbeddedControls = false;
          this.mListViewExMask.HeaderColumnsWidthProp = "";
          this.mListViewExMask.HeaderControlHeight = 17;
-         this.mListViewExMask.HeaderDrawStyle = VMware.CustomControls.HeaderDrawStyle.OfficeXP;
+         this.mListViewExMask.HeaderDrawStyle = EvteTo.CustomControls.HeaderDrawStyle.OfficeXP;
          this.mListViewExMask.InitialExpandState = true;
          this.mListViewExMask.InsertItems = false;
          this.mListViewExMask.IntegralHeight = false;
@@ -114,7 +114,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExReg.CanSort = false;
          this.mColumnHeaderExReg.CheckBoxImage = null;
          this.mColumnHeaderExReg.CheckBoxImageCount = 5;
-         this.mColumnHeaderExReg.CheckBoxState = VMware.CustomControls.CheckBoxState.None;
+         this.mColumnHeaderExReg.CheckBoxState = EvteTo.CustomControls.CheckBoxState.None;
          this.mColumnHeaderExReg.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnHeaderExReg.CollapseExpandImage = null;
          this.mColumnHeaderExReg.CollapseExpandImageCount = 2;
@@ -123,7 +123,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExReg.ColumnImageCount = 1;
          this.mColumnHeaderExReg.ColumnImageCountEx = 1;
          this.mColumnHeaderExReg.ColumnImageEx = null;
-         this.mColumnHeaderExReg.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.mColumnHeaderExReg.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.mColumnHeaderExReg.Custom = false;
          this.mColumnHeaderExReg.Disabled = false;
          this.mColumnHeaderExReg.HasCheckBox = false;
@@ -135,7 +135,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExReg.Hidden = false;
          this.mColumnHeaderExReg.ImageOffset = 4;
          this.mColumnHeaderExReg.IntegralHeight = false;
-         this.mColumnHeaderExReg.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mColumnHeaderExReg.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mColumnHeaderExReg.LinkColor = System.Drawing.Color.Blue;
          this.mColumnHeaderExReg.LinkLabel = false;
          this.mColumnHeaderExReg.RadioButtonImage = null;
@@ -143,7 +143,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExReg.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnHeaderExReg.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnHeaderExReg, "mColumnHeaderExReg");
-         this.mColumnHeaderExReg.TextBoxType = VMware.CustomControls.TextBoxType.Rich;
+         this.mColumnHeaderExReg.TextBoxType = EvteTo.CustomControls.TextBoxType.Rich;
          this.mColumnHeaderExReg.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnHeaderExReg.ValidateValue = false;
          this.mColumnHeaderExReg.WidthEx = 97;
@@ -159,7 +159,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExValue.CanSort = false;
          this.mColumnHeaderExValue.CheckBoxImage = null;
          this.mColumnHeaderExValue.CheckBoxImageCount = 5;
-         this.mColumnHeaderExValue.CheckBoxState = VMware.CustomControls.CheckBoxState.None;
+         this.mColumnHeaderExValue.CheckBoxState = EvteTo.CustomControls.CheckBoxState.None;
          this.mColumnHeaderExValue.CheckBoxTransparentColor = System.Drawing.Color.Empty;
          this.mColumnHeaderExValue.CollapseExpandImage = null;
          this.mColumnHeaderExValue.CollapseExpandImageCount = 2;
@@ -168,7 +168,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExValue.ColumnImageCount = 1;
          this.mColumnHeaderExValue.ColumnImageCountEx = 1;
          this.mColumnHeaderExValue.ColumnImageEx = null;
-         this.mColumnHeaderExValue.ColumnStyle = VMware.CustomControls.ColumnStyle.Text;
+         this.mColumnHeaderExValue.ColumnStyle = EvteTo.CustomControls.ColumnStyle.Text;
          this.mColumnHeaderExValue.Custom = false;
          this.mColumnHeaderExValue.Disabled = false;
          this.mColumnHeaderExValue.HasCheckBox = false;
@@ -180,7 +180,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExValue.Hidden = false;
          this.mColumnHeaderExValue.ImageOffset = 4;
          this.mColumnHeaderExValue.IntegralHeight = false;
-         this.mColumnHeaderExValue.LinkBehavior = VMware.CustomControls.LinkBehavior.SystemDefault;
+         this.mColumnHeaderExValue.LinkBehavior = EvteTo.CustomControls.LinkBehavior.SystemDefault;
          this.mColumnHeaderExValue.LinkColor = System.Drawing.Color.Blue;
          this.mColumnHeaderExValue.LinkLabel = false;
          this.mColumnHeaderExValue.RadioButtonImage = null;
@@ -188,7 +188,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mColumnHeaderExValue.RadioButtonTransparentColor = System.Drawing.Color.Empty;
          this.mColumnHeaderExValue.SortOrder = System.Windows.Forms.SortOrder.None;
          resources.ApplyResources(this.mColumnHeaderExValue, "mColumnHeaderExValue");
-         this.mColumnHeaderExValue.TextBoxType = VMware.CustomControls.TextBoxType.Rich;
+         this.mColumnHeaderExValue.TextBoxType = EvteTo.CustomControls.TextBoxType.Rich;
          this.mColumnHeaderExValue.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnHeaderExValue.ValidateValue = false;
          this.mColumnHeaderExValue.WidthEx = 358;
@@ -231,9 +231,9 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
       #endregion
 
       private System.Windows.Forms.Label staticLabelDesc;
-      private VMware.CustomControls.ListViewEx mListViewExMask;
-      private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExReg;
-      private VMware.CustomControls.ColumnHeaderEx mColumnHeaderExValue;
+      private EvteTo.CustomControls.ListViewEx mListViewExMask;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExReg;
+      private EvteTo.CustomControls.ColumnHeaderEx mColumnHeaderExValue;
       private System.Windows.Forms.Button mButtonOK;
       private System.Windows.Forms.Label staticLabelCurrentMode;
       private System.Windows.Forms.Label mLabelCurrentMode;

@@ -4,10 +4,9 @@ using System.Windows.Forms;
 
 using VpxClient;
 using VpxClient.Common.ControlBinding;
+using VpxClient.Common.Controls;
 
 using EvteTo.CustomControls;
-
-using Vmomi=VireoAbstraction;
 
 
 namespace VpxClient.Cluster.ClusterProperties.EVC
@@ -127,7 +126,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
             {
                 // Mode none means turning the feature off; every other mode is sent as its string
                 // key.
-                if( EVCMode.Mode.none == mode )
+                if( EVCMode.Mode.disabled == mode )
                     mEVCManager.DisableEVC();
                 else
                     mEVCManager.ConfigureEVC( EVCMode.EVCModeToString(mode) );

@@ -5,8 +5,6 @@ using VpxClientCommon.Util;
 using Vmomi;
 using VirtualInfrastructure;
 using VmomiSupport;
-using VirtualInfrastructure.Cluster;
-using VpxClient.Cluster.EnhancedVMotion;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClient.Common;
@@ -14,7 +12,6 @@ using VpxClient.Cluster.ClusterProperties.DRS;
 using VpxClient.Cluster.ClusterProperties.DRS.Rules;
 using VpxClient.Cluster.ClusterProperties.DAS;
 using VpxClient.Common.ControlBinding;
-using VpxClient.Cluster.DRS;
 using VpxClient.Cluster.NewClusterWizard;
 using VpxClient.Cluster.ClusterProperties.EVC;
 

@@ -4,8 +4,6 @@ using VpxClientCommon.Util;
 using Vmomi;
 using VirtualInfrastructure;
 using VmomiSupport;
-using VirtualInfrastructure.Cluster;
-using VpxClient.Cluster.EnhancedVMotion;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClient.Common;
@@ -13,8 +11,8 @@ using VpxClient.Cluster.ClusterProperties.DRS;
 using VpxClient.Cluster.ClusterProperties.DRS.Rules;
 using VpxClient.Cluster.ClusterProperties.DAS;
 using VpxClient.Common.ControlBinding;
-using VpxClient.Cluster.DRS;
 using VpxClient.Cluster.NewClusterWizard;
+using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.Cluster.ClusterProperties.General
 {

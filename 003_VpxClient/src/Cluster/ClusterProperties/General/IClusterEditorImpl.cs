@@ -61,8 +61,8 @@ namespace VpxClient.Cluster.ClusterProperties.General
 
       DRS.IClusterDrsEditorImpl mClusterDrsEditor = new DRS.IClusterDrsEditorImpl();
       DAS.IClusterDasEditorImpl mClusterDasEditor = new DAS.IClusterDasEditorImpl();
-      ClusterProperties.DRS.Rules.IClusterRulesEditor mClusterRulesEditor = new ClusterProperties.DRS.Rules.IClusterRulesEditorImpl();
-      Common.ControlBinding.ITextField mClusterName = new VpxClient.Common.ControlBinding.TextField();
+      ClusterProperties.DRS.Rules.IClusterRulesEditorImpl mClusterRulesEditor = new ClusterProperties.DRS.Rules.IClusterRulesEditorImpl();
+      Common.ControlBinding.TextField mClusterName = new VpxClient.Common.ControlBinding.TextField();
       DAS.IVmAutomationEditorImpl mVmAutomationEditor = new DAS.IVmAutomationEditorImpl();
       DAS.IVmAvailabilityEditorImpl mVmAvailabilityEditor = new DAS.IVmAvailabilityEditorImpl();
 

@@ -9,6 +9,7 @@ using VpxClientCommon;
 using VpxClientCommon.WizardFramework;
 using VirtualInfrastructure;
 using EvteTo.CustomControls;
+using ColumnStyle = EvteTo.CustomControls.ColumnStyle;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 

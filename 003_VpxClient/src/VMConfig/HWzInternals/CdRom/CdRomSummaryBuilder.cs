@@ -85,7 +85,7 @@ namespace VpxClient.VMConfig.HWzInternals.CdRom
                         localizedTitle2 = "HWz.Cdrom.SummaryAtapiEmulatoin";
                         break;
 
-                    case VirtualCdRomBuilder.DeviceAccessModes.NotConfigured:
+                    case VirtualCdRomBuilder.DeviceAccessModes.Undefined:
                     default:
                         VpxDebug.Assert(false);
                         break;

@@ -32,6 +32,7 @@ namespace VpxClient.VMConfig.HWzInternals.FloppyDisk
       private IEnumImpl mBackingOptionSwitch = new IEnumImpl((int)BackingOptions.None);
       private SimpleSingleSelection mHostDrives = new SimpleSingleSelection(typeof(object));
       private string mImageFile = string.Empty;
+      private int mHostDrivesCount = 0;
 
       public VirtualFloppyBuilder()
       {
@@ -73,14 +74,15 @@ namespace VpxClient.VMConfig.HWzInternals.FloppyDisk
          foreach (Vmomi.Vm.FloppyInfo info in GetDeviceInfos(typeof(Vmomi.Vm.FloppyInfo)))
          {
             mHostDrives.Add(info.Name);
+            mHostDrivesCount++;
          }
-         if (mHostDrives.Count > 0)
+         if (mHostDrivesCount > 0)
          {
             mHostDrives.SelectedIndex = 0;
          }
 
          mBackingOptionSwitch.AddState((int)BackingOptions.Client, null != mRemoteBackingOption);
-         mBackingOptionSwitch.AddState((int)BackingOptions.Host, null != mDeviceBackingOption && mHostDrives.Count > 0);
+         mBackingOptionSwitch.AddState((int)BackingOptions.Host, null != mDeviceBackingOption && mHostDrivesCount > 0);
          mBackingOptionSwitch.AddState((int)BackingOptions.ExistingImage, null != mImageBackingOption);
          mBackingOptionSwitch.AddState((int)BackingOptions.NewImage, null != mImageBackingOption);
          foreach (BackingOptions b in new BackingOptions[] { BackingOptions.Client, BackingOptions.Host, BackingOptions.ExistingImage })

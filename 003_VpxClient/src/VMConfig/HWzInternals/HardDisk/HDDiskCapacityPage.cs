@@ -8,6 +8,7 @@ using VpxClient.Common.Localization;
 using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
 using Vmomi;
+using DevBuilder = VpxClient.VMConfig.HWzInternals.VirtualDeviceBuilder;
 #endregion
 
 namespace VpxClient.VMConfig.HWzInternals.HardDisk
@@ -199,7 +200,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
       {
          System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(HDDiskCapacityPage));
          this.staticGroupBoxCapacity = new System.Windows.Forms.GroupBox();
-         this.mDiskCapControl = new VpxClient.VMConfig.HWzInternals.HardDisk.DiskCapControl();
+         this.mDiskCapControl = new VpxClient.VMConfig.DiskCapControl();
          this.mCheckBoxWriteThrough = new System.Windows.Forms.CheckBox();
          this.mCheckBoxSplit = new System.Windows.Forms.CheckBox();
          this.mCheckBoxFlat = new System.Windows.Forms.CheckBox();

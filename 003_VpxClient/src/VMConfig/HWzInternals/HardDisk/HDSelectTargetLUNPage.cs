@@ -7,6 +7,7 @@ using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClientCommon.Util;
 using VpxClientCommon.WizardFramework;
+using Format = VpxClient.Common.Util.Format;
 
 namespace VpxClient.VMConfig.HWzInternals.HardDisk
 {

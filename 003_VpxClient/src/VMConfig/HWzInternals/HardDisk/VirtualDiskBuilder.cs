@@ -856,7 +856,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
 			switch (CreateDiskOption)
 			{
 				case CreateDiskOptions.CreateDisk:
-					FileOperation = Vmomi.Vm.Device.VirtualDeviceSpec.FileOperation.Create;
+					FileOperation = Vmomi.Vm.Device.VirtualDeviceSpec.FileOperation.create;
 					backingInfo = BuildFileBackingInfo();
 					break;
 
@@ -869,7 +869,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
 
 				case CreateDiskOptions.MappedLun:
 					// A mapped LUN still asks for a new mapping file to be created.
-					FileOperation = Vmomi.Vm.Device.VirtualDeviceSpec.FileOperation.Create;
+					FileOperation = Vmomi.Vm.Device.VirtualDeviceSpec.FileOperation.create;
 					backingInfo = BuildRawDiskMappingVer1BackingInfo();
 					break;
 

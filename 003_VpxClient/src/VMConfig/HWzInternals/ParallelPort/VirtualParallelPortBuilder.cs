@@ -27,6 +27,7 @@ namespace VpxClient.VMConfig.HWzInternals.ParallelPort
       private IEnumImpl mBackingOptionSwitch = new IEnumImpl((int)BackingOptions.None);
       private SimpleSingleSelection mPhysicalPorts = new SimpleSingleSelection(typeof(object));
       private string mOutputFile = string.Empty;
+      private int mPhysicalPortsCount = 0;
 
       public VirtualParallelPortBuilder()
       {
@@ -62,13 +63,14 @@ namespace VpxClient.VMConfig.HWzInternals.ParallelPort
          foreach (Vmomi.Vm.ParallelInfo info in GetDeviceInfos(typeof(Vmomi.Vm.ParallelInfo)))
          {
             mPhysicalPorts.Add(info.Name);
+            mPhysicalPortsCount++;
          }
-         if (mPhysicalPorts.Count > 0)
+         if (mPhysicalPortsCount > 0)
          {
             mPhysicalPorts.SelectedIndex = 0;
          }
          mBackingOptionSwitch.AddState((int)BackingOptions.File, null != mFileBackingOption);
-         mBackingOptionSwitch.AddState((int)BackingOptions.Port, null != mPortBackingOption && mPhysicalPorts.Count > 0);
+         mBackingOptionSwitch.AddState((int)BackingOptions.Port, null != mPortBackingOption && mPhysicalPortsCount > 0);
          if (null != mFileBackingOption)
          {
             mBackingOptionSwitch.SetChoice((int)BackingOptions.File);

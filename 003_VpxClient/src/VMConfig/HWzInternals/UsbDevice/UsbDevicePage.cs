@@ -8,6 +8,7 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
    using VpxClientCommon.WizardFramework;
    using VpxClient.Common.ControlBinding;
    using VpxClient.Common.Localization;
+   using Vmomi.Vm;
 
    /// <summary>
    /// Wizard page that lists host USB devices. Next is enabled only while a device shown as

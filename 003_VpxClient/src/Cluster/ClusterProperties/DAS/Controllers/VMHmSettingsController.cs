@@ -5,8 +5,6 @@ using VpxClient.Common.Localization;
 using VpxClient.Cluster.ClusterProperties.DAS.Views;
 using VpxClient.Cluster.ClusterProperties.DRS;
 
-using Vmomi=VireoAbstraction;
-
 
 namespace VpxClient.Cluster.ClusterProperties.DAS.Controllers
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
 using VpxClient.Common;
-using VpxClient.Common.Generics;
 
 namespace VpxClient.Cluster.ClusterProperties.DRS.Rules 
 {

@@ -1,0 +1,485 @@
+// The server stand-in's provisioning of virtual machines (see
+// stubs/Vmomi/VirtualMachine.Customization.cs and stubs/Vmomi/Folder.Provisioning.cs): a clone
+// of a machine or template, with its devices, placed where the clone spec says and customized as
+// it says; a machine marked as a template and a template marked as a machine again; and a machine
+// registered from the configuration file of one the server knows of but does not hold.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using VirtualInfrastructure;
+using Vmomi;
+using Vmomi.Vm.Device;
+
+namespace VmomiSupport
+{
+   internal partial class StandInServer
+   {
+      /// <summary>The machines taken out of the inventory whose files are still on a datastore, by their configuration file.</summary>
+      private readonly Dictionary<string, XElement> mUnregisteredVms = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
+
+      /// <summary>Loads the provisioning parts of the data file: the saved customization specs and the unregistered machines.</summary>
+      private void LoadProvisioning(XElement data)
+      {
+         InternalContent.NfcService = Add(new NfcService(mService, "NfcService"));
+         LoadCustomization(data);
+         LoadUnregisteredVms(data.Element("unregistered"));
+         List<VirtualMachine> vms;
+         lock (mObjects) vms = mObjects.Values.OfType<VirtualMachine>().ToList();
+         foreach (VirtualMachine vm in vms)
+         {
+            AddDisksAndCards(vm, Data(vm));
+         }
+      }
+
+      /// <summary>
+      /// The storage and network devices of a machine of the data file: a SCSI controller with a
+      /// disk of the disk size (MB) in the machine's folder on its datastore, and a network card on
+      /// each of its networks, connected while the machine runs. A machine that has such devices
+      /// already keeps them.
+      /// </summary>
+      private void AddDisksAndCards(VirtualMachine vm, XElement e)
+      {
+         Vmomi.Vm.ConfigInfo config = vm.GetConfig();
+         if (config == null || config.Hardware == null || config.Hardware.Device == null)
+         {
+            return;
+         }
+         VirtualDeviceArray devices = config.Hardware.Device;
+         bool on = vm.GetRuntime().PowerState == VirtualMachine.PowerState.poweredOn;
+         long? diskMB = (long?)e.Attribute("disk");
+         Datastore ds = vm.GetDatastore().FirstOrDefault();
+         if (diskMB != null && ds != null && !devices.OfType<VirtualDisk>().Any())
+         {
+            VirtualLsiLogicController scsi = new VirtualLsiLogicController();
+            scsi.Key = 1000;
+            scsi.BusNumber = 0;
+            scsi.SharedBus = VirtualSCSIController.Sharing.noSharing;
+            scsi.DeviceInfo = new Vmomi.Description { Label = "SCSI Controller 0", Summary = "LSI Logic" };
+            scsi.Device = new int[] { 2000 };
+            devices.Append(scsi);
+
+            VirtualDisk disk = new VirtualDisk();
+            disk.Key = 2000;
+            disk.ControllerKey = 1000;
+            disk.UnitNumber = 0;
+            disk.CapacityInKB = diskMB.Value * 1024;
+            disk.DeviceInfo = new Vmomi.Description { Label = "Hard Disk 1", Summary = string.Format("{0:N0} KB", disk.CapacityInKB) };
+            VirtualDisk.FlatVer2BackingInfo backing = new VirtualDisk.FlatVer2BackingInfo();
+            backing.FileName = "[" + ds.GetName() + "] " + vm.GetName() + "/" + vm.GetName() + ".vmdk";
+            backing.DiskMode = "persistent";
+            backing.Split = false;
+            backing.WriteThrough = false;
+            disk.Backing = backing;
+            devices.Append(disk);
+         }
+         if (!devices.OfType<VirtualEthernetCard>().Any())
+         {
+            int n = 0;
+            foreach (Network network in vm.GetNetwork())
+            {
+               VirtualPCNet32 card = new VirtualPCNet32();
+               card.Key = 4000 + n;
+               card.UnitNumber = 7 + n;
+               card.DeviceInfo = new Vmomi.Description { Label = "Network Adapter " + (n + 1), Summary = network.GetName() };
+               card.Backing = new VirtualEthernetCard.NetworkBackingInfo { DeviceName = network.GetName() };
+               card.Connectable = new VirtualDevice.ConnectInfo { StartConnected = true, Connected = on, AllowGuestControl = true };
+               card.AddressType = "generated";
+               card.MacAddress = string.Format("00:50:56:{0:x2}:{1:x2}:{2:x2}", (vm.Id.GetHashCode() >> 16) & 0x3f,
+                                               (vm.Id.GetHashCode() >> 8) & 0xff, (vm.Id.GetHashCode() + n) & 0xff);
+               devices.Append(card);
+               n++;
+            }
+         }
+      }
+
+      /// <summary>
+      /// Applies the device changes of a new machine's spec: the devices it adds take keys of
+      /// their own (the devices on a new controller follow it), a disk to be created gets a file
+      /// in the machine's folder on the datastore its path names, and devices are edited or
+      /// removed by key. When the spec brings devices of its own, the drives the stand-in gives
+      /// every new machine are left out.
+      /// </summary>
+      internal void ApplyCreateDeviceChanges(VirtualMachine vm, Vmomi.Vm.ConfigSpec spec)
+      {
+         if (spec == null || spec.DeviceChange == null || spec.DeviceChange.Count == 0)
+         {
+            return;
+         }
+         Vmomi.Vm.ConfigInfo config = ChangedCopy(vm.GetConfig());
+         config.Hardware = ChangedCopy(config.Hardware);
+         List<VirtualDevice> devices = config.Hardware.Device.ToList();
+         if (spec.DeviceChange.Any(c => c.Operation_ == VirtualDeviceSpec.Operation.add))
+         {
+            devices.RemoveAll(d => (d is VirtualCdrom || d is VirtualFloppy) && (d.Key == 3000 || d.Key == 8000));
+         }
+         Dictionary<int, int> newKeys = new Dictionary<int, int>();
+         int nextKey = Math.Max(devices.Count == 0 ? 0 : devices.Max(d => d.Key),
+                                spec.DeviceChange.Where(c => c.Device != null).Select(c => c.Device.Key).DefaultIfEmpty(0).Max());
+         List<VirtualDevice> added = new List<VirtualDevice>();
+         foreach (VirtualDeviceSpec change in spec.DeviceChange)
+         {
+            VirtualDevice device = change.Device;
+            if (device == null)
+            {
+               continue;
+            }
+            int index = devices.FindIndex(d => d.Key == device.Key);
+            switch (change.Operation_)
+            {
+               case VirtualDeviceSpec.Operation.add:
+                  if (device.Key <= 0 || index >= 0 || newKeys.ContainsKey(device.Key))
+                  {
+                     newKeys[device.Key] = ++nextKey;
+                     device.Key = nextKey;
+                  }
+                  devices.Add(device);
+                  added.Add(device);
+                  VirtualDisk disk = device as VirtualDisk;
+                  if (disk != null && change.FileOperation_ == VirtualDeviceSpec.FileOperation.create)
+                  {
+                     NameNewDiskFile(vm, disk, devices);
+                  }
+                  break;
+               case VirtualDeviceSpec.Operation.remove:
+                  if (index >= 0) devices.RemoveAt(index);
+                  break;
+               case VirtualDeviceSpec.Operation.edit:
+                  if (index >= 0) devices[index] = device;
+                  break;
+            }
+         }
+         foreach (VirtualDevice device in added)
+         {
+            int key;
+            if (newKeys.TryGetValue(device.ControllerKey, out key))
+            {
+               device.ControllerKey = key;
+            }
+         }
+         config.Hardware.Device = Fill(new VirtualDeviceArray(), devices);
+         vm.SetProperty("config", config);
+      }
+
+      /// <summary>
+      /// Names the file of a disk to be created: in the machine's folder on the datastore of the
+      /// path it was given ("[storage1]" gives "[storage1] name/name.vmdk", then name_1.vmdk ...).
+      /// </summary>
+      private static void NameNewDiskFile(VirtualMachine vm, VirtualDisk disk, List<VirtualDevice> devices)
+      {
+         VirtualDevice.FileBackingInfo backing = disk.Backing as VirtualDevice.FileBackingInfo;
+         if (backing == null)
+         {
+            return;
+         }
+         string path = (backing.FileName ?? "").Trim();
+         if (path.EndsWith(".vmdk", StringComparison.OrdinalIgnoreCase))
+         {
+            return;
+         }
+         string dsPart = path.StartsWith("[") && path.IndexOf(']') > 0 ? path.Substring(0, path.IndexOf(']') + 1)
+            : "[" + (vm.GetDatastore().Select(d => d.GetName()).FirstOrDefault() ?? "") + "]";
+         HashSet<string> taken = new HashSet<string>(
+            devices.OfType<VirtualDisk>().Where(d => d != disk).Select(d => d.Backing).OfType<VirtualDevice.FileBackingInfo>()
+                   .Select(b => b.FileName).Where(f => f != null), StringComparer.OrdinalIgnoreCase);
+         string name = vm.GetName();
+         string file = dsPart + " " + name + "/" + name + ".vmdk";
+         for (int i = 1; taken.Contains(file); i++)
+         {
+            file = dsPart + " " + name + "/" + name + "_" + i + ".vmdk";
+         }
+         backing.FileName = file;
+      }
+
+      #region Cloning
+
+      /// <summary>
+      /// Clones a machine or template: the clone has the source's guest, CPUs, memory, annotation,
+      /// hardware version and devices (the spec's configuration changes applied), goes to the
+      /// pool, host and datastore of the spec's location (by default the source's), is a template
+      /// or a machine as the spec says, is customized with the spec's customization and is powered
+      /// on when the spec asks.
+      /// </summary>
+      public VirtualMachine CloneVm(VirtualMachine source, Folder folder, string name, Vmomi.Vm.CloneSpec spec)
+      {
+         if (spec == null)
+         {
+            throw new Vmomi.Fault.InvalidArgument("The clone has no spec.", "spec");
+         }
+         if (folder == null)
+         {
+            throw new Vmomi.Fault.InvalidArgument("The clone needs a folder.", "folder");
+         }
+         Vmomi.Vm.ConfigInfo src = source.GetConfig();
+         Vmomi.Vm.RelocateSpec location = spec.Location ?? new Vmomi.Vm.RelocateSpec();
+         HostSystem host = location.Host;
+         ResourcePool pool = location.Pool;
+         if (host == null && pool == null)
+         {
+            host = source.GetRuntime().Host;
+            pool = source.GetResourcePool();
+         }
+         if (spec.Customization != null && spec.Template)
+         {
+            throw new Vmomi.Fault.InvalidArgument("A template can't be customized.", "spec.customization");
+         }
+         Datastore ds = location.Datastore ?? source.GetDatastore().FirstOrDefault();
+
+         Vmomi.Vm.ConfigSpec config = new Vmomi.Vm.ConfigSpec();
+         config.Name = name;
+         config.GuestId = src.GuestId;
+         config.Version = src.Version;
+         config.Annotation = src.Annotation;
+         config.NumCPUs = src.Hardware == null ? 1 : src.Hardware.NumCPU;
+         config.MemoryMB = src.Hardware == null ? 256 : src.Hardware.MemoryMB;
+         if (spec.Config != null)
+         {
+            if (spec.Config.NumCPUs != null) config.NumCPUs = spec.Config.NumCPUs;
+            if (spec.Config.MemoryMB != null) config.MemoryMB = spec.Config.MemoryMB;
+            if (spec.Config.Annotation != null) config.Annotation = spec.Config.Annotation;
+         }
+         if (ds != null)
+         {
+            config.Files = new Vmomi.Vm.FileInfo();
+            config.Files.VmPathName = "[" + ds.GetName() + "]";
+         }
+         VirtualMachine clone = CreateVm(folder, config, pool, host);
+
+         Vmomi.Vm.ConfigInfo info = ChangedCopy(clone.GetConfig());
+         info.Hardware = ChangedCopy(info.Hardware);
+         if (src.Hardware != null && src.Hardware.Device != null)
+         {
+            info.Hardware.Device = (VirtualDeviceArray)src.Hardware.Device.ValueClone();
+         }
+         info.GuestFullName = src.GuestFullName;
+         info.Template = spec.Template;
+         clone.SetProperty("config", info);
+         clone.SetProperty("network", Fill(new NetworkArray(), source.GetNetwork()));
+
+         XElement srcData = Data(source);
+         XElement data = Data(clone);
+         if (data.Name != "none")
+         {
+            data.SetAttributeValue("template", spec.Template ? "true" : null);
+            data.SetAttributeValue("guest", src.GuestFullName);
+            data.SetAttributeValue("tools", (string)srcData.Attribute("tools"));
+            data.SetAttributeValue("disk", (string)srcData.Attribute("disk"));
+         }
+         Vmomi.Vm.GuestInfo guest = clone.GetGuest();
+         Vmomi.Vm.GuestInfo srcGuest = source.GetGuest();
+         if (guest != null && srcGuest != null && srcGuest.ToolsStatus_ != Vmomi.Vm.GuestInfo.ToolsStatus.toolsNotInstalled)
+         {
+            guest = ChangedCopy(guest);
+            guest.ToolsStatus_ = Vmomi.Vm.GuestInfo.ToolsStatus.toolsNotRunning;
+            guest.GuestId = src.GuestId;
+            guest.GuestFullName = src.GuestFullName;
+            clone.SetProperty("guest", guest);
+         }
+
+         if (spec.Customization != null)
+         {
+            Customize(clone, spec.Customization);
+         }
+         if (spec.PowerOn && !spec.Template)
+         {
+            SetPowerState(clone, VirtualMachine.PowerState.poweredOff, VirtualMachine.PowerState.poweredOn);
+         }
+         RefreshVmSummary(clone);
+         return clone;
+      }
+
+      #endregion
+
+      #region Templates
+
+      /// <summary>Makes a powered-off machine a template.</summary>
+      public void MarkAsTemplate(VirtualMachine vm)
+      {
+         Vmomi.Vm.ConfigInfo config = vm.GetConfig();
+         if (config.Template)
+         {
+            throw new Vmomi.Fault.NotSupported(string.Format("'{0}' is already a template.", vm.GetName()));
+         }
+         if (vm.GetRuntime().PowerState != VirtualMachine.PowerState.poweredOff)
+         {
+            throw new Vmomi.Fault.InvalidPowerState("Only a powered-off virtual machine can be marked as a template.");
+         }
+         config = ChangedCopy(config);
+         config.Template = true;
+         vm.SetProperty("config", config);
+         XElement e = Data(vm);
+         if (e.Name != "none") e.SetAttributeValue("template", "true");
+         RefreshVmSummary(vm);
+      }
+
+      /// <summary>
+      /// Makes a template a machine again, in the pool given, on the host given or the first
+      /// connected host of the pool's compute resource.
+      /// </summary>
+      public void MarkAsVirtualMachine(VirtualMachine vm, ResourcePool pool, HostSystem host)
+      {
+         Vmomi.Vm.ConfigInfo config = vm.GetConfig();
+         if (!config.Template)
+         {
+            throw new Vmomi.Fault.NotSupported(string.Format("'{0}' is not a template.", vm.GetName()));
+         }
+         if (pool == null)
+         {
+            throw new Vmomi.Fault.InvalidArgument("The virtual machine needs a resource pool.", "pool");
+         }
+         if (host == null)
+         {
+            host = pool.GetOwner().GetHost().FirstOrDefault(HostIsUp);
+         }
+         if (host == null || ComputeResourceOfHost(host) != pool.GetOwner())
+         {
+            throw new Vmomi.Fault.InvalidArgument("The host is not in the resource pool's compute resource.", "host");
+         }
+         CheckHostIsUp(host);
+
+         ResourcePool oldPool = vm.GetResourcePool();
+         if (oldPool != pool)
+         {
+            if (oldPool != null)
+            {
+               oldPool.SetProperty("vm", Fill(new VirtualMachineArray(), oldPool.GetVm().Where(v => v != vm)));
+            }
+            pool.SetProperty("vm", Fill(new VirtualMachineArray(), pool.GetVm().Concat(new[] { vm })));
+            vm.SetProperty("resourcePool", pool);
+         }
+         HostSystem oldHost = vm.GetRuntime().Host;
+         if (oldHost != host)
+         {
+            if (oldHost != null)
+            {
+               oldHost.SetProperty("vm", Fill(new VirtualMachineArray(), oldHost.GetVm().Where(v => v != vm)));
+            }
+            host.SetProperty("vm", Fill(new VirtualMachineArray(), host.GetVm().Concat(new[] { vm })));
+            Vmomi.Vm.RuntimeInfo runtime = ChangedCopy(vm.GetRuntime());
+            runtime.Host = host;
+            vm.SetProperty("runtime", runtime);
+         }
+         config = ChangedCopy(config);
+         config.Template = false;
+         vm.SetProperty("config", config);
+         XElement e = Data(vm);
+         if (e.Name != "none")
+         {
+            e.SetAttributeValue("template", null);
+            e.SetAttributeValue("host", host.Id);
+            e.SetAttributeValue("pool", pool.Id);
+         }
+         RefreshVmSummary(vm);
+      }
+
+      #endregion
+
+      #region Registering
+
+      private static readonly Regex sVmxPath = new Regex(@"^\[([^\]]+)\]\s*(.+)$");
+
+      /// <summary>The configuration file of a machine: "[datastore] name/name.vmx", ".vmtx" for a template.</summary>
+      private static string ConfigFilePath(VirtualMachine vm)
+      {
+         Datastore ds = vm.GetDatastore().FirstOrDefault();
+         bool template = vm.GetConfig() != null && vm.GetConfig().Template;
+         return "[" + (ds == null ? "" : ds.GetName()) + "] " + vm.GetName() + "/" + vm.GetName() + (template ? ".vmtx" : ".vmx");
+      }
+
+      /// <summary>
+      /// Registers the machine whose configuration file is at the datastore path: one the server
+      /// holds already is refused (AlreadyExists), a file it knows nothing of is not found. The
+      /// machine goes into the folder under the name given (by default its old name), as a
+      /// template or a machine, in the pool and on the host given.
+      /// </summary>
+      public VirtualMachine RegisterVm(Folder folder, string path, string name, bool asTemplate, ResourcePool pool, HostSystem host)
+      {
+         CheckFolderHolds(folder, "VirtualMachine");
+         Match m = sVmxPath.Match(path ?? "");
+         if (!m.Success || !(path.EndsWith(".vmx", StringComparison.OrdinalIgnoreCase) || path.EndsWith(".vmtx", StringComparison.OrdinalIgnoreCase)))
+         {
+            throw new Vmomi.Fault.InvalidArgument(string.Format("'{0}' is not the path of a virtual machine's configuration file.", path), "path");
+         }
+         List<VirtualMachine> all;
+         lock (mObjects) all = mObjects.Values.OfType<VirtualMachine>().ToList();
+         VirtualMachine registered = all.FirstOrDefault(v => string.Equals(ConfigFilePath(v), path.Trim(), StringComparison.OrdinalIgnoreCase));
+         if (registered != null)
+         {
+            throw new Vmomi.Fault.AlreadyExists(string.Format("The virtual machine '{0}' is already registered.", registered.GetName()));
+         }
+         XElement data;
+         if (!mUnregisteredVms.TryGetValue(path.Trim(), out data))
+         {
+            throw new Vmomi.Fault.FileNotFound(string.Format("The file '{0}' was not found.", path));
+         }
+
+         Datastore ds = null;
+         lock (mObjects) ds = mObjects.Values.OfType<Datastore>().FirstOrDefault(d => d.GetName() == m.Groups[1].Value);
+         Vmomi.Vm.ConfigSpec config = new Vmomi.Vm.ConfigSpec();
+         config.Name = string.IsNullOrEmpty(name) ? (string)data.Attribute("name") : name;
+         config.GuestId = (string)data.Attribute("guestId");
+         config.Version = (string)data.Attribute("hw");
+         config.Annotation = (string)data.Attribute("annotation");
+         config.NumCPUs = (int?)data.Attribute("cpu") ?? 1;
+         config.MemoryMB = (long?)data.Attribute("memory") ?? 256;
+         if (ds != null)
+         {
+            config.Files = new Vmomi.Vm.FileInfo();
+            config.Files.VmPathName = "[" + ds.GetName() + "]";
+         }
+         if (pool == null && host == null)
+         {
+            throw new Vmomi.Fault.InvalidArgument("The virtual machine needs a host or a resource pool.", "pool");
+         }
+         VirtualMachine vm = CreateVm(folder, config, pool, host);
+         Vmomi.Vm.ConfigInfo info = ChangedCopy(vm.GetConfig());
+         info.GuestFullName = (string)data.Attribute("guest");
+         info.Template = asTemplate;
+         vm.SetProperty("config", info);
+         XElement e = Data(vm);
+         if (e.Name != "none")
+         {
+            e.SetAttributeValue("guest", info.GuestFullName);
+            e.SetAttributeValue("template", asTemplate ? "true" : null);
+            e.SetAttributeValue("disk", (string)data.Attribute("disk"));
+         }
+         mUnregisteredVms.Remove(path.Trim());
+         RefreshVmSummary(vm);
+         return vm;
+      }
+
+      /// <summary>The configuration files of the machines the server knows of but does not hold, on a datastore.</summary>
+      internal IEnumerable<string> UnregisteredVmFiles(Datastore ds)
+      {
+         string prefix = "[" + ds.GetName() + "] ";
+         return mUnregisteredVms.Keys.Where(k => k.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)).ToList();
+      }
+
+      /// <summary>
+      /// Reads the machines of the data file's unregistered section: a machine's files left on a
+      /// datastore, with what its configuration file says of it.
+      /// </summary>
+      private void LoadUnregisteredVms(XElement section)
+      {
+         if (section == null)
+         {
+            return;
+         }
+         foreach (XElement e in section.Elements("vm"))
+         {
+            string dsId = (string)e.Attribute("datastore");
+            Datastore ds = Find("Datastore", dsId) as Datastore;
+            if (ds == null)
+            {
+               continue;
+            }
+            string vmName = (string)e.Attribute("name");
+            bool template = (bool?)e.Attribute("template") ?? false;
+            mUnregisteredVms["[" + ds.GetName() + "] " + vmName + "/" + vmName + (template ? ".vmtx" : ".vmx")] = e;
+         }
+      }
+
+      #endregion
+   }
+}
