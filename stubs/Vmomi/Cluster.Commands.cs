@@ -148,7 +148,7 @@ namespace Vmomi.Cluster
    }
 
    /// <summary>A cluster's configuration.</summary>
-   public partial class ConfigInfoEx : DataObject
+   public partial class ConfigInfoEx : ComputeResource.ConfigInfo
    {
       public DrsConfigInfo DrsConfig { get; set; }
       public DasConfigInfo DasConfig { get; set; }

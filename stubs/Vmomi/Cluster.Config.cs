@@ -145,8 +145,6 @@ namespace Vmomi.Cluster
       public DrsVmConfigInfoArray DrsVmConfig { get; set; }
       public DasVmConfigInfoArray DasVmConfig { get; set; }
       public RuleInfoArray Rule { get; set; }
-      /// <summary>Where the cluster's machines keep their swap files, by its server name.</summary>
-      public string VmSwapPlacement { get; set; }
    }
 
    /// <summary>

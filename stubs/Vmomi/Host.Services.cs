@@ -80,8 +80,7 @@ namespace Vmomi.Host
       public bool? AdminDisabled { get; set; }
       /// <summary>The user the host reaches its network datastores as.</summary>
       public string DatastorePrincipal { get; set; }
-      /// <summary>Where the machines' swap files go: "vmDirectory" or "hostLocal".</summary>
-      public string VmSwapPlacement { get; set; }
+      /// <summary>The datastore the machines keep their swap files on when the placement is "hostLocal"; null when none is chosen.</summary>
       public Datastore LocalSwapDatastore { get; set; }
    }
 
@@ -323,6 +322,12 @@ namespace Vmomi.Host
       public void ConfigureDatastorePrincipal(string userName, string password)
       {
          Server.ConfigureDatastorePrincipal(Owner, userName, password);
+      }
+
+      /// <summary>Chooses the datastore the host's machines keep their swap files on (null: none).</summary>
+      public void UpdateLocalSwapDatastore(Datastore datastore)
+      {
+         Server.UpdateLocalSwapDatastore(Owner, datastore);
       }
    }
 

@@ -43,7 +43,7 @@ namespace Vmomi
 
       public partial class FeatureInfo : DataObject
       {
-         public enum State { enabled, disabled, optional }
+         public enum State { enabled, disabled, optional, implicitFlag }
 
          public string Key { get; set; }
          public string FeatureName { get; set; }
@@ -70,7 +70,7 @@ namespace Vmomi
 
       public partial class ReservationInfo : DataObject
       {
-         public enum State { notUsed, noLicense, unlicensedUse, licensed }
+         public enum State { notUsed, noLicense, unlicensedUse, unlicensedUseExpired, unlicensedOverUse, licensed }
 
          public string Key { get; set; }
          public State State_ { get; set; }
@@ -120,8 +120,10 @@ namespace Vmomi
 
       public MethodInvocation ConfigureSource(HostSystem host, LicenseSource licenseSource, MethodInvocationReturnHandler handler)
       {
-         return InvokeTracked(VmomiSupport.MetaTypes.Vmomi.LicenseManager.ConfigureSource,
-                              delegate { Server.ConfigureLicenseSource(host, licenseSource); return null; }, handler);
+         MethodInvocation invocation = InvokeTracked(VmomiSupport.MetaTypes.Vmomi.LicenseManager.ConfigureSource,
+            delegate { Server.ConfigureLicenseSource(host, licenseSource); return null; }, handler);
+         invocation.Args = new object[] { host, licenseSource };
+         return invocation;
       }
    }
 }

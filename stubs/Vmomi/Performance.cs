@@ -15,18 +15,23 @@ namespace Vmomi
 
       public partial class SampleInfo : DataObject
       {
-         public DateTime Timestamp { get; set; }
-         public int Interval { get; set; }
+         protected DateTime mTimestamp;
+         protected int mInterval;
+
+         public DateTime Timestamp { get { return mTimestamp; } set { mTimestamp = value; } }
+         public int Interval { get { return mInterval; } set { mInterval = value; } }
       }
 
       public partial class SampleInfoArray : DataArray<SampleInfo>
       {
       }
 
-      public partial class IntSeries : DataObject
+      /// <summary>A series of whole-number samples of one metric (see Performance.Query.cs).</summary>
+      public partial class IntSeries : MetricSeries
       {
-         public MetricId Id { get; set; }
-         public long[] Value { get; set; }
+         protected LongArray mValue;
+
+         public LongArray Value { get { return mValue; } set { mValue = value; } }
       }
    }
 }

@@ -70,6 +70,11 @@ namespace Vmomi.Core
                {
                   continue;
                }
+               // Where the spec asks for properties, only objects of a type it asks them of are returned.
+               if (spec.PropSet.Count > 0 && !spec.PropSet.Any(ps => ps.Type == null || ps.Type.IsInstanceOfType(mo)))
+               {
+                  continue;
+               }
                ObjectContent oc = new ObjectContent();
                oc.Obj = mo;
                foreach (PropertySpec ps in spec.PropSet)

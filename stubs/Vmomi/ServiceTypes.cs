@@ -85,11 +85,10 @@ namespace Vmomi
       }
    }
 
-   public partial class ElementDescription : DataObject
+   /// <summary>A described item with its key (the label and summary come from Description).</summary>
+   public partial class ElementDescription : Description
    {
       public string Key { get; set; }
-      public string Label { get; set; }
-      public string Summary { get; set; }
    }
 
    public partial class ElementDescriptionArray : DataArray<ElementDescription>

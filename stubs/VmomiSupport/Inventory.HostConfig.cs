@@ -1,12 +1,19 @@
 // Stand-in for the outside client framework's inventory cache (see Inventory.cs): the host
-// node's hyperthreading, which the node pushes to its listeners. Written from the callers (the
-// host configuration's processors page); called members only.
+// node's hyperthreading, which the node pushes to its listeners, and its summary. Written from
+// the callers (the host configuration's processors and licensed features pages); called members
+// only.
 using Vmomi;
 
 namespace VmomiSupport
 {
    public partial class HostSystemNode
    {
+      /// <summary>The host's summary as the server has it now.</summary>
+      public Vmomi.Host.Summary Summary
+      {
+         get { return ((HostSystem)ManagedObject).GetSummary(); }
+      }
+
       public delegate void HyperThreadChangeHandler(HostSystemNode node, Vmomi.Host.CpuSchedulerSystem.HyperThreadScheduleInfo info);
 
       private HyperThreadChangeHandler mHyperThreadChangeListeners;

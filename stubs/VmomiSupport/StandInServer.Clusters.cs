@@ -123,6 +123,22 @@ namespace VmomiSupport
          memory = stats == null ? 0 : stats.OverallMemoryUsage ?? 0;
       }
 
+      /// <summary>A cluster starts with no DRS actions; its hosts get their fairness figures.</summary>
+      private void InitClusterHistory(ClusterComputeResource cluster)
+      {
+         cluster.SetProperty("actionHistory", new ActionHistoryArray());
+         RefreshClusterHosts(cluster);
+      }
+
+      /// <summary>The summaries of the cluster's hosts are made again: their fairness depends on each other.</summary>
+      private void RefreshClusterHosts(ClusterComputeResource cluster)
+      {
+         foreach (HostSystem host in cluster.GetHost())
+         {
+            RefreshHostSummary(host);
+         }
+      }
+
       private void AddHistory(ClusterComputeResource cluster, Vmomi.Cluster.Action action)
       {
          ActionHistory entry = new ActionHistory();
@@ -361,6 +377,7 @@ namespace VmomiSupport
          {
             RemoveClusterPools(cluster);
          }
+         RefreshClusterHosts(cluster);
          RefreshRecommendation(cluster);
       }
 
@@ -601,11 +618,21 @@ namespace VmomiSupport
             }
             Recommendation rec = NewRecommendation(cluster, rating,
                cpuBound ? "Balance average CPU loads" : "Balance average memory loads");
+            // The move is planned on the hosts as the earlier moves leave them.
+            if (recs.Count > 0)
+            {
+               rec.Prerequisite = new string[] { recs[recs.Count - 1].Key };
+            }
             rec.Action.Append(NewMigration(best, from.Host, to.Host));
             PlanMove(best, from, to);
             recs.Add(rec);
          }
-         return recs.Where(r => r.Rating >= threshold).ToList();
+         List<Recommendation> kept = recs.Where(r => r.Rating >= threshold).ToList();
+         foreach (Recommendation rec in kept.Where(r => r.Prerequisite != null))
+         {
+            rec.Prerequisite = rec.Prerequisite.Where(key => kept.Any(k => k.Key == key)).ToArray();
+         }
+         return kept;
       }
 
       /// <summary>
@@ -676,11 +703,13 @@ namespace VmomiSupport
             }
             AddHistory(cluster, action);
          }
+         RefreshClusterHosts(cluster);
       }
 
       /// <summary>
-      /// Carries out the recommendation with the key; the other placements of the same machine
-      /// go with it. A key the cluster doesn't have (any more) is refused.
+      /// Carries out the recommendation with the key, after the recommendations it needs first
+      /// that are still waiting; the other placements of the same machine go with it. A key the
+      /// cluster doesn't have (any more) is refused.
       /// </summary>
       public void ApplyRecommendation(ClusterComputeResource cluster, string key)
       {
@@ -688,6 +717,16 @@ namespace VmomiSupport
          if (rec == null)
          {
             throw new Vmomi.Fault.InvalidArgument(string.Format("The cluster has no recommendation '{0}'.", key));
+         }
+         if (rec.Prerequisite != null)
+         {
+            foreach (string first in rec.Prerequisite)
+            {
+               if (cluster.GetRecommendation().Any(r => r.Key == first))
+               {
+                  ApplyRecommendation(cluster, first);
+               }
+            }
          }
          CarryOut(cluster, rec);
          List<ManagedObject> placed = rec.Action.OfType<InitialPlacementAction>().Select(a => a.Target).ToList();

@@ -95,7 +95,7 @@ namespace VmomiSupport
          CompleteClusterConfig(config);
          cluster.SetProperty("configurationEx", config);
          cluster.SetProperty("recommendation", new Vmomi.Cluster.RecommendationArray());
-         cluster.SetProperty("actionHistory", new Vmomi.Cluster.ActionHistoryArray());
+         InitClusterHistory(cluster);
       }
 
       /// <summary>
@@ -1011,11 +1011,6 @@ namespace VmomiSupport
       {
          Datastore ds = entity as Datastore;
          Network net = entity as Network;
-         if (entity is ResourcePool)
-         {
-            DestroyPool((ResourcePool)entity);
-            return;
-         }
          if (ds == null && net == null)
          {
             Remove(entity);
@@ -1191,7 +1186,7 @@ namespace VmomiSupport
          mEntityData[vm] = e;
          LoadVmDetails(vm, e);
          InitVm(vm, e);
-         ApplyCreateDeviceChanges(vm, config);
+         ApplyVmCreateSpec(vm, config);
          vm.SetProperty("config", vm.GetConfig());
          host.SetProperty("vm", Fill(new VirtualMachineArray(), host.GetVm()));
          pool.SetProperty("vm", Fill(new VirtualMachineArray(), pool.GetVm()));
@@ -1330,6 +1325,8 @@ namespace VmomiSupport
          {
             throw new Vmomi.Fault.InvalidPowerState("CPUs and memory can be changed only when the virtual machine is powered off.");
          }
+         // Devices and the other settings, checked before anything changes (StandInServer.VmConfig.cs).
+         VmConfigChange change = PrepareVmReconfigure(vm, config, spec);
          if (spec.NumCPUs != null)
          {
             if (spec.NumCPUs < 1) throw new Vmomi.Fault.InvalidVmConfig("The number of CPUs must be at least 1.", "numCPUs");
@@ -1351,39 +1348,13 @@ namespace VmomiSupport
          {
             config.GuestId = spec.GuestId;
          }
-         foreach (VirtualDeviceSpec change in spec.DeviceChange)
-         {
-            int index = -1;
-            for (int i = 0; i < config.Hardware.Device.Count; i++)
-            {
-               if (change.Device != null && config.Hardware.Device[i].Key == change.Device.Key) index = i;
-            }
-            switch (change.Operation_)
-            {
-               case VirtualDeviceSpec.Operation.add:
-                  change.Device.Key = System.Threading.Interlocked.Increment(ref mNextDeviceKey);
-                  config.Hardware.Device.Append(change.Device);
-                  break;
-               case VirtualDeviceSpec.Operation.remove:
-                  if (index < 0) throw new Vmomi.Fault.InvalidVmConfig("The device to remove is not there.", "deviceChange");
-                  config.Hardware.Device.Remove(config.Hardware.Device[index]);
-                  break;
-               case VirtualDeviceSpec.Operation.edit:
-                  if (index < 0) throw new Vmomi.Fault.InvalidVmConfig("The device to change is not there.", "deviceChange");
-                  if (change.Device.Connectable != null && change.Device.Connectable.Connected && off)
-                  {
-                     throw new Vmomi.Fault.InvalidPowerState("A device can be connected only on a powered-on virtual machine.");
-                  }
-                  config.Hardware.Device[index] = change.Device;
-                  break;
-            }
-         }
          if (spec.Name != null && spec.Name != vm.GetName())
          {
             Rename(vm, spec.Name);
             config.Name = spec.Name;
          }
          vm.SetProperty("config", config);
+         CommitVmReconfigure(vm, change);
       }
 
       #endregion

@@ -124,6 +124,14 @@ namespace VmomiSupport
             throw new Vmomi.Fault.InvalidArgument("The customization specification has no name or no spec.",
                                                   item.Info == null ? "info" : item.Spec == null ? "spec" : "info.name");
          }
+         if (item.Info.Description == null)
+         {
+            item.Info.Description = string.Empty;
+         }
+         if (item.Info.Type == null)
+         {
+            item.Info.Type = item.Spec.Identity is LinuxPrep ? "Linux" : "Windows";
+         }
          return item;
       }
 

@@ -142,14 +142,24 @@ namespace VmomiSupport
             c.AutoStart = config;
             c.AdminDisabled = (bool?)section.Attribute("lockdown") ?? false;
             c.DatastorePrincipal = (string)section.Attribute("datastorePrincipal") ?? "root";
-            c.VmSwapPlacement = (string)section.Attribute("swapPlacement") ?? "vmDirectory";
+            c.LocalSwapDatastore = Ref<Datastore>("Datastore", (string)section.Attribute("swapDatastore"));
          });
+
+         // A standalone host's compute resource has the configuration a cluster's extends.
+         ComputeResource cr = host.GetParent() as ComputeResource;
+         if (cr != null && !(cr is ClusterComputeResource) && cr.GetConfigurationEx() == null)
+         {
+            ComputeResource.ConfigInfo crConfig = new ComputeResource.ConfigInfo();
+            crConfig.VmSwapPlacement = (string)section.Attribute("swapPlacement") ?? "vmDirectory";
+            cr.SetProperty("configurationEx", crConfig);
+         }
 
          Vmomi.Host.Capability capability = (Vmomi.Host.Capability)host.GetProperty("capability");
          if (capability != null)
          {
             capability = (Vmomi.Host.Capability)capability.Clone();
             capability.DatastorePrincipalSupported = (bool?)section.Attribute("datastorePrincipalSupported") ?? true;
+            capability.LocalSwapDatastoreSupported = (bool?)section.Attribute("localSwapSupported") ?? true;
             host.SetProperty("capability", capability);
          }
       }
@@ -347,6 +357,42 @@ namespace VmomiSupport
          RunTask(host, disabled ? "DisableAdmin" : "EnableAdmin", delegate
          {
             SetHostConfig(host, delegate(ConfigInfo c) { c.AdminDisabled = disabled; });
+            return null;
+         });
+      }
+
+      #endregion
+
+      #region Swap file location
+
+      /// <summary>Changes where a compute resource's machines keep their swap files.</summary>
+      public void ReconfigureComputeResource(ComputeResource cr, ComputeResource.ConfigSpec spec, bool modify)
+      {
+         ComputeResource.ConfigInfo config = cr.GetConfigurationEx() as ComputeResource.ConfigInfo;
+         config = config == null ? new ComputeResource.ConfigInfo() : (ComputeResource.ConfigInfo)config.Clone();
+         if (spec.VmSwapPlacement != null || !modify)
+         {
+            Vmomi.Vm.ConfigInfo.SwapPlacementType placement;
+            if (spec.VmSwapPlacement == null || spec.VmSwapPlacement == "inherit"
+                || !Enum.TryParse(spec.VmSwapPlacement, false, out placement))
+            {
+               throw new Vmomi.Fault.InvalidArgument(string.Format("'{0}' is no swap file placement.", spec.VmSwapPlacement));
+            }
+            config.VmSwapPlacement = spec.VmSwapPlacement;
+         }
+         cr.SetProperty("configurationEx", config);
+      }
+
+      /// <summary>Chooses the datastore of the host its machines keep their swap files on.</summary>
+      public void UpdateLocalSwapDatastore(HostSystem host, Datastore datastore)
+      {
+         if (datastore != null && !host.GetDatastore().Contains(datastore))
+         {
+            throw new Vmomi.Fault.InvalidArgument("The datastore is not one of the host's.");
+         }
+         RunTask(host, "UpdateLocalSwapDatastore", delegate
+         {
+            SetHostConfig(host, delegate(ConfigInfo c) { c.LocalSwapDatastore = datastore; });
             return null;
          });
       }

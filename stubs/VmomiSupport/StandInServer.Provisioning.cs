@@ -95,74 +95,6 @@ namespace VmomiSupport
       }
 
       /// <summary>
-      /// Applies the device changes of a new machine's spec: the devices it adds take keys of
-      /// their own (the devices on a new controller follow it), a disk to be created gets a file
-      /// in the machine's folder on the datastore its path names, and devices are edited or
-      /// removed by key. When the spec brings devices of its own, the drives the stand-in gives
-      /// every new machine are left out.
-      /// </summary>
-      internal void ApplyCreateDeviceChanges(VirtualMachine vm, Vmomi.Vm.ConfigSpec spec)
-      {
-         if (spec == null || spec.DeviceChange == null || spec.DeviceChange.Count == 0)
-         {
-            return;
-         }
-         Vmomi.Vm.ConfigInfo config = ChangedCopy(vm.GetConfig());
-         config.Hardware = ChangedCopy(config.Hardware);
-         List<VirtualDevice> devices = config.Hardware.Device.ToList();
-         if (spec.DeviceChange.Any(c => c.Operation_ == VirtualDeviceSpec.Operation.add))
-         {
-            devices.RemoveAll(d => (d is VirtualCdrom || d is VirtualFloppy) && (d.Key == 3000 || d.Key == 8000));
-         }
-         Dictionary<int, int> newKeys = new Dictionary<int, int>();
-         int nextKey = Math.Max(devices.Count == 0 ? 0 : devices.Max(d => d.Key),
-                                spec.DeviceChange.Where(c => c.Device != null).Select(c => c.Device.Key).DefaultIfEmpty(0).Max());
-         List<VirtualDevice> added = new List<VirtualDevice>();
-         foreach (VirtualDeviceSpec change in spec.DeviceChange)
-         {
-            VirtualDevice device = change.Device;
-            if (device == null)
-            {
-               continue;
-            }
-            int index = devices.FindIndex(d => d.Key == device.Key);
-            switch (change.Operation_)
-            {
-               case VirtualDeviceSpec.Operation.add:
-                  if (device.Key <= 0 || index >= 0 || newKeys.ContainsKey(device.Key))
-                  {
-                     newKeys[device.Key] = ++nextKey;
-                     device.Key = nextKey;
-                  }
-                  devices.Add(device);
-                  added.Add(device);
-                  VirtualDisk disk = device as VirtualDisk;
-                  if (disk != null && change.FileOperation_ == VirtualDeviceSpec.FileOperation.create)
-                  {
-                     NameNewDiskFile(vm, disk, devices);
-                  }
-                  break;
-               case VirtualDeviceSpec.Operation.remove:
-                  if (index >= 0) devices.RemoveAt(index);
-                  break;
-               case VirtualDeviceSpec.Operation.edit:
-                  if (index >= 0) devices[index] = device;
-                  break;
-            }
-         }
-         foreach (VirtualDevice device in added)
-         {
-            int key;
-            if (newKeys.TryGetValue(device.ControllerKey, out key))
-            {
-               device.ControllerKey = key;
-            }
-         }
-         config.Hardware.Device = Fill(new VirtualDeviceArray(), devices);
-         vm.SetProperty("config", config);
-      }
-
-      /// <summary>
       /// Names the file of a disk to be created: in the machine's folder on the datastore of the
       /// path it was given ("[storage1]" gives "[storage1] name/name.vmdk", then name_1.vmdk ...).
       /// </summary>
@@ -251,6 +183,7 @@ namespace VmomiSupport
          if (src.Hardware != null && src.Hardware.Device != null)
          {
             info.Hardware.Device = (VirtualDeviceArray)src.Hardware.Device.ValueClone();
+            CopyDisks(clone, info.Hardware.Device, ds, location.Transform);
          }
          info.GuestFullName = src.GuestFullName;
          info.Template = spec.Template;
@@ -287,6 +220,46 @@ namespace VmomiSupport
          }
          RefreshVmSummary(clone);
          return clone;
+      }
+
+      /// <summary>
+      /// Gives the cloned disks files of their own in the clone's folder on its datastore, with
+      /// the contents of the source's disks; a sparse transformation keeps them growing as used.
+      /// </summary>
+      private void CopyDisks(VirtualMachine clone, VirtualDeviceArray devices, Datastore ds,
+                             Vmomi.Vm.RelocateSpec.Transformation? transform)
+      {
+         List<VirtualDevice> done = new List<VirtualDevice>();
+         foreach (VirtualDevice device in devices)
+         {
+            VirtualDisk disk = device as VirtualDisk;
+            VirtualDevice.FileBackingInfo backing = disk == null ? null : disk.Backing as VirtualDevice.FileBackingInfo;
+            if (backing == null)
+            {
+               done.Add(device);
+               continue;
+            }
+            string source = backing.FileName;
+            if (transform == Vmomi.Vm.RelocateSpec.Transformation.sparse && !(backing is VirtualDisk.SparseVer2BackingInfo))
+            {
+               VirtualDisk.SparseVer2BackingInfo sparse = new VirtualDisk.SparseVer2BackingInfo();
+               VirtualDisk.FlatVer2BackingInfo flat = backing as VirtualDisk.FlatVer2BackingInfo;
+               sparse.DiskMode = flat == null ? "persistent" : flat.DiskMode;
+               backing = sparse;
+               disk.Backing = sparse;
+            }
+            backing.FileName = ds == null ? null : "[" + ds.GetName() + "]";
+            NameNewDiskFile(clone, disk, done);
+            done.Add(device);
+            if (source != null && source.StartsWith("[") && source.IndexOf(']') > 0)
+            {
+               byte[] content = ReadDisk(NfcPath(source), disk.CapacityInKB * 1024);
+               lock (mDiskContents)
+               {
+                  mDiskContents[NfcPath(backing.FileName)] = content;
+               }
+            }
+         }
       }
 
       #endregion
@@ -434,8 +407,12 @@ namespace VmomiSupport
          }
          VirtualMachine vm = CreateVm(folder, config, pool, host);
          Vmomi.Vm.ConfigInfo info = ChangedCopy(vm.GetConfig());
+         info.Hardware = ChangedCopy(info.Hardware);
+         info.Hardware.Device = Fill(new VirtualDeviceArray(), info.Hardware.Device);
          info.GuestFullName = (string)data.Attribute("guest");
          info.Template = asTemplate;
+         vm.SetProperty("config", info);
+         AddDisksAndCards(vm, data);
          vm.SetProperty("config", info);
          XElement e = Data(vm);
          if (e.Name != "none")

@@ -101,11 +101,11 @@ namespace VmomiSupport
             rc.CpuAllocation = new ResourceAllocationInfo();
             rc.CpuAllocation.Reservation = 0;
             rc.CpuAllocation.Limit = -1;
-            rc.CpuAllocation.Shares = Shares(null, 2000 * config.Hardware.NumCPU);
+            rc.CpuAllocation.Shares = Shares(null, 1000 * config.Hardware.NumCPU);
             rc.MemoryAllocation = new ResourceAllocationInfo();
             rc.MemoryAllocation.Reservation = 0;
             rc.MemoryAllocation.Limit = -1;
-            rc.MemoryAllocation.Shares = Shares(null, 20 * config.Hardware.MemoryMB);
+            rc.MemoryAllocation.Shares = Shares(null, 10 * config.Hardware.MemoryMB);
             vm.SetProperty("resourceConfig", rc);
          }
          Vmomi.Vm.RuntimeInfo runtime = vm.GetRuntime();

@@ -125,6 +125,7 @@ namespace VmomiSupport
          LoadHostConfig(data);
          LoadProvisioning(data);
          LoadVmOperations(data);
+         LoadVmConfig(data);
       }
 
       private static string[] Ids(XElement e, string name)
@@ -373,6 +374,11 @@ namespace VmomiSupport
       /// <summary>Removes an entity and what it holds from its parent and from the server.</summary>
       public void Remove(ManagedEntity entity)
       {
+         if (entity is ResourcePool)
+         {
+            DestroyPool((ResourcePool)entity);
+            return;
+         }
          VirtualMachine vm = entity as VirtualMachine;
          if (vm != null && vm.GetRuntime().PowerState != VirtualMachine.PowerState.poweredOff)
          {

@@ -10,7 +10,6 @@ using Vmomi;
 using Vmomi.Core;
 
 using Vmomi.Event;
-using Vmomi.Host;
 
 using VmomiSupport;
 

@@ -314,13 +314,13 @@ namespace VpxClient.HostConfig
                // shutdown) set just above.
                switch (stopAction)
                {
-                  case "GuestShutdown":
+                  case "guestShutdown":
                      mShutdownActionCombo.SelectedIndex = 0;
                      break;
-                  case "PowerOff":
+                  case "powerOff":
                      mShutdownActionCombo.SelectedIndex = 1;
                      break;
-                  case "Suspend":
+                  case "suspend":
                      mShutdownActionCombo.SelectedIndex = 2;
                      break;
                   default:

@@ -181,13 +181,13 @@ namespace VpxClient.HostConfig
 				{
 					switch (this.mAutoStartCfg.Defaults.StopAction)
 					{
-						case "GuestShutdown":
+						case "guestShutdown":
 							this.mDefaultShutdownAction.SelectedIndex = 0;
 							break;
-						case "PowerOff":
+						case "powerOff":
 							this.mDefaultShutdownAction.SelectedIndex = 1;
 							break;
-						case "Suspend":
+						case "suspend":
 							this.mDefaultShutdownAction.SelectedIndex = 2;
 							break;
 					}

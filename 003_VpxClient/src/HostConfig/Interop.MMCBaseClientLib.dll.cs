@@ -181,7 +181,7 @@ namespace VpxClient.HostConfig
 			this.mHealthStatusList.Cursor = Cursors.Default;
 			// Drops the property filter created in CreateHealthStatusPoller, so updates for the
 			// previous host stop reaching this page.
-			VpxClient.Common.Globals.Vmomi.Service.UpdatesManager.RemoveAssociatedFilters( new VmomiSupport.UpdatesHandler( Updates));
+			VpxClient.Common.Globals.Vmomi.Service.UpdatesManager.RemoveAssociatedFilters( new VirtualInfrastructure.UpdatesHandler( Updates));
 			base.CleanupManagedObjectRelatedData();
 		}
 
@@ -206,7 +206,7 @@ namespace VpxClient.HostConfig
 			pls.PathSet.Append( VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.Summary.Hardware);
 			filterSpec.PropSet.Append( pls);		
 
-			um.CreateFilter( null, filterSpec, false, new VmomiSupport.UpdatesHandler( this.Updates));
+			um.CreateFilter( null, filterSpec, false, new VirtualInfrastructure.UpdatesHandler( this.Updates));
 		}
 
 		private void Updates( Vmomi.Core.PropertyCollector.FilterUpdateArray fUpdates)

@@ -15,6 +15,7 @@ using VpxClient.Licensing;
 using VpxClientCommon.Util;
 using VmomiSupport;
 using VirtualInfrastructure;
+using PrivilegeIds = VmomiSupport.PrivilegeIds;
 
 namespace VpxClient.HostConfig
 {
@@ -579,7 +580,7 @@ namespace VpxClient.HostConfig
                 {
                     string src = ((Vmomi.LicenseManager.LicenseServer)mLicenseSource).LicenseServer_;
                     mRowLicenseSource.RowName = Resource.GetString("HostConfig.LicenseConfig.LicServer");
-                    mRowLicenseSource.RowValue = Util.Format.LicenseServerFromFlexNet(src);
+                    mRowLicenseSource.RowValue = VpxClient.Common.Util.Format.LicenseServerFromFlexNet(src);
                     if (!mIsSourceAvailable)
                     {
                         mRowLicenseSource.RowValue = String.Format(Resource.GetString("HostConfig.LicenseConfig.NotFound"),

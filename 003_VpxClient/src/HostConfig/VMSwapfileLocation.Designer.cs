@@ -84,7 +84,7 @@ namespace VpxClient.HostConfig
             // Need to get the computeresource of the mHostSystem 
             // to get its default swapfile location.
             objO.Obj = base.VIService.Inventory.ComputeResourceFor[mHostSystem];
-            objO.Skip = (VirtualInfrastructure.BoolOptional)false;
+            objO.Skip = false;
             filterSpec.ObjectSet.Append(objO);
             // If the configuration changes for the compute resource
             // need to find out its effects on the page.
@@ -96,7 +96,7 @@ namespace VpxClient.HostConfig
             objO = Vmomi.Core.PropertyCollector.ObjectSpec.NewInstance();
             // to track changes in the mHostSystem
             objO.Obj = mHostSystem;
-            objO.Skip = (VirtualInfrastructure.BoolOptional)false;
+            objO.Skip = false;
             filterSpec.ObjectSet.Append(objO);
             // If the configuration changes for the Host
             // need to find out its effects on the page.

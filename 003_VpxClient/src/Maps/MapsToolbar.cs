@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
-using EvteTo.Imaging;
 using VpxClient.Common.Localization;
 using VpxClientCommon.Toolbars;
 

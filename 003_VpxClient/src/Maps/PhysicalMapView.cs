@@ -5,8 +5,6 @@ using System.Data;
 using SoldeTro;
 using VpxClient.Common.Localization;
 using VirtualInfrastructure;
-using EvteTo.Imaging;
-using EvteTo.Common;
 using Vmomi;
 
 namespace VpxClient.Maps

@@ -4,14 +4,12 @@ namespace VpxClient.Maps {
     using VirtualInfrastructure.Utils;
     using SoldeTro;
     using VpxClient.Common.Localization;
-    using Vmomi = VMPropertyCollector.GenVI;
     using System.Windows.Forms;
     using VpxClient.Common.Util;
     using System.Drawing;
     using System.Collections;
     using VmomiSupport;
     using System.Collections.Generic;
-    using WebServices;
     using VpxClient.Common;
 
     /// <summary>
@@ -602,7 +600,7 @@ namespace VpxClient.Maps {
             // nodeSpacingScore is not used; spacing always comes from NODE_SPACING.
             mSoldeTroWindow.mainDisplayGraph.hTailor.constantNodeSpacing = NODE_SPACING;
             mSoldeTroWindow.mainDisplayGraph.tailor.allowedLabelOverlapPerMil = OVERLAP;
-            mSoldeTroWindow.mainDisplayGraph.layout(TSLayoutStyle.LAYOUT_STYLE_HIERARCHICAL,
+            mSoldeTroWindow.mainDisplayGraph.layout(TSLayoutStyle.TS_HIERARCHICAL_LAYOUT,
                 false);
 
             CalculateZoomMinimum();
@@ -622,7 +620,7 @@ namespace VpxClient.Maps {
             foreach (DictionaryEntry entry in mVMDictionary) {
                 GraphNode vmGraphNode = entry.Value as GraphNode;
                 TSNode vmTSNode = vmGraphNode.SoldeTroNode;
-                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.LEVEL,
+                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.TS_CONSTRAINT_EXACT_LEVEL,
                     vmTSNode,
                     maxLevelDist,
                     VM_LEVEL,
@@ -631,7 +629,7 @@ namespace VpxClient.Maps {
 
             foreach (DictionaryEntry entry in mNetworkDictionary) {
                 GraphNode netGraphNode = entry.Value as GraphNode;
-                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.LEVEL,
+                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.TS_CONSTRAINT_EXACT_LEVEL,
                     netGraphNode.SoldeTroNode,
                     maxLevelDist,
                     NETWORK_LEVEL,
@@ -640,7 +638,7 @@ namespace VpxClient.Maps {
 
             foreach (DictionaryEntry entry in mHostDictionary) {
                 GraphNode hostGraphNode = entry.Value as GraphNode;
-                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.LEVEL,
+                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.TS_CONSTRAINT_EXACT_LEVEL,
                     hostGraphNode.SoldeTroNode,
                     maxLevelDist,
                     HOST_LEVEL,
@@ -649,7 +647,7 @@ namespace VpxClient.Maps {
 
             foreach (DictionaryEntry entry in mDatastoreDictionary) {
                 GraphNode dsGraphNode = entry.Value as GraphNode;
-                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.LEVEL,
+                mSoldeTroWindow.mainDisplayGraph.hTailor.addOneNodeLevelConstraint(TSConstraintType.TS_CONSTRAINT_EXACT_LEVEL,
                     dsGraphNode.SoldeTroNode,
                     maxLevelDist,
                     DATASTORE_LEVEL,
@@ -668,7 +666,7 @@ namespace VpxClient.Maps {
 
             TSDList vmLabelList = vmGraphNode.SoldeTroNode.labelList;
             foreach (TSNodeLabel nodeLabel in vmLabelList) {
-                nodeLabel.region = TSLabelRegion.SOUTH;
+                nodeLabel.region = TSLabelRegion.TS_LABEL_REGION_BELOW;
             }
 
             if (((VirtualMachineNode)node).Host != null) {
@@ -676,7 +674,7 @@ namespace VpxClient.Maps {
                 if (hostGraphNode != null) {
                     TSDList labelList = hostGraphNode.SoldeTroNode.labelList;
                     foreach (TSNodeLabel nodeLabel in labelList) {
-                        nodeLabel.region = TSLabelRegion.SOUTH;
+                        nodeLabel.region = TSLabelRegion.TS_LABEL_REGION_BELOW;
                     }
                 }
             }
@@ -690,7 +688,7 @@ namespace VpxClient.Maps {
                 if (dsGraphNode != null) {
                     TSDList labelList = dsGraphNode.SoldeTroNode.labelList;
                     foreach (TSNodeLabel nodeLabel in labelList) {
-                        nodeLabel.region = TSLabelRegion.SOUTH;
+                        nodeLabel.region = TSLabelRegion.TS_LABEL_REGION_BELOW;
                     }
                 }
             }
@@ -701,7 +699,7 @@ namespace VpxClient.Maps {
                 if (networkGraphNode != null) {
                     TSDList labelList = networkGraphNode.SoldeTroNode.labelList;
                     foreach (TSNodeLabel nodeLabel in labelList) {
-                        nodeLabel.region = TSLabelRegion.SOUTH;
+                        nodeLabel.region = TSLabelRegion.TS_LABEL_REGION_BELOW;
                     }
                 }
             }
@@ -711,7 +709,7 @@ namespace VpxClient.Maps {
                     GraphNode hostGraphNode = GetGraphNode(managedObj);
                     TSDList labelList = hostGraphNode.SoldeTroNode.labelList;
                     foreach (TSNodeLabel nodeLabel in labelList) {
-                        nodeLabel.region = TSLabelRegion.SOUTH;
+                        nodeLabel.region = TSLabelRegion.TS_LABEL_REGION_BELOW;
                     }
                 }
             }

@@ -8,10 +8,8 @@ using VpxClient.Common.Util;
 using VpxClient.Performance;
 using VpxClient.Common;
 using VmomiSupport;
-using VimService;
 using Vmomi;
 using VirtualInfrastructure;
-using VmomiClient;
 using System.Text;
 using VpxClientCommon.Localization;
 using VpxClientCommon.Util;
@@ -31,7 +29,7 @@ namespace VpxClient.Performance
       private Button mButtonClearMetrics;
       private ColumnHeader columnHeader3;
       private ColumnHeader columnHeader4;
-      private VMware.CustomControls.PanelEx panelEx1;
+      private EvteTo.CustomControls.PanelEx panelEx1;
       private Button mButtonCancel;
       private Button mButtonApply;
       private Button mButtonOK;
@@ -51,7 +49,7 @@ namespace VpxClient.Performance
       private Label mCounterStatsType;
       private Label mCounterRollupType;
       private Label mCounterDetailDescription;
-      private VMware.CustomControls.TreeViewEx mChartTypeTree;
+      private EvteTo.CustomControls.TreeViewEx mChartTypeTree;
       private Label mLabelNoCtrs;
       private Label mLabelNoObjs;
       private VirtualMachineArray mVmList;
@@ -475,7 +473,7 @@ namespace VpxClient.Performance
             rangeNode.Tag = itm;
             // A range is listed under a group only if the group has counters for that kind of
             // range. Real-time ranges need RealTimeGroup; every other range needs SummarizedGroup.
-            if (itm.RangeType == PerformanceView.RangeTypes.RealTime)
+            if (itm.RangeType == PerformanceView.RangeTypes.Current)
             {
                if (group.RealTimeGroup != null)
                {
@@ -1012,7 +1010,7 @@ namespace VpxClient.Performance
             // The selected group item is switched to its real-time or summarized counter group,
             // and mMetrics to the matching metric set. The counter and instance lists that follow
             // read both of these.
-            if (mSelectedRange.RangeType == PerformanceView.RangeTypes.RealTime)
+            if (mSelectedRange.RangeType == PerformanceView.RangeTypes.Current)
             {
                mMetrics = mParent.CounterData.RealTimeMetrics;
                mSelectedMetricGroup.Group = mSelectedMetricGroup.RealTimeGroup;
@@ -1067,7 +1065,7 @@ namespace VpxClient.Performance
          this.mButtonApply = new System.Windows.Forms.Button();
          this.mButtonOK = new System.Windows.Forms.Button();
          this.mHelpButton = new System.Windows.Forms.Button();
-         this.panelEx1 = new VMware.CustomControls.PanelEx();
+         this.panelEx1 = new EvteTo.CustomControls.PanelEx();
          this.mButtonSave = new System.Windows.Forms.Button();
          this.mButtonManage = new System.Windows.Forms.Button();
          this.panel1 = new System.Windows.Forms.Panel();
@@ -1093,7 +1091,7 @@ namespace VpxClient.Performance
          this.mDateStart = new System.Windows.Forms.DateTimePicker();
          this.m_toLabel = new System.Windows.Forms.Label();
          this.mRadBtnFrom = new System.Windows.Forms.RadioButton();
-         this.mChartTypeTree = new VMware.CustomControls.TreeViewEx();
+         this.mChartTypeTree = new EvteTo.CustomControls.TreeViewEx();
          this.groupBox1 = new System.Windows.Forms.GroupBox();
          this.mLabelNoObjs = new System.Windows.Forms.Label();
          this.mButtonAllObjects = new System.Windows.Forms.Button();

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
@@ -9,6 +8,7 @@ using Vmomi;
 using VirtualInfrastructure;
 using VmomiSupport;
 using VirtualInfrastructure.Utils;
+using static Vmomi.PerformanceManager;
 
 using VpxClient.Common;
 using VpxClient.Common.Localization;

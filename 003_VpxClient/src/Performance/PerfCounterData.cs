@@ -2,8 +2,9 @@ using System;
 using System.Collections;
 using VpxClient.Common;
 using Vmomi;
-using Vmomi.PerformanceManager;
+using static Vmomi.PerformanceManager;
 using VirtualInfrastructure;
+using VirtualInfrastructure.Utils;
 
 namespace VpxClient.Performance {
    public class PerfCounterData {
@@ -260,11 +261,11 @@ namespace VpxClient.Performance {
             QuerySpec srs = new QuerySpec();
             srs.EndTime = queryEndTime;
             srs.Entity = entity;
-            srs.Format = TypeOps.ServerGivenEnumName(Vmomi.PerformanceManager.Format.CSV);
+            srs.Format = TypeOps.ServerGivenEnumName(Vmomi.PerformanceManager.Format.csv);
 
             // Resource pools and clusters are always queried without an interval id, even for
             // real-time ranges.
-            if (item.RangeType == RangeType.Realtime &&
+            if (item.RangeType == PerformanceView.RangeTypes.Current &&
                 !(mManagedEntity is ResourcePool) &&
                 !(mManagedEntity is ClusterComputeResource)) {
 
@@ -313,9 +314,9 @@ namespace VpxClient.Performance {
          QuerySpec srs = new QuerySpec();
          srs.EndTime = queryEndTime;
          srs.Entity = mManagedEntity;
-         srs.Format = TypeOps.ServerGivenEnumName(Vmomi.PerformanceManager.Format.CSV);
+         srs.Format = TypeOps.ServerGivenEnumName(Vmomi.PerformanceManager.Format.csv);
 
-         if (item.RangeType == RangeType.Realtime &&
+         if (item.RangeType == PerformanceView.RangeTypes.Current &&
              !(mManagedEntity is ResourcePool) &&
              !(mManagedEntity is ClusterComputeResource)) {
 
@@ -423,8 +424,8 @@ namespace VpxClient.Performance {
    /// "line" suits line charts and one containing "stacked" suits stacked charts.
    /// </summary>
    public class DefaultCounters : Hashtable {
-      static string AVGROLLUP = TypeOps.ServerGivenEnumName(CounterInfo.RollupType.Average);
-      static string LATESTROLLUP = TypeOps.ServerGivenEnumName(CounterInfo.RollupType.Latest);
+      static string AVGROLLUP = TypeOps.ServerGivenEnumName(CounterInfo.RollupType.average);
+      static string LATESTROLLUP = TypeOps.ServerGivenEnumName(CounterInfo.RollupType.latest);
       static int sNumObjs = 0;
       public DefaultCounters(ChartSettings cs)
       {

@@ -1,6 +1,6 @@
 using System;
 using Vmomi;
-using Vmomi.PerformanceManager;
+using static Vmomi.PerformanceManager;
 using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
 

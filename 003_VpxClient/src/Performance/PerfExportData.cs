@@ -1,9 +1,7 @@
-using VPX;
-using VPX.Statistics;
 using System.Collections;
 using System.Windows.Forms;
 using Vmomi;
-using Vmomi.PerformanceManager;
+using static Vmomi.PerformanceManager;
 
 namespace VpxClient.Performance
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using System.ComponentModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -15,7 +14,7 @@ using VirtualInfrastructure;
 using VpxClientCommon;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VpxClientCommon.Extensions;
+using VirtualInfrastructure.Utils;
 using VpxClient.Common.Util;
 
 using MetricId = Vmomi.PerformanceManager.MetricId;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using VirtualInfrastructure;
-using VirtualInfrastructure.Controls;
 
 
 namespace VpxClient.Performance

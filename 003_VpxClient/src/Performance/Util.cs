@@ -6,9 +6,10 @@ using System.Collections;
 using System.Globalization;
 using System.Collections.Specialized;
 
+using VirtualInfrastructure;
 using VirtualInfrastructure.Utils;
 
-using Vmomi.PerformanceManager; 
+using static Vmomi.PerformanceManager;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
 

@@ -63,7 +63,7 @@ namespace VpxClient.VMConfig
             //
             // Establish help ID
             //
-            mHelpID = (int) Help.Topics.VM_Props_Network_Shaping;
+            mHelpID = (int) VpxClient.Common.Util.Help.Topics.VM_Props_Network_Shaping;
         }
         #endregion
 

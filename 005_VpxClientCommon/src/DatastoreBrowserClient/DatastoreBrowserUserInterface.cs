@@ -6,6 +6,7 @@ using VirtualInfrastructure;
 using Vmomi;
 using Vmomi.Host;
 using VmomiSupport;
+using Service = VmomiSupport.Service;
 using VpxClientCommon.Localization;
 using VpxClientCommon.Util;
 
