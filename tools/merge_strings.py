@@ -18,7 +18,7 @@ def main(resx):
             line = line.rstrip('\n')
             if '\t' in line:
                 key, text = line.split('\t', 1)
-                entries.setdefault(key.strip(), text)
+                entries.setdefault(key.strip(), text.replace('\\n', '\n'))
     with open(resx, 'w', encoding='utf-8') as f:
         f.write('<?xml version="1.0" encoding="utf-8"?>\n<root>\n'
                 '  <resheader name="resmimetype"><value>text/microsoft-resx</value></resheader>\n'

@@ -318,7 +318,7 @@ namespace VpxClient
          p["from"] = "0";
          p["to"] = ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds + 1).ToString();
          p["index"] = Path.GetExtension(fileName).TrimStart('.').ToLowerInvariant();
-         Events.SaveAsync(fileName, new string[] { "info", "warning", "error" }, p,
+         VpxClient.Common.Util.Events.SaveAsync(fileName, new string[] { "info", "warning", "error" }, p,
             delegate(bool done, int percent, Exception exc)
             {
                BeginInvoke((MethodInvoker)delegate

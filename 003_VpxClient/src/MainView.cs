@@ -18,7 +18,6 @@ namespace VpxClient
       public MainView()
       {
          Dock = DockStyle.Fill;
-         ViewID = ViewID.VIEW_MAIN;
       }
 
       public InventoryView InventoryView

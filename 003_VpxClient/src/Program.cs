@@ -17,7 +17,7 @@ namespace VpxClient
       [STAThread]
       private static int Main(string[] args)
       {
-         CommandLine commandLine = new CommandLine();
+         Startup.CommandLine commandLine = new Startup.CommandLine();
          commandLine.ParseCommandLine(args);
          if (commandLine.ReportVersion)
          {

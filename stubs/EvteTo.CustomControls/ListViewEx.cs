@@ -793,9 +793,7 @@ namespace EvteTo.CustomControls
       /// <summary>Appends a cell with text and image.</summary>
       public TextObject AddSubItem(ListViewItem item, string text, int imageIndex)
       {
-         int index = item.Text.Length == 0 && item.SubItems.Count == 1 && GetObject(item.SubItems[0]) == null
-            ? 0 : item.SubItems.Count;
-         TextObject obj = AddTextSubItem(item, null, index, text);
+         TextObject obj = AddTextSubItem(item, null, item.SubItems.Count, text);
          obj.ImageIndex = imageIndex;
          return obj;
       }

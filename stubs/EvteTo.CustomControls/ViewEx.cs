@@ -121,6 +121,13 @@ namespace EvteTo.CustomControls
    /// </summary>
    public class ViewEx : UserControl
    {
+      /// <summary>
+      /// Style bit of Init: the view is a child of the control given to Init and fills it (the
+      /// property pages and maps pass 513, a view put into a form's panel 512). The other bits the
+      /// callers pass (1, and 6176 for the inventory tree, which docks itself) change nothing here.
+      /// </summary>
+      public const long STYLEEX_FILL_PARENT = 0x200;
+
       private readonly ButtonExCollection mButtons;
       private readonly ViewExCollection mViews = new ViewExCollection();
       private readonly Dictionary<ViewID, ViewConstructorProp> mConstructors = new Dictionary<ViewID, ViewConstructorProp>();
@@ -236,12 +243,27 @@ namespace EvteTo.CustomControls
          InitEx(main, parent, styleEx);
       }
 
-      /// <summary>Keeps main, parent and style and sets up the child views.</summary>
+      /// <summary>
+      /// Keeps main, parent and style and sets up the child views. With STYLEEX_FILL_PARENT in
+      /// the style, a view not put anywhere yet goes into the parent control, and a view not
+      /// docked yet fills it.
+      /// </summary>
       public void InitEx(Form main, Control parent, long styleEx)
       {
          mMainForm = main;
          mParentControl = parent;
          StyleEx = styleEx;
+         if ((styleEx & STYLEEX_FILL_PARENT) != 0 && parent != null && parent != this)
+         {
+            if (Parent == null)
+            {
+               parent.Controls.Add(this);
+            }
+            if (Dock == DockStyle.None)
+            {
+               Dock = DockStyle.Fill;
+            }
+         }
          foreach (ViewEx view in mViews)
          {
             if (view != this)

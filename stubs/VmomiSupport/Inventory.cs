@@ -333,6 +333,9 @@ namespace VmomiSupport
       {
          VirtualMachine vm = mo as VirtualMachine;
          if (vm != null) return vm.GetResourcePool();
+         // A compute resource's pool is its root pool, which is below it.
+         ComputeResource cr = mo as ComputeResource;
+         if (cr != null) return cr.GetResourcePool();
          return Ancestor<ResourcePool>(mo);
       }
 

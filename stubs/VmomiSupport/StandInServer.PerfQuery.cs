@@ -330,8 +330,9 @@ namespace VmomiSupport
                double span = spec.StartTime == null ? 0 : (now - spec.StartTime.Value.ToUniversalTime()).TotalSeconds;
                foreach (HistoricalInterval h in perfManager.GetHistoricalInterval().Where(i => i.Enabled).OrderBy(i => i.SamplingPeriod))
                {
+                  // A start up to one sample older than the interval keeps still counts as kept.
                   interval = h;
-                  if (h.Length >= span)
+                  if (h.Length + h.SamplingPeriod >= span)
                   {
                      break;
                   }
@@ -369,14 +370,15 @@ namespace VmomiSupport
             times.RemoveRange(0, times.Count - spec.MaxSample.Value);
          }
 
-         // The metrics asked for that the entity has at this interval; all of them when none are named.
+         // The metrics asked for that the entity has at this interval; all of them when none are
+         // named. Without samples there are no series.
          List<PerfMetric> available = AvailablePerfMetrics(entity, realTime);
          List<PerfMetric> metrics = new List<PerfMetric>();
-         if (metricIds == null)
+         if (times.Count > 0 && metricIds == null)
          {
             metrics.AddRange(available);
          }
-         else
+         else if (times.Count > 0)
          {
             foreach (PerformanceManager.MetricId id in metricIds)
             {
@@ -445,12 +447,12 @@ namespace VmomiSupport
       /// </summary>
       private static double PerfWave(ManagedObject entity, string part, long t)
       {
-         int seed = 17;
+         uint seed = 2166136261;
          foreach (char c in entity.Id + "/" + part)
          {
-            seed = unchecked(seed * 31 + c);
+            seed = unchecked((seed ^ c) * 16777619);
          }
-         double phase = (seed & 0xffff) / 65536.0 * 2 * Math.PI;
+         double phase = (seed % 10007) / 10007.0 * 2 * Math.PI;
          return 1
             + 0.20 * Math.Sin(2 * Math.PI * t / 3600.0 + phase)
             + 0.10 * Math.Sin(2 * Math.PI * t / 86400.0 + 1.7 * phase)
@@ -462,17 +464,16 @@ namespace VmomiSupport
       {
          string counter = metric.Counter.GroupInfo.Key + "." + metric.Counter.NameInfo.Key;
          double value;
-         if (metric.Instance != "" && counter == "cpu.usagemhz")
+         if (metric.Instance != "")
          {
-            // One processor: its share of the whole, moving on its own.
-            int cpus = entity is HostSystem ? HostCores((HostSystem)entity) : VmCpus((VirtualMachine)entity);
-            value = PerfUsage(entity, counter, t) / Math.Max(cpus, 1) * PerfWave(entity, metric.Instance, t);
-         }
-         else if (metric.Instance != "")
-         {
-            // One disk or adapter of a host: an even share of the host's traffic.
-            int parts = PerfInstances(entity, counter).Count();
-            value = PerfUsage(entity, counter, t) / Math.Max(parts, 1) * PerfWave(entity, metric.Instance, t);
+            // One processor, disk or adapter: a share of the whole that moves on its own; the
+            // shares add up to the whole.
+            double total = 0;
+            foreach (string part in PerfInstances(entity, counter))
+            {
+               total += PerfWave(entity, part, t);
+            }
+            value = total > 0 ? PerfUsage(entity, counter, t) * PerfWave(entity, metric.Instance, t) / total : 0;
          }
          else
          {

@@ -1,5 +1,5 @@
 // The server stand-in's performance counters, read from the <perfCounters> section of
-// stubs/Server/inventory.xml.
+// stubs/Server/inventory.xml: keys, and the labels shown for the group, name and unit.
 using System;
 using System.Xml.Linq;
 using Vmomi;
@@ -8,12 +8,12 @@ namespace VmomiSupport
 {
    internal partial class StandInServer
    {
-      private static ElementDescription Describe(string key)
+      private static ElementDescription Describe(string key, string label, string summary)
       {
          ElementDescription d = new ElementDescription();
          d.Key = key;
-         d.Label = key;
-         d.Summary = key;
+         d.Label = label ?? key;
+         d.Summary = summary ?? d.Label;
          return d;
       }
 
@@ -26,9 +26,9 @@ namespace VmomiSupport
             {
                PerformanceManager.CounterInfo info = new PerformanceManager.CounterInfo();
                info.Key = (int)c.Attribute("key");
-               info.GroupInfo = Describe((string)c.Attribute("group"));
-               info.NameInfo = Describe((string)c.Attribute("name"));
-               info.UnitInfo = Describe((string)c.Attribute("unit"));
+               info.GroupInfo = Describe((string)c.Attribute("group"), (string)c.Attribute("groupLabel"), null);
+               info.NameInfo = Describe((string)c.Attribute("name"), (string)c.Attribute("nameLabel"), (string)c.Attribute("summary"));
+               info.UnitInfo = Describe((string)c.Attribute("unit"), (string)c.Attribute("unitLabel"), null);
                info.RollupType_ = (PerformanceManager.CounterInfo.RollupType)Enum.Parse(
                   typeof(PerformanceManager.CounterInfo.RollupType), (string)c.Attribute("rollup"));
                info.StatsType_ = (PerformanceManager.CounterInfo.StatsType)Enum.Parse(

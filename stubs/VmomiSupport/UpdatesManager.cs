@@ -112,6 +112,11 @@ namespace VmomiSupport
                named[ts.Name] = ts;
                Collect(ts.SelectSet, named);
             }
+            else if (ts != null && ts.Name == null)
+            {
+               // Named specs may sit below an unnamed one.
+               Collect(ts.SelectSet, named);
+            }
          }
       }
 

@@ -274,7 +274,7 @@ namespace VpxClient.HostConfig
             if (!mPages.TryGetValue(key, out page))
             {
                page = (HostConfigPage)Activator.CreateInstance(pl.PageType);
-               page.VIService = VIService;
+               page.VIService = VIService ?? Globals.Vmomi.Service;
                page.Visible = false;
                page.InitPage();
                mPages[key] = page;

@@ -70,7 +70,7 @@ namespace VpxClient.HostConfig {
          // page as it is.
          foreach (PropertyCollector.FilterUpdate update in fUpdates)
          {
-            ObjectContent[] oCs = update.ObjectSet;
+            PropertyCollector.ObjectUpdateArray oCs = update.ObjectSet;
          }
       }
       #endregion

@@ -7,7 +7,7 @@ using VpxClient.Common;
 using VpxClient.Common.Localization;
 using VpxClient.Common.Util;
 using VpxClient.HostConfig;
-using Vim               = Vmomi.Vim;
+using Vim               = Vmomi;
 using Host              = Vmomi.Host;
 using Task              = Vmomi.Task;
 using HostConfigManager = Vmomi.Host.ConfigManager;
@@ -24,7 +24,7 @@ namespace VpxClient.HostConfig
             /// <summary>
             /// Stays null until the first update arrives.
             /// </summary>
-            private Host.FlagInfo mFlags;
+            private Vmomi.Host.FlagInfo mFlags;
             private System.ComponentModel.IContainer components;
             private VpxClient.HeaderLabel headerLabel1;
             private VpxClient.HostConfig.ConfigSummaryRow mRowBackgroundSnapshot;
@@ -117,7 +117,7 @@ namespace VpxClient.HostConfig
                                 // The cast yields null when the change carries no FlagInfo, and
                                 // UpdatePage then disables the properties link instead of changing
                                 // the row text.
-                                mFlags = change.Val as Host.FlagInfo;
+                                mFlags = change.Val as Vmomi.Host.FlagInfo;
                                 UpdatePage();
                             }
                         }

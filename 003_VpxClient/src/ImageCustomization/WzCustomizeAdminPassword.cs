@@ -44,7 +44,7 @@ namespace VpxClient.ImageCustomization
             mSubtitle = Resource.GetString("ImageCustomization.WzCustomizeAdminPassword.SubTitle");
 
             mTocEntry = mTitle;
-            mPageContextID = (uint)WizardHelpID.ID_WzCustomizeAdminPassword;
+            mPageContextID = (int)WizardHelpID.ID_WzCustomizeAdminPassword;
         }
 
         public override void OnActivate()

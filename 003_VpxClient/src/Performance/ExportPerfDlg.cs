@@ -27,6 +27,7 @@ namespace VpxClient.Performance
       private PerfCounterData mCounterData;
       private ArrayList mMetricGroups = new ArrayList();
       private ArrayList mRanges = new ArrayList();
+      private int mGroupIndex;
 
       private Label mEntityLabel;
       private Label mRangeLabel;
@@ -57,19 +58,12 @@ namespace VpxClient.Performance
          mOkButton.Text = Resource.GetString("Common.Controls.DialogBox.OK");
          mCancelButton.Text = Resource.GetString("Common.Controls.DialogBox.Cancel");
 
+         // The metric groups are listed when the counters arrive (the availability queries
+         // answer later, once for real-time and once for summarized metrics).
+         mGroupIndex = groupIndex;
          mCounterData = new PerfCounterData(Globals.Vmomi.ServiceContent.PerfManager, entity);
-         if (mCounterData.RetrieveCounters())
-         {
-            Util.PopulateMetricGroups(mMetricGroups, null, mCounterData);
-         }
-         foreach (PerformanceView.MetricGroupItem group in mMetricGroups)
-         {
-            mGroupsList.Items.Add(group.Description, groupIndex < 0);
-         }
-         if (groupIndex >= 0 && groupIndex < mGroupsList.Items.Count)
-         {
-            mGroupsList.SetItemChecked(groupIndex, true);
-         }
+         mCounterData.OnMetricsRetrieved += new PerfCounterData.PerfMetricsRetrievedEvent(OnMetricsRetrieved);
+         mCounterData.RetrieveCounters();
 
          if (mCounterData.ProviderSummary != null && mCounterData.ProviderSummary.CurrentSupported)
          {
@@ -86,6 +80,26 @@ namespace VpxClient.Performance
          if (mRangeCombo.Items.Count > 0)
          {
             mRangeCombo.SelectedIndex = 0;
+         }
+      }
+
+      /// <summary>Lists the metric groups the entity has; the group asked for (or every group) is checked.</summary>
+      private void OnMetricsRetrieved()
+      {
+         mMetricGroups.Clear();
+         mGroupsList.Items.Clear();
+         if (!mCounterData.MetricsPresent)
+         {
+            return;
+         }
+         Util.PopulateMetricGroups(mMetricGroups, null, mCounterData);
+         foreach (PerformanceView.MetricGroupItem group in mMetricGroups)
+         {
+            mGroupsList.Items.Add(group.Description, mGroupIndex < 0);
+         }
+         if (mGroupIndex >= 0 && mGroupIndex < mGroupsList.Items.Count)
+         {
+            mGroupsList.SetItemChecked(mGroupIndex, true);
          }
       }
 

@@ -90,8 +90,8 @@ namespace VpxClient.Performance
       {
          string serverName = VpxClient.Common.Globals.TheApp.Host;
          // One file per server. Host "hostA" gives "<AppData>\EvteTo\hostA-charts.xml".
-         string userFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EvteTo\\";
-         string fileName = userFolder + serverName + "-charts.xml";
+         string userFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EvteTo");
+         string fileName = Path.Combine(userFolder, serverName + "-charts.xml");
          mFileName = fileName;
          mXmlDoc = new XmlDocument();
          // With no resolver, Load does not fetch external DTDs or entities named in the file.

@@ -131,11 +131,11 @@ namespace VpxClient.Performance
 
                     if(keyData.Contains(group))
                     {
-                        ((VpxClientCommon.Util.PerfGroup)keyData[group]).Add(series, name, unit);
+                        ((VpxClientCommon.Util.PerfGroup)keyData[group]).Add(series, name, unit, unit);
                     }
                     else
                     {
-                        keyData.Add(group, new VpxClientCommon.Util.PerfGroup(group, unit, name, series, metric.SampleInfo));
+                        keyData.Add(group, new VpxClientCommon.Util.PerfGroup(group, unit, unit, name, series, metric.SampleInfo));
                     }
                 }
             }

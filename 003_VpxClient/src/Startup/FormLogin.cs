@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using VirtualInfrastructure;
 using VmomiSupport;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
@@ -24,11 +25,11 @@ namespace VpxClient.Startup
       private Label mStatus;
 
       private ApplicationContext mContext;
-      private CommandLine mCommandLine;
+      private Startup.CommandLine mCommandLine;
       private LoginWorker mWorker;
       private bool mCancelRequested;
 
-      public FormLogin(CommandLine commandLine, ApplicationContext context)
+      public FormLogin(Startup.CommandLine commandLine, ApplicationContext context)
       {
          mCommandLine = commandLine;
          mContext = context;

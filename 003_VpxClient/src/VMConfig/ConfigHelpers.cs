@@ -11,6 +11,7 @@ using Vmomi.Option;
 
 using Vmomi.Host;
 using Vmomi.Vm;
+using FlagInfo = Vmomi.Vm.FlagInfo;
 using Vmomi.Vm.Device;
 using ConfigInfo = Vmomi.Vm.ConfigInfo;
 using NetworkInfo = Vmomi.Vm.NetworkInfo;

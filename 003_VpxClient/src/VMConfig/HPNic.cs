@@ -645,7 +645,7 @@ namespace VpxClient.VMConfig
    /// <summary>
    /// Bring up this confirmation only when mIsMorphing is true.
    /// </summary>
-   public class HPNicConfirmChange : System.Windows.Forms.Form
+   public partial class HPNicConfirmChange : System.Windows.Forms.Form
    {
       private System.Windows.Forms.PictureBox staticBang;
       private System.Windows.Forms.Label static1;

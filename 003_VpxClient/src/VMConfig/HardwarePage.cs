@@ -371,7 +371,7 @@ namespace VpxClient.VMConfig
 #endregion
 
 #region Default Hardware Page
-	public class DefaultHardwarePage : HardwarePage
+	public partial class DefaultHardwarePage : HardwarePage
 	{
 		private System.Windows.Forms.Label slblNoControls;
 		private System.ComponentModel.Container components = null;

@@ -46,4 +46,38 @@ namespace VpxClient.VMConfig
          return Validate(hostSystem);
       }
    }
+
+   /// <summary>
+   /// The check the wizards that place a machine make of their whole host selection, with the
+   /// validator of their page: the pinned host must pass it; with no pinned host, at least one
+   /// host of the chosen host or cluster must.
+   /// </summary>
+   internal static class HostValidatorSelection
+   {
+      internal static bool ValidateHostSelection(this IHostValidator validator, VpxClientCommon.WizardFramework.TocWizard tocWizard)
+      {
+         NWz wizard = tocWizard as NWz;
+         if (validator == null || wizard == null)
+         {
+            return false;
+         }
+         if (wizard.OutPinHost != null)
+         {
+            return validator.Validate(wizard.OutPinHost);
+         }
+         Vmomi.ComputeResource cr = wizard.OutCluster;
+         if (cr == null)
+         {
+            return false;
+         }
+         foreach (Vmomi.HostSystem host in cr.GetHost())
+         {
+            if (validator.Validate(host))
+            {
+               return true;
+            }
+         }
+         return false;
+      }
+   }
 }

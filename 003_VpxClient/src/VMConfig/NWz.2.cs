@@ -492,7 +492,7 @@ public class NWzGOSPage : TocWzPage
 ///<summary>
 /// VM Wizard Host/Cluster page
 ///</summary>
-public class NWzHostClusterPage : TocWzPage
+public partial class NWzHostClusterPage : TocWzPage
    {
    private NWz mNWz;
    

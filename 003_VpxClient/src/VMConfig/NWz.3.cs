@@ -282,7 +282,7 @@ namespace VpxClient.VMConfig {
    /// Wizard page choosing between typical and custom creation; the choice is pushed to the wizard
    /// as it changes.
    /// </summary>
-   public class NWzNewTypePage : TocWzPage {
+   public partial class NWzNewTypePage : TocWzPage {
       private RadioButton btnTypical;
       private RadioButton btnDetailed;
       private Label label2;
@@ -415,7 +415,7 @@ namespace VpxClient.VMConfig {
    /// Wizard page picking the resource pool for the new VM within the chosen cluster, greying out
    /// pools the user may not assign VMs to and running compatibility tests on the choice.
    /// </summary>
-   public class NWzResGrpPage : TocWzPage {
+   public partial class NWzResGrpPage : TocWzPage {
       private Label label1;
       private Label label2;
       private System.ComponentModel.IContainer components;

@@ -10,6 +10,21 @@ namespace VpxClientCommon
    /// </summary>
    public class NavTree : TreeViewEx
    {
+      #region Tree filters
+
+      /// <summary>
+      /// The modes of NavView.TreeFilter that tell which part of the inventory the tree shows:
+      /// VIRTUAL while it shows the virtual machines and templates, HOST while it shows the hosts
+      /// and clusters.
+      /// </summary>
+      public static class TreeFilters
+      {
+         public const NavView.TreeFilters VIRTUAL = NavView.TreeFilters.VirtualMachinesTreeVM;
+         public const NavView.TreeFilters HOST    = NavView.TreeFilters.HostsTreeVM;
+      }
+
+      #endregion
+
       #region Fields
 
       private NavView   mNavView;

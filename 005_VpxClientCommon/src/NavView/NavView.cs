@@ -100,8 +100,8 @@ namespace VpxClientCommon
       /// <summary>
       /// Which entities can be selected (the entity bits; none set means every entity), which
       /// virtual machines are shown (the state bits; none set means every state), and modes the
-      /// pages beside the tree read (the tree adds DatastoresTreeVM or NetworksTreeVM while it
-      /// shows datastores or networks).
+      /// pages beside the tree read (the tree adds HostsTreeVM, VirtualMachinesTreeVM,
+      /// DatastoresTreeVM or NetworksTreeVM for the part of the inventory it shows).
       /// </summary>
       [Flags]
       public enum TreeFilters
@@ -134,6 +134,8 @@ namespace VpxClientCommon
          UseClusterProviders             = 0x00200000,
          CanUnitTestVIPlugins            = 0x00400000,
          CanUnitTestInfo                 = 0x00800000,
+         VirtualMachinesTreeVM           = 0x01000000,
+         HostsTreeVM                     = 0x02000000,
 
          // Other names and groups.
          DataCenterFolders               = DatacenterFolders,
@@ -191,6 +193,8 @@ namespace VpxClientCommon
       private const TreeFilters FILTER_ENTITIES  = (TreeFilters)0x000007FF;
       private const TreeFilters FILTER_VM_STATES = TreeFilters.ShowPoweredOnVM | TreeFilters.ShowPoweredOffVM |
                                                    TreeFilters.ShowSuspendedVM | TreeFilters.ShowTemplates;
+      private const TreeFilters FILTER_PARTS     = TreeFilters.HostsTreeVM | TreeFilters.VirtualMachinesTreeVM |
+                                                   TreeFilters.DatastoresTreeVM | TreeFilters.NetworksTreeVM;
       private const int         DEFAULT_WIDTH    = 240;
 
       #endregion
@@ -329,14 +333,15 @@ namespace VpxClientCommon
       }
 
       /// <summary>
-      /// The filter set, plus DatastoresTreeVM or NetworksTreeVM while the tree shows datastores
-      /// or networks. Setting it refills an initialized tree.
+      /// The filter set, plus the mode of the part of the inventory the tree shows: HostsTreeVM,
+      /// VirtualMachinesTreeVM, DatastoresTreeVM or NetworksTreeVM (a mode read back and set again
+      /// does not stay once the tree shows another part). Setting it refills an initialized tree.
       /// </summary>
       public TreeFilters TreeFilter
       {
          get
          {
-            TreeFilters filter = mTreeFilter;
+            TreeFilters filter = mTreeFilter & ~FILTER_PARTS;
             TreeStyles part = PartOf(mTreeStyle, mTreeFilter);
             if (part == TreeStyles.Datastores)
             {
@@ -345,6 +350,14 @@ namespace VpxClientCommon
             else if (part == TreeStyles.Networks)
             {
                filter |= TreeFilters.NetworksTreeVM;
+            }
+            else if (part == TreeStyles.VMs)
+            {
+               filter |= TreeFilters.VirtualMachinesTreeVM;
+            }
+            else if (part == TreeStyles.HostClust)
+            {
+               filter |= TreeFilters.HostsTreeVM;
             }
             return filter;
          }

@@ -150,6 +150,27 @@ namespace VpxClientCommon.Util
          StandaloneHostSystem = StandAloneComputeResource,
          ComputeResource = StandAloneComputeResource,
          Folder = VirtualMachineFolder,
+         // The names the inventory tree's menus and the property pages use.
+         folder = DatacenterFolder,
+         FolderGroup = DatacenterFolder,
+         dataCenter = Datacenter,
+         vmFolder = VirtualMachineFolder,
+         VmFarm = VirtualMachineFolder,
+         hostFolder = ComputeResourceFolder,
+         DCFarm = ComputeResourceFolder,
+         host = HostSystem,
+         ESX = HostSystem,
+         vc = StandAloneComputeResource,
+         HostFarm = StandAloneComputeResource,
+         template = Template,
+         vm = VirtualMachine,
+         VM = VirtualMachine,
+         Vm = VirtualMachine,
+         cluster = Cluster,
+         resourcePool = ResourcePool,
+         Vapp = ResourcePool,
+         datastore = Datastore,
+         network = Network,
       }
       #endregion
 

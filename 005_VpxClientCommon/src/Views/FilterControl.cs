@@ -16,7 +16,8 @@ namespace VpxClientCommon
    /// typed text stay, the others are taken out of the list until the text changes. The filtered
    /// columns are the list's DefaultFilterColumns (every column when it has none); the list of
    /// entries made by DoCreateShowEntriesBtn narrows the filter to one of them. Its Hide button
-   /// (shown while CanHide) hides the bar, clears the filter and raises HideControl.
+   /// (shown while CanHide) hides the bar, clears the filter and raises HideControl. A bar made
+   /// without a list filters nothing until its view ties it to one.
    /// </summary>
    public class FilterControl : Panel
    {
@@ -98,6 +99,12 @@ namespace VpxClientCommon
          }
       }
 
+      /// <summary>The box the user types the filter text in.</summary>
+      public TextBox FilterTextBox
+      {
+         get { return mText; }
+      }
+
       /// <summary>The text the rows are filtered by.</summary>
       public string FilterText
       {
@@ -158,6 +165,23 @@ namespace VpxClientCommon
          }
       }
 
+      /// <summary>
+      /// Ties the bar to another list: the filter of the old one is cleared, which puts its rows
+      /// back, and the list of entries made for the old list's columns goes.
+      /// </summary>
+      internal void SetList(ListViewEx list)
+      {
+         ClearFilter();
+         mAllRows = null;
+         if (list != mList && mShowEntries != null)
+         {
+            Controls.Remove(mShowEntries);
+            mShowEntries.Dispose();
+            mShowEntries = null;
+         }
+         mList = list;
+      }
+
       /// <summary>Empties the filter text, which puts every row back.</summary>
       public void ClearFilter()
       {
@@ -171,6 +195,10 @@ namespace VpxClientCommon
       private List<ColumnHeader> FilterColumns()
       {
          List<ColumnHeader> columns = new List<ColumnHeader>();
+         if (mList == null)
+         {
+            return columns;
+         }
          if (mList.DefaultFilterColumns != null && mList.DefaultFilterColumns.Count > 0)
          {
             foreach (ColumnHeader column in mList.DefaultFilterColumns)
@@ -204,6 +232,10 @@ namespace VpxClientCommon
 
       private void OnTextChanged(object sender, EventArgs e)
       {
+         if (mList == null)
+         {
+            return;
+         }
          string text = mText.Text.Trim();
          List<ColumnHeader> columns = FilterColumns();
          if (mShowEntries != null && mShowEntries.SelectedIndex > 0)
@@ -211,6 +243,11 @@ namespace VpxClientCommon
             columns = new List<ColumnHeader> { columns[mShowEntries.SelectedIndex - 1] };
          }
 
+         ListViewData data = mList as ListViewData;
+         if (data != null)
+         {
+            data.Filtering = true;
+         }
          mList.BeginUpdate();
          try
          {
@@ -244,6 +281,10 @@ namespace VpxClientCommon
          finally
          {
             mList.EndUpdate();
+            if (data != null)
+            {
+               data.Filtering = false;
+            }
          }
       }
 

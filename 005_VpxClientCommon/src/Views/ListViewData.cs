@@ -2,6 +2,7 @@ namespace VpxClientCommon
 {
    using System;
    using System.Collections;
+   using System.Collections.Generic;
    using System.ComponentModel;
    using System.Windows.Forms;
 
@@ -54,6 +55,15 @@ namespace VpxClientCommon
       /// <summary>The history collector whose latest page the list shows, or null.</summary>
       protected Vmomi.HistoryCollector mHistoryCollector;
 
+      /// <summary>The list's columns as ColumnHeaderEx (its ColumnsEx).</summary>
+      protected EvteTo.CustomControls.ColumnHeaderCollection m_columns;
+
+      /// <summary>
+      /// Properties the lists read that the retrieve of the rows in view leaves out, because they
+      /// reach the list another way (as a host's name through a list's secondary traversal).
+      /// </summary>
+      protected static readonly ArrayList PropsPollingIsUnnecessaryFor = new ArrayList();
+
       private Type[]          mListedTypes = new Type[0];
       private Service         mVIService;
       private Filter          mFilter;
@@ -65,6 +75,13 @@ namespace VpxClientCommon
       private string          mPath = string.Empty;
       private UpdatesHandler  mRawUpdatesListeners;
       private Vmomi.TaskFilterSpec.RecursionOption mRecursion = Vmomi.TaskFilterSpec.RecursionOption.all;
+      private ArrayList       mSecondaryTypes = new ArrayList();
+      private bool            mRetrievesContents;
+      private bool            mModifyingList;
+      private bool            mPopulatingList;
+      private bool            mFiltering;
+      private int             mFirstInViewIndex = -1;
+      private int             mLastInViewIndex = -1;
 
       #endregion
 
@@ -73,6 +90,7 @@ namespace VpxClientCommon
       public ListViewData()
       {
          mUpdatesHandler = new UpdatesHandler(OnFilterUpdate);
+         m_columns = ColumnsEx;
       }
 
       #endregion
@@ -217,6 +235,37 @@ namespace VpxClientCommon
          get { return false; }
       }
 
+      /// <summary>
+      /// Set while the properties of the rows in view are being retrieved (InitInViewItemsIndices)
+      /// until the list has applied them; the list's OnRetrieveContents clears it.
+      /// </summary>
+      protected bool ModifyingList
+      {
+         get { return mModifyingList; }
+         set { mModifyingList = value; }
+      }
+
+      /// <summary>
+      /// Set by InitRetrieveContents until the first update has filled the list; the list then
+      /// builds its in-view indices (InitInViewItemsIndices) and clears it.
+      /// </summary>
+      protected bool PopulatingList
+      {
+         get { return mPopulatingList; }
+         set { mPopulatingList = value; }
+      }
+
+      /// <summary>
+      /// True while the filter bar takes rows out of the list and puts them back: a row leaving
+      /// the list then is only hidden, not gone.
+      /// </summary>
+      [Browsable(false)]
+      public bool Filtering
+      {
+         get { return mFiltering; }
+         internal set { mFiltering = value; }
+      }
+
       /// <summary>The object spec of the list's filter: its object and the traversal from it.</summary>
       protected ObjectSpec ObjectSpec
       {
@@ -282,6 +331,18 @@ namespace VpxClientCommon
          }
       }
 
+      /// <summary>
+      /// A step the filter also takes from each object the traversal reaches (as from a machine to
+      /// its host), so that the objects it leads to, of a type the PropertySpecs ask about, bring
+      /// their properties too. They are no rows of their own: they reach AddItem as they enter or
+      /// change, and the list uses them for the rows (AddItem returns null for them). None by
+      /// default.
+      /// </summary>
+      protected virtual TraversalSpec SecondaryTraversalSpec
+      {
+         get { return null; }
+      }
+
       #endregion
 
       #region Managed object
@@ -296,6 +357,9 @@ namespace VpxClientCommon
          DestroyHistoryCollector();
          RemoveItems(true);
          m_dictionary.Clear();
+         mRetrievesContents = false;
+         mPopulatingList = false;
+         mModifyingList = false;
          m_managedObject = mo;
          if (mo != null)
          {
@@ -320,25 +384,78 @@ namespace VpxClientCommon
          {
             return;
          }
+         // The traversal is asked for even when the rows are the elements of an array: lists
+         // reset what they keep for their object there.
+         SelectionSpecArray traversal = TraversalSpecs;
+         CreateListFilter(service, mo, mListsDataObjectArray ? null : traversal);
+      }
+
+      /// <summary>
+      /// Makes the list's filter: from mo through the traversal (with the secondary traversal
+      /// joined to it), or on mo itself when there is no traversal; the properties are the
+      /// PropertySpecs, sent whole or, with RequestsPartialUpdates, as the changes inside them.
+      /// </summary>
+      private void CreateListFilter(Service service, ManagedObject mo, SelectionSpecArray traversal)
+      {
          RemoveFilter();
 
          mObjectSpec = ObjectSpec.NewInstance();
          mObjectSpec.Obj = mo;
-         if (mListsDataObjectArray)
+         TraversalSpec secondary = null;
+         if (traversal == null)
          {
-            // The rows are the elements of the object's own array property.
+            // The rows come from the object's own properties.
             mObjectSpec.Skip = false;
          }
          else
          {
             mObjectSpec.Skip = true;
-            mObjectSpec.SelectSet = TraversalSpecs;
+            secondary = SecondaryTraversalSpec;
+            if (secondary != null)
+            {
+               JoinSecondaryTraversal(traversal, secondary, new ArrayList());
+               traversal.Append(secondary);
+            }
+            mObjectSpec.SelectSet = traversal;
          }
 
          FilterSpec spec = FilterSpec.NewInstance();
          spec.ObjectSet.Append(mObjectSpec);
          spec.PropSet = PropertySpecs;
+
+         // The objects the secondary traversal leads to are those of the types asked about that
+         // are not listed.
+         mSecondaryTypes.Clear();
+         if (secondary != null)
+         {
+            foreach (PropertySpec propSpec in spec.PropSet)
+            {
+               if (propSpec.Type != null && !IsListedType(propSpec.Type))
+               {
+                  mSecondaryTypes.Add(propSpec.Type);
+               }
+            }
+         }
          mFilter = service.UpdatesManager.CreateFilter(spec, mRequestsPartialUpdates, mUpdatesHandler);
+      }
+
+      /// <summary>
+      /// Adds the secondary step to the select set of every traversal spec below specs, so that it
+      /// is taken from each object the traversal reaches.
+      /// </summary>
+      private static void JoinSecondaryTraversal(SelectionSpecArray specs, TraversalSpec secondary, ArrayList joined)
+      {
+         foreach (SelectionSpec s in specs)
+         {
+            TraversalSpec ts = s as TraversalSpec;
+            if (ts == null || ts == secondary || joined.Contains(ts))
+            {
+               continue;
+            }
+            joined.Add(ts);
+            JoinSecondaryTraversal(ts.SelectSet, secondary, joined);
+            ts.SelectSet.Append(secondary);
+         }
       }
 
       /// <summary>Empties the list and fills it again from a new filter.</summary>
@@ -430,6 +547,39 @@ namespace VpxClientCommon
          return string.Format(Resource.GetString(key), entity.GetName());
       }
 
+      /// <summary>Whether objects of type are of one of the listed types.</summary>
+      private bool IsListedType(Type type)
+      {
+         foreach (Type listed in mListedTypes)
+         {
+            if (listed.IsAssignableFrom(type))
+            {
+               return true;
+            }
+         }
+         return false;
+      }
+
+      /// <summary>
+      /// Whether obj was reached through the secondary traversal: not listed, but of a type the
+      /// list asks about.
+      /// </summary>
+      private bool IsSecondary(object obj)
+      {
+         if (mSecondaryTypes.Count == 0 || IsListed(obj))
+         {
+            return false;
+         }
+         foreach (Type type in mSecondaryTypes)
+         {
+            if (type.IsInstanceOfType(obj))
+            {
+               return true;
+            }
+         }
+         return false;
+      }
+
       /// <summary>Whether obj is of one of the listed types.</summary>
       protected bool IsListed(object obj)
       {
@@ -441,6 +591,137 @@ namespace VpxClientCommon
             }
          }
          return false;
+      }
+
+      #endregion
+
+      #region Loading the rows in view
+
+      /// <summary>
+      /// Prepares the list to load through its container filter (CreateContainerViewFilter): the
+      /// first update populates the list (PopulatingList), after which the list retrieves the
+      /// properties of the rows in view (InitInViewItemsIndices).
+      /// </summary>
+      protected void InitRetrieveContents()
+      {
+         mRetrievesContents = true;
+         mPopulatingList = true;
+         mModifyingList = false;
+         mFirstInViewIndex = -1;
+         mLastInViewIndex = -1;
+         Loading = true;
+      }
+
+      /// <summary>
+      /// Makes the filter over the contents of the list's object: the objects its traversal
+      /// reaches (and, from each, those of the secondary traversal), or the object itself when
+      /// the traversal has no step. Its updates arrive in OnUpdate.
+      /// </summary>
+      protected void CreateContainerViewFilter()
+      {
+         Service service = VIService;
+         if (service == null || service.UpdatesManager == null || m_managedObject == null)
+         {
+            return;
+         }
+         SelectionSpecArray traversal = TraversalSpecs;
+         bool ownProperties = mListsDataObjectArray || traversal == null || traversal.Count == 0;
+         CreateListFilter(service, m_managedObject, ownProperties ? null : traversal);
+      }
+
+      /// <summary>
+      /// Notes which rows are in view and, for a list loading through its container filter,
+      /// retrieves their properties (those of the PropertySpecs the PropsPollingIsUnnecessaryFor
+      /// does not name); the result arrives in OnRetrieveContents.
+      /// </summary>
+      protected void InitInViewItemsIndices()
+      {
+         mFirstInViewIndex = -1;
+         mLastInViewIndex = -1;
+         if (Items.Count == 0)
+         {
+            return;
+         }
+         ListViewItem top = TopItem;
+         mFirstInViewIndex = top == null ? 0 : top.Index;
+         int rowHeight = Math.Max(1, Items[mFirstInViewIndex].Bounds.Height);
+         int rows = Math.Max(1, (ClientSize.Height + rowHeight - 1) / rowHeight);
+         mLastInViewIndex = Math.Min(Items.Count - 1, mFirstInViewIndex + rows - 1);
+
+         if (mRetrievesContents)
+         {
+            RetrieveInViewContents();
+         }
+      }
+
+      /// <summary>Retrieves the properties of the rows in view at once.</summary>
+      private void RetrieveInViewContents()
+      {
+         Service service = VIService;
+         if (service == null || service.UpdatesManager == null || mFirstInViewIndex < 0)
+         {
+            return;
+         }
+
+         FilterSpec spec = FilterSpec.NewInstance();
+         for (int i = mFirstInViewIndex; i <= mLastInViewIndex; i++)
+         {
+            ManagedObject mo = GetItemTag(Items[i]) as ManagedObject;
+            if (mo != null)
+            {
+               ObjectSpec objSpec = ObjectSpec.NewInstance();
+               objSpec.Obj = mo;
+               objSpec.Skip = false;
+               spec.ObjectSet.Append(objSpec);
+            }
+         }
+         foreach (PropertySpec propSpec in PropertySpecs)
+         {
+            PropertySpec polled = PropertySpec.NewInstance();
+            polled.Type = propSpec.Type;
+            foreach (PropertyPath path in propSpec.PathSet)
+            {
+               if (!PropsPollingIsUnnecessaryFor.Contains(path))
+               {
+                  polled.PathSet.Append(path);
+               }
+            }
+            if (polled.PathSet.Count > 0)
+            {
+               spec.PropSet.Append(polled);
+            }
+         }
+         if (spec.ObjectSet.Count == 0 || spec.PropSet.Count == 0)
+         {
+            return;
+         }
+
+         FilterSpecArray specs = new FilterSpecArray();
+         specs.Append(spec);
+         mModifyingList = true;
+         service.UpdatesManager.PropertyCollector.RetrieveContents(
+            specs, new MethodInvocationReturnHandler(OnRetrieveContentsReturned));
+      }
+
+      private void OnRetrieveContentsReturned(MethodInvocation method)
+      {
+         if (IsDisposed)
+         {
+            return;
+         }
+         OnRetrieveContents(method);
+      }
+
+      /// <summary>
+      /// The properties of the rows in view arrived (method.ReturnValue is an
+      /// ObjectContentArray): lists apply them to their rows, then call this, which ends the
+      /// loading.
+      /// </summary>
+      protected virtual void OnRetrieveContents(MethodInvocation method)
+      {
+         mModifyingList = false;
+         Loading = false;
+         Invalidate();
       }
 
       #endregion
@@ -483,7 +764,7 @@ namespace VpxClientCommon
                   switch (oUpdate.Kind_)
                   {
                      case ObjectUpdate.Kind.enter:
-                        if (IsListed(mo) && !m_dictionary.Contains(mo))
+                        if ((IsListed(mo) || IsSecondary(mo)) && !m_dictionary.Contains(mo))
                         {
                            AddItem(mo, oUpdate.ChangeSet);
                         }
@@ -494,6 +775,12 @@ namespace VpxClientCommon
                         if (item != null)
                         {
                            UpdateItem(item, oUpdate.ChangeSet);
+                        }
+                        else if (IsSecondary(mo))
+                        {
+                           // An object of the secondary traversal has no row: the list takes its
+                           // new values as it took the first ones.
+                           AddItem(mo, oUpdate.ChangeSet);
                         }
                         break;
 
@@ -643,7 +930,10 @@ namespace VpxClientCommon
 
       #region Rows
 
-      /// <summary>Adds the row of a listed object and remembers it.</summary>
+      /// <summary>
+      /// Adds the row of a listed object and remembers it; a list that caches its rows for the
+      /// filter bar (CacheFilteredItems) keeps it in the cache too.
+      /// </summary>
       public override ListViewItem AddItem(object tag, object obj)
       {
          ListViewItem item = base.AddItem(tag, obj);
@@ -651,7 +941,95 @@ namespace VpxClientCommon
          {
             m_dictionary[tag] = item;
          }
+         if (item != null && CacheFilteredItems)
+         {
+            DoAddCachedItem(item);
+         }
          return item;
+      }
+
+      /// <summary>A managed object's row is known by the object's id (its Suid).</summary>
+      public override object GetItemID(object tag)
+      {
+         ManagedObject mo = tag as ManagedObject;
+         return mo != null ? mo.Suid : base.GetItemID(tag);
+      }
+
+      /// <summary>The row with the id kept in the list's cache, or null.</summary>
+      protected ListViewItem GetCachedItem(object id)
+      {
+         if (id == null)
+         {
+            return null;
+         }
+         foreach (ListViewItem item in CachedItems)
+         {
+            ItemInfo info = item.Tag as ItemInfo;
+            if (info != null && id.Equals(info.ID))
+            {
+               return item;
+            }
+         }
+         return null;
+      }
+
+      /// <summary>
+      /// Writes a row that changed into the list's cache, in the place of the cached row with its
+      /// id; a list without a cache keeps none.
+      /// </summary>
+      protected void UpdateCachedItem(ListViewItem item)
+      {
+         if (item == null || !CacheFilteredItems)
+         {
+            return;
+         }
+         ItemInfo info = item.Tag as ItemInfo;
+         object id = info == null ? null : info.ID;
+         IList<ListViewItem> cache = CachedItems;
+         for (int i = 0; i < cache.Count; i++)
+         {
+            ItemInfo cachedInfo = cache[i].Tag as ItemInfo;
+            if (cache[i] == item || (id != null && cachedInfo != null && id.Equals(cachedInfo.ID)))
+            {
+               cache[i] = item;
+               return;
+            }
+         }
+         cache.Add(item);
+      }
+
+      /// <summary>
+      /// Shows the image of an overall status in a cell: green, yellow, red and gray are the
+      /// images 0 to 3 of the column.
+      /// </summary>
+      protected void UpdateStatusSubitem(ListViewItem item, int subitemIndex, Vmomi.ManagedEntity.Status status)
+      {
+         ObjectEx obj = GetObject(item.SubItems[subitemIndex]);
+         if (obj == null)
+         {
+            return;
+         }
+         int index;
+         switch (status)
+         {
+            case Vmomi.ManagedEntity.Status.green:
+               index = 0;
+               break;
+            case Vmomi.ManagedEntity.Status.yellow:
+               index = 1;
+               break;
+            case Vmomi.ManagedEntity.Status.red:
+               index = 2;
+               break;
+            default:
+               index = 3;
+               break;
+         }
+         if (obj.ImageIndex != index)
+         {
+            obj.ImageIndex = index;
+            obj.Invalidate();
+         }
       }
 
       /// <summary>
@@ -708,9 +1086,9 @@ namespace VpxClientCommon
             m_dictionary.Remove(tag);
          }
          ViewData view = Parent as ViewData;
-         if (view != null && view.FilterControl != null)
+         if (view != null && view.MadeFilterControl != null)
          {
-            view.FilterControl.RowRemoved(item);
+            view.MadeFilterControl.RowRemoved(item);
          }
          base.RemoveItem(item, updateCache);
       }

@@ -334,6 +334,34 @@ namespace VpxClientCommon
          return view != null && view.FilteringVisible();
       }
 
+      /// <summary>Whether the view of the tab shown now can filter; the page's own bar without one.</summary>
+      public override bool CanFilter()
+      {
+         ViewData view = GetActiveView();
+         return view != null ? view.CanFilter() : base.CanFilter();
+      }
+
+      /// <summary>Whether the view of the tab shown now shows its filter bar; the page's own without one.</summary>
+      public override bool FilteringVisible()
+      {
+         ViewData view = GetActiveView();
+         return view != null ? view.FilteringVisible() : base.FilteringVisible();
+      }
+
+      /// <summary>Shows or hides the filter bar of the view of the tab shown now; the page's own without one.</summary>
+      public override void ShowFiltering()
+      {
+         ViewData view = GetActiveView();
+         if (view != null)
+         {
+            view.ShowFiltering();
+         }
+         else
+         {
+            base.ShowFiltering();
+         }
+      }
+
       #endregion
 
       #region Drawing

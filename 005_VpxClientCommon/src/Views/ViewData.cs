@@ -34,6 +34,7 @@ namespace VpxClientCommon
       private ArrayList         mFilters = new ArrayList();
       private UpdatesHandler    mUpdatesHandler;
       private FilterControl     mFilterControl;
+      private Logger            mLog;
 
       #endregion
 
@@ -82,6 +83,27 @@ namespace VpxClientCommon
       }
 
       /// <summary>
+      /// The trace log of the view's service; while the view has no service, the trace log of
+      /// the view's kind.
+      /// </summary>
+      protected Logger Log
+      {
+         get
+         {
+            Service service = VIService;
+            if (service != null)
+            {
+               return service.Log;
+            }
+            if (mLog == null)
+            {
+               mLog = new Logger(GetType().Name);
+            }
+            return mLog;
+         }
+      }
+
+      /// <summary>
       /// Where the view's debug assertions go: the diagnostics of its service, or
       /// Diagnostics.Unknown while it has none.
       /// </summary>
@@ -94,9 +116,30 @@ namespace VpxClientCommon
          }
       }
 
-      /// <summary>The filter bar made by CreateFilterControl, or null.</summary>
+      /// <summary>
+      /// The view's filter bar. CreateFilterControl ties it to a list; until then it is a hidden
+      /// bar with no list, which the view cannot filter with (CanFilter), but whose events can be
+      /// listened to already.
+      /// </summary>
       [Browsable(false)]
       public FilterControl FilterControl
+      {
+         get
+         {
+            if (mFilterControl == null && !IsDisposed)
+            {
+               mFilterControl = new FilterControl(null);
+               mFilterControl.Dock = DockStyle.Top;
+               mFilterControl.Visible = false;
+               Controls.Add(mFilterControl);
+               mFilterControl.SendToBack();
+            }
+            return mFilterControl;
+         }
+      }
+
+      /// <summary>The filter bar if the view has one yet, without making one.</summary>
+      internal FilterControl MadeFilterControl
       {
          get { return mFilterControl; }
       }
@@ -152,6 +195,15 @@ namespace VpxClientCommon
       protected override void OnVisibleChanged(EventArgs e)
       {
          base.OnVisibleChanged(e);
+         RefreshDataIfNeeded();
+      }
+
+      /// <summary>
+      /// Loads the data of the object anew now if it was left to be loaded later
+      /// (mDataNeedsRefresh) and the view is shown; otherwise it stays for when it is shown.
+      /// </summary>
+      protected void RefreshDataIfNeeded()
+      {
          if (Visible && mDataNeedsRefresh && !IsDisposed)
          {
             mDataNeedsRefresh = false;
@@ -270,35 +322,31 @@ namespace VpxClientCommon
       /// <summary>
       /// Puts a filter bar above the list; it filters the rows by the text typed, in the list's
       /// DefaultFilterColumns. It shows at once when the list asks for it (DefaultShowFiltering).
+      /// The bar is the view's one FilterControl: made again for another list, it keeps the
+      /// handlers already added to its events.
       /// </summary>
       public void CreateFilterControl(ListViewEx list)
       {
-         if (mFilterControl != null)
-         {
-            Controls.Remove(mFilterControl);
-            mFilterControl.Dispose();
-         }
-         mFilterControl = new FilterControl(list);
-         mFilterControl.Dock = DockStyle.Top;
-         mFilterControl.Visible = list.DefaultShowFiltering;
-         Controls.Add(mFilterControl);
-         mFilterControl.SendToBack();
+         FilterControl filterControl = FilterControl;
+         filterControl.SetList(list);
+         filterControl.Visible = list != null && list.DefaultShowFiltering;
+         filterControl.SendToBack();
       }
 
       public override bool CanFilter()
       {
-         return mFilterControl != null;
+         return mFilterControl != null && mFilterControl.List != null;
       }
 
       public override bool FilteringVisible()
       {
-         return mFilterControl != null && mFilterControl.Visible;
+         return CanFilter() && mFilterControl.Visible;
       }
 
       /// <summary>Shows or hides the filter bar.</summary>
       public override void ShowFiltering()
       {
-         if (mFilterControl == null || mFilterControl.Visible && !mFilterControl.CanHide)
+         if (!CanFilter() || mFilterControl.Visible && !mFilterControl.CanHide)
          {
             return;
          }

@@ -36,6 +36,12 @@ namespace VpxClient.Common.Util
 		/// <summary>
 		/// A size in bytes, in the largest unit it reaches, with two decimals and 1024 as the step.
 		/// </summary>
+		/// <summary>Named precisions of Storage: full shows two decimals.</summary>
+		public class Prec
+		{
+			public const int full = 2;
+		}
+
 		public static string Storage(float value)
 		{
 			return Storage(value, 2, null, null, "B", 1024);

@@ -68,7 +68,7 @@ namespace VpxClient.VMConfig.HWzInternals.CdRom
 	/// <summary>
 	/// Page where the user picks the bus and node for the new CD-ROM drive.
 	/// </summary>
-	internal class CdRomAdvancedPage : CdRomBasePage
+	internal partial class CdRomAdvancedPage : CdRomBasePage
 	{
 		VirtualDeviceNodesControl mVirtualDeviceNodes;
 

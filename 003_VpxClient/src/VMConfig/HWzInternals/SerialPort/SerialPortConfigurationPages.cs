@@ -287,7 +287,7 @@ namespace VpxClient.VMConfig.HWzInternals.SerialPort {
    /// <summary>
    /// Page for choosing a physical serial port on the host.
    /// </summary>
-   internal class SerialPortPhysicalPortPage : SerialPortBackingBasePage
+   internal partial class SerialPortPhysicalPortPage : SerialPortBackingBasePage
    {
       #region Customias
       public SerialPortPhysicalPortPage()

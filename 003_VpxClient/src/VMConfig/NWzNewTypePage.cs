@@ -1,0 +1,8 @@
+// The designer resources of NWzNewTypePage (declared in NWz.3.cs) are read by its class name:
+// this file names the class so that NWzNewTypePage.resx is built as the class's resources.
+namespace VpxClient.VMConfig
+{
+   partial class NWzNewTypePage
+   {
+   }
+}
