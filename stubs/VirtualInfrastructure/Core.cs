@@ -36,7 +36,9 @@ namespace VirtualInfrastructure
       {
          if (ReferenceEquals(a, b)) return true;
          if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return false;
-         return a.mPath == b.mPath;
+         // Paths of two named types differ even where their names are the same.
+         return a.mPath == b.mPath
+            && (a.TypeName == null || b.TypeName == null || a.TypeName == b.TypeName);
       }
 
       public static bool operator !=(PropertyPath a, PropertyPath b) { return !(a == b); }

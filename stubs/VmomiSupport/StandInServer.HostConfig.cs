@@ -346,7 +346,22 @@ namespace VmomiSupport
          spec.MemoryAllocation.Reservation = memMb;
          spec.MemoryAllocation.Limit = -1;
          spec.MemoryAllocation.ExpandableReservation = false;
+         spec.CpuAllocation.Shares = SystemShares(SharesInfo.Level.normal, 0, CPU_NORMAL_SHARES);
+         spec.MemoryAllocation.Shares = SystemShares(SharesInfo.Level.normal, 0, Math.Max(1, memMb) * MEMORY_SHARES_PER_MB);
          return spec;
+      }
+
+      private const int CPU_NORMAL_SHARES = 1000;
+      private const int MEMORY_SHARES_PER_MB = 10;
+
+      /// <summary>Shares of a level: half the normal number for low, twice for high, the given number for custom.</summary>
+      private static SharesInfo SystemShares(SharesInfo.Level level, int custom, long normal)
+      {
+         SharesInfo shares = new SharesInfo();
+         shares.Level_ = level;
+         shares.Shares = level == SharesInfo.Level.custom ? custom
+                       : (int)(level == SharesInfo.Level.low ? normal / 2 : level == SharesInfo.Level.high ? normal * 2 : normal);
+         return shares;
       }
 
       private static SystemResourceInfo ResourceNode(string key, long cpuMhz, long memMb)
@@ -398,7 +413,17 @@ namespace VmomiSupport
          {
             throw new Vmomi.Fault.InvalidArgument("The reservation is more than the host has.");
          }
-         node.Config = (ResourceConfigSpec)changed.Config.ValueClone();
+         ResourceConfigSpec config = (ResourceConfigSpec)changed.Config.ValueClone();
+         if (config.CpuAllocation.Shares != null)
+         {
+            config.CpuAllocation.Shares = SystemShares(config.CpuAllocation.Shares.Level_, config.CpuAllocation.Shares.Shares, CPU_NORMAL_SHARES);
+         }
+         if (config.MemoryAllocation.Shares != null)
+         {
+            config.MemoryAllocation.Shares = SystemShares(config.MemoryAllocation.Shares.Level_, config.MemoryAllocation.Shares.Shares,
+                                                          Math.Max(1, mem) * MEMORY_SHARES_PER_MB);
+         }
+         node.Config = config;
          host.SetProperty("systemResources", root);
       }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using VirtualInfrastructure;
@@ -47,12 +48,12 @@ namespace VpxClient.Tests
       }
 
       /// <summary>
-      /// Runs one login the way Program and FormLogin join LoginWorker and LoginMain, on a UI
-      /// thread with a message loop, and returns how it completed.
+      /// Runs logins one after the other the way Program and FormLogin join LoginWorker and
+      /// LoginMain, on one UI thread with a message loop, and returns how each completed.
       /// </summary>
-      private static LoginCompletedEventArgs RunLogin(string user, string password)
+      private static List<LoginCompletedEventArgs> RunLogins(params string[][] logins)
       {
-         LoginCompletedEventArgs result = null;
+         List<LoginCompletedEventArgs> results = new List<LoginCompletedEventArgs>();
          Exception failure = null;
          Thread ui = new Thread(delegate()
          {
@@ -60,24 +61,32 @@ namespace VpxClient.Tests
             {
                Form host = new Form();
                host.ShowInTaskbar = false;
-               host.Load += delegate
+               Action next = null;
+               next = delegate
                {
+                  if (results.Count == logins.Length)
+                  {
+                     host.Close();
+                     return;
+                  }
+                  string[] login = logins[results.Count];
                   VcService service = new VcService("localhost");
                   LoginMain main = new LoginMain(service);
                   main.CreateMainForm = delegate { return new Form1(service); };
                   LoginWorker worker = new LoginWorker(main);
-                  worker.RunWorkerCompleted += delegate(object sender, LoginCompletedEventArgs e)
+                  worker.RunWorkerCompleted += delegate(LoginWorker sender, LoginCompletedEventArgs e)
                   {
-                     result = e;
+                     results.Add(e);
                      if (Globals.TheApp != null)
                      {
                         Globals.TheApp.Close();
                      }
                      Globals.Vmomi.Reset();
-                     host.Close();
+                     next();
                   };
-                  worker.LoginAsync(new LoginSpec(user, password));
+                  worker.LoginAsync(new LoginSpec(login[0], login[1]));
                };
+               host.Load += delegate { next(); };
                Application.Run(host);
             }
             catch (Exception ex)
@@ -89,19 +98,20 @@ namespace VpxClient.Tests
          ui.Start();
          Assert.True(ui.Join(TimeSpan.FromSeconds(90)), "login did not complete");
          Assert.Null(failure);
-         return result;
+         return results;
       }
 
       [Fact]
-      public void LoginWithTheServersUserOpensTheMainWindowAndAWrongPasswordIsRefused()
+      public void AWrongPasswordIsRefusedAndTheServersUserLogsIn()
       {
-         LoginCompletedEventArgs refused = RunLogin("admin", "wrong");
-         Assert.Equal(LoginCompletionStatus.Failed, refused.CompletionStatus);
-         Assert.IsType<LoginError>(refused.Error);
+         List<LoginCompletedEventArgs> results =
+            RunLogins(new[] { "admin", "wrong" }, new[] { "admin", "secret" });
 
-         LoginCompletedEventArgs done = RunLogin("admin", "secret");
-         Assert.Null(done.Error);
-         Assert.Equal(LoginCompletionStatus.Successful, done.CompletionStatus);
+         Assert.Equal(LoginCompletionStatus.Failed, results[0].CompletionStatus);
+         Assert.IsType<LoginError>(results[0].Error);
+
+         Assert.Null(results[1].Error);
+         Assert.Equal(LoginCompletionStatus.Successful, results[1].CompletionStatus);
       }
    }
 }
