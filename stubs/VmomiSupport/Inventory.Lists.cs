@@ -24,7 +24,10 @@ namespace VmomiSupport
          get { return (Vmomi.Event.EventArray)ManagedObject.GetProperty("configIssue"); }
       }
 
-      /// <summary>Hears the host's summary whenever the host's data changes.</summary>
+      /// <summary>
+      /// The host's summary: a new listener hears it at once, and again whenever the host's data
+      /// changes.
+      /// </summary>
       public event SummaryChangeHandler SummaryChangeListeners
       {
          add
@@ -34,6 +37,7 @@ namespace VmomiSupport
                DataChangeListeners += RaiseSummaryChange;
             }
             mSummaryChangeListeners += value;
+            value(this, ((HostSystem)ManagedObject).GetSummary());
          }
          remove
          {

@@ -86,13 +86,10 @@ namespace VmomiSupport
 
       private void LoadHostStorageConfig(HostSystem host, ConfigManager cm, XElement section)
       {
-         XElement data = section.Document == null ? null : section.Document.Root;
+         XElement data = section.Parent;
          if (data != null && mNfsExports.Count == 0)
          {
-            foreach (XElement e in data.Elements("nfsExport"))
-            {
-               mNfsExports[(string)e.Attribute("host") + ":" + (string)e.Attribute("path")] = ((long?)e.Attribute("sizeMb") ?? 0) * 1024 * 1024;
-            }
+            LoadNfsExports(data);
          }
 
          HostStorageState state = new HostStorageState();
@@ -221,6 +218,15 @@ namespace VmomiSupport
          DiscoverIscsiDisks(state);
          PublishStorage(state);
          RefreshNoDatastoreIssue(host);
+      }
+
+      /// <summary>The folders the network file servers share: <nfsExport host path sizeMb/> at the data's root.</summary>
+      internal void LoadNfsExports(XElement data)
+      {
+         foreach (XElement e in data.Elements("nfsExport"))
+         {
+            mNfsExports[(string)e.Attribute("host") + ":" + (string)e.Attribute("path")] = ((long?)e.Attribute("sizeMb") ?? 0) * 1024 * 1024;
+         }
       }
 
       /// <summary>A host without a storage section: a local disk, and a SAN disk for each VMFS datastore.</summary>

@@ -82,6 +82,7 @@ namespace VmomiSupport
       /// </summary>
       private void LoadHostConfig(XElement data)
       {
+         LoadNfsExports(data);
          Dictionary<string, XElement> sections = new Dictionary<string, XElement>();
          foreach (XElement e in data.Elements("hostConfig"))
          {

@@ -644,9 +644,9 @@ namespace VmomiSupport
 
          VirtualIDEControllerOption ide = DeviceOption<VirtualIDEControllerOption>(typeof(VirtualIDEController), null, false);
          ide.Devices = IntRange(0, 2, 0);
-         ide.NumIDEDisks = IntRange(0, 4, 0);
+         ide.NumIDEDisks = IntRange(0, version >= 7 ? 4 : 0, 0);
          ide.NumIDECdroms = IntRange(0, 4, 1);
-         ide.SupportedDevice = Types(typeof(VirtualDisk), typeof(VirtualCdrom));
+         ide.SupportedDevice = version >= 7 ? Types(typeof(VirtualDisk), typeof(VirtualCdrom)) : Types(typeof(VirtualCdrom));
          list.Append(ide);
 
          VirtualPCIControllerOption pci = DeviceOption<VirtualPCIControllerOption>(typeof(VirtualPCIController), null, false);
@@ -696,7 +696,10 @@ namespace VmomiSupport
 
          long diskMin = VmConfigLimit("diskMinMB", 1) * 1024L;
          long diskMax = VmConfigLimit("diskMaxMB", 2097152) * 1024L;
-         foreach (Type controller in new[] { typeof(VirtualSCSIController), typeof(VirtualIDEController) })
+         // Disks go on SCSI controllers; IDE disks come with hardware version 7.
+         Type[] diskControllers = version >= 7 ? new[] { typeof(VirtualSCSIController), typeof(VirtualIDEController) }
+                                               : new[] { typeof(VirtualSCSIController) };
+         foreach (Type controller in diskControllers)
          {
             bool scsi = controller == typeof(VirtualSCSIController);
             VirtualDiskOption.FlatVer2BackingOption flat = Backing<VirtualDiskOption.FlatVer2BackingOption>(typeof(VirtualDisk.FlatVer2BackingInfo));
@@ -1486,6 +1489,11 @@ namespace VmomiSupport
          if (disk != null)
          {
             change.DisksChanged = true;
+            if (devices.FirstOrDefault(x => x.Key == disk.ControllerKey) is VirtualIDEController
+                && HardwareVersionNumber(vm.GetConfig() == null ? null : vm.GetConfig().Version) < 7)
+            {
+               throw new Vmomi.Fault.InvalidVmConfig("A virtual machine of this hardware version can't have IDE disks.", "deviceChange");
+            }
             PrepareDiskBacking(vm, devices, disk, s.FileOperation_ == VirtualDeviceSpec.FileOperation.create
                                                 || s.FileOperation_ == VirtualDeviceSpec.FileOperation.replace, change);
             return;

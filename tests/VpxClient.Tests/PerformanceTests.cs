@@ -28,7 +28,12 @@ namespace VpxClient.Tests
       private static VcService Service()
       {
          SynchronizationContext.SetSynchronizationContext(null);
-         if (sService == null)
+         if (sService == null && Globals.Vmomi.Service != null)
+         {
+            // Another test logged the client in already.
+            sService = Globals.Vmomi.Service;
+         }
+         else if (sService == null)
          {
             VcService service = new VcService("localhost");
             service.Login(new LoginSpec("admin", "secret"));

@@ -12,6 +12,7 @@ using Xunit;
 
 namespace VpxClient.Tests
 {
+   [Collection("Controls")]
    public class StartupTests
    {
       private static Startup.CommandLine Parse(params string[] args)
@@ -49,55 +50,47 @@ namespace VpxClient.Tests
 
       /// <summary>
       /// Runs logins one after the other the way Program and FormLogin join LoginWorker and
-      /// LoginMain, on one UI thread with a message loop, and returns how each completed.
+      /// LoginMain, in a message loop on the test's thread, and returns how each completed. A
+      /// watchdog ends the loop if the logins take more than a minute.
       /// </summary>
       private static List<LoginCompletedEventArgs> RunLogins(params string[][] logins)
       {
          List<LoginCompletedEventArgs> results = new List<LoginCompletedEventArgs>();
-         Exception failure = null;
-         Thread ui = new Thread(delegate()
+         Globals.Vmomi.Reset();
+         Form host = new Form();
+         host.ShowInTaskbar = false;
+         Action next = null;
+         next = delegate
          {
-            try
+            if (results.Count == logins.Length)
             {
-               Form host = new Form();
-               host.ShowInTaskbar = false;
-               Action next = null;
-               next = delegate
+               host.Close();
+               return;
+            }
+            string[] login = logins[results.Count];
+            VcService service = new VcService("localhost");
+            LoginMain main = new LoginMain(service);
+            main.CreateMainForm = delegate { return new Form1(service); };
+            LoginWorker worker = new LoginWorker(main);
+            worker.RunWorkerCompleted += delegate(LoginWorker sender, LoginCompletedEventArgs e)
+            {
+               results.Add(e);
+               if (Globals.TheApp != null)
                {
-                  if (results.Count == logins.Length)
-                  {
-                     host.Close();
-                     return;
-                  }
-                  string[] login = logins[results.Count];
-                  VcService service = new VcService("localhost");
-                  LoginMain main = new LoginMain(service);
-                  main.CreateMainForm = delegate { return new Form1(service); };
-                  LoginWorker worker = new LoginWorker(main);
-                  worker.RunWorkerCompleted += delegate(LoginWorker sender, LoginCompletedEventArgs e)
-                  {
-                     results.Add(e);
-                     if (Globals.TheApp != null)
-                     {
-                        Globals.TheApp.Close();
-                     }
-                     Globals.Vmomi.Reset();
-                     next();
-                  };
-                  worker.LoginAsync(new LoginSpec(login[0], login[1]));
-               };
-               host.Load += delegate { next(); };
-               Application.Run(host);
-            }
-            catch (Exception ex)
-            {
-               failure = ex;
-            }
-         });
-         ui.SetApartmentState(ApartmentState.STA);
-         ui.Start();
-         Assert.True(ui.Join(TimeSpan.FromSeconds(90)), "login did not complete");
-         Assert.Null(failure);
+                  Globals.TheApp.Close();
+               }
+               Globals.Vmomi.Reset();
+               next();
+            };
+            worker.LoginAsync(new LoginSpec(login[0], login[1]));
+         };
+         host.Load += delegate { next(); };
+         using (System.Threading.Timer watchdog = new System.Threading.Timer(
+            delegate { host.BeginInvoke((Action)host.Close); }, null, 60000, Timeout.Infinite))
+         {
+            Application.Run(host);
+         }
+         Assert.Equal(logins.Length, results.Count);
          return results;
       }
 

@@ -112,6 +112,8 @@ namespace VpxClient.GOSInstall
             mPageGeneral  = new PageGeneral(this);
             mPageMedium   = new PageMedium(this);
             mPageDoInstall= new PageDoInstall(this);
+            // The install page names the guest in its "insert the CD" prompt.
+            mPageDoInstall.GOSName = mConfigInfo.GuestFullName;
             mPageTools    = new PageTools(this);
             mPageRTC      = new PageRTC(this);
 
@@ -259,6 +261,8 @@ namespace VpxClient.GOSInstall
             // for device backings and the file path for ISO backings. Other backing types get no
             // parameter.
             cdrom.Backing = (Vmomi.Vm.Device.VirtualDevice.BackingInfo)VpxClient.VMConfig.ConfigHelpers.NewInstanceOf(mPageMedium.BackingType);
+            // The install page picks its prompt from the same type.
+            mPageDoInstall.CDBackingType = mPageMedium.BackingType;
 
             // For a client-mounted drive, the VM must not connect the device itself.
             // PowerOnForInstall links it in through ClientDeviceMKS after power-on.

@@ -240,27 +240,48 @@ namespace VpxClient.GOSInstall {
       // Compile the list of client cdrom drives.
       //
       private void PopulateClientCdroms() {
+         object previous = mCmbClient.SelectedItem;
          mCmbClient.Items.Clear();
          // Probes every letter A: to Z:. Letters with no CD drive return another type and are
          // skipped.
-         for (char c='A'; c <= 'Z'; c++) {
-            string s = c + ":";
-            uint ret = GetDriveType(s);
-            if (ret == CDROM_TYPE) {
-               mCmbClient.Items.Add(s);
+         // Where Kernel32 is missing (not Windows) the client lists no drives.
+         try {
+            for (char c='A'; c <= 'Z'; c++) {
+               string s = c + ":";
+               uint ret = GetDriveType(s);
+               if (ret == CDROM_TYPE) {
+                  mCmbClient.Items.Add(s);
+               }
             }
+         } catch (DllNotFoundException) {
+         } catch (EntryPointNotFoundException) {
          }
+         SelectPrevious(mCmbClient, previous);
       }
       
       // 
       // Compile the list of host cdrom devices.
       //
       private void PopulateHostCdroms() {
+         object previous = mCmbHost.SelectedItem;
          mCmbHost.Items.Clear();
          // An empty CdRom list leaves the host-device choice disabled.
          foreach (CdromInfo cdi in mWiz.mConfigTarget.CdRom) {
             mCmbHost.Items.Add(cdi.Name);
          }
+         SelectPrevious(mCmbHost, previous);
+      }
+
+      //
+      // After a refill, keep the drive chosen before if it is still listed, otherwise choose the
+      // first drive.
+      //
+      private static void SelectPrevious(ComboBox cmb, object previous) {
+         int i = previous == null ? -1 : cmb.Items.IndexOf(previous);
+         if (i < 0 && cmb.Items.Count > 0) {
+            i = 0;
+         }
+         cmb.SelectedIndex = i;
       }
 
       //

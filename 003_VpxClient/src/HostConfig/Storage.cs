@@ -187,6 +187,17 @@ namespace VpxClient.HostConfig
          base.CleanupManagedObjectRelatedData();
       }
 
+      protected override void Dispose(bool disposing)
+      {
+         if (disposing && mDatastoreView != null)
+         {
+            // The list lets go of the host's listeners while it still reaches the connection
+            // through this page.
+            mDatastoreView.SetObject(null);
+         }
+         base.Dispose(disposing);
+      }
+
       protected override void SetLinkState()
       {
          bool canChange = ManagedObject != null && IsHostConnectedNow && HasModifyPrivilege;

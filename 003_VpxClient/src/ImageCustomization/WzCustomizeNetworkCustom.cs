@@ -19,21 +19,6 @@ using Helper = VpxClient.Common.Util.Helper;
 
 namespace VpxClient.ImageCustomization
 {
-   public class WzCustomizeAdapterData
-   {
-      public IpGenerator ipAddress;  // one of DhcpIpGenerator, FixedIp
-      public string id = "";
-      public string subnetMask = "";
-      public string gateway1 = "";
-      public string gateway2 = "";
-      public string dns1 = "";
-      public string dns2 = "";
-      public string wins1 = "";
-      public string wins2 = "";
-
-      public StringCollection dnsSuffixes = new StringCollection();
-   }
-
    public class WzCustomizeNetworkCustom : TocWzPage
    {
       int      mNumNICs;
@@ -553,5 +538,20 @@ namespace VpxClient.ImageCustomization
          EnableDisableNewButton();
 
       }
+   }
+
+   public class WzCustomizeAdapterData
+   {
+      public IpGenerator ipAddress;  // one of DhcpIpGenerator, FixedIp
+      public string id = "";
+      public string subnetMask = "";
+      public string gateway1 = "";
+      public string gateway2 = "";
+      public string dns1 = "";
+      public string dns2 = "";
+      public string wins1 = "";
+      public string wins2 = "";
+
+      public StringCollection dnsSuffixes = new StringCollection();
    }
 }

@@ -355,11 +355,23 @@ namespace VpxClient.Toolbars
       private void InitClientDrives()
       {
          // Probes every drive letter through the Win32 GetDriveType; 2 is a removable drive and 5
-         // a CD-ROM.
+         // a CD-ROM. Where the system has no such call (not Windows), there are no client drives.
          for (char disk = 'A'; disk <= 'Z'; disk++)
          {
             string drive = disk + ":";
-            uint type = GetDriveType(drive);
+            uint type;
+            try
+            {
+               type = GetDriveType(drive);
+            }
+            catch (EntryPointNotFoundException)
+            {
+               break;
+            }
+            catch (DllNotFoundException)
+            {
+               break;
+            }
             if (type == FLOPPY_TYPE)
             {
                mClientFloppyIds.Add(drive);

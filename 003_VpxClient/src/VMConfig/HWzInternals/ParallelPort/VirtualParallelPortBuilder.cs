@@ -71,13 +71,14 @@ namespace VpxClient.VMConfig.HWzInternals.ParallelPort
          }
          mBackingOptionSwitch.AddState((int)BackingOptions.File, null != mFileBackingOption);
          mBackingOptionSwitch.AddState((int)BackingOptions.Port, null != mPortBackingOption && mPhysicalPortsCount > 0);
-         if (null != mFileBackingOption)
-         {
-            mBackingOptionSwitch.SetChoice((int)BackingOptions.File);
-         }
-         else if (mBackingOptionSwitch.IsEnabled((int)BackingOptions.Port))
+         // A port of the host is the first choice; an output file when the host has none.
+         if (mBackingOptionSwitch.IsEnabled((int)BackingOptions.Port))
          {
             mBackingOptionSwitch.SetChoice((int)BackingOptions.Port);
+         }
+         else if (null != mFileBackingOption)
+         {
+            mBackingOptionSwitch.SetChoice((int)BackingOptions.File);
          }
          mBackingOptionSwitch.ChoiceChanged += new EventHandler(OnBackingOptionSwitchChanged);
       }

@@ -1,0 +1,111 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using VirtualInfrastructure;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClient.Common.UICommands;
+using Xunit;
+
+namespace VpxClient.Tests
+{
+   /// <summary>
+   /// The administration jobs through the client's own classes, against the server stand-in:
+   /// roles, permissions, sessions and the message of the day, licences, users and groups and
+   /// the client settings. Dialogs are off, so a question gets the answer a user most likely gives.
+   /// </summary>
+   [Collection("Controls")]
+   public class AdministrationTests
+   {
+      /// <summary>Logs in and sets up the client's globals; callbacks come at once.</summary>
+      private static VcService Login()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VpxClientCommon.Util.Dialogs.PopupMessagesEnabled = false;
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Reset();
+         Exception error = null;
+         Globals.Vmomi.Initialize(service, delegate(Exception ex) { error = ex; });
+         Assert.Null(error);
+         return service;
+      }
+
+      [Fact]
+      public void ARoleNameLeftEmptyOrTakenIsRefusedAndAnAddedRoleIsListedAndRemoved()
+      {
+         Login();
+         Assert.False(Authorization.AddRoleUnique("Admin", new StringArray()));
+         Assert.False(Authorization.AddRoleUnique("   ", new StringArray()));
+
+         string name = "Backup Operator " + Guid.NewGuid().ToString("N").Substring(0, 6);
+         Assert.True(Authorization.AddRoleUnique(name, new StringArray(new[] { "System.View", "VirtualMachine.State.CreateSnapshot" })));
+         Vmomi.AuthorizationManager.Role role = Authorization.AuthMgr.GetRoleList().Single(r => r.Name == name);
+         Assert.Equal(new[] { "System.View", "VirtualMachine.State.CreateSnapshot" }, role.Privilege.ToArray());
+         Assert.False(Authorization.CanEditRole(Authorization.AuthMgr.GetRoleList().Single(r => r.Name == "Admin")));
+
+         Authorization.DeleteRole(role);
+         Assert.DoesNotContain(Authorization.AuthMgr.GetRoleList(), r => r.Name == name);
+      }
+
+      [Fact]
+      public void AnotherSessionIsTerminatedAndTheMessageOfTheDayIsKept()
+      {
+         Login();
+         Vmomi.SessionManager sessionManager = SessionManagement.SessionMgr;
+         Vmomi.UserSessionArray sessions = (Vmomi.UserSessionArray)sessionManager.GetProperty("sessionList");
+         Vmomi.UserSession other = sessions.First(s => s.UserName == "operator");
+         SessionManagement.TerminateSessions(new StringArray(new[] { other.Key }));
+         Assert.DoesNotContain((Vmomi.UserSessionArray)sessionManager.GetProperty("sessionList"), s => s.Key == other.Key);
+
+         using (TextBox text = new TextBox())
+         using (Button ok = new Button())
+         {
+            VpxClient.Admin.MessageOfTheDay message = new VpxClient.Admin.MessageOfTheDay(text, ok);
+            message.InitMessage();
+            Assert.Equal(sessionManager.GetMessage(), text.Text);
+            text.Text = "Maintenance on Saturday";
+            ok.PerformClick();
+            Assert.Equal("Maintenance on Saturday", sessionManager.GetMessage());
+         }
+      }
+
+      [Fact]
+      public void TheLicenceListShowsNoLicencesToHandOut()
+      {
+         VcService service = Login();
+         using (VpxClient.Admin.LicenseList list = new VpxClient.Admin.LicenseList())
+         {
+            list.AddItems();
+            Assert.True(list.Items.Count > 0);
+            foreach (ListViewItem item in list.Items)
+            {
+               Assert.Equal("0", item.SubItems[(int)2].Text);
+            }
+         }
+         Vmomi.HostSystem host = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"];
+         Assert.False(Globals.Vmomi.ServiceContent.LicenseManager.CheckFeature(host, "vmotion"));
+      }
+
+      [Fact]
+      public void AHostUserIsAddedAndRemoved()
+      {
+         Login();
+         VpxClient.Host.UsersGroups.UsersEditor editor = new VpxClient.Host.UsersGroups.UsersEditor(
+            Globals.Vmomi.ServiceContent.UserDirectory, Globals.Vmomi.ServiceContent.AccountManager);
+         Host.UsersGroups.IUserInfo created = null;
+         editor.QueryUsers(delegate { });
+         Assert.Contains(editor.GetUsers().Cast<Host.UsersGroups.IUserInfo>(), u => u.LoginName == "jsmith");
+         Host.UsersGroups.IUserInfo template = editor.FindUserInfo("jsmith").Clone();
+         template.LoginName = "tester";
+         template.FullName = "Test User";
+         template.UserIDSpecified = false;
+         created = editor.CreateUser(template, "secret1");
+         Assert.Equal("tester", created.LoginName);
+         editor.RemoveUser(created);
+         Assert.Null(editor.FindUserInfo("tester"));
+      }
+   }
+}

@@ -1,0 +1,287 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using VirtualInfrastructure;
+using VmomiSupport;
+using VpxClient.Cluster;
+using VpxClient.Cluster.ClusterProperties.DAS;
+using VpxClient.Cluster.ClusterProperties.DRS;
+using VpxClient.Cluster.ClusterProperties.DRS.Rules;
+using VpxClient.Cluster.ClusterProperties.EVC;
+using VpxClient.Cluster.ClusterProperties.General;
+using VpxClient.Common;
+using VpxClient.Common.Util;
+using Xunit;
+
+namespace VpxClient.Tests
+{
+   /// <summary>
+   /// The cluster and resource pool jobs against the server stand-in, through the program's own
+   /// classes, and the rules they rest on.
+   /// </summary>
+   [Collection("Controls")]
+   public class ClusterTests : IDisposable
+   {
+      private readonly VcService mService;
+
+      public ClusterTests()
+      {
+         // Without a synchronization context the service calls back at once.
+         SynchronizationContext.SetSynchronizationContext(null);
+         mService = new VcService("localhost");
+         mService.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(mService, delegate { });
+         ServerEnumsList.Init();
+      }
+
+      public void Dispose()
+      {
+         Globals.Vmomi.Reset();
+      }
+
+      private T Find<T>(string name) where T : Vmomi.ManagedEntity
+      {
+         return Find<T>(mService.Inventory.Root, name);
+      }
+
+      private static T Find<T>(InventoryTreeNode node, string name) where T : Vmomi.ManagedEntity
+      {
+         if (node.ManagedObject is T && node.Name == name)
+         {
+            return (T)node.ManagedObject;
+         }
+         foreach (InventoryTreeNode child in node.childNodes)
+         {
+            T found = Find<T>(child, name);
+            if (found != null)
+            {
+               return found;
+            }
+         }
+         return null;
+      }
+
+      private Vmomi.ClusterComputeResource Cluster
+      {
+         get { return Find<Vmomi.ClusterComputeResource>("Production Cluster"); }
+      }
+
+      private static Vmomi.Cluster.ConfigInfoEx Config(Vmomi.ClusterComputeResource cluster)
+      {
+         return (Vmomi.Cluster.ConfigInfoEx)cluster.GetConfigurationEx();
+      }
+
+      #region Jobs
+
+      [Fact]
+      public void NewClusterWizardMakesTheClusterInTheTree()
+      {
+         Vmomi.Datacenter dc = Find<Vmomi.Datacenter>("Lab");
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         {
+            Vmomi.ClusterComputeResource cluster = dc.GetHostFolder().CreateClusterEx("Test Cluster", wizard.Cluster);
+
+            Assert.NotNull(mService.Inventory.GetNode(cluster));
+            Assert.Equal("Test Cluster", mService.Inventory.GetName(cluster));
+            Assert.True(Config(cluster).DrsConfig.Enabled == true);
+            Assert.Equal(Vmomi.Cluster.DrsConfigInfo.DrsBehavior.fullyAutomated, Config(cluster).DrsConfig.DefaultVmBehavior);
+            Assert.False(Config(cluster).DasConfig.Enabled == true);
+         }
+      }
+
+      [Fact]
+      public void ClusterSettingsAreKeptByTheStandIn()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         IClusterEditorImpl editor = new IClusterEditorImpl();
+         editor.Initialize(cluster);
+         editor.ClusterDrsEditor.Automation.SetChoice((int)DrsAutomation.Level.Manual);
+         editor.ClusterDrsEditor.MigrationRate.SetChoice(2);
+         editor.ClusterDasEditor.FailoverLevel.Value = 2;
+         editor.ClusterDPMHostEditor = new ClusterDrsPowerManagementControl(cluster, editor.ClusterConfigInfo);
+
+         Assert.True(editor.Reconfigure());
+
+         Vmomi.Cluster.ConfigInfoEx config = Config(cluster);
+         Assert.Equal(Vmomi.Cluster.DrsConfigInfo.DrsBehavior.manual, config.DrsConfig.DefaultVmBehavior);
+         Assert.Equal(2, config.DrsConfig.VmotionRate);
+         Assert.Equal(2, config.DasConfig.FailoverLevel);
+      }
+
+      [Fact]
+      public void PerVmOverridesAreKept()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         IClusterEditorImpl editor = new IClusterEditorImpl();
+         editor.Initialize(cluster);
+         foreach (IVmAutomationOption option in editor.VmAutomationEditor.GetAutomationOptions())
+         {
+            if (option.VmName == "db01")
+            {
+               option.DrsLevel = DrsAutomation.Level.Disabled;
+            }
+         }
+         editor.VmAvailabilityEditor.SetRestartPriority(0, "high");
+         editor.ClusterDPMHostEditor = new ClusterDrsPowerManagementControl(cluster, editor.ClusterConfigInfo);
+
+         Assert.True(editor.Reconfigure());
+
+         Vmomi.Cluster.ConfigInfoEx config = Config(cluster);
+         Vmomi.Cluster.DrsVmConfigInfo db01 = config.DrsVmConfig.Single();
+         Assert.Equal("db01", db01.Key.GetName());
+         Assert.False(db01.Enabled == true);
+         Assert.Equal("high", config.DasVmConfig.Single().DasSettings.RestartPriority_);
+      }
+
+      [Fact]
+      public void RecommendationsAreListedAndApplied()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         Vmomi.Cluster.ConfigSpecEx manual = new Vmomi.Cluster.ConfigSpecEx();
+         manual.DrsConfig = new Vmomi.Cluster.DrsConfigInfo();
+         manual.DrsConfig.DefaultVmBehavior = Vmomi.Cluster.DrsConfigInfo.DrsBehavior.manual;
+         manual.DrsConfig.VmotionRate = 1;
+         cluster.ReconfigureEx(manual, true);
+
+         // Powering on a machine of a manual cluster gives placement recommendations.
+         Vmomi.VirtualMachine web02 = Find<Vmomi.VirtualMachine>("web02");
+         Vmomi.VirtualMachineArray vms = new Vmomi.VirtualMachineArray();
+         vms.Append(web02);
+         Vmomi.Cluster.PowerOnVmResult result =
+            (Vmomi.Cluster.PowerOnVmResult)Find<Vmomi.Datacenter>("Lab").PowerOnVm(vms).GetInfo().Result;
+         Assert.True(result.Recommendations.Count > 0);
+         Assert.Equal(Vmomi.VirtualMachine.PowerState.poweredOff, web02.GetRuntime().PowerState);
+
+         UiCommands.Cluster.ApplyRecommendation(cluster, result.Recommendations[0]);
+
+         Assert.Equal(Vmomi.VirtualMachine.PowerState.poweredOn, web02.GetRuntime().PowerState);
+         Assert.Contains(cluster.GetActionHistory(), h => h.Action.Target == web02);
+      }
+
+      [Fact]
+      public void ResourcePoolIsMadeEditedAndRemoved()
+      {
+         Vmomi.ResourcePool root = Cluster.GetResourcePool();
+         Vmomi.ResourceConfigSpec spec = Vmomi.ResourceConfigSpec.NewInstance();
+         spec.CpuAllocation = new Vmomi.ResourceAllocationInfo();
+         spec.CpuAllocation.Reservation = 500;
+         spec.CpuAllocation.Limit = -1;
+         spec.CpuAllocation.ExpandableReservation = true;
+         spec.CpuAllocation.Shares = new Vmomi.SharesInfo();
+         spec.CpuAllocation.Shares.Level_ = Vmomi.SharesInfo.Level.high;
+         spec.CpuAllocation.Shares.Shares = 8000;
+         Vmomi.ResourcePool pool = root.CreateResourcePool("Test Pool", spec);
+         Assert.Contains(pool, root.GetResourcePool());
+
+         Vmomi.ResourceConfigSpec change = Vmomi.ResourceConfigSpec.NewInstance();
+         change.CpuAllocation = new Vmomi.ResourceAllocationInfo();
+         change.CpuAllocation.Limit = 3000;
+         pool.UpdateConfig("Renamed Pool", change);
+         Assert.Equal("Renamed Pool", pool.GetName());
+         Assert.Equal(3000, pool.GetConfig().CpuAllocation.Limit);
+         Assert.Equal(500, pool.GetConfig().CpuAllocation.Reservation);
+
+         pool.Destroy();
+         Assert.DoesNotContain(pool, root.GetResourcePool());
+      }
+
+      #endregion
+
+      #region Rules
+
+      [Fact]
+      public void ARuleWithoutTwoMachinesIsRefused()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         IClusterRulesEditorImpl rules = new IClusterRulesEditorImpl();
+         rules.Initialize(Config(cluster).Rule, cluster);
+         DrsMachine db01 = rules.GetDrsMachine(Find<Vmomi.VirtualMachine>("db01"));
+         DrsMachine web01 = rules.GetDrsMachine(Find<Vmomi.VirtualMachine>("web01"));
+
+         rules.AddRule(new ArrayList { db01 }, true, "alone", false);
+         Vmomi.Cluster.ConfigSpecEx spec = new Vmomi.Cluster.ConfigSpecEx();
+         spec.RulesSpec = rules.BuildReconfigureSpec(true);
+         Assert.Throws<Vmomi.Fault.InvalidArgument>(delegate { cluster.ReconfigureEx(spec, true); });
+
+         rules.Initialize(Config(cluster).Rule, cluster);
+         rules.AddRule(new ArrayList { rules.GetDrsMachine(db01.VirtualMachine), rules.GetDrsMachine(web01.VirtualMachine) },
+                       true, "apart", false);
+         spec.RulesSpec = rules.BuildReconfigureSpec(true);
+         cluster.ReconfigureEx(spec, true);
+         Assert.Equal("apart", Config(cluster).Rule.Single().Name);
+      }
+
+      [Fact]
+      public void AnEvcModeAHostCantMeetIsRefused()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         IClusterEVCEditorImplTrans evc = new IClusterEVCEditorImplTrans();
+         evc.Initialize(cluster.TransitionalEVCManager());
+
+         Assert.Contains(EVCMode.Mode.intel_merom, evc.LegalEVCModes);
+         Assert.DoesNotContain(EVCMode.Mode.amd_rev_e, evc.LegalEVCModes);
+         Assert.Equal(EVCMode.Mode.amd_rev_e, EVCMode.StringToEVCMode(EVCMode.EVCModeToString(EVCMode.Mode.amd_rev_e)));
+         Assert.Throws<Vmomi.Fault.InvalidArgument>(delegate
+         {
+            cluster.TransitionalEVCManager().ConfigureEVC(EVCMode.EVCModeToString(EVCMode.Mode.amd_rev_e));
+         });
+      }
+
+      [Fact]
+      public void AReservationOverTheParentsUnreservedIsRefused()
+      {
+         Vmomi.ResourcePool root = Cluster.GetResourcePool();
+         Vmomi.ResourceConfigSpec spec = Vmomi.ResourceConfigSpec.NewInstance();
+         spec.CpuAllocation = new Vmomi.ResourceAllocationInfo();
+         spec.CpuAllocation.Reservation = root.GetConfig().CpuAllocation.Reservation + 1;
+         spec.CpuAllocation.ExpandableReservation = false;
+
+         Assert.Throws<Vmomi.Fault.InvalidArgument>(delegate { root.CreateResourcePool("Too Big", spec); });
+      }
+
+      [Fact]
+      public void ShareLevelsGiveTheirValues()
+      {
+         Assert.Equal(2000, Helper.GetShareValue(Helper.ShareType.CPU, Vmomi.SharesInfo.Level.low, 4));
+         Assert.Equal(4000, Helper.GetShareValue(Helper.ShareType.CPU, Vmomi.SharesInfo.Level.normal, 4));
+         Assert.Equal(8000, Helper.GetShareValue(Helper.ShareType.CPU, Vmomi.SharesInfo.Level.high, 4));
+         Assert.Equal(163840, Helper.GetShareValue(Helper.ShareType.MEMORY, Vmomi.SharesInfo.Level.normal, 16384));
+         Assert.Equal(Helper.MaxCustomSharesLimit,
+                      Helper.GetShareValue(Helper.ShareType.MEMORY, Vmomi.SharesInfo.Level.high, 65536));
+      }
+
+      [Fact]
+      public void FairnessValuesFallInTheirTenPercentBuckets()
+      {
+         using (DrsFairnessChart chart = new DrsFairnessChart())
+         {
+            chart.Init();
+            HistogramValueArray values = new HistogramValueArray();
+            values.AddValue("cpu", 10f);   // at a divider: the bucket below it
+            values.AddValue("cpu", 10.5f); // just above: the next bucket
+            values.AddValue("cpu", 95f);   // above the last divider: the catch-all bucket
+            values.AddValue("mem", 97f);
+            chart.SetChartData(values);
+
+            // The buckets are the chart's own; the test reads them where the chart keeps them.
+            HistogramBucketArray buckets = (HistogramBucketArray)typeof(HistorgramChart)
+               .GetField("mBuckets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
+            Func<int, string, int> count = delegate(int index, string id)
+            {
+               Hashtable items = buckets[index].itemsInBucket;
+               return items == null || items[id] == null ? 0 : (int)items[id];
+            };
+            Assert.Equal(10, buckets.Count);
+            Assert.Equal(1, count(0, "cpu"));
+            Assert.Equal(1, count(1, "cpu"));
+            Assert.Equal(1, count(9, "cpu"));
+            Assert.Equal(1, count(9, "mem"));
+         }
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,323 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using VirtualInfrastructure;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClient.Common.Util;
+using VpxClient.HostConfig;
+using Xunit;
+using HostHw = Vmomi.Host;
+
+namespace VpxClient.Tests
+{
+   /// <summary>
+   /// The host configuration jobs against the server stand-in, through the program's own
+   /// classes, and the rules they rest on.
+   /// </summary>
+   [Collection("Controls")]
+   public class HostConfigTests : IDisposable
+   {
+      private readonly VcService mService;
+
+      public HostConfigTests()
+      {
+         // Without a synchronization context the service calls back at once.
+         SynchronizationContext.SetSynchronizationContext(null);
+         mService = new VcService("localhost");
+         mService.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(mService, delegate { });
+         ServerEnumsList.Init();
+      }
+
+      public void Dispose()
+      {
+         Globals.Vmomi.Reset();
+      }
+
+      private Vmomi.HostSystem Host
+      {
+         get { return (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-21"]; }
+      }
+
+      private HostHw.ConfigManager Managers
+      {
+         get { return Host.GetConfigManager(); }
+      }
+
+      private static T Field<T>(object owner, string name)
+      {
+         return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+      }
+
+      #region Jobs
+
+      [Fact]
+      public void ConfigurationTabShowsTheChosenPage()
+      {
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(Host);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Storage);
+            Assert.IsType<Storage>(view.CurrentPage);
+            view.SwitchSoftwareLink(HostConfig.HostConfig.SoftwareConfigPage.DNSAndRouting);
+            Assert.IsType<DNSConfig>(view.CurrentPage);
+            Assert.Same(Host, view.CurrentPage.ManagedObject);
+         }
+      }
+
+      [Fact]
+      public void HyperthreadingChangeWaitsForTheRestart()
+      {
+         HostHw.CpuSchedulerSystem scheduler = Managers.CpuScheduler;
+         Assert.True(scheduler.GetHyperthreadInfo().Active);
+         scheduler.DisableHyperThreading();
+         Assert.False(scheduler.GetHyperthreadInfo().Config);
+         Assert.True(scheduler.GetHyperthreadInfo().Active);
+      }
+
+      [Fact]
+      public void NewSwitchAndPortGroupShowOnTheHost()
+      {
+         HostHw.NetworkSystem ns = Managers.NetworkSystem;
+         HostHw.VirtualSwitch.Specification sw = HostHw.VirtualSwitch.Specification.NewInstance();
+         sw.NumPorts = 32;
+         ns.AddVirtualSwitch("vSwitch9", sw);
+         HostHw.PortGroup.Specification pg = HostHw.PortGroup.Specification.NewInstance();
+         pg.Name = "Lab Net";
+         pg.VlanId = 12;
+         pg.VswitchName = "vSwitch9";
+         pg.Policy = new HostHw.NetworkPolicy();
+         ns.AddPortGroup(pg);
+
+         Assert.Contains(ns.GetNetworkInfo().Vswitch, s => s.Name == "vSwitch9");
+         Assert.Contains(ns.GetNetworkInfo().Portgroup, p => p.Spec.Name == "Lab Net" && p.Spec.VlanId == 12);
+         Assert.Contains(Host.GetNetwork(), n => n.GetName() == "Lab Net");
+      }
+
+      [Fact]
+      public void NetworkFileSystemBecomesADatastore()
+      {
+         HostHw.NasVolume.Specification spec = HostHw.NasVolume.Specification.NewInstance();
+         spec.RemoteHost = "nas01.lab.local";
+         spec.RemotePath = "/exports/vm";
+         spec.LocalPath = "nfs-vm";
+         spec.AccessMode = "readWrite";
+         Vmomi.Datastore ds = Managers.DatastoreSystem.CreateNasDatastore(spec);
+
+         Assert.Equal("nfs-vm", ds.GetName());
+         Assert.Contains(ds, Host.GetDatastore());
+      }
+
+      [Fact]
+      public void FreeLunBecomesAVmfsDatastoreOfTheOfferedSize()
+      {
+         HostHw.ScsiDisk disk = Managers.DatastoreSystem.QueryAvailableDisksForVmfs(null)
+                                   .First(d => d.CanonicalName == "vmhba1:0:2");
+         HostHw.VmfsDatastoreOption option = Managers.DatastoreSystem.QueryVmfsDatastoreCreateOptions(disk.DevicePath)[0];
+         long offered = HostConfig.DatastoresAndVolumes.Util.GetSizeOfBlockRange(
+            ((HostHw.VmfsDatastoreOption.SingleExtentInfo)option.Info_).VmfsExtent);
+         HostHw.VmfsDatastoreCreateSpec spec = (HostHw.VmfsDatastoreCreateSpec)option.Spec;
+         spec.Vmfs.VolumeName = "storage9";
+
+         Vmomi.Datastore ds = Managers.DatastoreSystem.CreateVmfsDatastore(spec);
+
+         Assert.Equal("storage9", ds.GetName());
+         Assert.Contains(ds, Host.GetDatastore());
+         Assert.InRange(ds.GetSummary().Capacity, offered - 2 * 1024 * 1024, offered);
+      }
+
+      [Fact]
+      public void NtpServersAddedInThePanelAreKept()
+      {
+         using (NTPServicePanel panel = new NTPServicePanel(Host.GetConfig()))
+         {
+            panel.CreateControl();
+            panel.ServersToAdd.Add("pool.lab.local");
+            panel.ServersToRemove.Add("ntp2.lab.local");
+            Managers.DateTimeSystem.UpdateConfig(panel.GetNewDateTimeConfig());
+         }
+         string[] servers = Host.GetConfig().DateTimeInfo.NtpConfig.Server.ToArray();
+         Assert.Equal(new[] { "ntp1.lab.local", "pool.lab.local" }, servers);
+      }
+
+      [Fact]
+      public void DnsAndRoutingChangesAreKept()
+      {
+         HostHw.NetworkSystem ns = Managers.NetworkSystem;
+         HostHw.DnsConfig dns = (HostHw.DnsConfig)ns.GetNetworkInfo().DnsConfig.ValueClone();
+         dns.HostName = "esx01b";
+         ns.UpdateDnsConfig(dns);
+         Assert.Equal("esx01b", ns.GetNetworkInfo().DnsConfig.HostName);
+      }
+
+      [Fact]
+      public void SecurityProfileChangesAreKept()
+      {
+         Managers.FirewallSystem.EnableRuleset("sshClient");
+         Managers.ServiceSystem.UpdatePolicy("snmpd", "on");
+         Managers.ServiceSystem.Start("snmpd");
+
+         Assert.True(Managers.FirewallSystem.GetFirewallInfo().Ruleset.First(r => r.Key == "sshClient").Enabled);
+         HostHw.Service snmpd = Managers.ServiceSystem.GetServiceInfo().Service.First(s => s.Key == "snmpd");
+         Assert.True(snmpd.Running);
+         Assert.Equal("on", snmpd.Policy_);
+      }
+
+      [Fact]
+      public void StartupOrderMovedInTheListIsKept()
+      {
+         // Two machines for the host: web01 starts first; test01 comes from the other host.
+         Vmomi.VirtualMachine web01 = (Vmomi.VirtualMachine)mService.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+         HostHw.AutoStartManager asm = Managers.AutoStartManager;
+         HostHw.AutoStartManager.Config config = (HostHw.AutoStartManager.Config)asm.GetConfig().ValueClone();
+         using (VMStartupShutdownList list = new VMStartupShutdownList())
+         {
+            list.Init(Host, true);
+            list.Refresh(config);
+            Func<ListViewItem> row = delegate
+            {
+               return list.List.Items.Cast<ListViewItem>().First(
+                  i => list.List.GetItemTag(i) is HostHw.AutoStartManager.AutoPowerInfo
+                       && ((HostHw.AutoStartManager.AutoPowerInfo)list.List.GetItemTag(i)).Key == web01);
+            };
+            // Down from the last automatic place goes to Any Order, down again to Manual Startup.
+            list.MoveItem(row(), ref config, false);
+            Assert.False(list.IsItemInManualStartup(row()));
+            list.MoveItem(row(), ref config, false);
+            Assert.True(list.IsItemInManualStartup(row()));
+         }
+         asm.Reconfigure(config, null);
+
+         HostHw.AutoStartManager.AutoPowerInfo info = asm.GetConfig().PowerInfo.First(p => p.Key == web01);
+         Assert.Equal(-1, info.StartOrder);
+         Assert.Equal("none", info.StartAction);
+      }
+
+      [Fact]
+      public void AddHostWizardSpecAddsTheHost()
+      {
+         Vmomi.Datacenter lab = (Vmomi.Datacenter)mService.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+         HostHw.ConnectSpec spec;
+         using (AddHostWizard.NWz wizard = new AddHostWizard.NWz())
+         {
+            wizard.Hostname = "esx04.lab.local";
+            wizard.Username = "root";
+            wizard.Password = "hostpass";
+            spec = wizard.GetConnectSpec();
+         }
+         lab.GetHostFolder().AddStandaloneHost(spec, null, true);
+
+         Vmomi.HostSystem added = lab.GetHostFolder().GetChildEntity().OfType<Vmomi.ComputeResource>()
+            .SelectMany(cr => cr.GetHost()).First(h => h.GetName() == "esx04.lab.local");
+         Assert.NotNull(added.GetConfigManager().NetworkSystem.GetNetworkInfo());
+      }
+
+      #endregion
+
+      #region Rules
+
+      [Fact]
+      public void NetworkLabelsFollowTheLabelRule()
+      {
+         Regex label = new Regex(HostConfig.EthernetVSwitches.Util.NETWORK_LABEL);
+         Assert.Matches(label, "VM Network");
+         Assert.Matches(label, "Lab-Net_2");
+         Assert.DoesNotMatch(label, " VM Network");
+         Assert.DoesNotMatch(label, "VM  Network");
+      }
+
+      [Fact]
+      public void IscsiNamesAndPortsAreChecked()
+      {
+         Assert.True(HostConfig.iSCSIInitiators.Util.IsValidPort("3260"));
+         Assert.False(HostConfig.iSCSIInitiators.Util.IsValidPort("0"));
+         Assert.False(HostConfig.iSCSIInitiators.Util.IsValidPort("65536"));
+         Assert.False(HostConfig.iSCSIInitiators.Util.IsValidPort("iscsi"));
+
+         HostHw.StorageSystem storage = Managers.StorageSystem;
+         string device = storage.GetStorageDeviceInfo().HostBusAdapter.OfType<HostHw.InternetScsiHba>().First().Device;
+         Exception refused = null;
+         storage.UpdateInternetScsiName(device, "not an iscsi name", delegate(MethodInvocation m) { refused = m.Error; });
+         Assert.NotNull(refused);
+         Exception accepted = new Exception();
+         storage.UpdateInternetScsiName(device, "iqn.2026-01.local.lab:esx01", delegate(MethodInvocation m) { accepted = m.Error; });
+         Assert.Null(accepted);
+      }
+
+      [Fact]
+      public void PartitionSizesComeFromTheirBlocks()
+      {
+         HostHw.DiskPartitionInfo.BlockRange range = new HostHw.DiskPartitionInfo.BlockRange();
+         range.Partition = 1;
+         range.Start = new HostHw.DiskDimensions.Lba { Block = 63, BlockSize = 512 };
+         range.End = new HostHw.DiskDimensions.Lba { Block = 63 + 2048, BlockSize = 512 };
+         Assert.Equal(1048576, HostConfig.DatastoresAndVolumes.Util.GetSizeOfBlockRange(range));
+
+         HostHw.DiskPartitionInfo.Layout layout = new HostHw.DiskPartitionInfo.Layout();
+         layout.Partition = new HostHw.DiskPartitionInfo.BlockRangeArray();
+         layout.Partition.Append(range);
+         Assert.Equal(1048576, HostConfig.DatastoresAndVolumes.Util.GetSizeOfPartition(layout, 1));
+         Assert.Equal(0, HostConfig.DatastoresAndVolumes.Util.GetSizeOfPartition(layout, 2));
+         Assert.Equal(2147483648L, HostConfig.DatastoresAndVolumes.Util.LbaToBytes(new HostHw.DiskDimensions.Lba { Block = 4194304 }));
+      }
+
+      [Fact]
+      public void StartupOrderComparerPutsHigherOrdersFirst()
+      {
+         HostHw.AutoStartManager.AutoPowerInfo[] infos =
+         {
+            new HostHw.AutoStartManager.AutoPowerInfo { StartOrder = 2 },
+            new HostHw.AutoStartManager.AutoPowerInfo { StartOrder = 5 },
+            new HostHw.AutoStartManager.AutoPowerInfo { StartOrder = 1 },
+         };
+         Array.Sort(infos, new AutoPowerInfoComparer());
+         Assert.Equal(new[] { 5, 2, 1 }, infos.Select(i => i.StartOrder).ToArray());
+      }
+
+      [Fact]
+      public void DnsNamesFollowTheDialogsFormats()
+      {
+         using (FormDNSConfig form = new FormDNSConfig())
+         {
+            EvteTo.CustomControls.ValidatingTextBox host = Field<EvteTo.CustomControls.ValidatingTextBox>(form, "mTextHostname");
+            EvteTo.CustomControls.ValidatingTextBox domain = Field<EvteTo.CustomControls.ValidatingTextBox>(form, "mTextDomain");
+            host.Text = "esx-01";
+            Assert.True(host.FormatValid());
+            host.Text = "-esx";
+            Assert.False(host.FormatValid());
+            domain.Text = "lab.local";
+            Assert.True(domain.FormatValid());
+            domain.Text = "localhost";
+            Assert.False(domain.FormatValid());
+         }
+      }
+
+      [Fact]
+      public void AddHostPageSplitsHostAndPort()
+      {
+         using (AddHostWizard.NWz wizard = new AddHostWizard.NWz())
+         using (AddHostWizard.NWzConnectionSettings page = new AddHostWizard.NWzConnectionSettings(wizard))
+         {
+            page.Hostname = "esx04.lab.local:903";
+            Assert.Equal("esx04.lab.local", page.Hostname);
+            Assert.Equal(903, page.Port);
+            page.Hostname = "esx04.lab.local";
+            Assert.Equal(AddHostWizard.NWzConnectionSettings.DEFAULT_PORT, page.Port);
+         }
+         using (AddHostWizard.NWz wizard = new AddHostWizard.NWz())
+         {
+            wizard.Hostname = "esx04.lab.local";
+            wizard.Port = 903;
+            Assert.Equal(903, wizard.GetConnectSpec().Port);
+            Assert.True(wizard.GetConnectSpec().Force);
+         }
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using VirtualInfrastructure;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClientCommon;
+using Xunit;
+
+namespace VpxClient.Tests
+{
+   // Tests that make controls run one after the other: the toolkit under Mono is not safe to
+   // start from several threads at once.
+   [Collection("Controls")]
+   public class InventoryViewsTests
+   {
+      /// <summary>Logs in to the stand-in; without a synchronization context it calls back at once.</summary>
+      private static VcService Login()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         return service;
+      }
+
+      private static List<string> Texts(Control control)
+      {
+         List<string> texts = new List<string>();
+         foreach (Control c in control.Controls)
+         {
+            texts.Add(c.Text);
+            texts.AddRange(Texts(c));
+         }
+         return texts;
+      }
+
+      [Fact]
+      public void HostSummaryShowsTheHostsHardware()
+      {
+         VcService service = Login();
+         using (HostSummary summary = new HostSummary())
+         {
+            summary.VIService = service;
+            summary.SetObject(service.ManagedObjectIdentifiedBy["HostSystem:host-21"]);
+
+            List<string> texts = Texts(summary);
+            Assert.Contains("Example Systems", texts);
+            Assert.Contains("RackServer 2950", texts);
+         }
+      }
+
+      [Fact]
+      public void VmSummaryFollowsThePowerState()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+         using (SummaryView summary = new SummaryView())
+         {
+            summary.VIService = service;
+            summary.SetObject(vm);
+            Assert.Contains(SummaryView.PowerStateText(Vmomi.VirtualMachine.PowerState.poweredOn), Texts(summary));
+
+            vm.PowerOff(null);
+
+            Assert.Contains(SummaryView.PowerStateText(Vmomi.VirtualMachine.PowerState.poweredOff), Texts(summary));
+         }
+      }
+
+      [Fact]
+      public void CustomAttributesListTheServersFieldsAndAnEntitysValues()
+      {
+         VcService service = Login();
+         using (CustomAttributesList fields = new CustomAttributesList())
+         {
+            fields.AddItems();
+            List<string> names = new List<string>();
+            foreach (ListViewItem item in fields.Items)
+            {
+               names.Add(item.SubItems[0].Text);
+            }
+            Assert.Contains("Owner", names);
+            Assert.Contains("Cost Center", names);
+         }
+
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+         vm.SetCustomValue("Owner", "Operations");
+         using (ManagedEntityCustomAttributesList values = new ManagedEntityCustomAttributesList())
+         {
+            values.ManagedEntity = vm;
+            values.AddItems();
+            List<string> rows = new List<string>();
+            foreach (ListViewItem item in values.Items)
+            {
+               rows.Add(item.SubItems[0].Text + "=" + item.SubItems[1].Text);
+            }
+            Assert.Contains("Owner=Operations", rows);
+         }
+      }
+
+      [Fact]
+      public void VmListListsTheStandInsVirtualMachinesAndRenamesThem()
+      {
+         VcService service = Login();
+         Vmomi.ClusterComputeResource cluster =
+            (Vmomi.ClusterComputeResource)service.ManagedObjectIdentifiedBy["ClusterComputeResource:domain-c5"];
+         using (VMView view = new VMView())
+         {
+            view.VIService = service;
+            view.SetObject(cluster);
+            VMList list = null;
+            foreach (Control c in view.Controls)
+            {
+               if (c is VMList) list = (VMList)c;
+            }
+            List<string> names = new List<string>();
+            ListViewItem web02 = null;
+            foreach (ListViewItem item in list.Items)
+            {
+               names.Add(item.Text);
+               if (item.Text == "web02") web02 = item;
+            }
+            names.Sort();
+            Assert.Equal(new[] { "db01", "web01", "web02" }, names);
+
+            list.OnEndEdit(web02, "web02-old", VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Summary.Config.Name);
+
+            Assert.Equal("web02-old", ((Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"]).GetName());
+         }
+      }
+
+      [Fact]
+      public void HistoryGoesBackToTheViewAndObjectShownBefore()
+      {
+         VcService service = Login();
+         using (NavView nav = new NavView())
+         {
+            nav.Service = service;
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+            nav.InitTree(null);
+            Globals.TheNavView = nav;
+            ManagedObject host = service.ManagedObjectIdentifiedBy["HostSystem:host-21"];
+            ManagedObject datastore = service.ManagedObjectIdentifiedBy["Datastore:datastore-12"];
+
+            InventoryHistory history = new InventoryHistory();
+            history.AddToHistory(NavView.TreeStyles.HostClust, host);
+            nav.TreeStyle = NavView.TreeStyles.Datastores;
+            history.AddToHistory(NavView.TreeStyles.Datastores, datastore);
+
+            Assert.True(history.CanNavigateBack);
+            history.NavigateBack();
+
+            Assert.Equal(NavView.TreeStyles.HostClust, nav.TreeStyle);
+            Assert.Same(host, nav.SelectedObject);
+            Assert.True(history.CanNavigateForward);
+            Globals.TheNavView = null;
+         }
+      }
+   }
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using EvteTo.CustomControls;
+using VirtualInfrastructure;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClient.Common.Localization;
+using Xunit;
+
+namespace VpxClient.Tests
+{
+   // Tests that make controls run one after the other: the toolkit under Mono is not safe to
+   // start from several threads at once.
+   [Collection("Controls")]
+   public class TasksEventsAlarmsTests
+   {
+      /// <summary>
+      /// Logs in to the stand-in and sets up the client's globals the way the login does, so the
+      /// lists find their labels, descriptions and inventory nodes.
+      /// </summary>
+      private static VcService Connect()
+      {
+         // Without a synchronization context the service calls back at once.
+         SynchronizationContext.SetSynchronizationContext(null);
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Exception failure = null;
+         Globals.Vmomi.Initialize(service, delegate(Exception e) { failure = e; });
+         Assert.Null(failure);
+         return service;
+      }
+
+      [Fact]
+      public void PowerOnShowsAsCompletedTaskInTheTaskList()
+      {
+         VcService service = Connect();
+         try
+         {
+            Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+            vm.PowerOn(null, null);
+
+            using (StatusTaskList list = new StatusTaskList())
+            {
+               list.CollectionType = TaskType.Any;
+               list.VIService = service;
+               list.SetManagedObject(vm);
+
+               Vmomi.TaskInfo powerOn = null;
+               foreach (ListViewItem item in list.Items)
+               {
+                  Vmomi.TaskInfo ti = ((TaskItemInfo)item.Tag).TaskInfo;
+                  if (ti.DescriptionId == "VirtualMachine.PowerOn")
+                  {
+                     powerOn = ti;
+                  }
+               }
+               Assert.NotNull(powerOn);
+               Assert.Equal(Vmomi.TaskInfo.State.success, powerOn.State_);
+               Assert.Same(vm, powerOn.Entity);
+               Assert.NotNull(powerOn.CompleteTime);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void EventListListsTheEventsOfItsObject()
+      {
+         VcService service = Connect();
+         try
+         {
+            // web01 was powered on before the stand-in started; db01 too, but that is not web01's.
+            Vmomi.VirtualMachine web01 = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+            using (EventList list = new EventList())
+            {
+               for (int i = 0; i <= (int)EventDataColumn.User; i++)
+               {
+                  list.Columns.Add(new ColumnHeaderEx(i.ToString(), 100));
+               }
+               list.VIService = service;
+               list.SetManagedObject(web01);
+
+               List<Vmomi.Event.Event> events = new List<Vmomi.Event.Event>();
+               foreach (ListViewItem item in list.Items)
+               {
+                  Vmomi.Event.Event e = (Vmomi.Event.Event)((ItemInfo)item.Tag).Tag;
+                  events.Add(e);
+                  Assert.NotEqual("", list.GetColumnText(item, (int)EventDataColumn.Description));
+               }
+               Assert.Contains(events, e => e is Vmomi.Event.VmPoweredOnEvent && e.Vm.Vm == web01);
+               Assert.DoesNotContain(events, e => e.Vm != null && e.Vm.Vm != web01);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void AlarmWithEmptyNameIsRefused()
+      {
+         VcService service = Connect();
+         try
+         {
+            ManagedObject lab = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+            using (AlarmsView alarms = new AlarmsView(true, true, false))
+            {
+               alarms.VIService = service;
+               alarms.SetObject(lab);
+               AlarmDefinitionView view = (AlarmDefinitionView)alarms.SetActiveView(ViewID.MoRelatedAlarmsView);
+               AlarmDefinitionList list = view.AlarmDefinitionList;
+
+               ListViewItem hostAlarm = null;
+               foreach (ListViewItem item in list.Items)
+               {
+                  if (((AlarmItemInfo)item.Tag).AlarmInfo.Name == "Host connection state")
+                  {
+                     hostAlarm = item;
+                  }
+               }
+               Assert.NotNull(hostAlarm);
+               Vmomi.Alarm.Alarm alarm = ((AlarmItemInfo)hostAlarm.Tag).AlarmInfo.Alarm;
+
+               string message = null;
+               list.DisplayMsg += delegate(object sender, DisplayMessageEventArgs e) { message = e.Text; };
+               list.OnEndEdit(hostAlarm, "   ", "name");
+
+               Assert.Equal(Resource.GetString("vpxClient.NameMustBeSpecified"), message);
+               Assert.True(list.EscapeEdit);
+               Assert.Equal("Host connection state", alarm.GetInfo().Name);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+   }
+}

@@ -1,0 +1,280 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using VirtualInfrastructure;
+using Vmomi;
+using Vmomi.Vm.Device;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClient.VMConfig;
+using Xunit;
+
+namespace VpxClient.Tests
+{
+   // The virtual machine configuration: the new virtual machine wizard, the properties editor and
+   // the configuration spec the stand-in applies, and the rules the editor checks (device limits,
+   // disk sizes, MAC addresses). Tests that make controls run one after the other.
+   [Collection("Controls")]
+   public class VmConfigTests
+   {
+      #region Helpers
+
+      /// <summary>
+      /// Logs in to the stand-in (a fresh copy of its data file) and joins the program's globals
+      /// to it; without a synchronization context the service calls back at once.
+      /// </summary>
+      private static VcService Connect()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Exception error = null;
+         Globals.Vmomi.Initialize(service, delegate(Exception ex) { error = ex; });
+         Assert.Null(error);
+         return service;
+      }
+
+      private static IEnumerable<ManagedEntity> Walk(ManagedEntity e)
+      {
+         yield return e;
+         IEnumerable<ManagedEntity> children = new ManagedEntity[0];
+         if (e is Folder) children = ((Folder)e).GetChildEntity().Cast<ManagedEntity>();
+         else if (e is Datacenter) children = new ManagedEntity[] { ((Datacenter)e).GetHostFolder(), ((Datacenter)e).GetVmFolder() };
+         else if (e is ComputeResource) children = ((ComputeResource)e).GetHost().Cast<ManagedEntity>()
+                                                 .Concat(new ManagedEntity[] { ((ComputeResource)e).GetResourcePool() });
+         foreach (ManagedEntity child in children.Where(c => c != null))
+         {
+            foreach (ManagedEntity x in Walk(child)) yield return x;
+         }
+      }
+
+      private static T Find<T>(VcService service, string name) where T : ManagedEntity
+      {
+         return Walk(service.ServiceInstanceContent.RootFolder).OfType<T>().First(e => e.GetName() == name);
+      }
+
+      private static IEnumerable<Control> Controls(Control parent)
+      {
+         foreach (Control c in parent.Controls)
+         {
+            yield return c;
+            foreach (Control x in Controls(c)) yield return x;
+         }
+      }
+
+      private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+      {
+         foreach (TreeNode n in nodes)
+         {
+            yield return n;
+            foreach (TreeNode x in Nodes(n.Nodes)) yield return x;
+         }
+      }
+
+      /// <summary>
+      /// The new virtual machine wizard that, once shown, goes through its pages as a user who
+      /// takes the typical path would: it names the machine, picks the cluster, keeps the other
+      /// defaults and finishes.
+      /// </summary>
+      private class ScriptedNewVmWizard : NWz
+      {
+         public readonly List<string> Pages = new List<string>();
+         public string Name = "config-test-vm";
+
+         public ScriptedNewVmWizard() : base(NWzModes.Normal) { }
+
+         protected override void OnShown(EventArgs e)
+         {
+            base.OnShown(e);
+            for (int i = 0; i < 30 && Visible; i++)
+            {
+               Control page = Controls(this).FirstOrDefault(c => c.Visible && c.Parent != null && c.Parent.Name == "pnlPage");
+               string pageName = page == null ? "" : page.GetType().Name;
+               Pages.Add(pageName);
+               if (pageName == "NWzNameLocPage")
+               {
+                  Controls(page).OfType<TextBox>().First(t => t.Name == "txtName").Text = Name;
+               }
+               if (pageName == "NWzHostClusterPage")
+               {
+                  TreeView tree = Controls(page).OfType<TreeView>().First(t => t.Visible);
+                  tree.ExpandAll();
+                  tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == "Production Cluster");
+               }
+               btnNext.PerformClick();
+            }
+         }
+      }
+
+      #endregion
+
+      #region The jobs
+
+      [Fact]
+      public void AMachineMadeFromTheNewVmWizardsSpecAppearsInTheInventory()
+      {
+         VcService service = Connect();
+         Folder vmFolder = Find<Folder>(service, "vm");
+         using (ScriptedNewVmWizard wizard = new ScriptedNewVmWizard())
+         {
+            wizard.Service = service;
+            wizard.mDefaultFolder = vmFolder;
+            wizard.mForceFolder = true;
+            Assert.True(wizard.Run(null), "the wizard did not finish: " + string.Join(", ", wizard.Pages));
+            Assert.Contains("NWzSummaryPage", wizard.Pages);
+
+            // As the New Virtual Machine command does when the wizard finishes.
+            Task task = wizard.OutFolder.CreateVm(wizard.OutConfig, wizard.OutResPool, wizard.OutPinHost);
+            VirtualMachine vm = (VirtualMachine)task.GetInfo().Result;
+
+            Assert.Equal("config-test-vm", vm.GetName());
+            Assert.Contains(vm, vmFolder.GetChildEntity().Cast<ManagedEntity>());
+            Assert.NotNull(service.Inventory.GetNode(vm));
+            Assert.Contains(vm, vm.GetResourcePool().GetVm().Cast<VirtualMachine>());
+            VirtualDeviceArray devices = vm.GetConfig().Hardware.Device;
+            VirtualDisk disk = devices.OfType<VirtualDisk>().Single();
+            Assert.IsAssignableFrom<VirtualSCSIController>(devices.First(d => d.Key == disk.ControllerKey));
+            Assert.StartsWith("[", ((VirtualDevice.FileBackingInfo)disk.Backing).FileName);
+            Assert.Single(devices.OfType<VirtualEthernetCard>());
+            Assert.Single(devices.OfType<VirtualCdrom>());
+         }
+      }
+
+      [Fact]
+      public void AReconfigureAddsADiskAndTakesItsSpaceFromTheDatastore()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         Datastore ds = vm.GetDatastore()[0];
+         long free = ds.GetSummary().FreeSpace;
+         VirtualSCSIController scsi = vm.GetConfig().Hardware.Device.OfType<VirtualSCSIController>().First();
+
+         // The spec the editor starts from, with one disk added as the add-hardware wizard does.
+         Vmomi.Vm.ConfigSpec spec = ConfigHelpers.CreateSpec(vm.GetConfig());
+         spec.DeviceChange = new VirtualDeviceSpecArray();
+         VirtualDisk disk = VirtualDisk.NewInstance();
+         disk.ControllerKey = scsi.Key;
+         disk.CapacityInKB = 2 * 1024 * 1024;
+         VirtualDisk.FlatVer2BackingInfo backing = VirtualDisk.FlatVer2BackingInfo.NewInstance();
+         backing.FileName = "[" + ds.GetName() + "]";
+         backing.DiskMode = "persistent";
+         disk.Backing = backing;
+         VirtualDeviceSpec add = VirtualDeviceSpec.NewInstance();
+         add.Operation_ = VirtualDeviceSpec.Operation.add;
+         add.FileOperation_ = VirtualDeviceSpec.FileOperation.create;
+         add.Device = disk;
+         spec.DeviceChange.Append(add);
+         vm.Reconfigure(spec);
+
+         VirtualDisk[] disks = vm.GetConfig().Hardware.Device.OfType<VirtualDisk>().ToArray();
+         Assert.Equal(2, disks.Length);
+         VirtualDisk added = disks.Single(d => d.CapacityInKB == 2 * 1024 * 1024);
+         Assert.Equal(scsi.Key, added.ControllerKey);
+         Assert.Equal("[storage1] web02/web02_1.vmdk", ((VirtualDevice.FileBackingInfo)added.Backing).FileName);
+         Assert.Equal(2L * 1024 * 1024 * 1024, free - ds.GetSummary().FreeSpace);
+      }
+
+      #endregion
+
+      #region The rules
+
+      [Fact]
+      public void TheLimitCheckerTakesTheHostsLimitsAndRefusesAFifthNetworkAdapter()
+      {
+         VcService service = Connect();
+         VirtualMachine web02 = Find<VirtualMachine>(service, "web02");
+         using (ConfigEditor editor = new ConfigEditor(web02, new ArrayList()))
+         {
+            ConfigLimitChecker limits = new ConfigLimitChecker(editor);
+            Assert.Equal(4, limits.MaximumSCSIControllers);
+            Assert.Equal(4, limits.MaximumEthernetCards);
+            Assert.Equal(1, limits.MaximumSoundCards);
+            Assert.Equal(2, limits.MaximumIDEperBus);
+            Assert.Equal(15, limits.MaximumSCSIperBus);
+            Assert.True(limits.AllowAdd);
+            Assert.False(limits.AllowHotAdd);
+            Assert.True(limits.IsDeviceAllowed(typeof(VirtualDiskOption)));
+            Assert.True(limits.IsDeviceAllowed(typeof(VirtualEthernetCardOption)));
+
+            // web02 has one adapter; with three more in the editor's spec it has the most it may.
+            for (int i = 0; i < 3; i++)
+            {
+               VirtualDeviceSpec add = VirtualDeviceSpec.NewInstance();
+               add.Operation_ = VirtualDeviceSpec.Operation.add;
+               add.Device = VirtualPCNet32.NewInstance();
+               add.Device.Key = -100 - i;
+               editor.OutSpec.DeviceChange.Append(add);
+            }
+            string reason = "";
+            Assert.False(limits.IsDeviceAllowed(typeof(VirtualEthernetCardOption), ref reason));
+            Assert.False(string.IsNullOrEmpty(reason));
+            Assert.True(limits.IsDeviceAllowed(typeof(VirtualSerialPortOption)));
+         }
+      }
+
+      [Fact]
+      public void DiskSizesShowInMegabytesBelowAGigabyteAndReadBackInBytes()
+      {
+         Connect();
+         using (DiskCapControl cap = new DiskCapControl())
+         {
+            cap.SetRange(Constants.Megabyte, 2048L * Constants.Gigabyte);
+            ComboBox units = Controls(cap).OfType<ComboBox>().Single();
+            NumericUpDown number = Controls(cap).OfType<NumericUpDown>().Single();
+            cap.Value = 512 * Constants.Megabyte;
+            Assert.Equal(0, units.SelectedIndex);                 // MB
+            Assert.Equal(512m, number.Value);
+            Assert.Equal(512 * Constants.Megabyte, cap.Value);
+            cap.Value = 5 * Constants.Gigabyte + 512 * Constants.Megabyte;
+            Assert.Equal(1, units.SelectedIndex);                 // GB
+            Assert.Equal(5.5m, number.Value);
+            Assert.Equal(5 * Constants.Gigabyte + 512 * Constants.Megabyte, cap.Value);
+            Assert.Throws<Exception>(() => cap.Value = 4096L * Constants.Gigabyte);
+         }
+      }
+
+      [Fact]
+      public void ManualMacAddressesMustBeInTheStaticRange()
+      {
+         Assert.True(EvteTo_OUIs.IsVCManualMAC(0x005056000001UL));
+         Assert.True(EvteTo_OUIs.IsVCManualMAC(0x0050563FFFFFUL));
+         Assert.False(EvteTo_OUIs.IsVCManualMAC(0x005056400000UL));
+         Assert.False(EvteTo_OUIs.IsVCManualMAC(0x000C29000001UL));
+         Assert.Equal(EvteTo_OUIs.Generated, EvteTo_OUIs.OUIOf(0x000C29ABCDEFUL));
+
+         // The server holds to the same rule, and gives a generated address in its own range.
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         Func<string, string, Vmomi.Vm.ConfigSpec> nic = (type, mac) =>
+         {
+            Vmomi.Vm.ConfigSpec spec = new Vmomi.Vm.ConfigSpec();
+            VirtualE1000 card = VirtualE1000.NewInstance();
+            card.AddressType = type;
+            card.MacAddress = mac;
+            VirtualEthernetCard.NetworkBackingInfo net = VirtualEthernetCard.NetworkBackingInfo.NewInstance();
+            net.DeviceName = "VM Network";
+            card.Backing = net;
+            VirtualDeviceSpec add = VirtualDeviceSpec.NewInstance();
+            add.Operation_ = VirtualDeviceSpec.Operation.add;
+            add.Device = card;
+            spec.DeviceChange.Append(add);
+            return spec;
+         };
+         Assert.Throws<Vmomi.Fault.InvalidVmConfig>(() => vm.Reconfigure(nic("manual", "00:50:56:80:00:01")));
+         vm.Reconfigure(nic("manual", "00:50:56:01:02:03"));
+         vm.Reconfigure(nic("generated", null));
+         string[] macs = vm.GetConfig().Hardware.Device.OfType<VirtualE1000>().Select(c => c.MacAddress).ToArray();
+         Assert.Equal(2, macs.Length);
+         Assert.Contains("00:50:56:01:02:03", macs);
+         ulong generated = Convert.ToUInt64(macs.First(m => m != "00:50:56:01:02:03").Replace(":", ""), 16);
+         Assert.Equal(EvteTo_OUIs.Static, EvteTo_OUIs.OUIOf(generated));
+         Assert.False(EvteTo_OUIs.IsVCManualMAC(generated));
+      }
+
+      #endregion
+   }
+}

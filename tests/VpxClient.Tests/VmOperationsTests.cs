@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VirtualInfrastructure;
+using Vmomi;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClient.Common.Localization;
+using VpxClient.VMMigration;
+using Xunit;
+
+namespace VpxClient.Tests
+{
+   // Tests that make controls run one after the other: the toolkit under Mono is not safe to
+   // start from several threads at once.
+   [Collection("Controls")]
+   public class VmOperationsTests
+   {
+      #region Helpers
+
+      /// <summary>
+      /// Logs in to the stand-in (a fresh copy of its data file) and joins the program's globals
+      /// to it; without a synchronization context the service calls back at once.
+      /// </summary>
+      private static VcService Connect()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Exception error = null;
+         Globals.Vmomi.Initialize(service, delegate(Exception ex) { error = ex; });
+         Assert.Null(error);
+         return service;
+      }
+
+      private static IEnumerable<ManagedEntity> Walk(ManagedEntity e)
+      {
+         yield return e;
+         IEnumerable<ManagedEntity> children = new ManagedEntity[0];
+         if (e is Folder) children = ((Folder)e).GetChildEntity().Cast<ManagedEntity>();
+         else if (e is Datacenter) children = new ManagedEntity[] { ((Datacenter)e).GetHostFolder(), ((Datacenter)e).GetVmFolder() }
+                                                 .Concat(((Datacenter)e).GetDatastore().Cast<ManagedEntity>());
+         else if (e is ComputeResource) children = ((ComputeResource)e).GetHost().Cast<ManagedEntity>()
+                                                 .Concat(new ManagedEntity[] { ((ComputeResource)e).GetResourcePool() });
+         else if (e is ResourcePool) children = ((ResourcePool)e).GetResourcePool().Cast<ManagedEntity>();
+         foreach (ManagedEntity child in children.Where(c => c != null))
+         {
+            foreach (ManagedEntity x in Walk(child)) yield return x;
+         }
+      }
+
+      private static T Find<T>(VcService service, string name) where T : ManagedEntity
+      {
+         return Walk(service.ServiceInstanceContent.RootFolder).OfType<T>().First(e => e.GetName() == name);
+      }
+
+      private static VirtualMachineArray Vms(params VirtualMachine[] vms)
+      {
+         VirtualMachineArray array = new VirtualMachineArray();
+         foreach (VirtualMachine vm in vms) array.Append(vm);
+         return array;
+      }
+
+      /// <summary>Makes an asynchronous call and waits for it: its error is thrown.</summary>
+      private static object Call(Action<MethodInvocationReturnHandler> call)
+      {
+         object result = null;
+         Exception error = null;
+         call(delegate(MethodInvocation mi) { result = mi.ReturnValue; error = mi.Error; });
+         if (error != null) throw error;
+         return result;
+      }
+
+      private static T FindControl<T>(Control parent) where T : Control
+      {
+         foreach (Control c in parent.Controls)
+         {
+            if (c is T) return (T)c;
+            T inner = FindControl<T>(c);
+            if (inner != null) return inner;
+         }
+         return null;
+      }
+
+      private static List<string> Names(TreeNodeCollection nodes)
+      {
+         List<string> names = new List<string>();
+         foreach (TreeNode node in nodes)
+         {
+            names.Add(node.Text);
+            names.AddRange(Names(node.Nodes));
+         }
+         return names;
+      }
+
+      private static Vmomi.Vm.DatastoreInfo InfoOf(Datastore ds)
+      {
+         return new Vmomi.Vm.DatastoreInfo { Name = ds.GetName(), Datastore = ds.GetSummary(), Mode = "readWrite" };
+      }
+
+      #endregion
+
+      #region Snapshots
+
+      [Fact]
+      public void SnapshotManagerShowsTheTreeInOrderAndFollowsRemoveAndRename()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine db01 = Find<VirtualMachine>(service, "db01");
+            Call(h => db01.CreateSnapshot("Before patch", "", false, false, h));
+            Call(h => db01.CreateSnapshot("After patch", "", false, false, h));
+            Vmomi.Vm.Snapshot before = db01.GetSnapshot().RootSnapshotList[0].Snapshot;
+            Call(h => before.Revert(h));
+            Call(h => db01.CreateSnapshot("Test run", "", false, false, h));
+            string here = Resource.GetString("Snapshot.FormManager.URHere");
+
+            using (VpxClient.VM.Snapshot.FormManager form = new VpxClient.VM.Snapshot.FormManager())
+            {
+               form.Init(db01);
+               TreeView tree = FindControl<TreeView>(form);
+
+               // Children in the order taken; "you are here" under the current snapshot.
+               Assert.Equal(new[] { "db01", "Before patch", "After patch", "Test run", here }, Names(tree.Nodes));
+
+               db01.GetSnapshot().RootSnapshotList[0].ChildSnapshotList[0].Snapshot.Rename("Patched", null);
+               Assert.Equal(new[] { "db01", "Before patch", "Patched", "Test run", here }, Names(tree.Nodes));
+
+               // Removing a snapshot moves its children up.
+               before.Remove(false);
+               Assert.Equal(new[] { "db01", "Patched", "Test run", here }, Names(tree.Nodes));
+
+               db01.RemoveAllSnapshots();
+               Assert.Equal(new[] { "db01", here }, Names(tree.Nodes));
+               Assert.Null(db01.GetSnapshot());
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void TakingASnapshotWithoutANameIsRefused()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web02 = Find<VirtualMachine>(service, "web02");
+            Assert.ThrowsAny<Exception>(() => Call(h => web02.CreateSnapshot("", "", false, false, h)));
+            Assert.Null(web02.GetSnapshot());
+
+            using (VpxClient.VM.Snapshot.FormTakeSnapshot form = new VpxClient.VM.Snapshot.FormTakeSnapshot(false))
+            {
+               form.SnapshotName = "Nightly";
+               form.SnapshotDescription = "Before the backup";
+               Assert.False(form.MemorySnapshot);
+               Call(h => web02.CreateSnapshot(form.SnapshotName, form.SnapshotDescription, form.MemorySnapshot, false, h));
+            }
+            Assert.Equal("Nightly", web02.GetSnapshot().RootSnapshotList[0].Name);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      #endregion
+
+      #region Tools
+
+      [Fact]
+      public void ToolsUpgradeTakesTheFormsOptionsAndTheServerRecordsTheToolsState()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
+            using (VpxClient.VM.FormUpgradeTools form = new VpxClient.VM.FormUpgradeTools(web01.GetCapability().ToolsAutoUpdateSupported))
+            {
+               Assert.True(form.AutoUpgrade);
+               Call(h => web01.UpgradeTools(form.Options, h));
+            }
+            Assert.Equal(Vmomi.Vm.GuestInfo.ToolsStatus.toolsOk, web01.GetGuest().ToolsStatus_);
+
+            Call(h => web01.MountToolsInstaller(h));
+            Assert.True(web01.GetRuntime().ToolsInstallerMounted);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      #endregion
+
+      #region Custom attributes
+
+      [Fact]
+      public void CustomAttributeDialogOffersTheEntitysOwnTypeFirst()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
+            using (VpxClient.VM.FormAddEditCustomAttribute form = new VpxClient.VM.FormAddEditCustomAttribute(web01))
+            {
+               Assert.Equal(typeof(VirtualMachine), form.Type);
+            }
+            using (VpxClient.VM.FormAddEditCustomAttribute form = new VpxClient.VM.FormAddEditCustomAttribute())
+            {
+               // Global is preselected: an attribute of every entity.
+               Assert.Null(form.Type);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      #endregion
+
+      #region Migration
+
+      [Fact]
+      public void MigrationValidatorRefusesAHostWithoutVmotionOrTheDatastoresAndPassesOneWithThem()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
+            MigrationValidator validator = new MigrationValidator();
+            validator.VirtualMachineArray = Vms(web01);
+            Assert.True(validator.HotMigration);
+
+            validator.HostSystem = Find<HostSystem>(service, "esx03.lab.local");
+            Assert.False(validator.RunTests(EnumTest.Source, EnumTest.Compat, EnumTest.Disk));
+            List<string> messages = validator.GetLastEventArray().Cast<Vmomi.Event.Event>().Select(e => e.FullFormattedMessage).ToList();
+            Assert.Contains(messages, m => m.Contains("VMotion"));
+            Assert.Contains(messages, m => m.Contains("storage1"));
+            Assert.False(validator.CheckCanKeepCurrentLocation());
+
+            validator.HostSystem = Find<HostSystem>(service, "esx02.lab.local");
+            Assert.True(validator.RunTests(EnumTest.Source, EnumTest.Compat, EnumTest.Disk));
+            Assert.Empty(validator.GetLastEventArray());
+            Assert.True(validator.CheckCanKeepCurrentLocation());
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void ValidatingAgainstADrsClusterPlacesTheMachineOnAHostOfIt()
+      {
+         VcService service = Connect();
+         try
+         {
+            MigrationValidator validator = new MigrationValidator();
+            validator.VirtualMachineArray = Vms(Find<VirtualMachine>(service, "db01"));
+            validator.Cluster = Find<ClusterComputeResource>(service, "Production Cluster");
+            Assert.True(validator.RunTests(EnumTest.Source, EnumTest.Compat, EnumTest.Disk));
+            Assert.Equal(validator.Cluster.GetResourcePool(), validator.ClusterRootPool);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void MigrateMovesTheMachineAndRelocateMovesItsFiles()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
+            HostSystem esx02 = Find<HostSystem>(service, "esx02.lab.local");
+            HostSystem esx03 = Find<HostSystem>(service, "esx03.lab.local");
+            Assert.ThrowsAny<Exception>(() => web01.Migrate(null, esx03, VirtualMachine.MovePriority.highPriority, null));
+
+            web01.Migrate(null, esx02, VirtualMachine.MovePriority.highPriority, null);
+            Assert.Equal(esx02, Globals.Vmomi.Service.Inventory.HostFor[web01]);
+            Assert.Equal("Web Tier", web01.GetResourcePool().GetName());
+
+            // A powered-off machine moves with its files to a host of another compute resource.
+            VirtualMachine web02 = Find<VirtualMachine>(service, "web02");
+            Vmomi.Vm.RelocateSpec spec = Vmomi.Vm.RelocateSpec.NewInstance();
+            spec.Host = esx03;
+            spec.Datastore = Find<Datastore>(service, "storage2");
+            MigrationFacade.FixDiskLocators(spec);
+            web02.Relocate(spec);
+            Assert.Equal(esx03, web02.GetRuntime().Host);
+            Assert.Equal(new[] { "storage2" }, web02.GetDatastore().Select(d => d.GetName()).ToArray());
+            Assert.StartsWith("[storage2]", web02.GetConfig().Files.VmPathName);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      #endregion
+
+      #region Templates
+
+      #endregion
+
+      #region Console
+
+      [Fact]
+      public void QuestionViewOffersTheChoicesAndTheAnswerClearsTheQuestion()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web02 = Find<VirtualMachine>(service, "web02");
+            Vmomi.Vm.QuestionInfo question = web02.GetRuntime().Question;
+            Assert.NotNull(question);
+            using (Form host = new Form())
+            using (VpxClient.VM.QuestionView view = new VpxClient.VM.QuestionView())
+            {
+               host.Controls.Add(view);
+               view.Init(web02, question);
+               List<RadioButton> choices = new List<RadioButton>();
+               foreach (Control c in view.Controls.Cast<Control>().SelectMany(p => p.Controls.Cast<Control>()))
+               {
+                  if (c is RadioButton) choices.Add((RadioButton)c);
+               }
+               Assert.Equal(question.Choice.ChoiceInfo.Count, choices.Count);
+               Assert.True(choices[(int)question.Choice.DefaultIndex].Checked);
+
+               bool answered = false;
+               view.QuestionAnswered += delegate { answered = true; };
+               typeof(VpxClient.VM.QuestionView).GetMethod("mButtonOK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                  .Invoke(view, new object[] { view, EventArgs.Empty });
+               Assert.True(answered);
+            }
+            Assert.Null(web02.GetRuntime().Question);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      #endregion
+   }
+}
