@@ -492,13 +492,7 @@ namespace VmomiSupport
          info.Host.Config = new Vmomi.Host.ConfigSummary();
          info.Host.Config.Name = hostName;
          info.Host.Config.Port = 443;
-         info.Host.Config.Product = new AboutInfo();
-         info.Host.Config.Product.Name = (string)e.Attribute("product") ?? "Stand-in host";
-         info.Host.Config.Product.Version = (string)e.Attribute("version") ?? "3.5.0";
-         info.Host.Config.Product.Build = (string)e.Attribute("build") ?? "1000";
-         info.Host.Config.Product.FullName = info.Host.Config.Product.Name + " " + info.Host.Config.Product.Version
-            + " build-" + info.Host.Config.Product.Build;
-         info.Host.Config.Product.ProductLineId = (string)e.Attribute("productLine") ?? "host";
+         info.Host.Config.Product = HostProduct(e);
          info.Host.Hardware = new Vmomi.Host.HardwareSummary();
          info.Host.Hardware.Vendor = (string)e.Attribute("vendor");
          info.Host.Hardware.Model = (string)e.Attribute("model");

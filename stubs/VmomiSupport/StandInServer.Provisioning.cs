@@ -31,6 +31,29 @@ namespace VmomiSupport
          {
             AddDisksAndCards(vm, Data(vm));
          }
+         List<ComputeResource> computeResources;
+         lock (mObjects) computeResources = mObjects.Values.OfType<ComputeResource>().ToList();
+         foreach (ComputeResource cr in computeResources)
+         {
+            ReachOfHosts(cr);
+         }
+      }
+
+      /// <summary>
+      /// The datastores and networks of a compute resource of the data file: those its hosts
+      /// reach, as for a host added later. The new-machine and import wizards offer these.
+      /// </summary>
+      private void ReachOfHosts(ComputeResource cr)
+      {
+         HostSystem[] hosts = cr.GetHost().Cast<HostSystem>().ToArray();
+         if (cr.GetProperty("datastore") == null)
+         {
+            cr.SetProperty("datastore", Fill(new DatastoreArray(), hosts.SelectMany(h => h.GetDatastore().Cast<Datastore>()).Distinct()));
+         }
+         if (cr.GetProperty("network") == null)
+         {
+            cr.SetProperty("network", Fill(new NetworkArray(), hosts.SelectMany(h => h.GetNetwork().Cast<Network>()).Distinct()));
+         }
       }
 
       /// <summary>

@@ -440,6 +440,7 @@ namespace VmomiSupport
          config.Name = host.GetName();
          config.Port = 902;
          config.VmotionEnabled = (bool?)e.Attribute("vmotion") ?? false;
+         config.Product = HostProduct(e);
          summary.Config = config;
 
          Vmomi.Host.QuickStats stats = new Vmomi.Host.QuickStats();
@@ -814,5 +815,17 @@ namespace VmomiSupport
       }
 
       #endregion
+   
+      /// <summary>The product a host element of the data file runs.</summary>
+      internal static AboutInfo HostProduct(XElement e)
+      {
+         AboutInfo product = new AboutInfo();
+         product.Name = (string)e.Attribute("product") ?? "Stand-in host";
+         product.Version = (string)e.Attribute("version") ?? "3.5.0";
+         product.Build = (string)e.Attribute("build") ?? "1000";
+         product.FullName = product.Name + " " + product.Version + " build-" + product.Build;
+         product.ProductLineId = (string)e.Attribute("productLine") ?? "host";
+         return product;
+      }
    }
 }
