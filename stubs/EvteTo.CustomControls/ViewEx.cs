@@ -271,6 +271,11 @@ namespace EvteTo.CustomControls
                view.Init(main, this, styleEx);
             }
          }
+         if (mPendingTab != null && mActiveView == null)
+         {
+            SetActiveView(mPendingTab.Value);
+         }
+         mPendingTab = null;
       }
 
       /// <summary>Set-up after all views exist.</summary>
@@ -727,10 +732,20 @@ namespace EvteTo.CustomControls
          SetDockPadding();
          if (mActiveView == null)
          {
-            SetActiveView(viewId);
+            // A tab added before the view is initialised opens once it is.
+            if (mMainForm != null)
+            {
+               SetActiveView(viewId);
+            }
+            else if (mPendingTab == null)
+            {
+               mPendingTab = viewId;
+            }
          }
          return button;
       }
+
+      private ViewID? mPendingTab;
 
       private ButtonEx NewTabButton(string text, ViewID viewId)
       {

@@ -120,8 +120,9 @@ namespace VmomiSupport
       /// <summary>
       /// Names the file of a disk to be created: in the machine's folder on the datastore of the
       /// path it was given ("[storage1]" gives "[storage1] name/name.vmdk", then name_1.vmdk ...).
+      /// A file another machine's disk uses is taken too.
       /// </summary>
-      private static void NameNewDiskFile(VirtualMachine vm, VirtualDisk disk, List<VirtualDevice> devices)
+      private void NameNewDiskFile(VirtualMachine vm, VirtualDisk disk, List<VirtualDevice> devices)
       {
          VirtualDevice.FileBackingInfo backing = disk.Backing as VirtualDevice.FileBackingInfo;
          if (backing == null)
@@ -135,8 +136,13 @@ namespace VmomiSupport
          }
          string dsPart = path.StartsWith("[") && path.IndexOf(']') > 0 ? path.Substring(0, path.IndexOf(']') + 1)
             : "[" + (vm.GetDatastore().Select(d => d.GetName()).FirstOrDefault() ?? "") + "]";
+         List<VirtualMachine> others;
+         lock (mObjects) others = mObjects.Values.OfType<VirtualMachine>().Where(v => v != vm).ToList();
+         IEnumerable<VirtualDevice> otherDevices = others.Select(v => v.GetConfig())
+            .Where(c => c != null && c.Hardware != null && c.Hardware.Device != null)
+            .SelectMany(c => c.Hardware.Device.Cast<VirtualDevice>());
          HashSet<string> taken = new HashSet<string>(
-            devices.OfType<VirtualDisk>().Where(d => d != disk).Select(d => d.Backing).OfType<VirtualDevice.FileBackingInfo>()
+            devices.Concat(otherDevices).OfType<VirtualDisk>().Where(d => d != disk).Select(d => d.Backing).OfType<VirtualDevice.FileBackingInfo>()
                    .Select(b => b.FileName).Where(f => f != null), StringComparer.OrdinalIgnoreCase);
          string name = vm.GetName();
          string file = dsPart + " " + name + "/" + name + ".vmdk";

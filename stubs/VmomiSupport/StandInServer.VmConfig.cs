@@ -810,7 +810,7 @@ namespace VmomiSupport
 
          if (maxSound > 0)
          {
-            foreach (Type soundType in new[] { typeof(VirtualEnsoniq1371), typeof(VirtualSoundBlaster16) })
+            foreach (Type soundType in new[] { typeof(VirtualEnsoniq1371) })
             {
                VirtualSoundCardOption.DeviceBackingOption soundDevice =
                   Backing<VirtualSoundCardOption.DeviceBackingOption>(typeof(VirtualSoundCard.DeviceBackingInfo));
