@@ -76,6 +76,14 @@ namespace VpxClient
          mMenu = new MenuStrip();
          ToolStripMenuItem file = AddMenu(mMenu.Items, "Form1.Menu.File");
          AddMenu(file.DropDownItems, "Form1.Menu.File.ExportEvents").Click += delegate { DoExportEvents(); };
+         AddMenu(file.DropDownItems, "Form1.Menu.File.ExportVm").Click += delegate
+         {
+            Vmomi.VirtualMachine vm = Globals.TheNavView.GetCurrSelectionObject(true)[0] as Vmomi.VirtualMachine;
+            if (vm != null)
+            {
+               Ovf.Export.OvfExport.ExportVm(vm);
+            }
+         };
          AddMenu(file.DropDownItems, "Form1.Menu.File.ExportDiagnostics").Click +=
             delegate { UiCommands.Admin.GenerateDiagnosticsLogs(); };
          file.DropDownItems.Add(new ToolStripSeparator());
@@ -85,6 +93,19 @@ namespace VpxClient
          AddMenu(edit.DropDownItems, "Form1.Menu.Edit.ClientSettings").Click += delegate
          {
             using (ClientSettings.Form f = new ClientSettings.Form(mService)) f.ShowDialog(this);
+         };
+
+         AddMenu(edit.DropDownItems, "Form1.Menu.Edit.CustomizationSpecs").Click += delegate
+         {
+            Form f = new Form();
+            f.Text = Resource.GetString("Form1.Menu.Edit.CustomizationSpecs").Replace("&", "").TrimEnd('.');
+            f.Size = new System.Drawing.Size(800, 400);
+            ImageCustomization.CustomizationSpecificationManager m = new ImageCustomization.CustomizationSpecificationManager();
+            m.Dock = DockStyle.Fill;
+            f.Controls.Add(m);
+            m.Init(f, f, 0);
+            m.PostInit();
+            f.Show(this);
          };
 
          ToolStripMenuItem view = AddMenu(mMenu.Items, "Form1.Menu.View");
