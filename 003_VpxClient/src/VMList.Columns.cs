@@ -76,22 +76,6 @@ namespace VpxClient
          return status == null ? string.Empty : Resource.GetString("SummaryView.ToolsStatus." + status.Value.ToString());
       }
 
-      /// <summary>Shows the image of the overall status in the status cell.</summary>
-      private void UpdateStatusSubitem(ListViewItem item, int subitemIndex, Vmomi.ManagedEntity.Status status)
-      {
-         ObjectEx obj = GetObject(item.SubItems[subitemIndex]);
-         if (obj == null)
-         {
-            return;
-         }
-         int index = GetVmStatusIndex(status.ToString().ToLowerInvariant());
-         if (obj.ImageIndex != index)
-         {
-            obj.ImageIndex = index;
-            obj.Invalidate();
-         }
-      }
-
       #endregion
    }
 }
