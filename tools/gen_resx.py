@@ -45,12 +45,15 @@ def value_for(cast, key, index, kinds):
     if short == 'bool':
         return None, 'True' if prop in TRUE_BOOLS else 'False'
     if short == 'int':
-        return 'System.Int32, mscorlib', {'MaxLength': '32767', 'Maximum': '100'}.get(prop, str(index))
+        fixed = {'MaxLength': '32767', 'Maximum': '100', 'ImageIndex': '-1', 'ItemHeight': '13', 'Width': '120'}
+        return 'System.Int32, mscorlib', fixed.get(prop, str(index))
     if short == 'char':
         return 'System.Char, mscorlib', None
     if short == 'Size':
         if prop in ('AutoScrollMargin', 'AutoScrollMinSize', 'DockPadding'):
             return DR + '.Size, System.Drawing', '0, 0'
+        if ctl == '$this' and prop == 'AutoScaleBaseSize':
+            return DR + '.Size, System.Drawing', '5, 13'
         if ctl == '$this':
             return DR + '.Size, System.Drawing', '640, 480'
         if 'Button' in kind:
