@@ -84,6 +84,10 @@ namespace VpxClient
                Ovf.Export.OvfExport.ExportVm(vm);
             }
          };
+         AddMenu(file.DropDownItems, "Form1.Menu.File.ImportVm").Click += delegate
+         {
+            UiCommands.VirtualMachine.ImportOvfVM(Globals.TheNavView.GetCurrSelectionObject(true)[0] as Vmomi.ManagedEntity, false);
+         };
          AddMenu(file.DropDownItems, "Form1.Menu.File.ExportDiagnostics").Click +=
             delegate { UiCommands.Admin.GenerateDiagnosticsLogs(); };
          file.DropDownItems.Add(new ToolStripSeparator());
@@ -111,6 +115,7 @@ namespace VpxClient
          ToolStripMenuItem view = AddMenu(mMenu.Items, "Form1.Menu.View");
          AddMenu(view.DropDownItems, "Form1.Menu.View.Inventory").Click += delegate { mMainView.ShowAdministration(false); };
          AddMenu(view.DropDownItems, "Form1.Menu.View.Administration").Click += delegate { mMainView.ShowAdministration(true); };
+         AddMenu(view.DropDownItems, "Form1.Menu.View.Maps").Click += delegate { mMainView.ShowMaps(); };
          AddMenu(view.DropDownItems, "Form1.Menu.View.ScheduledTasks").Click += delegate { ShowScheduledTasks(); };
 
          ToolStripMenuItem admin = AddMenu(mMenu.Items, "Form1.Menu.Administration");

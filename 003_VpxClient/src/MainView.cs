@@ -6,13 +6,15 @@ namespace VpxClient
 {
    /// <summary>
    /// The main window's content: the inventory view (navigation tree and the selected object's
-   /// views) or the administration view (roles, sessions, licences, logs), one at a time. It fills
+   /// views), the administration view (roles, sessions, licences, logs) or the maps view (the
+   /// inventory tree with check boxes and the map of the checked objects), one at a time. It fills
    /// the window below the menu and above the status bar.
    /// </summary>
    public class MainView : ViewEx
    {
       private InventoryView mInventoryView;
       private AdminView mAdminView;
+      private Maps.MapsPropView mMapsView;
       private Form mMain;
 
       public MainView()
@@ -62,8 +64,47 @@ namespace VpxClient
          {
             mAdminView.Visible = administration;
          }
+         if (mMapsView != null)
+         {
+            mMapsView.Visible = false;
+         }
          mInventoryView.Visible = !administration;
          (administration ? (ViewEx)mAdminView : mInventoryView).ViewActivated();
+      }
+
+      /// <summary>
+      /// Shows the maps view in place of the others. It is made the first time it is shown, and
+      /// reads the checked objects of its tree when first active.
+      /// </summary>
+      public void ShowMaps()
+      {
+         bool first = mMapsView == null;
+         if (first)
+         {
+            mMapsView = new Maps.MapsPropView();
+            mMapsView.Dock = DockStyle.Fill;
+            mMapsView.ViewID = ViewID.VIEW_MAPS;
+            mMapsView.Init(mMain, this, 0);
+            Controls.Add(mMapsView);
+            Views.Add(mMapsView);
+            mMapsView.PostInit();
+         }
+         if (mAdminView != null)
+         {
+            mAdminView.Visible = false;
+         }
+         mInventoryView.Visible = false;
+         mMapsView.Visible = true;
+         if (first)
+         {
+            mMapsView.OnFirstActive();
+         }
+         mMapsView.ViewActivated();
+      }
+
+      public bool MapsShown
+      {
+         get { return mMapsView != null && mMapsView.Visible; }
       }
 
       public bool AdministrationShown
@@ -76,6 +117,10 @@ namespace VpxClient
       {
          get
          {
+            if (MapsShown)
+            {
+               return mMapsView;
+            }
             return AdministrationShown ? (ViewEx)mAdminView.AdminPropView.GetActiveView()
                                        : mInventoryView.PropView.GetActiveView();
          }

@@ -262,8 +262,16 @@ namespace EvteTo.CustomControls
                font = new Font(Font, FontStyle.Underline);
             }
             Rectangle textRect = new Rectangle(x, 0, Math.Max(0, Width - x - GapBorder), Height);
+            TextFormatFlags align = TextFormatFlags.VerticalCenter | TextFormatFlags.Left;
+            if (BackgroundImageEx != null && !TextOnRight && Style == ButtonStyle.Toolbar)
+            {
+               // A toolbar button shows its text below its image.
+               int below = 2 + BackgroundImageEx.Height;
+               textRect = new Rectangle(0, below, Width, Math.Max(0, Height - below));
+               align = TextFormatFlags.Top | TextFormatFlags.HorizontalCenter;
+            }
             TextRenderer.DrawText(g, Text, font, textRect, color,
-               TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+               align | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
             if (!ReferenceEquals(font, Font))
             {
                font.Dispose();

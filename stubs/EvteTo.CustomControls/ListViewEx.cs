@@ -188,7 +188,7 @@ namespace EvteTo.CustomControls
          get { return mHScrollVisible ? SystemInformation.HorizontalScrollBarHeight : 0; }
       }
 
-      /// <summary>How the header is drawn; DoNotDraw hides it.</summary>
+      /// <summary>How the header is drawn; DoNotDraw leaves it to the system (a plain header).</summary>
       public HeaderDrawStyle HeaderDrawStyle
       {
          get { return mHeaderDrawStyle; }
@@ -204,8 +204,7 @@ namespace EvteTo.CustomControls
 
       private void ApplyHeaderStyle()
       {
-         HeaderStyle = mHeaderControlHeight == 0 || mHeaderDrawStyle == HeaderDrawStyle.DoNotDraw
-            ? ColumnHeaderStyle.None : ColumnHeaderStyle.Clickable;
+         HeaderStyle = mHeaderControlHeight == 0 ? ColumnHeaderStyle.None : ColumnHeaderStyle.Clickable;
       }
 
       /// <summary>Whether parent rows start expanded.</summary>

@@ -14,7 +14,8 @@ namespace EvteTo.CustomControls
       /// <summary>Adds a separator line.</summary>
       public void AddSeparator()
       {
-         MenuItems.Add(new MenuItem("-"));
+         // A MenuItemEx, as callers walk the items as MenuItemEx.
+         MenuItems.Add(new MenuItemEx("-"));
       }
 
       /// <summary>Cuts strip into images imageWidth pixels wide; transparent becomes see-through.</summary>
@@ -103,7 +104,7 @@ namespace EvteTo.CustomControls
       public void PostInit()
       {
          ContextMenuEx menu = OwnerMenu;
-         OwnerDraw = (menu != null && menu.HasImages) || !string.IsNullOrEmpty(ShortcutText);
+         OwnerDraw = Text != "-" && ((menu != null && menu.HasImages) || !string.IsNullOrEmpty(ShortcutText));
       }
 
       protected override void OnMeasureItem(MeasureItemEventArgs e)

@@ -489,15 +489,26 @@ namespace EvteTo.CustomControls
          DoAutoArrangeButtons(0, 0);
       }
 
-      /// <summary>Lays the visible buttons out from ButtonsStartPosition moved by (dx, dy).</summary>
+      /// <summary>
+      /// Moves the laid-out buttons by (dx, dy), as a caller does that has moved
+      /// ButtonsStartPosition by as much; (0, 0) lays them out from ButtonsStartPosition.
+      /// </summary>
       public void DoAutoArrangeButtons(int dx, int dy)
       {
          if (!AutoArrangeButtons)
          {
             return;
          }
-         int x = ButtonsStartPosition.X + dx;
-         int y = ButtonsStartPosition.Y + dy;
+         if (dx != 0 || dy != 0)
+         {
+            foreach (ButtonEx b in mButtons)
+            {
+               b.Location = new Point(b.Left + dx, b.Top + dy);
+            }
+            return;
+         }
+         int x = ButtonsStartPosition.X;
+         int y = ButtonsStartPosition.Y;
          foreach (ButtonEx b in mButtons)
          {
             if (!b.Visible && b.Parent != null && b.Parent.Visible)
@@ -537,6 +548,12 @@ namespace EvteTo.CustomControls
          Size text = b.ShowsText && !string.IsNullOrEmpty(b.Text) ? TextRenderer.MeasureText(b.Text, b.Font) : Size.Empty;
          int w = b.GapBorder * 2 + imageW + (text.Width > 0 ? text.Width + (imageW > 0 ? 2 : 0) : 0);
          int h = Math.Max(imageH, text.Height) + 6;
+         if (imageW > 0 && text.Width > 0 && !b.TextOnRight && b.Style == ButtonStyle.Toolbar)
+         {
+            // The text goes below the image.
+            w = b.GapBorder * 2 + Math.Max(imageW, text.Width);
+            h = imageH + text.Height + 4;
+         }
          if (w < 16)
          {
             w = Math.Max(b.Width, 16);
@@ -552,7 +569,8 @@ namespace EvteTo.CustomControls
             int bottom = 0;
             foreach (ButtonEx b in mButtons)
             {
-               if (b.Visible && b.Parent == this)
+               // A button of a view not shown yet counts, as in DoAutoArrangeButtons.
+               if ((b.Visible || !Visible) && b.Parent == this)
                {
                   bottom = Math.Max(bottom, b.Bottom);
                }

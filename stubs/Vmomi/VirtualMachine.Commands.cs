@@ -96,7 +96,7 @@ namespace Vmomi
       public void Unregister(MethodInvocationReturnHandler handler)
       {
          Invoke(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.Unregister,
-                delegate { Server.Remove(this); return null; }, handler);
+                delegate { Server.UnregisterVm(this); return null; }, handler);
       }
 
       #endregion

@@ -333,8 +333,9 @@ namespace VmomiSupport
       {
          VirtualMachine vm = mo as VirtualMachine;
          if (vm != null) return vm.GetResourcePool();
-         // A compute resource's pool is its root pool, which is below it.
-         ComputeResource cr = mo as ComputeResource;
+         // A compute resource's pool is its root pool, which is below it; a host's is the root
+         // pool of its compute resource.
+         ComputeResource cr = mo as ComputeResource ?? (mo is HostSystem ? FindComputeResource(mo) : null);
          if (cr != null) return cr.GetResourcePool();
          return Ancestor<ResourcePool>(mo);
       }

@@ -1,11 +1,13 @@
 // The server stand-in's datastore browsers (see stubs/Vmomi/DatastoreBrowser.cs). A datastore
 // holds a folder for each virtual machine placed on it, named after the machine, with the
 // machine's configuration file (.vmx, or .vmtx for a template), disk, NVRAM and log files. The
-// folders follow the inventory: a machine created, renamed or removed shows at once.
+// folders follow the inventory: a machine created, renamed or removed shows at once. A machine
+// removed from the inventory only (unregistered) leaves its folder and files behind.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Vmomi;
 using Vmomi.Host;
 
@@ -50,23 +52,38 @@ namespace VmomiSupport
          DatastoreBrowser.SearchResultsArray results = new DatastoreBrowser.SearchResultsArray();
          if (folder.Length == 0)
          {
-            results.Append(Results(ds, "[" + dsName + "]", machines.Select(vm => (DatastoreBrowser.FileInfo)Folder(vm)), spec));
+            Dictionary<string, XElement> left = LeftOn(ds);
+            results.Append(Results(ds, "[" + dsName + "]",
+               machines.Select(vm => vm.GetName()).Concat(left.Keys).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
+                       .Select(n => (DatastoreBrowser.FileInfo)new DatastoreBrowser.FolderInfo { Path = n }), spec));
             if (subFolders)
             {
                foreach (VirtualMachine vm in machines)
                {
                   results.Append(Results(ds, "[" + dsName + "] " + vm.GetName(), FilesOf(vm), spec));
                }
+               foreach (KeyValuePair<string, XElement> e in left)
+               {
+                  results.Append(Results(ds, "[" + dsName + "] " + e.Key, FilesOf(e.Key, e.Value), spec));
+               }
             }
          }
          else
          {
             VirtualMachine vm = machines.FirstOrDefault(v => v.GetName() == folder);
-            if (vm == null)
+            XElement data;
+            if (vm != null)
+            {
+               results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(vm), spec));
+            }
+            else if (LeftOn(ds).TryGetValue(folder, out data))
+            {
+               results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(folder, data), spec));
+            }
+            else
             {
                throw new Vmomi.Fault.FileNotFound(string.Format("The folder '{0}' was not found.", path));
             }
-            results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(vm), spec));
          }
          return results;
       }
@@ -82,21 +99,62 @@ namespace VmomiSupport
          }
       }
 
-      private static DatastoreBrowser.FolderInfo Folder(VirtualMachine vm)
+      /// <summary>The folders of the machines left on the datastore, by folder name, with what their configuration file says.</summary>
+      private Dictionary<string, XElement> LeftOn(Datastore ds)
       {
-         DatastoreBrowser.FolderInfo folder = new DatastoreBrowser.FolderInfo();
-         folder.Path = vm.GetName();
-         return folder;
+         Dictionary<string, XElement> left = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
+         foreach (string file in UnregisteredVmFiles(ds))
+         {
+            Match m = sDatastorePath.Match(file);
+            left[m.Groups[2].Value.Split('/')[0]] = mUnregisteredVms[file];
+         }
+         return left;
+      }
+
+      /// <summary>
+      /// Removes the machine from the inventory but leaves its files on its datastore, where it
+      /// can be registered again from its configuration file.
+      /// </summary>
+      internal void UnregisterVm(VirtualMachine vm)
+      {
+         string path = ConfigFilePath(vm);
+         Vmomi.Vm.ConfigInfo config = vm.GetConfig();
+         Datastore ds = vm.GetDatastore().FirstOrDefault();
+         Vmomi.Vm.Summary summary = vm.GetSummary();
+         XElement e = new XElement("vm",
+            new XAttribute("name", vm.GetName()),
+            new XAttribute("datastore", ds == null ? "" : ds.Suid),
+            new XAttribute("guest", config == null ? "" : config.GuestFullName ?? ""),
+            new XAttribute("guestId", config == null ? "" : config.GuestId ?? ""),
+            new XAttribute("hw", config == null ? "" : config.Version ?? ""),
+            new XAttribute("cpu", config == null || config.Hardware == null ? 1 : config.Hardware.NumCPU),
+            new XAttribute("memory", config == null || config.Hardware == null ? 256 : config.Hardware.MemoryMB),
+            new XAttribute("annotation", config == null ? "" : config.Annotation ?? ""),
+            new XAttribute("template", config != null && config.Template),
+            new XAttribute("disk", summary != null && summary.Storage != null ? summary.Storage.Committed / (1024 * 1024) : 0));
+         Remove(vm);
+         if (ds != null)
+         {
+            mUnregisteredVms[path] = e;
+         }
       }
 
       private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(VirtualMachine vm)
       {
-         string name = vm.GetName();
-         bool template = vm.GetConfig() != null && vm.GetConfig().Template;
-         yield return new DatastoreBrowser.VmConfigInfo { Path = name + (template ? ".vmtx" : ".vmx") };
          // The disk is as large as the storage the machine takes.
          Vmomi.Vm.Summary summary = vm.GetSummary();
-         long diskBytes = summary != null && summary.Storage != null ? summary.Storage.Committed : 0;
+         return FilesOf(vm.GetName(), vm.GetConfig() != null && vm.GetConfig().Template,
+                        summary != null && summary.Storage != null ? summary.Storage.Committed : 0);
+      }
+
+      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(string name, XElement data)
+      {
+         return FilesOf(name, (bool?)data.Attribute("template") ?? false, ((long?)data.Attribute("disk") ?? 0) * 1024 * 1024);
+      }
+
+      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(string name, bool template, long diskBytes)
+      {
+         yield return new DatastoreBrowser.VmConfigInfo { Path = name + (template ? ".vmtx" : ".vmx") };
          yield return new DatastoreBrowser.VmDiskInfo { Path = name + ".vmdk", FileSize = diskBytes, CapacityKb = diskBytes / 1024 };
          yield return new DatastoreBrowser.VmNvramInfo { Path = name + ".nvram" };
          yield return new DatastoreBrowser.VmLogInfo { Path = "vmware.log" };

@@ -302,6 +302,52 @@ namespace VpxClient.Tests
          }
       }
 
+      private static List<string> Listed(VpxClientCommon.DatastoreBrowserClient.DatastoreExplorerControl explorer, string folder)
+      {
+         explorer.OpenFolder(folder);
+         System.Windows.Forms.ListView list = Field<System.Windows.Forms.ListView>(explorer, "mFileList");
+         return list.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text).ToList();
+      }
+
+      [Fact]
+      public void MachineRemovedFromTheInventoryIsBrowsedAndRegisteredAgain()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         try
+         {
+            VirtualMachine web02 = (VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+            Folder folder = (Folder)web02.GetParent();
+            Datastore storage1 = web02.GetDatastore()[0];
+            web02.Unregister(delegate { });
+            Assert.DoesNotContain(web02, folder.GetChildEntity());
+
+            using (System.Windows.Forms.Form window = new System.Windows.Forms.Form())
+            {
+               // As the datastore's Browse command shows it.
+               var explorer = new VpxClientCommon.DatastoreBrowserClient.DatastoreExplorerControl();
+               window.Controls.Add(explorer);
+               window.Show();
+               var browsers = new Dictionary<Datastore, Vmomi.Host.DatastoreBrowser>();
+               browsers[storage1] = storage1.GetBrowser();
+               explorer.SetDatastores(browsers);
+               // The folder of the machine left on the datastore shows beside those of the inventory's machines.
+               Assert.Contains("web02", Listed(explorer, "[storage1]"));
+               Assert.Contains("db01", Listed(explorer, "[storage1]"));
+               Assert.Contains("web02.vmx", Listed(explorer, "[storage1] web02"));
+            }
+            HostSystem host = (HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-22"];
+            Task task = folder.RegisterVm("[storage1] web02/web02.vmx", null, false, null, host);
+            Assert.Equal("web02", Assert.IsType<VirtualMachine>(task.GetInfo().Result).GetName());
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region OVF

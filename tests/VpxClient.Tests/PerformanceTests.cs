@@ -480,6 +480,45 @@ namespace VpxClient.Tests
          }
       }
 
+      private static System.Windows.Forms.TreeNode NodeNamed(System.Windows.Forms.TreeNodeCollection nodes, string text)
+      {
+         foreach (System.Windows.Forms.TreeNode node in nodes)
+         {
+            if (node.Text == text)
+            {
+               return node;
+            }
+            System.Windows.Forms.TreeNode found = NodeNamed(node.Nodes, text);
+            if (found != null)
+            {
+               return found;
+            }
+         }
+         return null;
+      }
+
+      [Fact]
+      public void MapsViewMapsTheObjectsCheckedInItsTree()
+      {
+         Service();
+         using (System.Windows.Forms.Form main = new System.Windows.Forms.Form())
+         {
+            // As the main window's View > Maps makes it.
+            MapsPropView view = new MapsPropView();
+            main.Controls.Add(view);
+            view.Init(main, main, 0);
+            view.PostInit();
+            view.OnFirstActive();
+            Assert.Null(view.CurrentMap.GetGraphNode(Find<HostSystem>("esx01.lab.local")));
+
+            NodeNamed(view.NavView.NavTree.Nodes, "Lab").Checked = true;
+
+            GraphNode esx01 = view.CurrentMap.GetGraphNode(Find<HostSystem>("esx01.lab.local"));
+            Assert.NotNull(esx01);
+            Assert.Contains(view.CurrentMap.GetGraphNode(Find("storage1")), esx01.ChildNodes.ToArray());
+         }
+      }
+
       [Fact]
       public void VMotionCompatibilityFollowsTheHosts()
       {

@@ -1713,6 +1713,9 @@ namespace VpxClient.Performance
          {
             if (mRunCheckEvent)
             {
+               // The unchecks below raise ItemCheck again; the flag keeps them from coming back
+               // here, where two checked items would uncheck each other without end.
+               mRunCheckEvent = false;
                ListView.ListViewItemCollection curr = this.mCounterList.Items;
                foreach (ListViewItem item in curr)
                {
@@ -1726,6 +1729,7 @@ namespace VpxClient.Performance
                      }
                   }
                }
+               mRunCheckEvent = true;
             }
          }
       }
