@@ -122,6 +122,9 @@ namespace VpxClient
          {
             using (VCConfig.VCConfigWizard w = new VCConfig.VCConfigWizard()) w.Run(this);
          };
+         ToolStripMenuItem upgradeLegacy = AddMenu(admin.DropDownItems, "Form1.Menu.Administration.UpgradeLegacyTemplates");
+         upgradeLegacy.Click += delegate { new VpxClient.LegacyTemplateUpgrade.Wz().Run(this); };
+         admin.DropDownOpening += delegate { upgradeLegacy.Enabled = Globals.Vmomi.HasLegacyTemplates; };
 
          ToolStripMenuItem plugins = AddMenu(mMenu.Items, "Form1.Menu.Plugins");
          AddMenu(plugins.DropDownItems, "Form1.Menu.Plugins.Manage").Click += delegate

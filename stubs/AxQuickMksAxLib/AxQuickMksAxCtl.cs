@@ -101,6 +101,26 @@ namespace AxQuickMksAxLib
       {
       }
 
+      /// <summary>
+      /// The control gets no window where an ActiveX control can't make one (Mono): it stays a
+      /// control without a window, as a control with no console attached.
+      /// </summary>
+      protected override void CreateHandle()
+      {
+         try
+         {
+            base.CreateHandle();
+         }
+         catch (NotSupportedException)
+         {
+         }
+      }
+
+      /// <summary>The form the control sits in; kept, as no ActiveX site is made for it.</summary>
+      [Browsable(false)]
+      [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+      public new ContainerControl ContainingControl { get; set; }
+
       #region Events
 
       public event _IQuickMksAxCtlEvents_OnDeviceConnectionStateChangeEventHandler OnDeviceConnectionStateChange;

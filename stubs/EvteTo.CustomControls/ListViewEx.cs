@@ -204,8 +204,8 @@ namespace EvteTo.CustomControls
 
       private void ApplyHeaderStyle()
       {
-         HeaderStyle = mHeaderControlHeight == 0 || mHeaderDrawStyle == HeaderDrawStyle.DoNotDraw
-            ? ColumnHeaderStyle.None : ColumnHeaderStyle.Clickable;
+         // DoNotDraw leaves the header to the system's own drawing; only a zero height hides it.
+         HeaderStyle = mHeaderControlHeight == 0 ? ColumnHeaderStyle.None : ColumnHeaderStyle.Clickable;
       }
 
       /// <summary>Whether parent rows start expanded.</summary>
@@ -1820,7 +1820,7 @@ namespace EvteTo.CustomControls
       protected override void OnMouseUp(MouseEventArgs e)
       {
          base.OnMouseUp(e);
-         ListViewHitTestInfo hit = HitTest(e.X, e.Y);
+         ListViewHitTestInfo hit = e.X >= 0 && e.Y >= 0 ? HitTest(e.X, e.Y) : null;
          if (e.Button == MouseButtons.Right)
          {
             ListViewItem item = hit != null ? hit.Item : null;
@@ -1870,12 +1870,18 @@ namespace EvteTo.CustomControls
          {
             OnLinkLabelClicked(link);
          }
+         else if (header != null && (header.TextBoxType == TextBoxType.ComboBox || header.TextBoxType == TextBoxType.DropDownList || header.TextBoxType == TextBoxType.dropDownList)
+                  && CanEdit(hit.Item, col))
+         {
+            // A value picked from a list is changed by clicking it.
+            CreateTextBox(hit.Item, col);
+         }
       }
 
       protected override void OnMouseMove(MouseEventArgs e)
       {
          base.OnMouseMove(e);
-         ListViewHitTestInfo hit = HitTest(e.X, e.Y);
+         ListViewHitTestInfo hit = e.X >= 0 && e.Y >= 0 ? HitTest(e.X, e.Y) : null;
          Cursor want = Cursors.Default;
          if (hit != null && hit.Item != null && hit.SubItem != null)
          {

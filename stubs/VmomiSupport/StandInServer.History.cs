@@ -617,7 +617,7 @@ namespace VmomiSupport
             detail.FormatOnDatacenter = "";
             detail.FormatOnComputeResource = "";
             detail.FormatOnHost = "";
-            detail.FormatOnVm = "";
+            detail.FormatOnVm = typeof(MigrationEvent).IsAssignableFrom(t) ? "{fault.message}" : "";
             description.EventInfo.Append(detail);
          }
          return description;

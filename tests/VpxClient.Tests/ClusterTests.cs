@@ -93,6 +93,40 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void NewClusterWizardListsEachPageOnce()
+      {
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         {
+            // Run adds the pages; the wizard must not have added them already.
+            wizard.AddPages();
+            object pages = typeof(VpxClientCommon.WizardFramework.TocWizard)
+               .GetField("mPages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+            Assert.Equal(4, ((VpxClientCommon.WizardFramework.PageList)pages).Pages.Count);
+         }
+      }
+
+      [Fact]
+      public void DrsPageChecksTheClustersAutomationLevel()
+      {
+         // The settings editor builds every page of the cluster, as Edit Settings does.
+         using (ClusterEditorForm form = new ClusterEditorForm())
+         {
+            form.Initialize(Cluster);
+         }
+         IClusterEditorImpl editor = new IClusterEditorImpl();
+         editor.Initialize(Cluster);
+         using (ClusterDrsPropertiesControl page = new ClusterDrsPropertiesControl())
+         {
+            page.Attach(editor.ClusterDrsEditor);
+            page.CreateControl();
+            System.Windows.Forms.RadioButton fully = (System.Windows.Forms.RadioButton)typeof(ClusterDrsPropertiesControl)
+               .GetField("mFullyAutomatedRadioButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            Assert.True(fully.Checked);
+         }
+      }
+
+      [Fact]
       public void ClusterSettingsAreKeptByTheStandIn()
       {
          Vmomi.ClusterComputeResource cluster = Cluster;

@@ -86,6 +86,17 @@ namespace VpxClient.Tests
          return null;
       }
 
+      private static List<string> Texts(Control parent)
+      {
+         List<string> texts = new List<string>();
+         foreach (Control c in parent.Controls)
+         {
+            if (c is Label) texts.Add(c.Text);
+            texts.AddRange(Texts(c));
+         }
+         return texts;
+      }
+
       private static List<string> Names(TreeNodeCollection nodes)
       {
          List<string> names = new List<string>();
@@ -259,6 +270,31 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void CompatibilityControlShowsEachProblemOfTheRefusedHost()
+      {
+         VcService service = Connect();
+         try
+         {
+            MigrationValidator validator = new MigrationValidator();
+            validator.VirtualMachineArray = Vms(Find<VirtualMachine>(service, "web01"));
+            validator.HostSystem = Find<HostSystem>(service, "esx03.lab.local");
+            Assert.False(validator.RunTests(EnumTest.Source, EnumTest.Compat, EnumTest.Disk));
+            using (MigrationCompatibilityUserControl control = new MigrationCompatibilityUserControl())
+            {
+               control.ShowEventArray(validator.GetLastEventArray());
+               List<string> texts = Texts(control);
+               Assert.Contains("web01", texts);
+               Assert.Contains(texts, t => t.Contains("VMotion"));
+               Assert.Contains(texts, t => t.Contains("storage1"));
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
       public void ValidatingAgainstADrsClusterPlacesTheMachineOnAHostOfIt()
       {
          VcService service = Connect();
@@ -311,6 +347,27 @@ namespace VpxClient.Tests
       #endregion
 
       #region Templates
+
+      [Fact]
+      public void LegacyTemplateUpgradeMakesATemplateInTheFolder()
+      {
+         VcService service = Connect();
+         try
+         {
+            LegacyTemplateManager manager = Globals.Vmomi.InternalServiceContent.LegacyTemplateManager;
+            LegacyTemplate nt4 = manager.GetLegacyTemplates().Cast<LegacyTemplate>().Single(t => t.Name == "nt4-base");
+            Folder folder = Find<Folder>(service, "Web Servers");
+            manager.UpgradeTemplate(nt4.Id, folder, Find<HostSystem>(service, "esx03.lab.local"), Find<Datastore>(service, "storage2"));
+
+            VirtualMachine upgraded = folder.GetChildEntity().OfType<VirtualMachine>().Single(v => v.GetName() == "nt4-base");
+            Assert.True(upgraded.GetConfig().Template == true);
+            Assert.DoesNotContain(manager.GetLegacyTemplates().Cast<LegacyTemplate>(), t => t.Name == "nt4-base");
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
 
       #endregion
 

@@ -162,7 +162,7 @@ namespace VpxClientCommon
          VMs                             = VirtualMachines,
          VmTemplates                     = Templates,
          VmsAndTemplates                 = VirtualMachines | Templates,
-         Vms_and_Vm_Templates            = VirtualMachines | Templates,
+         Vms_and_Vm_Templates            = Datacenters | VirtualMachineFolders,
          ComputeResourceAncestor         = DatacenterFolders | Datacenters | ComputeResourceFolders | ComputeResources,
          DATACENTER_AND_SUBORDS          = DatacenterFolders | Datacenters | ComputeResourceFolders,
          All                             = 0x000007FF | ShowPoweredOnVM | ShowPoweredOffVM | ShowSuspendedVM | ShowTemplates,

@@ -25,6 +25,8 @@ namespace VpxClient.Cluster.NewClusterWizard
       public NewClusterWizard()
       {
          Text = Resource.GetString("NewClusterWizard.Title");
+         // The pages are 465 high: the heading, a page and the buttons.
+         ClientSize = new System.Drawing.Size(640, 590);
          Service = Common.Globals.Vmomi.Service;
 
          mCluster = Vmomi.Cluster.ConfigSpecEx.NewInstance();
@@ -40,8 +42,6 @@ namespace VpxClient.Cluster.NewClusterWizard
          mCluster.DasConfig.FailoverLevel = 1;
          mCluster.DasConfig.DefaultVmSettings = new Vmomi.Cluster.DasVmSettings();
          mCluster.DasConfig.Option = new Vmomi.Option.OptionValueArray();
-
-         AddPages();
       }
 
       #region Properties

@@ -158,6 +158,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
          this.mManualRadioButton.Location = new Point(12, 22);
          this.mManualRadioButton.Size = new Size(400, 20);
          this.mManualRadioButton.Name = "mManualRadioButton";
+         this.mManualRadioButton.Tag = 0;
          this.mManualRadioButton.Text = Resource.GetString("DRS.DrsAutomation.Manual");
          this.staticManualDetails.Location = new Point(30, 44);
          this.staticManualDetails.Size = new Size(384, 30);
@@ -169,6 +170,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
          this.mPartiallyAutomatedRadioButton.Location = new Point(12, 78);
          this.mPartiallyAutomatedRadioButton.Size = new Size(400, 20);
          this.mPartiallyAutomatedRadioButton.Name = "mPartiallyAutomatedRadioButton";
+         this.mPartiallyAutomatedRadioButton.Tag = 1;
          this.mPartiallyAutomatedRadioButton.Text = Resource.GetString("DRS.DrsAutomation.PartiallyAutomated");
          this.staticPartiallyAutomatedDetails.Location = new Point(30, 100);
          this.staticPartiallyAutomatedDetails.Size = new Size(384, 30);
@@ -180,6 +182,7 @@ namespace VpxClient.Cluster.ClusterProperties.DRS
          this.mFullyAutomatedRadioButton.Location = new Point(12, 134);
          this.mFullyAutomatedRadioButton.Size = new Size(400, 20);
          this.mFullyAutomatedRadioButton.Name = "mFullyAutomatedRadioButton";
+         this.mFullyAutomatedRadioButton.Tag = 2;
          this.mFullyAutomatedRadioButton.Text = Resource.GetString("DRS.DrsAutomation.Automated");
          this.staticFullyAutomatedDetails.Location = new Point(30, 156);
          this.staticFullyAutomatedDetails.Size = new Size(384, 30);

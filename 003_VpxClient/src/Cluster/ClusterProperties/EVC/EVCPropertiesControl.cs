@@ -194,14 +194,17 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
          this.mDisabledRadioButton.Location = new Point(12, 20);
          this.mDisabledRadioButton.Size = new Size(400, 20);
          this.mDisabledRadioButton.Name = "mDisabledRadioButton";
+         this.mDisabledRadioButton.Tag = 0;
          this.mDisabledRadioButton.Text = Resource.GetString("ClusterProperties.EVC.Disable");
          this.mIntelRadioButton.Location = new Point(12, 44);
          this.mIntelRadioButton.Size = new Size(400, 20);
          this.mIntelRadioButton.Name = "mIntelRadioButton";
+         this.mIntelRadioButton.Tag = 1;
          this.mIntelRadioButton.Text = Resource.GetString("ClusterProperties.EVC.EnableIntel");
          this.mAmdRadioButton.Location = new Point(12, 68);
          this.mAmdRadioButton.Size = new Size(400, 20);
          this.mAmdRadioButton.Name = "mAmdRadioButton";
+         this.mAmdRadioButton.Tag = 2;
          this.mAmdRadioButton.Text = Resource.GetString("ClusterProperties.EVC.EnableAmd");
          // 
          // current mode
