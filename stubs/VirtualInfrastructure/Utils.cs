@@ -206,6 +206,9 @@ namespace VirtualInfrastructure.Utils
       public StringResourceRepository(string baseName, Assembly assembly)
       {
          mManager = new ResourceManager(baseName, assembly);
+         // A table can't hold two keys that differ only in case ("Common.Util.disabled" of one enum,
+         // "Common.Util.Disabled" of another): both find the one it holds.
+         mManager.IgnoreCase = true;
       }
 
       /// <summary>The text of the key; a key the table lacks gives the key itself.</summary>
