@@ -169,6 +169,7 @@ namespace EvteTo.CustomControls
    {
       private readonly StringCollection mTextList = new StringCollection();
       private int mMultiLineIndex;
+      private string mListSeen, mCellSeen, mShown;
 
       public TextObject()
       {
@@ -196,6 +197,22 @@ namespace EvteTo.CustomControls
       {
          get
          {
+            if (mTextList.Count == 1 && mMultiLineIndex == 0 && SubItem != null)
+            {
+               // A cell of one text shows what was set last: its text in the list, or the cell's text.
+               if (mTextList[0] != mListSeen)
+               {
+                  mListSeen = mTextList[0];
+                  mCellSeen = SubItem.Text;
+                  mShown = mListSeen;
+               }
+               else if (SubItem.Text != mCellSeen)
+               {
+                  mCellSeen = SubItem.Text;
+                  mShown = mCellSeen;
+               }
+               return mShown;
+            }
             if (mMultiLineIndex >= 0 && mMultiLineIndex < mTextList.Count)
             {
                return mTextList[mMultiLineIndex];

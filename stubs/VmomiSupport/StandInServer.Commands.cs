@@ -1138,7 +1138,7 @@ namespace VmomiSupport
          }
          if (host == null)
          {
-            host = pool.GetOwner().GetHost().FirstOrDefault(HostIsUp);
+            host = HostForConfig(pool, config);
          }
          if (host == null || pool.GetOwner() != ComputeResourceOfHost(host))
          {

@@ -50,18 +50,27 @@ namespace VmomiSupport
          DatastoreBrowser.SearchResultsArray results = new DatastoreBrowser.SearchResultsArray();
          if (folder.Length == 0)
          {
-            results.Append(Results(ds, "[" + dsName + "]", machines.Select(vm => (DatastoreBrowser.FileInfo)Folder(vm)), spec));
+            results.Append(Results(ds, "[" + dsName + "]", machines.Select(vm => (DatastoreBrowser.FileInfo)Folder(vm)).Concat(DataFiles(ds, "")), spec));
             if (subFolders)
             {
                foreach (VirtualMachine vm in machines)
                {
                   results.Append(Results(ds, "[" + dsName + "] " + vm.GetName(), FilesOf(vm), spec));
                }
+               foreach (DatastoreBrowser.FolderInfo dataFolder in DataFiles(ds, "").OfType<DatastoreBrowser.FolderInfo>())
+               {
+                  results.Append(Results(ds, "[" + dsName + "] " + dataFolder.Path, DataFiles(ds, dataFolder.Path), spec));
+               }
             }
          }
          else
          {
             VirtualMachine vm = machines.FirstOrDefault(v => v.GetName() == folder);
+            if (vm == null && HasDataFolder(ds, folder))
+            {
+               results.Append(Results(ds, "[" + dsName + "] " + folder, DataFiles(ds, folder), spec));
+               return results;
+            }
             if (vm == null)
             {
                throw new Vmomi.Fault.FileNotFound(string.Format("The folder '{0}' was not found.", path));

@@ -706,7 +706,7 @@ namespace VmomiSupport
             flat.DiskMode = DiskModes();
             flat.Split = BoolChoice(false, false);
             flat.WriteThrough = BoolChoice(false, false);
-            flat.Growable = false;
+            flat.Growable = true;
             flat.HotGrowable = true;
             flat.Uuid = BoolChoice(true, true);
             flat.FileNameExtensions = Choices(0, "vmdk");
@@ -1278,15 +1278,6 @@ namespace VmomiSupport
                }
             }
          }
-         foreach (VirtualDevice d in devices)
-         {
-            if (removed.Contains(d.ControllerKey))
-            {
-               throw new Vmomi.Fault.InvalidVmConfig(string.Format(
-                  "The controller of the {0} is removed but the device is not.", DeviceLabelOf(d)), "deviceChange");
-            }
-         }
-
          // Additions: keys first, so that devices may name a new controller.
          Dictionary<int, int> keyMap = new Dictionary<int, int>();
          List<KeyValuePair<VirtualDeviceSpec, VirtualDevice>> added = new List<KeyValuePair<VirtualDeviceSpec, VirtualDevice>>();
@@ -1388,6 +1379,16 @@ namespace VmomiSupport
             }
             EditDevice(vm, devices, old, d, change);
             devices[index] = d;
+         }
+
+         // A device left on a removed controller (and not moved to another by an edit).
+         foreach (VirtualDevice d in devices)
+         {
+            if (removed.Contains(d.ControllerKey) && !devices.Any(x => x.Key == d.ControllerKey && x is VirtualController))
+            {
+               throw new Vmomi.Fault.InvalidVmConfig(string.Format(
+                  "The controller of the {0} is removed but the device is not.", DeviceLabelOf(d)), "deviceChange");
+            }
          }
       }
 

@@ -110,6 +110,33 @@ namespace VpxClient.Tests
          }
       }
 
+      /// <summary>
+      /// The properties editor that, once shown, changes the type of the SCSI controller as its
+      /// page does (the replacement copies the old controller's place) and clicks OK.
+      /// </summary>
+      private class ScriptedConfigEditor : ConfigEditor
+      {
+         public ScriptedConfigEditor(VirtualMachine vm) : base(vm, new ArrayList()) { }
+
+         protected override void OnShown(EventArgs e)
+         {
+            base.OnShown(e);
+            EvteTo.CustomControls.ListViewEx list = Controls(this).OfType<EvteTo.CustomControls.ListViewEx>()
+                                                                  .First(l => l.Name == "mListViewHardware");
+            ListViewItem row = list.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith("SCSI Controller"));
+            foreach (ListViewItem i in list.Items) i.Selected = i == row;
+            HardwareItemCookie cookie = (HardwareItemCookie)((EvteTo.CustomControls.ItemInfo)row.Tag).Tag;
+            VirtualSCSIController old = (VirtualSCSIController)cookie.spec.Device;
+            VirtualSCSIController bus = VirtualBusLogicController.NewInstance();
+            bus.BusNumber = old.BusNumber;
+            bus.ControllerKey = old.ControllerKey;
+            bus.SharedBus = old.SharedBus;
+            bus.UnitNumber = old.UnitNumber;
+            MarkForReplacement(cookie, bus);
+            Controls(this).OfType<Button>().First(b => b.Name == "btnOK").PerformClick();
+         }
+      }
+
       #endregion
 
       #region The jobs
@@ -176,6 +203,37 @@ namespace VpxClient.Tests
          Assert.Equal(scsi.Key, added.ControllerKey);
          Assert.Equal("[storage1] web02/web02_1.vmdk", ((VirtualDevice.FileBackingInfo)added.Backing).FileName);
          Assert.Equal(2L * 1024 * 1024 * 1024, free - ds.GetSummary().FreeSpace);
+      }
+
+      [Fact]
+      public void AScsiControllerOfAnotherTypeTakesTheDisksOfTheOneItReplaces()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         using (ScriptedConfigEditor editor = new ScriptedConfigEditor(vm))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            // As the Edit Settings command does when the editor closes with OK.
+            vm.Reconfigure(editor.OutSpec);
+         }
+         VirtualDeviceArray devices = vm.GetConfig().Hardware.Device;
+         VirtualSCSIController scsi = devices.OfType<VirtualSCSIController>().Single();
+         Assert.IsType<VirtualBusLogicController>(scsi);
+         Assert.Equal(scsi.Key, devices.OfType<VirtualDisk>().Single().ControllerKey);
+      }
+
+      [Fact]
+      public void TheCdromPageFindsTheIsoImagesOfADatastore()
+      {
+         VcService service = Connect();
+         using (ConfigEditor editor = new ConfigEditor(Find<VirtualMachine>(service, "web02"), new ArrayList()))
+         {
+            VpxClientCommon.DatastoreBrowserClient.SearchFileTypes iso = VpxClientCommon.DatastoreBrowserClient.SearchFileTypes.ISO;
+            Assert.True(editor.mDatastoreBrowserUI.CheckIfFileExists("[nfs-iso] iso/linux-install.iso", iso));
+            Assert.False(editor.mDatastoreBrowserUI.CheckIfFileExists("[nfs-iso] iso/missing.iso", iso));
+            Assert.False(editor.mDatastoreBrowserUI.CheckIfFileExists("[nfs-iso] floppy/drivers.flp", iso));
+         }
       }
 
       #endregion

@@ -328,6 +328,7 @@ namespace VpxClient.VMConfig
             mValue = VirtualDiskOption.DiskMode.persistent;
           }
           ReviseDisplay();
+          OnEnabledChanged(this, EventArgs.Empty);
           suppressEvents = false;
 
           if (oldMode != mValue)
