@@ -55,7 +55,8 @@ namespace VmomiSupport
             Dictionary<string, XElement> left = LeftOn(ds);
             results.Append(Results(ds, "[" + dsName + "]",
                machines.Select(vm => vm.GetName()).Concat(left.Keys).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
-                       .Select(n => (DatastoreBrowser.FileInfo)new DatastoreBrowser.FolderInfo { Path = n }), spec));
+                       .Select(n => (DatastoreBrowser.FileInfo)new DatastoreBrowser.FolderInfo { Path = n })
+                       .Concat(DataFiles(ds, "")), spec));
             if (subFolders)
             {
                foreach (VirtualMachine vm in machines)
@@ -65,6 +66,10 @@ namespace VmomiSupport
                foreach (KeyValuePair<string, XElement> e in left)
                {
                   results.Append(Results(ds, "[" + dsName + "] " + e.Key, FilesOf(e.Key, e.Value), spec));
+               }
+               foreach (DatastoreBrowser.FolderInfo dataFolder in DataFiles(ds, "").OfType<DatastoreBrowser.FolderInfo>())
+               {
+                  results.Append(Results(ds, "[" + dsName + "] " + dataFolder.Path, DataFiles(ds, dataFolder.Path), spec));
                }
             }
          }
@@ -79,6 +84,10 @@ namespace VmomiSupport
             else if (LeftOn(ds).TryGetValue(folder, out data))
             {
                results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(folder, data), spec));
+            }
+            else if (HasDataFolder(ds, folder))
+            {
+               results.Append(Results(ds, "[" + dsName + "] " + folder, DataFiles(ds, folder), spec));
             }
             else
             {
