@@ -109,6 +109,7 @@ namespace VpxClient
          };
 
          ToolStripMenuItem view = AddMenu(mMenu.Items, "Form1.Menu.View");
+         mViewMenu = view;
          AddMenu(view.DropDownItems, "Form1.Menu.View.Inventory").Click += delegate { mMainView.ShowAdministration(false); };
          AddMenu(view.DropDownItems, "Form1.Menu.View.Administration").Click += delegate { mMainView.ShowAdministration(true); };
          AddMenu(view.DropDownItems, "Form1.Menu.View.ScheduledTasks").Click += delegate { ShowScheduledTasks(); };
@@ -146,6 +147,31 @@ namespace VpxClient
          Load += Form1_Load;
       }
 
+      private ToolStripMenuItem mViewMenu;
+      private readonly System.Collections.Generic.List<ToolStripItem> mPluginViewItems = new System.Collections.Generic.List<ToolStripItem>();
+
+      /// <summary>
+      /// The views the loaded plug-ins add to the main window (TypeStrings.Inventory.Global) are
+      /// offered in the View menu beside the inventory and the administration view.
+      /// </summary>
+      private void AddPluginViewMenus()
+      {
+         foreach (ToolStripItem item in mPluginViewItems)
+         {
+            mViewMenu.DropDownItems.Remove(item);
+         }
+         mPluginViewItems.Clear();
+         PluginManagerImpl pm = (PluginManagerImpl)Globals.ThePluginManager;
+         foreach (ViewImpl pluginView in pm.GetViews(EvteTo.VIClient.Plugins.TypeStrings.Inventory.Global))
+         {
+            ViewImpl shown = pluginView;
+            ToolStripMenuItem item = new ToolStripMenuItem(shown.Name);
+            item.Click += delegate { mMainView.ShowPluginView(shown); };
+            mViewMenu.DropDownItems.Add(item);
+            mPluginViewItems.Add(item);
+         }
+      }
+
       /// <summary>Adds the menus of the screens that the other parts of the program join.</summary>
       partial void AddMenus(MenuStrip menu);
 
@@ -161,6 +187,8 @@ namespace VpxClient
          mMainView.Init(this, this, 0);
          mMainView.PostInit();
          Globals.ThePluginManager.LoadEnabledPluginsAtStartup();
+         AddPluginViewMenus();
+         ((PluginManagerImpl)Globals.ThePluginManager).ViewsChanged += delegate { AddPluginViewMenus(); };
          Globals.TheNavView.SelectionChanged += delegate
          {
             Globals.ThePluginManager.ActivatePluginUI(Globals.TheNavView.GetCurrSelectionObject(true));

@@ -57,13 +57,51 @@ namespace VpxClient
             Controls.Add(mAdminView);
             Views.Add(mAdminView);
             mAdminView.PostInit();
+            // The open tab is told it is shown once the view has its service and object.
+            mAdminView.AdminPropView.SetActiveView(mAdminView.AdminPropView.GetPropViewActiveViewID());
          }
          if (mAdminView != null)
          {
             mAdminView.Visible = administration;
          }
+         if (mPluginControl != null)
+         {
+            mPluginControl.Visible = false;
+         }
          mInventoryView.Visible = !administration;
          (administration ? (ViewEx)mAdminView : mInventoryView).ViewActivated();
+      }
+
+      private Control mPluginControl;
+
+      /// <summary>
+      /// Shows a view a plug-in adds to the main window in place of the inventory: the plug-in is
+      /// told the view is activated and hands the control to show.
+      /// </summary>
+      internal void ShowPluginView(VpxClient.PluginManager.ViewImpl view)
+      {
+         Control control = ((VpxClient.PluginManager.PluginManagerImpl)VpxClient.Common.Globals.ThePluginManager).ActivateView(view);
+         if (control == null)
+         {
+            return;
+         }
+         if (control.Parent != this)
+         {
+            control.Dock = DockStyle.Fill;
+            Controls.Add(control);
+         }
+         if (mPluginControl != null && mPluginControl != control)
+         {
+            mPluginControl.Visible = false;
+         }
+         mPluginControl = control;
+         mInventoryView.Visible = false;
+         if (mAdminView != null)
+         {
+            mAdminView.Visible = false;
+         }
+         control.Visible = true;
+         control.BringToFront();
       }
 
       public bool AdministrationShown

@@ -33,6 +33,7 @@ namespace VpxClient
 
          Application.EnableVisualStyles();
          Application.SetCompatibleTextRenderingDefault(false);
+         MonoModalButtons.Install();
          ApplicationContext context = new ApplicationContext();
          FormLogin login = new FormLogin(commandLine, context);
          context.MainForm = login;

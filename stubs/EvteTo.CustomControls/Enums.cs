@@ -292,7 +292,7 @@ namespace EvteTo.CustomControls
       SummaryTab = 72,
       SummaryView = 73,
       SysLogs = 74,
-      SystemLogs = 75,
+      SystemLogs = SysLogs, // one view under two names: the tab is added as SystemLogs, its toolbar looked up as SysLogs
       TaskAndEvent = 76,
       TaskView = 77,
       Tasks = 78,

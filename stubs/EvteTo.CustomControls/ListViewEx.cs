@@ -1739,12 +1739,12 @@ namespace EvteTo.CustomControls
 
       // ==================================================================== menus and mouse
 
-      /// <summary>Shows the menu for a row; lists with menus override it.</summary>
+      /// <summary>Shows the menu for a row at pt, a screen point; lists with menus override it.</summary>
       public virtual void DoContextMenu(ListViewItem item, Point pt)
       {
          if (ContextMenu != null)
          {
-            ContextMenu.Show(this, pt);
+            ContextMenu.Show(this, PointToClient(pt));
          }
       }
 
@@ -1836,7 +1836,9 @@ namespace EvteTo.CustomControls
             }
             if (item != null && !IsCategoryItem(item))
             {
-               DoContextMenu(item, e.Location);
+               // The item menus take a screen point (the menus of InventoryContextMenus turn it
+               // into their own client point).
+               DoContextMenu(item, PointToScreen(e.Location));
             }
             else
             {

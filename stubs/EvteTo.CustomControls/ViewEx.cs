@@ -273,7 +273,17 @@ namespace EvteTo.CustomControls
          }
          if (mPendingTab != null && mActiveView == null)
          {
-            SetActiveView(mPendingTab.Value);
+            // The view is not on screen yet: it is shown as the open tab, and told so (first
+            // activation and the rest) when it is next opened.
+            mOpeningPendingTab = true;
+            try
+            {
+               SetActiveView(mPendingTab.Value);
+            }
+            finally
+            {
+               mOpeningPendingTab = false;
+            }
          }
          mPendingTab = null;
       }
@@ -746,6 +756,8 @@ namespace EvteTo.CustomControls
       }
 
       private ViewID? mPendingTab;
+      private bool mOpeningPendingTab;
+      private ViewEx mOpenedQuietly;
 
       private ButtonEx NewTabButton(string text, ViewID viewId)
       {
@@ -856,7 +868,7 @@ namespace EvteTo.CustomControls
                return null;
             }
          }
-         if (view == mActiveView && view.Visible)
+         if (view == mActiveView && view.Visible && view != mOpenedQuietly)
          {
             return view;
          }
@@ -890,6 +902,12 @@ namespace EvteTo.CustomControls
             }
          }
          mActiveView = view;
+         if (mOpeningPendingTab)
+         {
+            mOpenedQuietly = view;
+            return view;
+         }
+         mOpenedQuietly = null;
          if (mActivatedOnce.Add(view))
          {
             view.OnFirstActive();

@@ -34,6 +34,24 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void TheAdministrationViewOpensOnTheRolesTabWithTheServersRoles()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            main.MainView.ShowAdministration(true);
+
+            VpxClient.Admin.AdminPropView tabs = main.MainView.AdminView.AdminPropView;
+            VpxClient.Admin.RolesView roles = (VpxClient.Admin.RolesView)tabs.GetView(EvteTo.CustomControls.ViewID.Roles);
+            Assert.Same(roles, tabs.GetActiveView());
+            Assert.Equal(Authorization.AuthMgr.GetRoleList().Count(), roles.RolesList.Items.Count);
+            main.Close();
+         }
+      }
+
+      [Fact]
       public void ARoleNameLeftEmptyOrTakenIsRefusedAndAnAddedRoleIsListedAndRemoved()
       {
          Login();

@@ -133,6 +133,24 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AnEnabledPlugInsMainWindowViewIsOfferedAndShown()
+      {
+         VpxClientCommon.Util.RegKey.SaveUIProp(typeof(PluginManagerImpl).Assembly.Location, "Enabled");
+         using (Form1 main = new Form1(mService))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            System.Windows.Forms.ToolStripItem item = main.MainMenuStrip.Items.Cast<System.Windows.Forms.ToolStripMenuItem>()
+               .SelectMany(m => m.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>())
+               .Single(i => i.Text == "Consolidation");
+            item.PerformClick();
+            Assert.False(main.MainView.InventoryView.Visible);
+            Assert.Contains(main.MainView.Controls.Cast<System.Windows.Forms.Control>(), c => c is RootView && c.Visible);
+            main.Close();
+         }
+      }
+
+      [Fact]
       public void AContextChangeIsNotifiedOncePerChange()
       {
          ViewImpl view = new ViewImpl(TypeStrings.Inventory.Host, "Notes");

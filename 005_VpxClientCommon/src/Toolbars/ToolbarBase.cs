@@ -16,6 +16,8 @@ namespace VpxClientCommon.Toolbars
       public ToolbarBase()
       {
          AutoArrangeButtons = true;
+         // One row of buttons high, as the toolbar containers are.
+         Height = 32;
       }
 
       #region Buttons
