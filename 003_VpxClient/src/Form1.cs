@@ -41,6 +41,7 @@ namespace VpxClient
       private StatusStrip mStatusBar;
       private ToolStripStatusLabel[] mStatusPanels;
       private MainView mMainView;
+      private StatusView mStatusView;
       private Hashtable mConsoleHash = new Hashtable();
       private object mCurrSelectionObject;
       private string mNewUrl;
@@ -109,7 +110,11 @@ namespace VpxClient
          };
 
          ToolStripMenuItem view = AddMenu(mMenu.Items, "Form1.Menu.View");
-         AddMenu(view.DropDownItems, "Form1.Menu.View.Inventory").Click += delegate { mMainView.ShowAdministration(false); };
+         ToolStripMenuItem inventory = AddMenu(view.DropDownItems, "Form1.Menu.View.Inventory");
+         AddInventoryMenu(inventory, "vpxClient.NavView.HostClust", VpxClientCommon.NavView.TreeStyles.HostsAndClusters);
+         AddInventoryMenu(inventory, "vpxClient.NavView.VMTemplates", VpxClientCommon.NavView.TreeStyles.VmAndTemplate);
+         AddInventoryMenu(inventory, "vpxClient.NavView.Datastores", VpxClientCommon.NavView.TreeStyles.Datastores);
+         AddInventoryMenu(inventory, "vpxClient.NavView.Networks", VpxClientCommon.NavView.TreeStyles.Networks);
          AddMenu(view.DropDownItems, "Form1.Menu.View.Administration").Click += delegate { mMainView.ShowAdministration(true); };
          AddMenu(view.DropDownItems, "Form1.Menu.View.ScheduledTasks").Click += delegate { ShowScheduledTasks(); };
 
@@ -121,6 +126,11 @@ namespace VpxClient
          AddMenu(admin.DropDownItems, "Form1.Menu.Administration.ServerSettingsWizard").Click += delegate
          {
             using (VCConfig.VCConfigWizard w = new VCConfig.VCConfigWizard()) w.Run(this);
+         };
+
+         AddMenu(admin.DropDownItems, "Form1.Menu.Administration.CustomAttributes").Click += delegate
+         {
+            using (CustomAttributesDlg f = new CustomAttributesDlg()) f.ShowDialog(this);
          };
 
          ToolStripMenuItem plugins = AddMenu(mMenu.Items, "Form1.Menu.Plugins");
@@ -138,7 +148,17 @@ namespace VpxClient
          pm.AddToMainMenus(EvteTo.VIClient.Plugins.TypeStrings.MainMenus.Plugins, plugins);
          AddMenus(mMenu);
 
+         mStatusView = new StatusView();
+         mStatusView.Dock = DockStyle.Bottom;
+         mStatusView.Height = 300;
+         // The pane's buttons sit right of its caption.
+         mStatusView.ButtonsStartPosition = new System.Drawing.Point(130, 0);
+         Splitter statusSplitter = new Splitter();
+         statusSplitter.Dock = DockStyle.Bottom;
+
          Controls.Add(mMainView);
+         Controls.Add(statusSplitter);
+         Controls.Add(mStatusView);
          Controls.Add(mStatusBar);
          Controls.Add(mMenu);
          MainMenuStrip = mMenu;
@@ -148,6 +168,19 @@ namespace VpxClient
 
       /// <summary>Adds the menus of the screens that the other parts of the program join.</summary>
       partial void AddMenus(MenuStrip menu);
+
+      /// <summary>A View > Inventory item: shows the inventory with the tree of the given part.</summary>
+      private void AddInventoryMenu(ToolStripMenuItem inventory, string key, VpxClientCommon.NavView.TreeStyles part)
+      {
+         ToolStripMenuItem item = AddMenu(inventory.DropDownItems, key);
+         // The names are the tree headers' texts: their "&" is no mnemonic.
+         item.Text = item.Text.Replace("&", "&&");
+         item.Click += delegate
+         {
+            mMainView.ShowAdministration(false);
+            Globals.TheNavView.TreeStyle = (Globals.TheNavView.TreeStyle & ~(VpxClientCommon.NavView.TreeStyles)0xFF) | part;
+         };
+      }
 
       internal static ToolStripMenuItem AddMenu(ToolStripItemCollection items, string key)
       {
@@ -160,6 +193,9 @@ namespace VpxClient
       {
          mMainView.Init(this, this, 0);
          mMainView.PostInit();
+         mStatusView.Init(this, this, 0);
+         mStatusView.VIService = Globals.Vmomi.Service;
+         mStatusView.PostInit();
          Globals.ThePluginManager.LoadEnabledPluginsAtStartup();
          Globals.TheNavView.SelectionChanged += delegate
          {
@@ -262,9 +298,48 @@ namespace VpxClient
          ViewEx view = mMainView.InventoryView.PropView;
          foreach (ViewID id in viewIds)
          {
-            view = view.SetActiveView(id) ?? view;
+            view = SetActiveTab(view, id) ?? view;
          }
          return view;
+      }
+
+      /// <summary>
+      /// The ids one tab goes by: each page names its tabs by ids of its own (the host's summary
+      /// is SummaryView, the pool's ObjectSummary), the callers by one of them.
+      /// </summary>
+      private static readonly ViewID[][] sTabIds = new ViewID[][]
+      {
+         new ViewID[] { ViewID.GettingStarted, ViewID.Htm, ViewID.RootNodeHtml, ViewID.gettingStartedView, ViewID.vnGettingStarted },
+         new ViewID[] { ViewID.Summary, ViewID.SummaryView, ViewID.SummaryTab, ViewID.ObjectSummary, ViewID.clusterSummaryView, ViewID.DatastoreSummary },
+         new ViewID[] { ViewID.VMs, ViewID.VM, ViewID.Host_VMsView, ViewID.VirtualMachines, ViewID.virtualMachinesView, ViewID.VMView, ViewID.vnVMList },
+         new ViewID[] { ViewID.Hosts, ViewID.Host, ViewID.hostsView, ViewID.HostsView, ViewID.vnHostList },
+         new ViewID[] { ViewID.Tasks, ViewID.TasksEvents, ViewID.TasksEvent, ViewID.TasksNEvents, ViewID.TasksNEventsView,
+                        ViewID.TaskAndEvent, ViewID.TasksAndEvents, ViewID.MultiView, ViewID.tasksEventsView, ViewID.vnTasksNEventsList, ViewID.CAPACITYPLANNING },
+         new ViewID[] { ViewID.EVENTS, ViewID.Events, ViewID.EventsView, ViewID.Event, ViewID.VMEvents, ViewID.HostEvents, ViewID.eventsView, ViewID.vnEventList },
+         new ViewID[] { ViewID.Alarms, ViewID.AlarmMgrView, ViewID.AlarmsView, ViewID.Alarm, ViewID.VMAlarms, ViewID.alarmsView, ViewID.vnAlarmList },
+         new ViewID[] { ViewID.Perm, ViewID.Perms, ViewID.Permissions, ViewID.Acl, ViewID.AccessControl, ViewID.VMPermissions, ViewID.permissionsView, ViewID.vnPermissionList },
+         new ViewID[] { ViewID.Perf, ViewID.PerfReportView, ViewID.PerformanceView, ViewID.VMPerformance },
+         new ViewID[] { ViewID.Resource, ViewID.ResourceAllocation, ViewID.resourceView },
+         new ViewID[] { ViewID.Configuration, ViewID.HostConfig },
+         new ViewID[] { ViewID.Console, ViewID.VMConsole },
+         new ViewID[] { ViewID.Maps, ViewID.Map, ViewID.Graph, ViewID.VMGraphManager, ViewID.mapView, ViewID.vnMaps },
+      };
+
+      /// <summary>Opens the tab id in view, or the tab that goes by another id of the same tab.</summary>
+      private static ViewEx SetActiveTab(ViewEx view, ViewID id)
+      {
+         ViewEx shown = view.SetActiveView(id);
+         foreach (ViewID[] ids in sTabIds)
+         {
+            if (shown == null && Array.IndexOf(ids, id) >= 0)
+            {
+               foreach (ViewID other in ids)
+               {
+                  shown = shown ?? view.SetActiveView(other);
+               }
+            }
+         }
+         return shown;
       }
 
       /// <summary>
@@ -283,7 +358,7 @@ namespace VpxClient
 
       public ViewEx SetActiveView(ViewID viewId)
       {
-         return mMainView.InventoryView.PropView.SetActiveView(viewId);
+         return SetActiveTab(mMainView.InventoryView.PropView, viewId);
       }
 
       public ViewEx SetActiveView(ManagedObject obj, ViewID viewId)

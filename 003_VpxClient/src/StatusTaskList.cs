@@ -67,6 +67,7 @@ public class StatusTaskList : ListViewData
 			// Only the non-Recent collections list a data-object array (the history page). Recent
 			// tracks individual Task objects.
 			ListsDataObjectArray = value != TaskType.Recent;
+			ListedTypes = value == TaskType.Recent ? new Type[] { typeof(Vmomi.Task) } : null;
 			mCollectionType = value;
 		}
 		get

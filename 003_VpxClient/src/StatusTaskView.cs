@@ -583,11 +583,11 @@ namespace VpxClient
                                                     m_statusTaskList.GetColumnText (selectedItem, 
                                                     (int) StatusTaskChildViewConstants.ReasonColumnMapIndex) );
 
-                // This expects every row's Tag to be an ItemInfo whose own Tag is a
-                // Vmomi.TaskInfo. The task's EventChainId selects which related events are shown.
+                // Every row's Tag is a TaskItemInfo holding the task's info (the row's own Tag is
+                // the Task in the recent list). The task's EventChainId selects which related
+                // events are shown.
                 Vmomi.TaskInfo thisTask = 
-                        (Vmomi.TaskInfo) ( m_statusTaskList.SelectedItems[0].Tag as 
-                                            EvteTo.CustomControls.ItemInfo).Tag;
+                        ( m_statusTaskList.SelectedItems[0].Tag as TaskItemInfo).TaskInfo;
                 m_detailsView.ShowEvents (null, thisTask.EventChainId, m_statusTaskList.ManagedObject );
              }
          }

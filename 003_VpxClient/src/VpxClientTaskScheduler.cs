@@ -42,6 +42,8 @@ namespace VpxClient
 		public TaskList()
 		{
 			m_view = "schedule";
+			// The rows are the scheduled tasks the traversal reaches.
+			ListedTypes = new Type[] { typeof(ScheduledTask) };
 		}
 
 		override public ItemInfo CreateItemInfo(object tag)

@@ -22,6 +22,8 @@ namespace EvteTo.CustomControls
 
       public ButtonEx()
       {
+         // Button texts are names ("Tasks & Events"): "&" is no mnemonic.
+         UseMnemonic = false;
          ImageCount = 1;
          GapBorder = 4;
          HasBorder = true;
@@ -263,7 +265,8 @@ namespace EvteTo.CustomControls
             }
             Rectangle textRect = new Rectangle(x, 0, Math.Max(0, Width - x - GapBorder), Height);
             TextRenderer.DrawText(g, Text, font, textRect, color,
-               TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+               TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis
+               | TextFormatFlags.NoPrefix);
             if (!ReferenceEquals(font, Font))
             {
                font.Dispose();

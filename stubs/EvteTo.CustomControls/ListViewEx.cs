@@ -758,6 +758,11 @@ namespace EvteTo.CustomControls
          obj.Column = index;
          obj.SubItemTag = tag;
          obj.Tag = GetColumnHeaderEx(index);
+         // A column takes the key its cells are added with (a link's handler reads it there).
+         if (obj.Tag != null && ((ColumnHeaderEx)obj.Tag).Tag == null && tag != null)
+         {
+            ((ColumnHeaderEx)obj.Tag).Tag = tag;
+         }
          mObjects[sub] = obj;
          return obj;
       }
@@ -1183,6 +1188,7 @@ namespace EvteTo.CustomControls
          if (SavePropWhenModified)
          {
             mSortedColumnProp = SortedColumnProp;
+            SaveHeaderProp();
          }
       }
 
@@ -1744,7 +1750,7 @@ namespace EvteTo.CustomControls
       {
          if (ContextMenu != null)
          {
-            ContextMenu.Show(this, pt);
+            ContextMenu.Show(this, PointToClient(pt));
          }
       }
 
@@ -1820,7 +1826,7 @@ namespace EvteTo.CustomControls
       protected override void OnMouseUp(MouseEventArgs e)
       {
          base.OnMouseUp(e);
-         ListViewHitTestInfo hit = HitTest(e.X, e.Y);
+         ListViewHitTestInfo hit = ClientRectangle.Contains(e.Location) ? HitTest(e.X, e.Y) : null;
          if (e.Button == MouseButtons.Right)
          {
             ListViewItem item = hit != null ? hit.Item : null;
@@ -1836,7 +1842,8 @@ namespace EvteTo.CustomControls
             }
             if (item != null && !IsCategoryItem(item))
             {
-               DoContextMenu(item, e.Location);
+               // A row's menu gets the point on the screen (the inventory menus take it so).
+               DoContextMenu(item, PointToScreen(e.Location));
             }
             else
             {
@@ -1866,7 +1873,8 @@ namespace EvteTo.CustomControls
          }
          LinkObject link = obj as LinkObject;
          ColumnHeaderEx header = GetColumnHeaderEx(col);
-         if (link != null && link.IsLink && header != null && header.LinkLabel)
+         // A cell given a link value is a link, whatever its column's LinkLabel.
+         if (link != null && link.IsLink && header != null)
          {
             OnLinkLabelClicked(link);
          }
@@ -1875,14 +1883,15 @@ namespace EvteTo.CustomControls
       protected override void OnMouseMove(MouseEventArgs e)
       {
          base.OnMouseMove(e);
-         ListViewHitTestInfo hit = HitTest(e.X, e.Y);
+         // Under Mono, HitTest throws for a point outside the list (a moved or captured mouse).
+         ListViewHitTestInfo hit = ClientRectangle.Contains(e.Location) ? HitTest(e.X, e.Y) : null;
          Cursor want = Cursors.Default;
          if (hit != null && hit.Item != null && hit.SubItem != null)
          {
             int col = hit.Item.SubItems.IndexOf(hit.SubItem);
             LinkObject link = GetObject(hit.SubItem) as LinkObject;
             ColumnHeaderEx header = GetColumnHeaderEx(col);
-            if (link != null && link.IsLink && !link.Disabled && header != null && header.LinkLabel)
+            if (link != null && link.IsLink && !link.Disabled && header != null)
             {
                want = Cursors.Hand;
             }
@@ -2012,6 +2021,16 @@ namespace EvteTo.CustomControls
       protected override void OnHandleCreated(EventArgs e)
       {
          base.OnHandleCreated(e);
+         // The saved column layout comes back when the list first shows.
+         mReadingHeaderProp = true;
+         try
+         {
+            GetHeaderProp();
+         }
+         finally
+         {
+            mReadingHeaderProp = false;
+         }
          if (mSortColumn >= 0 && mSortOrder != SortOrder.None)
          {
             Sort();
@@ -2029,7 +2048,14 @@ namespace EvteTo.CustomControls
       {
          base.OnColumnWidthChanged(e);
          CheckHScrollBar();
+         // A column the user sized is saved at once when the list saves on change.
+         if (SavePropWhenModified && IsHandleCreated && !mReadingHeaderProp && !mFitting)
+         {
+            SaveHeaderProp();
+         }
       }
+
+      private bool mReadingHeaderProp;
 
       private bool mFitting;
 
@@ -2256,7 +2282,7 @@ namespace EvteTo.CustomControls
          }
          Color color = itemInfo.ForeColor;
          LinkObject link = obj as LinkObject;
-         if (link != null && link.IsLink && header != null && header.LinkLabel && !obj.Disabled && !itemInfo.Selected)
+         if (link != null && link.IsLink && header != null && !obj.Disabled && !itemInfo.Selected)
          {
             color = header.LinkColor;
          }

@@ -251,6 +251,7 @@ namespace EvteTo.CustomControls
       public void InitEx(Form main, Control parent, long styleEx)
       {
          mMainForm = main;
+         mInitialised = true;
          mParentControl = parent;
          StyleEx = styleEx;
          if ((styleEx & STYLEEX_FILL_PARENT) != 0 && parent != null && parent != this)
@@ -534,7 +535,7 @@ namespace EvteTo.CustomControls
             imageW = b.BackgroundImageEx.Width / (b.ImageCount > 0 ? b.ImageCount : 1);
             imageH = b.BackgroundImageEx.Height;
          }
-         Size text = b.ShowsText && !string.IsNullOrEmpty(b.Text) ? TextRenderer.MeasureText(b.Text, b.Font) : Size.Empty;
+         Size text = b.ShowsText && !string.IsNullOrEmpty(b.Text) ? TextRenderer.MeasureText(b.Text, b.Font, Size.Empty, TextFormatFlags.NoPrefix) : Size.Empty;
          int w = b.GapBorder * 2 + imageW + (text.Width > 0 ? text.Width + (imageW > 0 ? 2 : 0) : 0);
          int h = Math.Max(imageH, text.Height) + 6;
          if (w < 16)
@@ -688,11 +689,15 @@ namespace EvteTo.CustomControls
             Controls.Add(view);
             view.BringToFront();
          }
-         if (mMainForm != null)
+         // A view made after this one was set up (pages are set up without a main form) is set
+         // up too.
+         if (mMainForm != null || mInitialised)
          {
             view.Init(mMainForm, this, StyleEx);
          }
       }
+
+      private bool mInitialised;
 
       /// <summary>Adds a tab button that opens the view made from ctor (a Type, a ViewConstructorProp or an object[] of type and arguments).</summary>
       public ButtonEx AddTabButton(string text, ViewID viewId, object ctor)
@@ -813,6 +818,8 @@ namespace EvteTo.CustomControls
          }
          button.State = ButtonState.Pushed;
          SetActiveView(button.ViewIDs[0].ViewID);
+         // The view hears which of its buttons opened it (the status pane names its view so).
+         OnButtonClicked(button);
          ViewExAfterOpen after = AfterOpen;
          if (after != null)
          {

@@ -1,7 +1,7 @@
 // Stand-in for the outside client framework's permission tracking (VmomiSupport.PermissionsManager):
 // which methods the logged-in user may not call on an entity. The stand-in's one user is the
-// administrator and holds every privilege on every entity, so nothing is disabled. Written from
-// the callers; called members only.
+// administrator and holds every privilege on every entity; what an entity refuses in its state
+// is in Permissions.Disabled.cs. Written from the callers; called members only.
 using System;
 using System.Collections.Generic;
 using VirtualInfrastructure;
@@ -74,7 +74,7 @@ namespace VmomiSupport
 
       public MethodNameISet MethodsDisabledOnEntity(ManagedObject entity)
       {
-         return new MethodNameISet();
+         return DisabledByState(entity);
       }
 
       /// <summary>The handler hears when the disabled methods of the entity change.</summary>

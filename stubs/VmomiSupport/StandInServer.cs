@@ -323,8 +323,9 @@ namespace VmomiSupport
          info.State_ = TaskInfo.State.running;
          info.QueueTime = info.StartTime = DateTime.Now;
          task.SetProperty("info", info);
-         Content.TaskManager.AddRecentTask(task);
+         // Started first: the label of a new kind of task reaches the client before the task.
          TaskStarted(task);
+         Content.TaskManager.AddRecentTask(task);
 
          TaskInfo done = (TaskInfo)info.Clone();
          try

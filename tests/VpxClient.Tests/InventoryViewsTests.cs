@@ -157,5 +157,22 @@ namespace VpxClient.Tests
             Globals.TheNavView = null;
          }
       }
+
+      [Fact]
+      public void AHostInMaintenanceModeOffersToLeaveIt()
+      {
+         VcService service = Login();
+         Vmomi.HostSystem host = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-23"];
+         host.EnterMaintenanceMode(0, false, null);
+         using (InventoryContextMenus menus = new InventoryContextMenus(new System.Collections.ArrayList { host }))
+         {
+            menus.ComputeHostMenu();
+
+            System.Reflection.FieldInfo field = typeof(InventoryContextMenus).GetField("miMaintainHost",
+               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.Equal(VpxClient.Common.Localization.Resource.GetString("vpxClient.InventoryContextMenus.ExitMaintenanceMode"),
+                         ((MenuItem)field.GetValue(menus)).Text);
+         }
+      }
    }
 }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using VirtualInfrastructure;
 using VmomiSupport;
 using VpxClientCommon;
+using VpxClient;
 using Xunit;
 
 namespace VpxClient.Tests
@@ -36,6 +37,44 @@ namespace VpxClient.Tests
             }
             names.Sort();
             Assert.Equal(new[] { "db01", "web01", "web02" }, names);
+         }
+      }
+
+      private static HostList NewHostList()
+      {
+         HostList list = new HostList();
+         list.View = View.Details;
+         list.SavePropWhenModified = true;
+         list.Columns.Add(new EvteTo.CustomControls.ColumnHeaderEx("Name", 100));
+         list.Columns.Add(new EvteTo.CustomControls.ColumnHeaderEx("State", 100));
+         return list;
+      }
+
+      [Fact]
+      public void AColumnWidthTheUserSetIsRestoredInTheNextList()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VpxClient.Common.Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         VpxClient.Common.Globals.Vmomi.Initialize(service, delegate { });
+         try
+         {
+            int width = 100 + System.DateTime.Now.Second;
+            using (HostList list = NewHostList())
+            {
+               list.CreateControl();
+               list.Columns[1].Width = width;
+            }
+            using (HostList list = NewHostList())
+            {
+               list.CreateControl();
+               Assert.Equal(width, list.Columns[1].Width);
+            }
+         }
+         finally
+         {
+            VpxClient.Common.Globals.Vmomi.Reset();
          }
       }
    }

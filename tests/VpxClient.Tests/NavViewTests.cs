@@ -47,5 +47,29 @@ namespace VpxClient.Tests
             Assert.Contains("web02", Names(nav.NavTree.Nodes));
          }
       }
+
+      [Fact]
+      public void AnotherInventoryViewSelectsTheShownAncestorOfTheSelection()
+      {
+         // Without a synchronization context the service calls back at once.
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         using (NavView nav = new NavView())
+         {
+            nav.Service = service;
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+            nav.InitTree(null);
+            ManagedObject test01 = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-34"];
+            nav.SelectedObject = test01;
+            Assert.Same(test01, nav.SelectedObject);
+
+            // The networks view has no virtual machines: the datacenter above it is selected.
+            nav.TreeStyle = NavView.TreeStyles.Networks;
+
+            Assert.NotNull(nav.NavTree.SelectedNode.TreeView);
+            Assert.Equal("Lab", nav.NavTree.SelectedNode.Text);
+         }
+      }
    }
 }

@@ -70,6 +70,34 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void RecentTasksPaneShowsATaskStartedFromTheInventory()
+      {
+         VcService service = Connect();
+         try
+         {
+            Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+            using (StatusTaskList list = new StatusTaskList())
+            {
+               list.CollectionType = TaskType.Recent;
+               list.VIService = service;
+               list.SetManagedObject(Globals.Vmomi.ServiceContent.TaskManager);
+               int before = list.Items.Count;
+
+               vm.PowerOn(null, null);
+
+               Assert.Equal(before + 1, list.Items.Count);
+               Vmomi.TaskInfo ti = ((TaskItemInfo)list.Items[list.Items.Count - 1].Tag).TaskInfo;
+               Assert.Equal("VirtualMachine.PowerOn", ti.DescriptionId);
+               Assert.Equal(Vmomi.TaskInfo.State.success, ti.State_);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
       public void EventListListsTheEventsOfItsObject()
       {
          VcService service = Connect();
@@ -135,6 +163,62 @@ namespace VpxClient.Tests
                Assert.Equal(Resource.GetString("vpxClient.NameMustBeSpecified"), message);
                Assert.True(list.EscapeEdit);
                Assert.Equal("Host connection state", alarm.GetInfo().Name);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void ScheduledTasksListShowsTheServersScheduledTasks()
+      {
+         VcService service = Connect();
+         try
+         {
+            using (TaskList list = new TaskList())
+            {
+               for (int i = 0; i < 4; i++)
+               {
+                  list.Columns.Add(new ColumnHeaderEx(i.ToString(), 100));
+               }
+               list.VIService = service;
+               list.SetManagedObject(Globals.Vmomi.ServiceContent.ScheduledTaskManager);
+
+               List<string> names = new List<string>();
+               foreach (ListViewItem item in list.Items)
+               {
+                  names.Add(item.SubItems[0].Text);
+               }
+               Assert.Contains("Start web02 in the morning", names);
+               Assert.Contains("Suspend test01", names);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void ANewTriggerWatchesTheCpuUsageOfTheHost()
+      {
+         VcService service = Connect();
+         try
+         {
+            Vmomi.HostSystem host = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"];
+            // As Helper.EditAlarm does before it opens the dialog.
+            Globals.Vmomi.CreateAlarmCounterIDs();
+            using (VpxClient.Alarm.AlarmEdit edit = new VpxClient.Alarm.AlarmEdit(host, null, host))
+            {
+               System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+               typeof(VpxClient.Alarm.AlarmEdit).GetMethod("OnTriggerAdd", own).Invoke(edit, new object[] { null, System.EventArgs.Empty });
+               TriggerList triggers = (TriggerList)typeof(VpxClient.Alarm.AlarmEdit).GetField("mTriggerList", own).GetValue(edit);
+
+               Assert.Equal(1, triggers.Items.Count);
+               VpxClient.Alarm.AlarmMonitorFlags flags = ((MonitorItemInfo)triggers.Items[0].Tag).AlarmMonitorFlags;
+               Assert.Equal(VpxClient.Alarm.AlarmMonitorFlags.Host | VpxClient.Alarm.AlarmMonitorFlags.Metric | VpxClient.Alarm.AlarmMonitorFlags.CPU, flags);
             }
          }
          finally

@@ -1117,16 +1117,17 @@ namespace VpxClient.Alarm
 
 		private void OnTriggerAdd(object sender, System.EventArgs e)
 		{
+			// A new trigger is a CPU usage metric (the first trigger type), with its thresholds.
 			if (mMonitorHostRadioButton.Checked)
 			{
                 mTriggerList.AddItem(
-                    Helper.CreateDefaultAlarmExpression(VpxClient.Alarm.AlarmMonitorFlags.Host | VpxClient.Alarm.AlarmMonitorFlags.Metric),
+                    Helper.CreateDefaultAlarmExpression(VpxClient.Alarm.AlarmMonitorFlags.Host | VpxClient.Alarm.AlarmMonitorFlags.Metric | VpxClient.Alarm.AlarmMonitorFlags.CPU),
                     null);
 			}
 			else if (mMonitorVMRadioButton.Checked)
 			{
                 mTriggerList.AddItem(
-                    Helper.CreateDefaultAlarmExpression(VpxClient.Alarm.AlarmMonitorFlags.VM | VpxClient.Alarm.AlarmMonitorFlags.Metric),
+                    Helper.CreateDefaultAlarmExpression(VpxClient.Alarm.AlarmMonitorFlags.VM | VpxClient.Alarm.AlarmMonitorFlags.Metric | VpxClient.Alarm.AlarmMonitorFlags.CPU),
                     null);
 			}
 		}

@@ -109,8 +109,10 @@ namespace VpxClient.Host
             return;
          }
 
-         foreach (HostSystem host in hosts)
+         // A host outside a cluster is selected as its compute resource.
+         foreach (VirtualInfrastructure.ManagedObject entity in hosts)
          {
+            HostSystem host = (HostSystem)Helper.ContainedHostIfNonClusterCompRes(entity);
             ComputeResource cr = Globals.Vmomi.Service.Inventory.ComputeResourceFor[host];
 
             // hosts.Count is the whole selection, not the number of selected hosts in this

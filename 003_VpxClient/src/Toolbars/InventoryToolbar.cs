@@ -27,6 +27,8 @@ namespace VpxClient.Toolbars
 		public InventoryToolbar()
 		{
          mMethodHash =  new Hashtable(32);
+         // The container lays the toolbars side by side, each as wide as its buttons.
+         AutoSizeToFitWidth = true;
 		   // Each handler is created once and kept, so the same instance added in
 		   // RefreshManagedObjectRelatedData can be removed later.
 		   mInventoryChangeHandler = new InventoryNodeChangeHandler(OnInventoryNodeChanged);

@@ -490,15 +490,12 @@ namespace VpxClientCommon
       }
 
       /// <summary>
-      /// The selected object in a list, or null when nothing is selected or, unless ignoreFocus
-      /// is set, when the tree does not have the focus.
+      /// The selected object in a list, or null when nothing is selected. The tree's selection
+      /// holds while another view has the focus: the toolbars and the menus of the lists beside
+      /// the tree act on it (InventoryView.GetCurrNavViewSelectionObject).
       /// </summary>
       public override ArrayList GetCurrSelectionObject(bool ignoreFocus)
       {
-         if (!ignoreFocus && !mTree.Focused)
-         {
-            return null;
-         }
          ManagedObject mo = SelectedObject;
          if (mo == null)
          {
@@ -840,7 +837,9 @@ namespace VpxClientCommon
 
             // A selected entity that left the tree hands the selection to its nearest shown
             // ancestor.
-            if (selected != null && (mTree.SelectedNode == null || SelectedObject != selected))
+            // (Under Mono a removed node can stay the tree's selected node: it has no tree then.)
+            if (selected != null && (mTree.SelectedNode == null || mTree.SelectedNode.TreeView == null
+                                     || SelectedObject != selected))
             {
                TreeNode node = null;
                for (InventoryTreeNode n = selectedNode; n != null && node == null; n = n.ParentNode)

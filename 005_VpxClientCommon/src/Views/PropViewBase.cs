@@ -55,6 +55,8 @@ namespace VpxClientCommon
          mHeaderLabel = new Label();
          mHeaderLabel.AutoSize = false;
          mHeaderLabel.AutoEllipsis = true;
+         // The header is a name ("Hosts & Clusters", an entity's name): "&" is no mnemonic.
+         mHeaderLabel.UseMnemonic = false;
          mHeaderLabel.TextAlign = ContentAlignment.MiddleLeft;
          mHeaderLabel.Font = new Font(Font.FontFamily, Font.Size + 2, FontStyle.Bold);
          mHeaderLabel.Bounds = new Rectangle(MARGIN, MARGIN, Width - 2 * MARGIN, HEADER_HEIGHT);

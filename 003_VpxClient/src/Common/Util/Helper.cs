@@ -4225,7 +4225,8 @@ namespace VpxClient.Common.Util
         public class VpxClientKey
         {
             public static string REGKEY_PLUGIN_INSTALL_PATH = @"Software\VMware, Inc.\VMware Virtual Infrastructure Client";
-            public static string Preferences = @"Software\VMware\VMware Infrastructure Client\Preferences";
+            // The same key as VpxClientCommon's ClientKeys.Preferences, which RegKey reads.
+            public static string Preferences = @"Software\EvteTo\EvteTo Infrastructure Client\Preferences";
         }
     }
 }
