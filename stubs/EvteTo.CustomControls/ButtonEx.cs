@@ -22,6 +22,8 @@ namespace EvteTo.CustomControls
 
       public ButtonEx()
       {
+         // Button texts are names ("Tasks & Events"): "&" is no mnemonic.
+         UseMnemonic = false;
          ImageCount = 1;
          GapBorder = 4;
          HasBorder = true;
@@ -271,7 +273,7 @@ namespace EvteTo.CustomControls
                align = TextFormatFlags.Top | TextFormatFlags.HorizontalCenter;
             }
             TextRenderer.DrawText(g, Text, font, textRect, color,
-               align | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+               align | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
             if (!ReferenceEquals(font, Font))
             {
                font.Dispose();
