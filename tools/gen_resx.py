@@ -92,7 +92,7 @@ def generate(path):
         typ, val = value_for(cast, key, idx(key), kinds)
         if typ == 'System.Char, mscorlib':
             # An empty value converts to '\0' (no mask); a password box masks with '*'.
-            mask = '*' if 'assword' in key else ''
+            mask = '*' if 'assword' in key.rpartition('.')[0] else ''
             entries.append('  <data name="%s" type="System.Char, mscorlib"><value>%s</value></data>' % (html.escape(key), mask))
         elif val is not None:
             t = ' type="%s"' % typ if typ else ' type="System.Boolean, mscorlib"'
