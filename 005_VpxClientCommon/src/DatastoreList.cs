@@ -771,7 +771,8 @@ namespace VpxClientCommon
       {
          // The handlers removed here must match the ones added in SetManagedObject; remove this
          // before the managed object changes, or the old node keeps calling back.
-         if (ManagedObject is Vmomi.HostSystem)
+         // A list already taken off its view on dispose reaches no service; its nodes are left.
+         if (VIService != null && ManagedObject is Vmomi.HostSystem)
          {
             HostSystemNode hNode = (HostSystemNode)VIService.Inventory.GetNode(ManagedObject);
             if (hNode != null)
@@ -779,7 +780,7 @@ namespace VpxClientCommon
                hNode.DatastoresChangeListeners -= new HostSystemNode.DatastoresChangeHandler(hNode_DatastoresChangeListeners);
             }
          }
-         else if (ManagedObject is Vmomi.VirtualMachine)
+         else if (VIService != null && ManagedObject is Vmomi.VirtualMachine)
          {
             VirtualMachineNode vNode = (VirtualMachineNode)VIService.Inventory.GetNode(ManagedObject);
             if (vNode != null)

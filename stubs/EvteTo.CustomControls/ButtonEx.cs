@@ -62,7 +62,20 @@ namespace EvteTo.CustomControls
       }
 
       /// <summary>Strip of ImageCount images, one per state.</summary>
-      public Bitmap BackgroundImageEx { get; set; }
+      /// <summary>A button without text that still has its default size takes the size of one image.</summary>
+      public Bitmap BackgroundImageEx
+      {
+         get { return mBackgroundImageEx; }
+         set
+         {
+            mBackgroundImageEx = value;
+            if (AutoArrange && value != null && string.IsNullOrEmpty(Text) && Size == DefaultSize)
+            {
+               Size = new Size(value.Width / Math.Max(1, ImageCount), value.Height);
+            }
+         }
+      }
+      private Bitmap mBackgroundImageEx;
       public int ImageCount { get; set; }
 
       /// <summary>Resource name of the image, when it was loaded by name.</summary>

@@ -1875,7 +1875,8 @@ namespace EvteTo.CustomControls
       protected override void OnMouseMove(MouseEventArgs e)
       {
          base.OnMouseMove(e);
-         ListViewHitTestInfo hit = HitTest(e.X, e.Y);
+         // Mono's HitTest throws for a point left of or above the list (a captured drag).
+         ListViewHitTestInfo hit = e.X < 0 || e.Y < 0 ? null : HitTest(e.X, e.Y);
          Cursor want = Cursors.Default;
          if (hit != null && hit.Item != null && hit.SubItem != null)
          {

@@ -17,7 +17,7 @@ namespace EvteTo.CustomControls
 
       public ItemInfo()
       {
-         Style = ItemStyle.Default;
+         Style = ItemStyle.Normal;
          Expanded = true;
       }
 

@@ -483,6 +483,13 @@ namespace VmomiSupport
          return e;
       }
 
+      /// <summary>The names a reachable host lists, comma-separated (names may hold spaces).</summary>
+      private static string[] Names(XElement e, string name)
+      {
+         string value = (string)e.Attribute(name);
+         return value == null ? new string[0] : value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+      }
+
       public Vmomi.Host.ConnectInfo QueryConnectionInfo(string hostName, string userName, string password)
       {
          XElement e = ReachableHost(hostName, userName, password);
@@ -499,7 +506,7 @@ namespace VmomiSupport
          info.Host.Hardware.CpuModel = (string)e.Attribute("cpuModel");
          info.Host.Hardware.CpuMhz = (int?)e.Attribute("cpuMhz") ?? 0;
          info.Host.Hardware.MemorySize = ((long?)e.Attribute("memory") ?? 0) * 1024 * 1024;
-         foreach (string name in Ids(e, "networks"))
+         foreach (string name in Names(e, "networks"))
          {
             Vmomi.Host.ConnectInfo.NetworkInfo ni = new Vmomi.Host.ConnectInfo.NetworkInfo();
             ni.Summary = new Network.Summary();
@@ -507,7 +514,7 @@ namespace VmomiSupport
             ni.Summary.Accessible = true;
             info.Network.Append(ni);
          }
-         foreach (string name in Ids(e, "datastores"))
+         foreach (string name in Names(e, "datastores"))
          {
             Vmomi.Host.ConnectInfo.DatastoreInfo di = new Vmomi.Host.ConnectInfo.DatastoreInfo();
             di.Summary = new Datastore.Summary();
@@ -526,9 +533,9 @@ namespace VmomiSupport
       {
          Datacenter dc = DatacenterOfEntity(owner);
          string id = NewId("host");
-         Func<string, string> dsIds = names => string.Join(" ", (names ?? "").Split(' ')
+         Func<string, string> dsIds = names => string.Join(" ", (names ?? "").Split(',')
             .Select(n => dc.GetDatastore().FirstOrDefault(d => d.GetName() == n)).Where(d => d != null).Select(d => d.Id));
-         Func<string, string> netIds = names => string.Join(" ", (names ?? "").Split(' ')
+         Func<string, string> netIds = names => string.Join(" ", (names ?? "").Split(',')
             .Select(n => dc.GetNetwork().FirstOrDefault(d => d.GetName() == n)).Where(d => d != null).Select(d => d.Id));
          XElement e = new XElement(reach);
          e.SetAttributeValue("id", id);

@@ -217,6 +217,54 @@ namespace VpxClient.Tests
          Assert.NotNull(added.GetConfigManager().NetworkSystem.GetNetworkInfo());
       }
 
+      [Fact]
+      public void AdapterCheckedInTheWizardJoinsTheSwitch()
+      {
+         HostHw.NetworkSystem ns = Managers.NetworkSystem;
+         HostHw.NetworkInfo info = ns.GetNetworkInfo();
+         HostHw.VirtualSwitch vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
+                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, vSwitch0, info.Pnic, info))
+         {
+            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter page =
+               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
+            page.OnActivate();
+            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(page, "mAdapterList");
+            ListViewItem row = list.Items.Cast<ListViewItem>().First(
+               i => list.GetItemTag(i) is HostHw.PhysicalNic && ((HostHw.PhysicalNic)list.GetItemTag(i)).Device == "vmnic3");
+            ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
+            page.UpdateAdapters();
+
+            Assert.Contains(wizard.pNicArr, p => p.Device == "vmnic3");
+         }
+      }
+
+      [Fact]
+      public void PortGroupButtonsLeaveTheNamesFree()
+      {
+         // The info button sits 20 px left of its port group's box; one of the default button size
+         // would cover the name.
+         using (InfoButton button = new InfoButton())
+         {
+            Assert.True(button.Width <= 20);
+         }
+      }
+
+      [Fact]
+      public void DatastoreListTakenOffItsViewDisposes()
+      {
+         VpxClientCommon.DatastoreList list = new VpxClientCommon.DatastoreList();
+         using (Form view = new Form())
+         {
+            list.VIService = mService;
+            view.Controls.Add(list);
+            list.SetManagedObject(Host);
+            list.VIService = null;
+            view.Controls.Remove(list);
+            list.Dispose();
+         }
+      }
+
       #endregion
 
       #region Rules

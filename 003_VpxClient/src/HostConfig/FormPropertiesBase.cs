@@ -143,6 +143,17 @@ namespace VpxClient.Common.Util
 
       #region Buttons
 
+      /// <summary>
+      /// The result ApplyChanges sees and may set to None. The form's own result is set only
+      /// when it closes: under Mono, setting it on a modal dialog closes the dialog at once.
+      /// </summary>
+      protected new DialogResult DialogResult
+      {
+         get { return mResult; }
+         set { mResult = value; }
+      }
+      private DialogResult mResult;
+
       private void OnOkClicked(object sender, EventArgs e)
       {
          if (!ValidateForm())
@@ -154,6 +165,7 @@ namespace VpxClient.Common.Util
          ApplyChanges();
          if (DialogResult != DialogResult.None)
          {
+            base.DialogResult = DialogResult.OK;
             Close();
          }
       }

@@ -74,6 +74,7 @@ namespace VpxClient.HostConfig
             this.mRowVmMem.RowName = Resource.GetString("HostConfig.Memory.VirtMachine");
             this.mRowConsoleMem.RowName = Resource.GetString("HostConfig.Memory.ServiceConsole");
             this.mVMAllocationPolicyRow.RowName = Resource.GetString("HostConfig.Memory.AllocationPolicy");
+            this.mButtonProperties.Text = Resource.GetString(this.mButtonProperties.Text);
             // The link area covers the whole text so any part of it is clickable.
             this.mButtonProperties.LinkArea = new System.Windows.Forms.LinkArea(0, this.mButtonProperties.Text.Length);
             this.mMinSize = base.Size;

@@ -360,6 +360,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             if (policy != null)
             {
                PoliciesReadOnly policies = new PoliciesReadOnly(policy, tag.mVSwitch);
+               policies.Init();
                policies.Location = new Point(0, y);
                mPortDetails.Controls.Add(policies);
             }
