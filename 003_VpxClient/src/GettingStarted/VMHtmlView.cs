@@ -5,7 +5,7 @@ namespace VpxClient.GettingStarted
 {
    /// <summary>
    /// Getting Started page of a virtual machine. The link host names the command: the machine is
-   /// powered on, its settings are edited or its console is opened.
+   /// powered on, its settings are edited, its console is opened or a guest OS is installed.
    /// </summary>
    public class VMHtmlView : HtmlViewBase
    {
@@ -43,6 +43,11 @@ namespace VpxClient.GettingStarted
          {
             e.Cancel = true;
             UiCommands.VirtualMachine.ShowConsoleDialog(vm);
+         }
+         else if (e.Url.Host.Equals("install_guest_os"))
+         {
+            e.Cancel = true;
+            UiCommands.VirtualMachine.InstallGOS(vm);
          }
       }
 
