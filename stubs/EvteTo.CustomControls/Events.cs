@@ -118,7 +118,7 @@ namespace EvteTo.CustomControls
       /// <summary>Row under the mouse, or null for the empty area.</summary>
       public ListViewItem Item { get; private set; }
 
-      /// <summary>Point in client coordinates.</summary>
+      /// <summary>Point on the screen.</summary>
       public Point Location { get; private set; }
 
       /// <summary>Set to show no menu.</summary>
@@ -137,7 +137,7 @@ namespace EvteTo.CustomControls
       /// <summary>Node under the mouse, or null.</summary>
       public TreeNode Node { get; private set; }
 
-      /// <summary>Point in client coordinates.</summary>
+      /// <summary>Point on the screen.</summary>
       public Point Location { get; private set; }
 
       /// <summary>Set to show no menu.</summary>

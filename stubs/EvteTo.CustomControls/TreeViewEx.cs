@@ -208,7 +208,8 @@ namespace EvteTo.CustomControls
          TreeContextMenuEventHandler handler = ShowingContextMenu;
          if (handler != null)
          {
-            handler(this, new TreeContextMenuEventArgs(node, e.Location));
+            // The menus take a screen point (InventoryView turns it into the tree's own point).
+            handler(this, new TreeContextMenuEventArgs(node, PointToScreen(e.Location)));
          }
       }
 

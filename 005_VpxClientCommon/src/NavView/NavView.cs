@@ -161,7 +161,8 @@ namespace VpxClientCommon
          VirtualMachine                  = VirtualMachines,
          VMs                             = VirtualMachines,
          VmTemplates                     = Templates,
-         VmsAndTemplates                 = VirtualMachines | Templates,
+         // The folders of the virtual machines and templates tree (a location to put one in).
+         VmsAndTemplates                 = Datacenters | VirtualMachineFolders,
          Vms_and_Vm_Templates            = Datacenters | VirtualMachineFolders,
          ComputeResourceAncestor         = DatacenterFolders | Datacenters | ComputeResourceFolders | ComputeResources,
          DATACENTER_AND_SUBORDS          = DatacenterFolders | Datacenters | ComputeResourceFolders,
