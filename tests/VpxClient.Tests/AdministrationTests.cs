@@ -108,6 +108,37 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void TheLicencesTabListsTheServersHosts()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            main.MainView.ShowAdministration(true);
+            VpxClient.Admin.AdminPropView tabs = main.MainView.AdminView.AdminPropView;
+            Control view = tabs.SetActiveView(EvteTo.CustomControls.ViewID.Licenses);
+            Application.DoEvents();
+
+            VpxClient.Admin.HostLicenseView hosts = Descendants(view).OfType<VpxClient.Admin.HostLicenseView>().Single();
+            Assert.Contains(hosts.ListView.List.Items.Cast<ListViewItem>(), i => i.Text == "esx01.lab.local");
+            main.Close();
+         }
+      }
+
+      private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+      {
+         foreach (Control c in parent.Controls)
+         {
+            yield return c;
+            foreach (Control d in Descendants(c))
+            {
+               yield return d;
+            }
+         }
+      }
+
+      [Fact]
       public void AHostUserIsAddedAndRemoved()
       {
          Login();

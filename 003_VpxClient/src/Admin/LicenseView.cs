@@ -89,6 +89,12 @@ namespace VpxClient.Admin
 
 		#endregion
 
+		public override void SetObject(VirtualInfrastructure.ManagedObject obj)
+		{
+			base.SetObject(obj);
+			m_LicenseTabView.SetObject(obj);
+		}
+
 		#region Standard Windows Form Designer
 
 		private void InitializeComponent()

@@ -145,7 +145,7 @@ namespace VpxClientCommon.DatastoreBrowserClient
          mExplorer.FileActivated += new EventHandler(mExplorer_FileActivated);
 
          mPanelBottom.Dock = DockStyle.Bottom;
-         mPanelBottom.Height = 72;
+         mPanelBottom.Size = new Size(560, 72);
          mPanelBottom.Name = "mPanelBottom";
          mLabelFileName.Text = Resource.GetString("DatastoreBrowser.FileName");
          mLabelFileName.Location = new Point(8, 12);

@@ -55,7 +55,7 @@ namespace VpxClientCommon
          mLabel.Location = new Point(4, 7);
 
          mText = new TextBox();
-         mText.Location = new Point(mLabel.Right + 8, 4);
+         mText.Location = new Point(mLabel.Left + mLabel.PreferredWidth + 8, 4);
          mText.Width = 200;
          mText.TextChanged += new EventHandler(OnTextChanged);
 
