@@ -28,6 +28,15 @@ namespace EvteTo.CustomControls
          {
             e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
          }
+         if (!AutoSize && Height < PreferredHeight)
+         {
+            // A label only as high as its font: Mono's label leaves out a line that does not fit
+            // whole, so the text is drawn here from the top.
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+               TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.NoPadding | TextFormatFlags.EndEllipsis
+               | (UseMnemonic ? 0 : TextFormatFlags.NoPrefix));
+            return;
+         }
          base.OnPaint(e);
       }
    }
