@@ -181,8 +181,8 @@ namespace VmomiSupport
       public InventoryTreeNode Root { get; private set; }
       public Folder RootFolder { get { return (Folder)Root.ManagedObject; } }
 
-      /// <summary>A server with no datacenter folder above one host; this server has folders.</summary>
-      public bool IsSingleHost { get { return false; } }
+      /// <summary>A connection straight to one host rather than to the management server.</summary>
+      public bool IsSingleHost { get { return mService.Server.HostAgent != null; } }
 
       /// <summary>Turning the inventory on sends its first update: every node, as changed.</summary>
       public bool Activated

@@ -39,12 +39,17 @@ namespace VmomiSupport
       {
          XElement settings = XElement.Load(Path.Combine(DataDirectory, "settings.xml"));
          string host = new Uri("https://" + serverName).Host;
-         if (!string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase))
+         XElement data = XElement.Load(Path.Combine(DataDirectory, "inventory.xml"));
+         // A name of one of the inventory's hosts is a connection straight to that host.
+         XElement agent = string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase)
+            ? null : FindHostAgent(data, host);
+         if (agent == null && !string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase))
          {
             throw new ConnectionError(string.Format("Could not connect to '{0}': the server did not answer.", serverName));
          }
-         StandInServer server = new StandInServer(service, settings);
-         server.Load(XElement.Load(Path.Combine(DataDirectory, "inventory.xml")));
+         StandInServer server = new StandInServer(service, agent ?? settings);
+         server.Load(agent == null ? data : HostAgentData(data, agent));
+         if (agent != null) server.HostAgent = server.Ref<HostSystem>("HostSystem", (string)agent.Attribute("hostId"));
          return server;
       }
 

@@ -125,5 +125,59 @@ namespace VpxClient.Tests
          editor.RemoveUser(created);
          Assert.Null(editor.FindUserInfo("tester"));
       }
+
+      /// <summary>Logs in straight to a host, with the host's own account.</summary>
+      private static void LoginToHost()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VpxClientCommon.Util.Dialogs.PopupMessagesEnabled = false;
+         VcService service = new VcService("esx01");
+         service.Login(new LoginSpec("root", "hostsecret"));
+         Globals.Vmomi.Reset();
+         Exception error = null;
+         Globals.Vmomi.Initialize(service, delegate(Exception ex) { error = ex; });
+         Assert.Null(error);
+      }
+
+      [Fact]
+      public void AHostConnectionHasUsersAndGroupsWhereAUserGetsANewNameAndPassword()
+      {
+         LoginToHost();
+         Assert.True(Globals.Vmomi.Service.Inventory.IsSingleHost);
+         using (HostPropView page = new HostPropView())
+         {
+            Assert.Contains(page.Buttons.Cast<EvteTo.CustomControls.ButtonEx>(),
+               b => b.ViewIDs.Any(v => v.ViewID == EvteTo.CustomControls.ViewID.UsersGroupsView));
+         }
+         VpxClient.Host.UsersGroups.UsersEditor editor = new VpxClient.Host.UsersGroups.UsersEditor(
+            Globals.Vmomi.ServiceContent.UserDirectory, Globals.Vmomi.ServiceContent.AccountManager);
+         editor.QueryUsers(delegate { });
+         Host.UsersGroups.IUserInfo user = editor.CreateUser(new Host.UsersGroups.UserInfo(0, "tester", "Test User", null), "secret1");
+         user.FullName = "Renamed User";
+         user.ChangePassword = true;
+         user = editor.UpdateUser(user, "secret2");
+         Assert.Equal("Renamed User", editor.FindUserInfo("tester").FullName);
+         editor.RemoveUser(user);
+      }
+
+      [Fact]
+      public void AUserWhosePasswordsDoNotMatchCannotBeAdded()
+      {
+         LoginToHost();
+         using (Host.UsersGroups.Forms.FormEditUser form = new Host.UsersGroups.Forms.FormEditUser(
+                   new Host.UsersGroups.UserInfo(0, string.Empty, string.Empty, null), new ArrayList(), false))
+         {
+            form.ShowInTaskbar = false;
+            form.Show();
+            form.Controls.Find("mTextBoxLogin", true)[0].Text = "tester";
+            form.Controls.Find("mTextBoxPassword", true)[0].Text = "secret1";
+            form.Controls.Find("mTextBoxConfirm", true)[0].Text = "secret2";
+            Button ok = (Button)form.Controls.Find("mButtonOK", true)[0];
+            Assert.False(ok.Enabled);
+            form.Controls.Find("mTextBoxConfirm", true)[0].Text = "secret1";
+            Assert.True(ok.Enabled);
+            form.Close();
+         }
+      }
    }
 }

@@ -134,11 +134,11 @@ namespace VpxClientCommon
          ResetButtons();
       }
 
-      /// <summary>The tabs start below the header when there is one.</summary>
+      /// <summary>The tabs start below the header when there is one, where the page put their left edge.</summary>
       private void PlaceTabs()
       {
          int top = mHasHeaderLabel ? MARGIN + HEADER_HEIGHT + MARGIN : MARGIN;
-         ButtonsStartPosition = new Point(MARGIN, top);
+         ButtonsStartPosition = new Point(ButtonsStartPosition.X, top);
          DoAutoArrangeButtons();
          SetDockPadding();
       }
