@@ -992,6 +992,8 @@ namespace EvteTo.CustomControls
                   mActiveView.Visible = false;
                   mActiveView = null;
                }
+               // The tabs after it close up.
+               DoAutoArrangeButtons();
                break;
             }
          }
@@ -1018,6 +1020,7 @@ namespace EvteTo.CustomControls
          {
             mRemovedTabs.Remove(text);
             b.Visible = true;
+            DoAutoArrangeButtons();
          }
       }
 
