@@ -1933,6 +1933,13 @@ namespace EvteTo.CustomControls
       protected override void OnSelectedIndexChanged(EventArgs e)
       {
          base.OnSelectedIndexChanged(e);
+         // The view holding the list hears of the new selection (the inventory view's toolbars
+         // follow it).
+         ViewEx view = EvteTo.CustomControls.Util.ViewA.GetParent(this);
+         if (view != null)
+         {
+            view.DoContentChanged(this, "selection");
+         }
          ListViewItem focused = SelectedItems.Count > 0 ? (FocusedItem != null && FocusedItem.Selected ? FocusedItem : SelectedItems[0]) : null;
          if (focused != mLastFocused)
          {

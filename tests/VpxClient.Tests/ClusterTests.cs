@@ -222,6 +222,31 @@ namespace VpxClient.Tests
          Assert.DoesNotContain(pool, root.GetResourcePool());
       }
 
+      [Fact]
+      public void AddHostToClusterWizardMovesAStandaloneHostIn()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         Vmomi.HostSystem host = Find<Vmomi.HostSystem>("esx03.lab.local");
+         using (VpxClient.AddHostWizard.NWz wizard = new VpxClient.AddHostWizard.NWz())
+         {
+            wizard.Datacenter = mService.Inventory.DatacenterFor[cluster];
+            wizard.ClusterToAddHost = cluster;
+            wizard.HostToAddToCluster = host;
+            wizard.AddPages();
+            VpxClient.AddHostWizard.NWzDRSClusterResourcePool page = (VpxClient.AddHostWizard.NWzDRSClusterResourcePool)
+               typeof(VpxClient.AddHostWizard.NWz).GetField("mPageClusterResourcePool", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+            page.OnActivate();
+
+            // The pool page offers a pool named after the host; by default none is made.
+            Assert.Equal("Grafted from esx03.lab.local", wizard.NewResourcePoolName);
+            Assert.False(wizard.CreateNewResourcePool);
+            cluster.MoveHostInto(host, null);
+         }
+
+         Assert.Same(cluster, mService.Inventory.ComputeResourceFor[host]);
+         Assert.Same(cluster, mService.Inventory.GetNode(host).ParentNode.ManagedObject);
+      }
+
       #endregion
 
       #region Rules

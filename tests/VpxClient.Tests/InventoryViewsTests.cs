@@ -174,5 +174,27 @@ namespace VpxClient.Tests
                          ((MenuItem)field.GetValue(menus)).Text);
          }
       }
+
+      [Fact]
+      public void AVmDroppedOnAPoolInTheTreeMovesIntoIt()
+      {
+         VcService service = Login();
+         using (NavView nav = new NavView())
+         {
+            nav.Service = service;
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+            nav.InitTree(null);
+            Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+            Vmomi.ResourcePool pool = (Vmomi.ResourcePool)service.ManagedObjectIdentifiedBy["ResourcePool:resgroup-8"];
+            nav.NavTree.DragObjects = new System.Collections.ArrayList { vm };
+
+            // The tree's drop handler hands a VM dropped on a pool to this step.
+            typeof(InventoryView).GetMethod("MoveIntoResourcePool",
+               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+               .Invoke(null, new object[] { nav, pool });
+
+            Assert.Same(pool, service.Inventory.ResourcePoolFor[vm]);
+         }
+      }
    }
 }

@@ -409,7 +409,7 @@ public class NWzHostSummary : TocWzPage
          label.AntiAliasedText = false;
          label.Text = name;
          label.Location = new Point(NAME_LABEL_X, mNextControlY);
-         label.Size = new Size(NAME_LABEL_WIDTH, Font.Height);
+         label.Size = new Size(NAME_LABEL_WIDTH, label.PreferredHeight);
          mPanelInfo.Controls.Add(label);
       }
 
@@ -420,10 +420,10 @@ public class NWzHostSummary : TocWzPage
       label2.AntiAliasedText = false;
       label2.Text = desc;
       label2.Location = new Point(x, mNextControlY);
-      label2.Size = new Size(DESC_LABEL_WIDTH, Font.Height);
+      label2.Size = new Size(DESC_LABEL_WIDTH, label2.PreferredHeight);
       mPanelInfo.Controls.Add(label2);
 
-      // Advances by the label's actual height, which here is Font.Height as set just above.
+      // Advances by the label's actual height, the height its font needs as set just above.
       mNextControlY += label2.Height;
    }
 

@@ -123,7 +123,12 @@ namespace VpxClient.VM
             }
          }
 
-         mLabelQuestionText.Height = lineCount * this.Font.Height;
+         // Word wrapping and the label's line spacing can take more lines than the widths give, so
+         // the height of the wrapped text as measured is used when it is larger.
+         Graphics g = CreateGraphics();
+         int wrapped = (int)System.Math.Ceiling( g.MeasureString( lines, mLabelQuestionText.Font, mLabelQuestionText.Width ).Height ) + 2;
+         g.Dispose();
+         mLabelQuestionText.Height = System.Math.Max( lineCount * this.Font.Height, wrapped );
       }
 
 		protected override void Dispose( bool disposing )
