@@ -71,5 +71,26 @@ namespace VpxClient.Tests
             Assert.Equal("Lab", nav.NavTree.SelectedNode.Text);
          }
       }
+
+      [Fact]
+      public void ARemovedSelectionHandsTheSelectionToItsParent()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         using (NavView nav = new NavView())
+         {
+            nav.Service = service;
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+            nav.InitTree(null);
+            ManagedObject test01 = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-34"];
+            nav.SelectedObject = test01;
+            string parent = nav.NavTree.SelectedNode.Parent.Text;
+
+            nav.RemoveNode(service.Inventory.GetNode(test01));
+
+            Assert.Equal(parent, nav.NavTree.SelectedNode.Text);
+         }
+      }
    }
 }

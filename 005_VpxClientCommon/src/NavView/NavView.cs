@@ -615,8 +615,19 @@ namespace VpxClientCommon
          TreeNode node = GetNode(iTreeNode);
          if (node != null)
          {
+            // A selection in what goes hands itself to the parent.
+            bool selectedInside = false;
+            for (TreeNode t = mTree.SelectedNode; t != null && !selectedInside; t = t.Parent)
+            {
+               selectedInside = t == node;
+            }
+            TreeNode parent = node.Parent;
             node.Remove();
             ForgetNodes(node);
+            if (selectedInside && parent != null)
+            {
+               mTree.SelectedNode = parent;
+            }
          }
       }
 
