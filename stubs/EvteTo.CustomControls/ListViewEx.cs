@@ -1770,7 +1770,7 @@ namespace EvteTo.CustomControls
          {
             return;
          }
-         if (menu.MenuItems.Count > 0)
+         if (menu.MenuItems.Count > 0 && menu.MenuItems[menu.MenuItems.Count - 1].Text != "-")
          {
             menu.MenuItems.Add("-");
          }
