@@ -290,6 +290,8 @@ namespace Vmomi.Host
       {
          Vswitch = new VirtualSwitch.ConfigArray();
          Portgroup = new PortGroup.ConfigArray();
+         Vnic = new VirtualNic.ConfigArray();
+         ConsoleVnic = new VirtualNic.ConfigArray();
       }
 
       public VirtualSwitch.ConfigArray Vswitch { get; set; }

@@ -380,7 +380,7 @@ namespace VmomiSupport
             {
                MultipathInfo.LogicalUnit lu = new MultipathInfo.LogicalUnit();
                lu.Key = "key-vim.host.MultipathInfo.LogicalUnit-" + pair.Key.Uuid;
-               lu.Id = pair.Key.Uuid;
+               lu.Id = pair.Key.Name;
                lu.Lun = pair.Value;
                MultipathInfo.LogicalUnitPolicy policy;
                if (!state.Policies.TryGetValue(lu.Id, out policy))
@@ -402,7 +402,7 @@ namespace VmomiSupport
                   path.Transport = hba == null ? null : TransportOf(hba, pair.Key);
                   if (state.DisabledPaths.Contains(path.Name))
                   {
-                     path.PathState = "off";
+                     path.PathState = "disabled";
                   }
                   else if (hba == null || hba.Status == "offline")
                   {
@@ -415,7 +415,7 @@ namespace VmomiSupport
                   }
                   else
                   {
-                     path.PathState = "on";
+                     path.PathState = "standby";
                   }
                   lu.Path.Append(path);
                }
@@ -768,7 +768,7 @@ namespace VmomiSupport
          HostStorageState state = StorageStateOf(ss);
          lock (state)
          {
-            if (!state.Disks.Any(d => d.Uuid == lunId))
+            if (!state.Disks.Any(d => d.Name == lunId))
             {
                throw new Vmomi.Fault.NotFound(string.Format("The host has no logical unit '{0}'.", lunId));
             }

@@ -100,6 +100,31 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void VmkernelPortOfTheWizardsConfigurationGetsItsAddress()
+      {
+         HostHw.NetworkSystem ns = Managers.NetworkSystem;
+         // The add-networking wizard sends a new port group and its adapter in one configuration.
+         HostHw.NetworkConfig config = HostHw.NetworkConfig.NewInstance();
+         HostHw.PortGroup.Config pg = new HostHw.PortGroup.Config();
+         pg.Spec = HostHw.PortGroup.Specification.NewInstance();
+         pg.Spec.Name = "VMkernel 2";
+         pg.Spec.VswitchName = "vSwitch1";
+         pg.Spec.Policy = new HostHw.NetworkPolicy();
+         config.Portgroup.Append(pg);
+         HostHw.VirtualNic.Config vnic = new HostHw.VirtualNic.Config();
+         vnic.Portgroup = "VMkernel 2";
+         vnic.Spec = HostHw.VirtualNic.Specification.NewInstance();
+         vnic.Spec.Ip = new HostHw.IpConfig();
+         vnic.Spec.Ip.IpAddress = "10.0.20.31";
+         vnic.Spec.Ip.SubnetMask = "255.255.255.0";
+         config.Vnic.Append(vnic);
+
+         ns.UpdateNetworkConfig(config, "modify");
+
+         Assert.Contains(ns.GetNetworkInfo().Vnic, v => v.Portgroup == "VMkernel 2" && v.Spec.Ip.IpAddress == "10.0.20.31");
+      }
+
+      [Fact]
       public void NetworkFileSystemBecomesADatastore()
       {
          HostHw.NasVolume.Specification spec = HostHw.NasVolume.Specification.NewInstance();
@@ -111,6 +136,37 @@ namespace VpxClient.Tests
 
          Assert.Equal("nfs-vm", ds.GetName());
          Assert.Contains(ds, Host.GetDatastore());
+      }
+
+      [Fact]
+      public void MultipathPolicyOfADatastoreExtentIsKept()
+      {
+         HostHw.StorageSystem ss = Managers.StorageSystem;
+         Vmomi.Datastore ds = Host.GetDatastore().First(d => d.GetName() == "storage1");
+         string disk = ((HostHw.VmfsDatastoreInfo)ds.GetInfo()).Vmfs.Extent[0].DiskName;
+         // The datastore's properties dialog finds the extent's logical unit by its id.
+         HostHw.MultipathInfo.LogicalUnit lu = ss.GetStorageDeviceInfo().MultipathInfo.Lun.First(l => l.Id == disk);
+         Assert.Equal(2, lu.Path.Count);
+         HostHw.MultipathInfo.LogicalUnitPolicy policy = new HostHw.MultipathInfo.LogicalUnitPolicy();
+         policy.Policy = "mru";
+         ss.SetMultipathLunPolicy(lu.Id, policy);
+         Assert.Equal("mru", ss.GetStorageDeviceInfo().MultipathInfo.Lun.First(l => l.Id == disk).Policy.Policy);
+      }
+
+      [Fact]
+      public void SendTargetAddedAndRemovedIsKept()
+      {
+         HostHw.StorageSystem ss = Managers.StorageSystem;
+         HostHw.InternetScsiHba.SendTarget target = new HostHw.InternetScsiHba.SendTarget();
+         target.Address = "10.0.20.41";
+         target.Port = 3260;
+         HostHw.InternetScsiHba.SendTargetArray targets = new HostHw.InternetScsiHba.SendTargetArray();
+         targets.Append(target);
+         Func<HostHw.InternetScsiHba> hba = () => ss.GetStorageDeviceInfo().HostBusAdapter.OfType<HostHw.InternetScsiHba>().First();
+         ss.AddInternetScsiSendTargets("vmhba32", targets, null);
+         Assert.Contains(hba().ConfiguredSendTarget, t => t.Address == "10.0.20.41");
+         ss.RemoveInternetScsiSendTargets("vmhba32", targets, null);
+         Assert.DoesNotContain(hba().ConfiguredSendTarget, t => t.Address == "10.0.20.41");
       }
 
       [Fact]

@@ -156,6 +156,12 @@ namespace VpxClient.HostConfig
 
       #region Methods
 
+      protected override void OnLoad(EventArgs e)
+      {
+         RefreshForm();
+         base.OnLoad(e);
+      }
+
       protected override void RefreshForm()
       {
          long totalMhz = int.MaxValue;

@@ -190,7 +190,8 @@ namespace VpxClient.HostConfig
          mSelectedResNode = null;
 
          // Subscribes to SystemResources. Values arrive through OnUpdates.
-         CreateFilter(VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.SystemResources);
+         if (obj != null)
+            CreateFilter(VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.SystemResources);
       }
 
       protected override void OnUpdates(Vmomi.Core.PropertyCollector.FilterUpdateArray fUpdates)

@@ -151,8 +151,8 @@ namespace VpxClient.HostConfig
          {
             Datastore.Summary summary = info.Datastore;
             ListViewItem item = new ListViewItem(summary != null && summary.Name != null ? summary.Name : info.Name);
-            item.SubItems.Add(summary == null ? string.Empty : Format.Storage(summary.Capacity / (1024f * 1024f)));
-            item.SubItems.Add(summary == null ? string.Empty : Format.Storage(summary.FreeSpace / (1024f * 1024f)));
+            item.SubItems.Add(summary == null ? string.Empty : Format.Storage(summary.Capacity));
+            item.SubItems.Add(summary == null ? string.Empty : Format.Storage(summary.FreeSpace));
             item.SubItems.Add(summary == null || summary.Type == null ? string.Empty : summary.Type);
             item.Tag = summary == null ? null : summary.Datastore;
             mListDatastores.Items.Add(item);
@@ -185,6 +185,12 @@ namespace VpxClient.HostConfig
          {
             return mListDatastores.SelectedItems.Count == 0 ? null : mListDatastores.SelectedItems[0].Tag as Datastore;
          }
+      }
+
+      protected override void OnLoad(EventArgs e)
+      {
+         RefreshForm();
+         base.OnLoad(e);
       }
 
       protected override void RefreshForm()

@@ -277,6 +277,18 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard
 
       private void OnChoiceChanged(object sender, EventArgs e)
       {
+         // The existing-switch radios sit in their own panel, so the two groups exclude each other here.
+         if (sender != mRadioCreate && ((RadioButton)sender).Checked)
+         {
+            mRadioCreate.Checked = false;
+         }
+         else if (sender == mRadioCreate && mRadioCreate.Checked)
+         {
+            foreach (RadioButton rb in mExistingRadios)
+            {
+               rb.Checked = false;
+            }
+         }
          mAdapterList.Enabled = mRadioCreate.Checked;
          if (!mIsFirstActive)
          {
