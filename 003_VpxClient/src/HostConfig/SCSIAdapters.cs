@@ -643,7 +643,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnHeader.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.DevicesColumnHeader.TransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnHeader.ValidateValue = false;
-            this.DevicesColumnHeader.WidthEx = 160;
+            this.DevicesColumnHeader.WidthEx = 116;
             // 
             // DevicesColumnType
             // 
@@ -688,7 +688,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnType.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.DevicesColumnType.TransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnType.ValidateValue = false;
-            this.DevicesColumnType.WidthEx = 120;
+            this.DevicesColumnType.WidthEx = 60;
             // 
             // DevicesColumnID
             // 
@@ -733,7 +733,7 @@ namespace VpxClient.HostConfig {
             this.DevicesColumnID.TextBoxType = EvteTo.CustomControls.TextBoxType.Normal;
             this.DevicesColumnID.TransparentColor = System.Drawing.Color.Empty;
             this.DevicesColumnID.ValidateValue = false;
-            this.DevicesColumnID.WidthEx = 220;
+            this.DevicesColumnID.WidthEx = 120;
             // 
             // mHbaMenu
             // 

@@ -234,7 +234,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.ValidateValue = false;
-         this.columnHeaderEx1.WidthEx = 120;
+         this.columnHeaderEx1.WidthEx = 60;
          // 
          // columnHeaderEx2
          // 
@@ -279,7 +279,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx2.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx2.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.ValidateValue = false;
-         this.columnHeaderEx2.WidthEx = 120;
+         this.columnHeaderEx2.WidthEx = 60;
          // 
          // columnHeaderEx3
          // 
@@ -324,7 +324,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx3.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx3.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.ValidateValue = false;
-         this.columnHeaderEx3.WidthEx = 90;
+         this.columnHeaderEx3.WidthEx = 60;
          // 
          // columnHeaderEx4
          // 
@@ -440,7 +440,7 @@ namespace VpxClient.HostConfig {
          this.columnHeaderEx5.TextBoxType = EvteTo.CustomControls.TextBoxType.Text;
          this.columnHeaderEx5.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx5.ValidateValue = false;
-         this.columnHeaderEx5.WidthEx = 80;
+         this.columnHeaderEx5.WidthEx = 60;
          // 
          // SCSITargetDetails
          // 

@@ -190,8 +190,7 @@ namespace VpxClient.HostConfig
          mSelectedResNode = null;
 
          // Subscribes to SystemResources. Values arrive through OnUpdates.
-         if (obj != null)
-            CreateFilter(VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.SystemResources);
+         CreateFilter(VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.SystemResources);
       }
 
       protected override void OnUpdates(Vmomi.Core.PropertyCollector.FilterUpdateArray fUpdates)

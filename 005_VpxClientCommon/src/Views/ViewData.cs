@@ -281,10 +281,10 @@ namespace VpxClientCommon
          return CreateFilter(mo, properties);
       }
 
-      /// <summary>Watches one property of the view's object.</summary>
+      /// <summary>Watches one property of the view's object; a view without one watches nothing.</summary>
       public Filter CreateFilter(PropertyPath property)
       {
-         return CreateFilter(mManagedObject, property);
+         return mManagedObject == null ? null : CreateFilter(mManagedObject, property);
       }
 
       /// <summary>Removes the filters the view made.</summary>

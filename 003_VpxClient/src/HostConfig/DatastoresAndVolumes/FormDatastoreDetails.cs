@@ -720,7 +720,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx3.TextBoxType = EvteTo.CustomControls.TextBoxType.String;
          this.columnHeaderEx3.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx3.ValidateValue = false;
-         this.columnHeaderEx3.WidthEx = 180;
+         this.columnHeaderEx3.WidthEx = 60;
          // 
          // columnHeaderEx4
          // 
@@ -762,7 +762,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          this.columnHeaderEx4.TextBoxType = EvteTo.CustomControls.TextBoxType.String;
          this.columnHeaderEx4.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx4.ValidateValue = false;
-         this.columnHeaderEx4.WidthEx = 100;
+         this.columnHeaderEx4.WidthEx = 60;
          // 
          // columnHeaderEx1
          // 

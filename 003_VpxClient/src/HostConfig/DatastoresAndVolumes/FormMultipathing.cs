@@ -328,7 +328,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes {
          this.columnHeaderEx1.TextBoxType = EvteTo.CustomControls.TextBoxType.Default;
          this.columnHeaderEx1.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx1.ValidateValue = false;
-         this.columnHeaderEx1.WidthEx = 100;
+         this.columnHeaderEx1.WidthEx = 60;
          // 
          // columnHeaderEx2
          // 
@@ -370,7 +370,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes {
          this.columnHeaderEx2.TextBoxType = EvteTo.CustomControls.TextBoxType.Default;
          this.columnHeaderEx2.TransparentColor = System.Drawing.Color.Empty;
          this.columnHeaderEx2.ValidateValue = false;
-         this.columnHeaderEx2.WidthEx = 170;
+         this.columnHeaderEx2.WidthEx = 60;
          // 
          // mColumnStatus
          // 
@@ -412,7 +412,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes {
          this.mColumnStatus.TextBoxType = EvteTo.CustomControls.TextBoxType.Default;
          this.mColumnStatus.TransparentColor = System.Drawing.Color.Empty;
          this.mColumnStatus.ValidateValue = false;
-         this.mColumnStatus.WidthEx = 70;
+         this.mColumnStatus.WidthEx = 60;
          // 
          // columnHeaderEx4
          // 
