@@ -735,7 +735,12 @@ namespace VmomiSupport
          }
          net.Add(sw);
          net.Add(new XElement("consoleVnic", new XAttribute("device", "vswif0"), new XAttribute("portgroup", "Service Console"), new XAttribute("dhcp", "true")));
-         net.Add(new XElement("vnic", new XAttribute("device", "vmk0"), new XAttribute("portgroup", "VMkernel"), new XAttribute("dhcp", "true")));
+         // A 2.x host gets its VMkernel adapter only when its migration is configured (FormVMotionConfig).
+         AboutInfo product = host.GetProperty("product") as AboutInfo;
+         if (product == null || product.Version == null || !product.Version.StartsWith("2."))
+         {
+            net.Add(new XElement("vnic", new XAttribute("device", "vmk0"), new XAttribute("portgroup", "VMkernel"), new XAttribute("dhcp", "true")));
+         }
          return net;
       }
 
