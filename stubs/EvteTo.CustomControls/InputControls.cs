@@ -228,6 +228,13 @@ namespace EvteTo.CustomControls
          LayoutParts();
       }
 
+      // The form's scaling moves the parts after a resize: they are laid out again.
+      protected override void OnLayout(LayoutEventArgs e)
+      {
+         base.OnLayout(e);
+         LayoutParts();
+      }
+
       private void LayoutParts()
       {
          if (mParts[3] == null)
