@@ -62,20 +62,21 @@ namespace VpxClient
             // The open tab is told it is shown once the view has its service and object.
             mAdminView.AdminPropView.SetActiveView(mAdminView.AdminPropView.GetPropViewActiveViewID());
          }
-         if (mAdminView != null)
+         ViewEx shown = administration ? (ViewEx)mAdminView : mInventoryView;
+         ShowOnly(shown);
+         shown.ViewActivated();
+      }
+
+      /// <summary>Shows one of the main window's views and hides the others.</summary>
+      private void ShowOnly(Control shown)
+      {
+         foreach (Control view in new Control[] { mInventoryView, mAdminView, mMapsView, mPluginControl })
          {
-            mAdminView.Visible = administration;
+            if (view != null)
+            {
+               view.Visible = view == shown;
+            }
          }
-         if (mMapsView != null)
-         {
-            mMapsView.Visible = false;
-         }
-         if (mPluginControl != null)
-         {
-            mPluginControl.Visible = false;
-         }
-         mInventoryView.Visible = !administration;
-         (administration ? (ViewEx)mAdminView : mInventoryView).ViewActivated();
       }
 
       /// <summary>
@@ -95,16 +96,7 @@ namespace VpxClient
             Views.Add(mMapsView);
             mMapsView.PostInit();
          }
-         if (mAdminView != null)
-         {
-            mAdminView.Visible = false;
-         }
-         if (mPluginControl != null)
-         {
-            mPluginControl.Visible = false;
-         }
-         mInventoryView.Visible = false;
-         mMapsView.Visible = true;
+         ShowOnly(mMapsView);
          if (first)
          {
             mMapsView.OnFirstActive();
@@ -135,20 +127,8 @@ namespace VpxClient
             control.Dock = DockStyle.Fill;
             Controls.Add(control);
          }
-         if (mPluginControl != null && mPluginControl != control)
-         {
-            mPluginControl.Visible = false;
-         }
+         ShowOnly(control);
          mPluginControl = control;
-         mInventoryView.Visible = false;
-         if (mAdminView != null)
-         {
-            mAdminView.Visible = false;
-         }
-         if (mMapsView != null)
-         {
-            mMapsView.Visible = false;
-         }
          control.Visible = true;
          control.BringToFront();
       }

@@ -63,8 +63,10 @@ namespace EvteTo.CustomControls
          get { return mViewIDs; }
       }
 
-      /// <summary>Strip of ImageCount images, one per state.</summary>
-      /// <summary>A button without text that still has its default size takes the size of one image.</summary>
+      /// <summary>
+      /// Strip of ImageCount images, one per state. A button without text that still has its
+      /// default size takes the size of one image.
+      /// </summary>
       public Bitmap BackgroundImageEx
       {
          get { return mBackgroundImageEx; }

@@ -53,10 +53,11 @@ namespace VmomiSupport
          if (folder.Length == 0)
          {
             Dictionary<string, XElement> left = LeftOn(ds);
+            IEnumerable<DatastoreBrowser.FileInfo> dataFiles = DataFiles(ds, "");
             results.Append(Results(ds, "[" + dsName + "]",
                machines.Select(vm => vm.GetName()).Concat(left.Keys).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
                        .Select(n => (DatastoreBrowser.FileInfo)new DatastoreBrowser.FolderInfo { Path = n })
-                       .Concat(DataFiles(ds, "")), spec));
+                       .Concat(dataFiles), spec));
             if (subFolders)
             {
                foreach (VirtualMachine vm in machines)
@@ -67,7 +68,7 @@ namespace VmomiSupport
                {
                   results.Append(Results(ds, "[" + dsName + "] " + e.Key, FilesOf(e.Key, e.Value), spec));
                }
-               foreach (DatastoreBrowser.FolderInfo dataFolder in DataFiles(ds, "").OfType<DatastoreBrowser.FolderInfo>())
+               foreach (DatastoreBrowser.FolderInfo dataFolder in dataFiles.OfType<DatastoreBrowser.FolderInfo>())
                {
                   results.Append(Results(ds, "[" + dsName + "] " + dataFolder.Path, DataFiles(ds, dataFolder.Path), spec));
                }
@@ -77,22 +78,16 @@ namespace VmomiSupport
          {
             VirtualMachine vm = machines.FirstOrDefault(v => v.GetName() == folder);
             XElement data;
-            if (vm != null)
-            {
-               results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(vm), spec));
-            }
-            else if (LeftOn(ds).TryGetValue(folder, out data))
-            {
-               results.Append(Results(ds, "[" + dsName + "] " + folder, FilesOf(folder, data), spec));
-            }
-            else if (HasDataFolder(ds, folder))
-            {
-               results.Append(Results(ds, "[" + dsName + "] " + folder, DataFiles(ds, folder), spec));
-            }
-            else
+            IEnumerable<DatastoreBrowser.FileInfo> files =
+               vm != null ? FilesOf(vm)
+               : LeftOn(ds).TryGetValue(folder, out data) ? FilesOf(folder, data)
+               : HasDataFolder(ds, folder) ? DataFiles(ds, folder)
+               : null;
+            if (files == null)
             {
                throw new Vmomi.Fault.FileNotFound(string.Format("The folder '{0}' was not found.", path));
             }
+            results.Append(Results(ds, "[" + dsName + "] " + folder, files, spec));
          }
          return results;
       }

@@ -41,9 +41,9 @@ namespace VmomiSupport
          string host = new Uri("https://" + serverName).Host;
          XElement data = XElement.Load(Path.Combine(DataDirectory, "inventory.xml"));
          // A name of one of the inventory's hosts is a connection straight to that host.
-         XElement agent = string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase)
-            ? null : FindHostAgent(data, host);
-         if (agent == null && !string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase))
+         bool isServer = string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase);
+         XElement agent = isServer ? null : FindHostAgent(data, host);
+         if (!isServer && agent == null)
          {
             throw new ConnectionError(string.Format("Could not connect to '{0}': the server did not answer.", serverName));
          }
