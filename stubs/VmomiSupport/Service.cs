@@ -102,6 +102,7 @@ namespace VmomiSupport
       public void Login(LoginSpec spec)
       {
          StandInServer server = StandInServer.Connect(this, ServiceName);
+         server.CheckCertificate();
          Vmomi.UserSession session = server.Login(spec.UserName, spec.Password);
          mServer = server;
          CurrentSession = session;

@@ -157,12 +157,13 @@ namespace VpxClient.Tests
          Assert.Null(editor.FindUserInfo("tester"));
       }
 
-      /// <summary>Logs in straight to a host, with the host's own account.</summary>
+      /// <summary>Logs in straight to a host, with the host's own account, past its self-signed certificate.</summary>
       private static void LoginToHost()
       {
          SynchronizationContext.SetSynchronizationContext(null);
          VpxClientCommon.Util.Dialogs.PopupMessagesEnabled = false;
          VcService service = new VcService("esx01");
+         service.SSLSettings.IgnoreCertificates = true;
          service.Login(new LoginSpec("root", "hostsecret"));
          Globals.Vmomi.Reset();
          Exception error = null;

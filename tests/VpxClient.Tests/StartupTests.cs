@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using VirtualInfrastructure;
@@ -68,7 +69,7 @@ namespace VpxClient.Tests
                return;
             }
             string[] login = logins[results.Count];
-            VcService service = new VcService("localhost");
+            VcService service = new VcService(login.Length > 2 ? login[2] : "localhost");
             LoginMain main = new LoginMain(service);
             main.CreateMainForm = delegate { return new Form1(service); };
             LoginWorker worker = new LoginWorker(main);
@@ -105,6 +106,26 @@ namespace VpxClient.Tests
 
          Assert.Null(results[1].Error);
          Assert.Equal(LoginCompletionStatus.Successful, results[1].CompletionStatus);
+      }
+
+      [Fact]
+      public void AHostCertificateRefusedEndsTheLoginCancelledAndAnAcceptedOneLogsIn()
+      {
+         int asked = 0;
+         ServicePointManager.ServerCertificateValidationCallback = delegate { return ++asked > 1; };
+         try
+         {
+            List<LoginCompletedEventArgs> results =
+               RunLogins(new[] { "root", "hostsecret", "esx01" }, new[] { "root", "hostsecret", "esx01" });
+
+            Assert.Equal(LoginCompletionStatus.Cancelled, results[0].CompletionStatus);
+            Assert.Equal(LoginCompletionStatus.Successful, results[1].CompletionStatus);
+            Assert.Equal(2, asked);
+         }
+         finally
+         {
+            ServicePointManager.ServerCertificateValidationCallback = null;
+         }
       }
    }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.Drawing;
+using System.Net;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using VirtualInfrastructure;
 using VmomiSupport;
@@ -37,6 +40,7 @@ namespace VpxClient.Startup
          mServer.Text = commandLine.ServerName ?? "";
          mUserName.Text = commandLine.UserName ?? "";
          mPassword.Text = commandLine.Password ?? "";
+         ServicePointManager.ServerCertificateValidationCallback = CertificateProblem;
          if (commandLine.ConnectAndLogin)
          {
             Shown += delegate { StartLogin(); };
@@ -117,6 +121,21 @@ namespace VpxClient.Startup
          mWorker.ProgressChanged += Worker_ProgressChanged;
          mWorker.RunWorkerCompleted += Worker_RunWorkerCompleted;
          mWorker.LoginAsync(new LoginSpec(mUserName.Text, mPassword.Text));
+      }
+
+      /// <summary>
+      /// A server certificate that failed validation is shown to the user on this form's thread
+      /// (the login runs on the worker's); only Ignore accepts it.
+      /// </summary>
+      private bool CertificateProblem(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+      {
+         return (bool)Invoke((Func<bool>)delegate
+         {
+            using (Admin.FormLoginCertificateProblem problem = new Admin.FormLoginCertificateProblem(certificate, chain, errors))
+            {
+               return problem.ShowDialog(this) == DialogResult.Ignore;
+            }
+         });
       }
 
       private void CancelLogin()
