@@ -1188,8 +1188,9 @@ namespace VmomiSupport
          if (!ip.Dhcp)
          {
             System.Net.IPAddress address;
+            // An older host's migration dialog sends the address alone: the mask is checked when given.
             if (ip.IpAddress == null || !System.Net.IPAddress.TryParse(ip.IpAddress, out address) ||
-                ip.SubnetMask == null || !System.Net.IPAddress.TryParse(ip.SubnetMask, out address))
+                (ip.SubnetMask != null && !System.Net.IPAddress.TryParse(ip.SubnetMask, out address)))
             {
                throw new Vmomi.Fault.InvalidArgument("The address or the subnet mask is not valid.");
             }

@@ -321,6 +321,56 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void MigrationDialogOfAnOlderHostAddsItsAdapter()
+      {
+         // The older host's dialog sends the address without a mask.
+         Vmomi.Datacenter lab = (Vmomi.Datacenter)mService.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+         using (AddHostWizard.NWz wizard = new AddHostWizard.NWz())
+         {
+            wizard.Hostname = "esx05.lab.local";
+            wizard.Username = "root";
+            wizard.Password = "hostpass";
+            lab.GetHostFolder().AddStandaloneHost(wizard.GetConnectSpec(), null, true);
+         }
+         Vmomi.HostSystem host = lab.GetHostFolder().GetChildEntity().OfType<Vmomi.ComputeResource>()
+            .SelectMany(cr => cr.GetHost()).First(h => h.GetName() == "esx05.lab.local");
+         using (HostConfig.Escher.FormVMotionConfig form = new HostConfig.Escher.FormVMotionConfig())
+         {
+            Assert.True(form.Init(host));
+            Field<CheckBox>(form, "mCheckboxEnabled").Checked = true;
+            Field<ComboBox>(form, "mPortGroups").SelectedItem = "VMkernel";
+            Field<EvteTo.CustomControls.IPAddressEdit>(form, "mIPAddressEdit").AddressString = "10.0.1.55";
+            Field<EvteTo.CustomControls.IPAddressEdit>(form, "mGatewayEdit").AddressString = "10.0.1.1";
+            typeof(FormPropertiesBase).GetMethod("OnOkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+               .Invoke(form, new object[] { null, EventArgs.Empty });
+         }
+         HostHw.ConfigManager cm = host.GetConfigManager();
+         Assert.Equal("10.0.1.55", cm.VmotionSystem.GetNetConfig().SelectedVnic.Spec.Ip.IpAddress);
+         Assert.Equal("10.0.1.1", cm.NetworkSystem.GetIpRouteConfig().DefaultGateway);
+      }
+
+      [Fact]
+      public void StaticTargetOfTheHardwareAdapterIsKept()
+      {
+         HostHw.StorageSystem ss = Managers.StorageSystem;
+         Func<HostHw.InternetScsiHba> hba = () => ss.GetStorageDeviceInfo().HostBusAdapter.OfType<HostHw.InternetScsiHba>().First(h => !h.IsSoftwareBased);
+         HostHw.InternetScsiHba.StaticTargetArray targets = new HostHw.InternetScsiHba.StaticTargetArray();
+         using (HostConfig.iSCSIInitiators.PageiScsiStaticDiscovery page = new HostConfig.iSCSIInitiators.PageiScsiStaticDiscovery())
+         using (HostConfig.iSCSIInitiators.FormAddStaticTarget dialog = new HostConfig.iSCSIInitiators.FormAddStaticTarget(ss, hba()))
+         {
+            page.StorageSystem = ss;
+            page.iSCSIHba = hba();
+            Assert.True(Field<Button>(page, "mAddButton").Enabled);
+            dialog.StaticTarget = null;
+            Field<EvteTo.CustomControls.IPAddressEdit>(dialog, "miScsiServer").AddressString = "10.0.20.60";
+            Field<TextBox>(dialog, "miScsiTargetName").Text = "iqn.2026-01.local.lab:storage.volume9";
+            targets.Append(dialog.StaticTarget);
+         }
+         ss.AddInternetScsiStaticTargets(hba().Device, targets, null);
+         Assert.Contains(hba().ConfiguredStaticTarget, t => t.Address == "10.0.20.60" && t.IScsiName == "iqn.2026-01.local.lab:storage.volume9");
+      }
+
       #endregion
 
       #region Rules
