@@ -45,7 +45,8 @@ def value_for(cast, key, index, kinds):
     if short == 'bool':
         return None, 'True' if prop in TRUE_BOOLS else 'False'
     if short == 'int':
-        fixed = {'MaxLength': '32767', 'Maximum': '100', 'ImageIndex': '-1', 'ItemHeight': '13', 'Width': '120'}
+        # ItemHeight 15: under Mono a drop-down whose items are lower than the font's text draws none.
+        fixed = {'MaxLength': '32767', 'Maximum': '100', 'ImageIndex': '-1', 'ItemHeight': '15', 'Width': '120'}
         return 'System.Int32, mscorlib', fixed.get(prop, str(index))
     if short == 'char':
         return 'System.Char, mscorlib', None
