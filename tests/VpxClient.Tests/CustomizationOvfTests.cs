@@ -267,6 +267,52 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void GettingStartedInstallGuestOsLinkOpensTheWizardForTheMachine()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         // The wizard is modal: it is cancelled as soon as it shows, and the machine it opened for kept.
+         VirtualMachine vmOfWizard = null;
+         EventHandler closeWizard = delegate
+         {
+            GOSInstallWizard wizard = System.Windows.Forms.Application.OpenForms.OfType<GOSInstallWizard>().FirstOrDefault();
+            if (wizard != null && wizard.Visible)
+            {
+               vmOfWizard = wizard.mVM;
+               wizard.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            }
+         };
+         System.Windows.Forms.Application.Idle += closeWizard;
+         try
+         {
+            VirtualMachine web02 = (VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+            using (VpxClient.GettingStarted.VMHtmlView view = new VpxClient.GettingStarted.VMHtmlView())
+            {
+               view.SetObject(web02);
+               HtmlRenderer.PlainPageView page = (HtmlRenderer.PlainPageView)typeof(VpxClient.GettingStarted.HtmlViewBase)
+                  .GetField("mPageView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+               // The view asks for its page beside the program; under the test host that is the
+               // SDK's folder, so the same page is shown from beside the test's assemblies.
+               Assert.EndsWith("Getting_Started/gs_what_is_vm.html", page.Url.AbsolutePath);
+               page.Navigate(new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Getting_Started", "gs_what_is_vm.html")));
+               Assert.Equal("What is a virtual machine?", page.Controls[0].Text);
+               System.Windows.Forms.LinkLabel install = page.Controls.OfType<System.Windows.Forms.LinkLabel>()
+                  .Single(l => l.Text == "Install a guest operating system");
+               typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                  .Invoke(install, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(install.Links[0]) });
+               Assert.Same(web02, vmOfWizard);
+            }
+         }
+         finally
+         {
+            System.Windows.Forms.Application.Idle -= closeWizard;
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region Datastore browser

@@ -113,6 +113,15 @@ namespace VpxClient.GettingStarted
       /// <summary>The browser the page is shown in.</summary>
       protected WebBrowser mHtmlView;
 
+      /// <summary>
+      /// Shows the page where the browser has no engine: Mono's WebBrowser (the one with the field
+      /// webHost) renders nothing here, so the plain stand-in shows the page instead.
+      /// </summary>
+      protected HtmlRenderer.PlainPageView mPageView;
+
+      private static readonly bool sNoEngine = typeof(WebBrowserBase).GetField("webHost",
+         System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null;
+
       /// <summary>The names of the page's commands that are disabled now; unused slots are null.</summary>
       protected object[] mDisabledMethods = new object[0];
 
@@ -128,6 +137,19 @@ namespace VpxClient.GettingStarted
       private void InitializeComponent()
       {
          this.components = new System.ComponentModel.Container();
+         if (sNoEngine)
+         {
+            this.mPageView = new HtmlRenderer.PlainPageView();
+            this.mPageView.Dock = DockStyle.Fill;
+            this.mPageView.Name = "mPageView";
+            this.mPageView.Navigating += new WebBrowserNavigatingEventHandler(this.OnHtmlViewNavigating);
+            this.mPageView.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnHtmlViewDocumentCompleted);
+            this.mPageView.ObjectForScripting = this;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.mPageView);
+            this.Name = "HtmlViewBase";
+            return;
+         }
          this.mHtmlView = new WebBrowser();
          this.SuspendLayout();
          //
@@ -165,6 +187,11 @@ namespace VpxClient.GettingStarted
       {
          string path = Path.Combine(Application.StartupPath,
             page.Replace('\\', Path.DirectorySeparatorChar));
+         if (mPageView != null)
+         {
+            mPageView.Navigate(new Uri(path));
+            return;
+         }
          mHtmlView.Navigate(new Uri(path));
       }
 
@@ -174,8 +201,8 @@ namespace VpxClient.GettingStarted
       /// </summary>
       protected virtual InvokeJavascriptResult SetHTMLCommands()
       {
-         HtmlDocument document = mHtmlView.Document;
-         if (document == null)
+         HtmlDocument document = mPageView != null ? null : mHtmlView.Document;
+         if (document == null && mPageView == null)
          {
             return InvokeJavascriptResult.NoDocument;
          }
@@ -189,7 +216,15 @@ namespace VpxClient.GettingStarted
          }
          try
          {
-            document.InvokeScript(JS_SET_DISABLED_METHODS, new object[] { string.Join(",", (string[])names.ToArray(typeof(string))) });
+            object[] args = new object[] { string.Join(",", (string[])names.ToArray(typeof(string))) };
+            if (mPageView != null)
+            {
+               mPageView.InvokeScript(JS_SET_DISABLED_METHODS, args);
+            }
+            else
+            {
+               document.InvokeScript(JS_SET_DISABLED_METHODS, args);
+            }
          }
          catch (Exception e)
          {
