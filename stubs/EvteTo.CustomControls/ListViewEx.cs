@@ -47,7 +47,7 @@ namespace EvteTo.CustomControls
       {
          View = View.Details;
          FullRowSelect = true;
-         OwnerDraw = true;
+         base.OwnerDraw = true;
          HideSelection = false;
          CategoryFont = new Font(Font, FontStyle.Bold);
          DisplayMessage = string.Empty;
@@ -89,6 +89,12 @@ namespace EvteTo.CustomControls
       public Font CategoryFont { get; set; }
 
       public bool CenterDraw { get; set; }
+
+      /// <summary>
+      /// Kept for the forms that set it: the list draws its cells (meters, images, links) itself
+      /// either way, so the toolkit's owner drawing stays on.
+      /// </summary>
+      public new bool OwnerDraw { get; set; }
 
       /// <summary>A right click selects the row under the mouse first.</summary>
       public bool ChangeSelectionOnRightClick { get; set; }

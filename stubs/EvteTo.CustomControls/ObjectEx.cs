@@ -178,6 +178,8 @@ namespace EvteTo.CustomControls
       public TextObject(string text)
       {
          mTextList.Add(text ?? string.Empty);
+         // Its cell is made with the same text: a later change of either one shows.
+         mListSeen = mCellSeen = mShown = mTextList[0];
       }
 
       /// <summary>Texts of the cell; the shown one is TextList[MultiLineIndex].</summary>

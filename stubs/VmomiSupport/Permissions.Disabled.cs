@@ -1,8 +1,8 @@
 // Stand-in for the server's disabled methods (part of PermissionsManager, see Permissions.cs):
 // the methods an entity refuses in the state it is in, worked out from that state as the server
 // does. A powered-off machine cannot be powered off, suspended, reset or shut down; a running
-// one cannot be powered on; a host in maintenance mode cannot enter it, one out of it cannot
-// leave it.
+// one or a template cannot be powered on, nor a template snapshotted; a host in maintenance
+// mode cannot enter it, one out of it cannot leave it.
 using VirtualInfrastructure;
 using Methods = VmomiSupport.MetaTypes.Vmomi;
 
@@ -23,6 +23,13 @@ namespace VmomiSupport
                   disabled.Add(Methods.VirtualMachine.PowerOn);
                   break;
                case Vmomi.VirtualMachine.PowerState.poweredOff:
+                  // A template (always powered off) is not powered on either, and has no snapshots.
+                  if (vm.GetConfig() != null && vm.GetConfig().Template)
+                  {
+                     disabled.Add(Methods.VirtualMachine.PowerOn);
+                     disabled.Add(Methods.VirtualMachine.CreateSnapshot);
+                     disabled.Add(Methods.VirtualMachine.RevertToCurrentSnapshot);
+                  }
                   disabled.Add(Methods.VirtualMachine.PowerOff);
                   disabled.Add(Methods.VirtualMachine.Suspend);
                   disabled.Add(Methods.VirtualMachine.Reset);

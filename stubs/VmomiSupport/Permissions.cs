@@ -77,13 +77,64 @@ namespace VmomiSupport
          return DisabledByState(entity);
       }
 
-      /// <summary>The handler hears when the disabled methods of the entity change.</summary>
+      private readonly Dictionary<ManagedEntity, NotifyHandler<EntityDisabilityUpdateArgs>> mHandlers =
+         new Dictionary<ManagedEntity, NotifyHandler<EntityDisabilityUpdateArgs>>();
+      private readonly Dictionary<ManagedEntity, MethodNameISet> mDisabled =
+         new Dictionary<ManagedEntity, MethodNameISet>();
+
+      /// <summary>
+      /// The handler hears when the disabled methods of the entity change: each change of the
+      /// entity's inventory node is checked against the methods it refused before.
+      /// </summary>
       public void AddHandler(ManagedEntity entity, NotifyHandler<EntityDisabilityUpdateArgs> handler)
       {
+         InventoryTreeNode node = entity == null ? null : mService.Inventory.GetNode(entity);
+         if (node == null)
+         {
+            return;
+         }
+         NotifyHandler<EntityDisabilityUpdateArgs> handlers;
+         if (!mHandlers.TryGetValue(entity, out handlers))
+         {
+            mDisabled[entity] = DisabledByState(entity);
+            node.DataChangeListeners += OnEntityChanged;
+         }
+         mHandlers[entity] = handlers + handler;
       }
 
       public void RemoveHandler(ManagedEntity entity, NotifyHandler<EntityDisabilityUpdateArgs> handler)
       {
+         NotifyHandler<EntityDisabilityUpdateArgs> handlers;
+         if (entity == null || !mHandlers.TryGetValue(entity, out handlers))
+         {
+            return;
+         }
+         handlers -= handler;
+         if (handlers != null)
+         {
+            mHandlers[entity] = handlers;
+            return;
+         }
+         mHandlers.Remove(entity);
+         mDisabled.Remove(entity);
+         InventoryTreeNode node = mService.Inventory.GetNode(entity);
+         if (node != null)
+         {
+            node.DataChangeListeners -= OnEntityChanged;
+         }
+      }
+
+      private void OnEntityChanged(InventoryTreeNode node)
+      {
+         ManagedEntity entity = node.ManagedObject;
+         NotifyHandler<EntityDisabilityUpdateArgs> handlers;
+         MethodNameISet disabled = DisabledByState(entity);
+         if (!mHandlers.TryGetValue(entity, out handlers) || disabled.SetEquals(mDisabled[entity]))
+         {
+            return;
+         }
+         mDisabled[entity] = disabled;
+         handlers(new EntityDisabilityUpdateArgs(entity, disabled));
       }
    }
 }

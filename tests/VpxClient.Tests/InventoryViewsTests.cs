@@ -131,6 +131,66 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void VmListDrawsTheMetersOfARunningVmsQuickStats()
+      {
+         VcService service = Login();
+         using (Form form = new Form())
+         using (VMView view = new VMView())
+         {
+            view.VIService = service;
+            view.Dock = DockStyle.Fill;
+            form.Size = new System.Drawing.Size(1200, 300);
+            form.Controls.Add(view);
+            // The focus stays off the list: its focus handlers need the main window.
+            TextBox box = new TextBox();
+            form.Controls.Add(box);
+            form.ActiveControl = box;
+            view.SetObject(service.ManagedObjectIdentifiedBy["HostSystem:host-21"]);
+            VMList list = null;
+            foreach (Control c in view.Controls)
+            {
+               if (c is VMList) list = (VMList)c;
+            }
+            // Host CPU, Host Mem and Guest Mem of web01 are meters the list draws itself.
+            List<int> drawn = new List<int>();
+            list.DrawSubItem += (sender, e) => { if (list.GetObject(e.SubItem) is EvteTo.CustomControls.MeterObject) drawn.Add(e.ColumnIndex); };
+            form.Show();
+            list.Refresh();
+            Application.DoEvents();
+
+            Assert.Equal(420, ((EvteTo.CustomControls.MeterObject)list.GetObject(list.Items[0].SubItems[4])).Level);
+            Assert.Contains(4, drawn);
+            Assert.Contains(6, drawn);
+         }
+      }
+
+      [Fact]
+      public void AVmConvertedToATemplateNoLongerOffersPowerOnInTheToolbar()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+         using (Form form = new Form())
+         using (VpxClient.Toolbars.VirtualMachineToolbar toolbar = new VpxClient.Toolbars.VirtualMachineToolbar())
+         {
+            // As the toolbar container shows it for a selected machine.
+            toolbar.Visible = false;
+            form.Controls.Add(toolbar);
+            form.Show();
+            ManagedObjectArray selection = new ManagedObjectArray();
+            selection.Append(vm);
+            toolbar.SetManagedObjects(selection);
+            toolbar.Visible = true;
+            Assert.NotEqual(EvteTo.CustomControls.ButtonState.Disabled,
+                            toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWERON_VM).State);
+
+            vm.MarkAsTemplate(null);
+
+            Assert.Equal(EvteTo.CustomControls.ButtonState.Disabled,
+                         toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWERON_VM).State);
+         }
+      }
+
+      [Fact]
       public void HistoryGoesBackToTheViewAndObjectShownBefore()
       {
          VcService service = Login();
