@@ -138,7 +138,7 @@ namespace VpxClient
          get { return mAdminView != null && mAdminView.Visible; }
       }
 
-      /// <summary>The view that has the user's attention: the open tab of the shown view.</summary>
+      /// <summary>The main window's view that is shown: the inventory, administration or maps.</summary>
       public ViewEx ActiveView
       {
          get
@@ -147,8 +147,7 @@ namespace VpxClient
             {
                return mMapsView;
             }
-            return AdministrationShown ? (ViewEx)mAdminView.AdminPropView.GetActiveView()
-                                       : mInventoryView.PropView.GetActiveView();
+            return AdministrationShown ? (ViewEx)mAdminView : mInventoryView;
          }
       }
    }

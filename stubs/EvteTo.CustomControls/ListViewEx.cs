@@ -1848,6 +1848,11 @@ namespace EvteTo.CustomControls
             }
             if (item != null && !IsCategoryItem(item))
             {
+               // The cell right-clicked is the selected cell, as a left click makes it.
+               if (EnableSubitemSelection && hit.SubItem != null)
+               {
+                  SubitemSelectionIndex = item.SubItems.IndexOf(hit.SubItem);
+               }
                // A row's menu gets the point on the screen (the inventory menus take it so).
                DoContextMenu(item, PointToScreen(e.Location));
             }

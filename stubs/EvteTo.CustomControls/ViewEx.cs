@@ -987,13 +987,17 @@ namespace EvteTo.CustomControls
             {
                mRemovedTabs[text] = b;
                b.Visible = false;
+               // The tabs after it close up; when it was open, the first tab left is opened.
                if (mActiveView != null && b.ViewIDs.Count > 0 && mActiveView.ViewID == b.ViewIDs[0].ViewID)
                {
                   mActiveView.Visible = false;
                   mActiveView = null;
+                  ResetButtons();
                }
-               // The tabs after it close up.
-               DoAutoArrangeButtons();
+               else
+               {
+                  DoAutoArrangeButtons();
+               }
                break;
             }
          }

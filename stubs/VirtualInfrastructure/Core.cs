@@ -36,9 +36,17 @@ namespace VirtualInfrastructure
       {
          if (ReferenceEquals(a, b)) return true;
          if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return false;
-         // Paths of two named types differ even where their names are the same.
+         // Paths of two named types differ even where their names are the same, unless one type
+         // derives from the other (a datacenter's name is its managed entity's name).
          return a.mPath == b.mPath
-            && (a.TypeName == null || b.TypeName == null || a.TypeName == b.TypeName);
+            && (a.TypeName == null || b.TypeName == null || a.TypeName == b.TypeName || Related(a.TypeName, b.TypeName));
+      }
+
+      private static bool Related(string a, string b)
+      {
+         Type ta = typeof(PropertyPath).Assembly.GetType("Vmomi." + a);
+         Type tb = typeof(PropertyPath).Assembly.GetType("Vmomi." + b);
+         return ta != null && tb != null && (ta.IsAssignableFrom(tb) || tb.IsAssignableFrom(ta));
       }
 
       public static bool operator !=(PropertyPath a, PropertyPath b) { return !(a == b); }

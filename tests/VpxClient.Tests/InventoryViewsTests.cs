@@ -131,6 +131,18 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void DatacenterListNamesTheDatacentersOfTheRoot()
+      {
+         VcService service = Login();
+         using (DatacenterList list = new DatacenterList())
+         {
+            list.VIService = service;
+            list.SetManagedObject(service.Inventory.Root.ManagedObject);
+            Assert.Equal("Lab", list.Items[0].Text);
+         }
+      }
+
+      [Fact]
       public void VmListDrawsTheMetersOfARunningVmsQuickStats()
       {
          VcService service = Login();
