@@ -59,6 +59,7 @@ namespace VpxClient.Common.Util
          mButtonOk.Text = Resource.GetString("Common.Button.OK");
          mButtonOk.Size = new Size(BUTTON_WIDTH, BUTTON_HEIGHT);
          mButtonOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+         mButtonOk.DialogResult = DialogResult.OK;
          mButtonOk.Click += new EventHandler(OnOkClicked);
 
          mButtonCancel.Name = "mButtonCancel";
@@ -143,17 +144,6 @@ namespace VpxClient.Common.Util
 
       #region Buttons
 
-      /// <summary>
-      /// The result ApplyChanges sees and may set to None. The form's own result is set only
-      /// when it closes: under Mono, setting it on a modal dialog closes the dialog at once.
-      /// </summary>
-      protected new DialogResult DialogResult
-      {
-         get { return mResult; }
-         set { mResult = value; }
-      }
-      private DialogResult mResult;
-
       private void OnOkClicked(object sender, EventArgs e)
       {
          if (!ValidateForm())
@@ -161,13 +151,7 @@ namespace VpxClient.Common.Util
             DialogResult = DialogResult.None;
             return;
          }
-         DialogResult = DialogResult.OK;
          ApplyChanges();
-         if (DialogResult != DialogResult.None)
-         {
-            base.DialogResult = DialogResult.OK;
-            Close();
-         }
       }
 
       private void OnHelpClicked(object sender, EventArgs e)
