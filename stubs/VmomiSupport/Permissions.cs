@@ -83,8 +83,8 @@ namespace VmomiSupport
          new Dictionary<ManagedEntity, MethodNameISet>();
 
       /// <summary>
-      /// The handler hears when the disabled methods of the entity change: each change of the
-      /// entity's inventory node is checked against the methods it refused before.
+      /// The handler hears the disabled methods of the entity once, and again when they change:
+      /// each change of the entity's inventory node is checked against the methods it refused before.
       /// </summary>
       public void AddHandler(ManagedEntity entity, NotifyHandler<EntityDisabilityUpdateArgs> handler)
       {
@@ -100,6 +100,15 @@ namespace VmomiSupport
             node.DataChangeListeners += OnEntityChanged;
          }
          mHandlers[entity] = handlers + handler;
+         // The methods disabled now reach a new handler once, as the server's first answer does.
+         mService.Post(delegate
+         {
+            NotifyHandler<EntityDisabilityUpdateArgs> current;
+            if (mHandlers.TryGetValue(entity, out current) && System.Array.IndexOf(current.GetInvocationList(), handler) >= 0)
+            {
+               handler(new EntityDisabilityUpdateArgs(entity, mDisabled[entity]));
+            }
+         });
       }
 
       public void RemoveHandler(ManagedEntity entity, NotifyHandler<EntityDisabilityUpdateArgs> handler)
