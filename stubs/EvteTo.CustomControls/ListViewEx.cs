@@ -2197,6 +2197,18 @@ namespace EvteTo.CustomControls
          {
             DoDrawObject(g, obj, ii, si, item);
          }
+         else if (rowInfo != null && (rowInfo.IsCategory || rowInfo.Style == ItemStyle.Category)
+            && (col == 0 || subItem.Text.Length == 0) && GetObject(item.SubItems[0]) == null)
+         {
+            // A category row's name runs on across its empty cells, each cell drawing its part.
+            int width = 0;
+            foreach (ColumnHeader c in Columns) width += c.Width;
+            Region clip = g.Clip;
+            g.SetClip(rcSubItem, System.Drawing.Drawing2D.CombineMode.Intersect);
+            DoDrawString(g, item.Text, new Rectangle(rcItem.Left + offsetItem, rcSubItem.Top, width - offsetItem, rcSubItem.Height),
+               ColumnStyle.Text, ii.ForeColor, 0, item);
+            g.Clip = clip;
+         }
          else
          {
             int image = col == 0 ? item.ImageIndex : -1;
@@ -2291,6 +2303,16 @@ namespace EvteTo.CustomControls
          {
             DrawBar(g, rc, meter.TotalRange > 0 ? Math.Max(0, Math.Min(1f, meter.Level / (float)meter.TotalRange)) : 0f,
                null, itemInfo.ForeColor);
+            return;
+         }
+         ImageObject check = obj as ImageObject;
+         if (check != null && check.CanToggle)
+         {
+            // A toggling image is a check box (image 0 clear, 1 ticked), drawn as one: its art is blank here.
+            // It fills its narrow column, so a child row's indent does not push it out.
+            ControlPaint.DrawCheckBox(g, (subitemInfo.Column == 0 ? itemInfo.Bounds.Left : rc.Left) + 2, rc.Top + (rc.Height - 13) / 2, 13, 13,
+               check.ImageIndex > 0 ? System.Windows.Forms.ButtonState.Checked | System.Windows.Forms.ButtonState.Flat
+               : System.Windows.Forms.ButtonState.Flat);
             return;
          }
          rc = DrawCellImage(g, rc, header, obj.ImageIndex, subitemInfo.Column == 0);

@@ -177,6 +177,37 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ATickedCheckBoxCellShowsItsTick()
+      {
+         // As the legacy template upgrade's list makes its check column (OwnerDraw = false there).
+         using (EvteTo.CustomControls.ListViewEx list = new EvteTo.CustomControls.ListViewEx())
+         using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(20, 17))
+         using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+         {
+            EvteTo.CustomControls.ColumnHeaderEx check = new EvteTo.CustomControls.ColumnHeaderEx();
+            check.ColumnImage = (System.Drawing.Bitmap)VpxClient.Common.Localization.Resource.GetImage("buttons/checkboxes");
+            check.ColumnImageCount = 2;
+            list.Columns.Add(check);
+            list.ColumnsEx.Add(check);
+            ListViewItem item = new ListViewItem();
+            EvteTo.CustomControls.ImageObject box = list.AddImageSubItem(item, "", 0, 1);
+            box.CanToggle = true;
+            EvteTo.CustomControls.ObjectEx.ItemInfo ii = new EvteTo.CustomControls.ObjectEx.ItemInfo();
+            EvteTo.CustomControls.ObjectEx.SubitemInfo si = new EvteTo.CustomControls.ObjectEx.SubitemInfo();
+            si.Bounds = new System.Drawing.Rectangle(0, 0, 20, 17);
+            g.Clear(System.Drawing.Color.White);
+            list.DoDrawObject(g, box, ii, si, item);
+
+            // Inside the box's frame, the tick is dark.
+            int dark = 0;
+            for (int x = 4; x < 13; x++)
+               for (int y = 4; y < 13; y++)
+                  if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) dark++;
+            Assert.True(dark > 0);
+         }
+      }
+
+      [Fact]
       public void AVmConvertedToATemplateNoLongerOffersPowerOnInTheToolbar()
       {
          VcService service = Login();
