@@ -225,6 +225,9 @@ namespace VpxClient.Tests
             toolbar.Visible = true;
             Assert.NotEqual(EvteTo.CustomControls.ButtonState.Disabled,
                             toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWERON_VM).State);
+            // The powered-off machine refuses suspend from the start.
+            Assert.Equal(EvteTo.CustomControls.ButtonState.Disabled,
+                         toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_SUSPEND_VM).State);
 
             vm.MarkAsTemplate(null);
 
