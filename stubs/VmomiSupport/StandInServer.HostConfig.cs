@@ -616,6 +616,7 @@ namespace VmomiSupport
             state.Pnics.Add(pnic);
             state.Hints[pnic.Device] = SplitWords((string)p.Attribute("sees"));
          }
+         AddNicPciDevices(host, state.Pnics);
 
          foreach (XElement s in net.Elements("vswitch"))
          {

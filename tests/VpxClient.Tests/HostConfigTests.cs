@@ -71,6 +71,21 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void NetworkAdaptersOfAHostWithoutPciDataListEveryNic()
+      {
+         // esx03's adapters come from its attributes; its hardware data lists no PCI devices.
+         Vmomi.HostSystem esx03 = (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-23"];
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(esx03);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.NetworkAdapters);
+            ListView list = Field<ListView>(view.CurrentPage, "mAdaptersList");
+            Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "vmnic1");
+         }
+      }
+
+      [Fact]
       public void HyperthreadingChangeWaitsForTheRestart()
       {
          HostHw.CpuSchedulerSystem scheduler = Managers.CpuScheduler;

@@ -130,7 +130,6 @@ namespace VpxClientCommon
       protected virtual void InitPropView()
       {
          mHeaderLabel.Visible = mHasHeaderLabel;
-         PlaceTabs();
          ResetButtons();
       }
 
