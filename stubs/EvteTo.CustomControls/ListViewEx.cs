@@ -635,6 +635,8 @@ namespace EvteTo.CustomControls
          {
             item.Font = CategoryFont;
          }
+         // Mono owner-draws only the cells a row has: one empty cell per column lets the title run on.
+         EnsureSubItem(item, Columns.Count - 1);
          Items.Add(item);
          return item;
       }
@@ -2040,6 +2042,13 @@ namespace EvteTo.CustomControls
       public void EnablePaint()
       {
          EndUpdate();
+      }
+
+      protected override void OnVisibleChanged(EventArgs e)
+      {
+         base.OnVisibleChanged(e);
+         // Mono lays a hidden list out with its rows over its header; laid out again once shown (EndUpdate does so), the header is back on top.
+         if (Visible && mRedrawSuspended == 0) EndUpdate();
       }
 
       protected override void OnHandleCreated(EventArgs e)

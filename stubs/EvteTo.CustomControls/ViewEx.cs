@@ -1028,6 +1028,9 @@ namespace EvteTo.CustomControls
          }
       }
 
+      /// <summary>Whether RemoveTab hid the tab button (its Visible also reads false while this view is hidden).</summary>
+      public bool IsTabRemoved(ButtonEx button) { return mRemovedTabs.ContainsValue(button); }
+
       /// <summary>Hides a tab button.</summary>
       public void DisableTab(ButtonEx button)
       {

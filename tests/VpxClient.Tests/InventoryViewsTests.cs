@@ -177,6 +177,30 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ACategoryRowHasACellInEveryColumnForItsTitleToRunAcross()
+      {
+         // Mono owner-draws only the cells a row has (Network Adapters' device-name rows).
+         using (EvteTo.CustomControls.ListViewEx list = new EvteTo.CustomControls.ListViewEx())
+         {
+            list.Columns.Add("Device");
+            list.Columns.Add("Speed");
+            Assert.Equal(2, list.AddCategory("Gigabit Ethernet Controller").SubItems.Count);
+         }
+      }
+
+      [Fact]
+      public void AHiddenPageStillNamesItsFirstTab()
+      {
+         // The page of a node selected for the first time is still hidden when its first tab is looked up.
+         using (PropViewBase page = new PropViewBase())
+         {
+            page.AddTabButton("Getting Started", EvteTo.CustomControls.ViewID.Htm, typeof(EvteTo.CustomControls.ViewEx));
+            page.Hide();
+            Assert.Equal(EvteTo.CustomControls.ViewID.Htm, page.GetViewID(0, 0));
+         }
+      }
+
+      [Fact]
       public void ATickedCheckBoxCellShowsItsTick()
       {
          // As the legacy template upgrade's list makes its check column (OwnerDraw = false there).

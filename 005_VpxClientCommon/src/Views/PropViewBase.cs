@@ -261,7 +261,7 @@ namespace VpxClientCommon
          int i = 0;
          foreach (ButtonEx button in Buttons)
          {
-            if (!button.TabStyleButton || !button.Visible || button.GroupID != group || button.ViewIDs.Count == 0)
+            if (!button.TabStyleButton || IsTabRemoved(button) || button.GroupID != group || button.ViewIDs.Count == 0)
             {
                continue;
             }
