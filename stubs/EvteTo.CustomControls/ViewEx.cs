@@ -1049,7 +1049,7 @@ namespace EvteTo.CustomControls
          {
             foreach (ButtonEx b in mButtons)
             {
-               if (b.Visible && b.TabStyleButton && b.ViewIDs.Count > 0 && !mRemovedTabs.ContainsValue(b))
+               if (b.Visible && b.TabStyleButton && b.ViewIDs.Count > 0 && !IsTabRemoved(b))
                {
                   SetActiveView(b.ViewIDs[0].ViewID);
                   break;

@@ -98,8 +98,9 @@ namespace HtmlRenderer
          {
             if (part.Groups[1].Success)
             {
-               heading |= part.Groups[1].Value.ToLowerInvariant() == "h1";
-               AddText(part.Groups[2].Value, part.Groups[1].Value.ToLowerInvariant() == "h1");
+               bool h1 = part.Groups[1].Value.ToLowerInvariant() == "h1";
+               heading |= h1;
+               AddText(part.Groups[2].Value, h1);
             }
             else
             {
