@@ -85,6 +85,7 @@ namespace VpxClient.HostConfig
          mDatastoreView.Name = "mDatastoreView";
          mDatastoreView.List.SelectedIndexChanged += new EventHandler(OnSelectionChanged);
          mDatastoreView.List.DoubleClick += new EventHandler(OnProperties);
+         DatastoreBrowserUtils.DatastoreCallbacks.RegisterAllCallbacksAndClipboard(mDatastoreView, Globals.TheDatastoreBrowserClipboard);
 
          mDetailsHeader.Caption = Resource.GetString("HostConfig.Storage.Details");
          mDetailsHeader.BorderStyle_ = HeaderLabel.Style.Line;
