@@ -107,6 +107,20 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void HaPageShownAThirdTimeBindsItsControlsAgain()
+      {
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         using (VpxClient.Cluster.NewClusterWizard.HAPg page = new VpxClient.Cluster.NewClusterWizard.HAPg(wizard))
+         {
+            // Next, Back, Next, Back, Next: each visit unbinds the controls of the one before.
+            page.OnActivate();
+            page.OnActivate();
+            page.OnActivate();
+         }
+      }
+
+      [Fact]
       public void DrsPageChecksTheClustersAutomationLevel()
       {
          // The settings editor builds every page of the cluster, as Edit Settings does.

@@ -73,7 +73,7 @@ namespace VpxClient.Common.ControlBinding {
 		}
 		public void UnbindAll() {
 			IControlBinder binder;
-			// Binders stay in the list after UnbindAll, so a second call unbinds them again.
+			// The list is emptied after, so a second call does not unbind them again.
 			foreach (object item in mMediators) {
 				if (item is IControlBinder) {
 					binder = item as IControlBinder;
@@ -81,6 +81,7 @@ namespace VpxClient.Common.ControlBinding {
 						binder.Unbind();
 				}
 			}
+			mMediators.Clear();
 		}
 		
 		private ArrayList mMediators = new ArrayList();
