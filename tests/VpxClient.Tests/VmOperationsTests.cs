@@ -158,6 +158,28 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ClosedSnapshotManagerNoLongerFollowsTheSnapshots()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine db01 = Find<VirtualMachine>(service, "db01");
+            TreeView tree;
+            using (VpxClient.VM.Snapshot.FormManager form = new VpxClient.VM.Snapshot.FormManager())
+            {
+               form.Init(db01);
+               tree = FindControl<TreeView>(form);
+            }
+            Call(h => db01.CreateSnapshot("After close", "", false, false, h));
+            Assert.DoesNotContain("After close", Names(tree.Nodes));
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
       public void TakingASnapshotWithoutANameIsRefused()
       {
          VcService service = Connect();

@@ -454,6 +454,11 @@ namespace VpxClient.VM.Snapshot
             {
                Common.Globals.Vmomi.Service.PermissionsManager.RemoveHandler(mVirtualMachine, mDisabledMethodHandler);
             }
+            // The snapshot updates of CreateFilter stop with the form.
+            if( mVirtualMachine != null )
+            {
+               Common.Globals.Vmomi.Service.UpdatesManager.RemoveAssociatedFilters( new UpdatesHandler( OnUpdates ) );
+            }
          }
          base.Dispose( disposing );
       }
