@@ -632,7 +632,7 @@ namespace VpxClient.Performance
          // mChartRect.
          this.mChartRect.Width = bmpSize.Width - RECT_SPACING;
          // draw the whole image
-         Bitmap bmp = new Bitmap(bmpSize.Width, bmpSize.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb555);
+         Bitmap bmp = new Bitmap(bmpSize.Width, bmpSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
          g = Graphics.FromImage(bmp);
          g.Clear(Color.White);
          int locX = 10;
