@@ -46,7 +46,7 @@ namespace VpxClientCommon
             foreach (PerfGroup.Line line in lines)
             {
                xml.AppendFormat("<Cell><Data ss:Type=\"String\">{0} ({1})</Data></Cell>",
-                                SecurityElement.Escape(line.Name), SecurityElement.Escape(line.Unit));
+                                SecurityElement.Escape(line.Name), SecurityElement.Escape(line.UnitLabel));
             }
             xml.AppendLine("</Row>");
             int count = group.Times == null ? 0 : Math.Min(group.Times.Count, samples);
@@ -58,7 +58,8 @@ namespace VpxClientCommon
                {
                   bool has = line.Series != null && line.Series.Value != null && i < line.Series.Value.Count;
                   xml.Append(has ? string.Format(CultureInfo.InvariantCulture,
-                                   "<Cell><Data ss:Type=\"Number\">{0}</Data></Cell>", line.Series.Value[i])
+                                   "<Cell><Data ss:Type=\"Number\">{0}</Data></Cell>",
+                                   line.Unit == "percent" ? line.Series.Value[i] / 100.0 : line.Series.Value[i])
                                  : "<Cell/>");
                }
                xml.AppendLine("</Row>");

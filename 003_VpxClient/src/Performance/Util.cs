@@ -125,17 +125,18 @@ namespace VpxClient.Performance
             {
                 foreach(IntSeries series in metric.Value)
                 {
-                    string unit = CounterData.GetCounterInfo(((MetricSeries)series).Id.CounterId).UnitInfo.Label;
+                    string unit = CounterData.GetCounterInfo(((MetricSeries)series).Id.CounterId).UnitInfo.Key;
+                    string unitLabel = CounterData.GetCounterInfo(((MetricSeries)series).Id.CounterId).UnitInfo.Label;
                     string group = CounterData.GetCounterInfo(((MetricSeries)series).Id.CounterId).GroupInfo.Label;
                     string name = CounterData.GetCounterInfo(((MetricSeries)series).Id.CounterId).NameInfo.Label;
 
                     if(keyData.Contains(group))
                     {
-                        ((VpxClientCommon.Util.PerfGroup)keyData[group]).Add(series, name, unit, unit);
+                        ((VpxClientCommon.Util.PerfGroup)keyData[group]).Add(series, name, unit, unitLabel);
                     }
                     else
                     {
-                        keyData.Add(group, new VpxClientCommon.Util.PerfGroup(group, unit, unit, name, series, metric.SampleInfo));
+                        keyData.Add(group, new VpxClientCommon.Util.PerfGroup(group, unit, unitLabel, name, series, metric.SampleInfo));
                     }
                 }
             }
