@@ -153,7 +153,7 @@ namespace VpxClient.ImageCustomization
 
       /// <summary>
       /// Never reports a DHCP generator while manual is selected. If the stored generator is DHCP
-      /// but the user switched to manual, an UnknownIpGenerator is returned instead. Reads the
+      /// or a fixed address, the address in the box is returned as a fixed address. Reads the
       /// stored generator, so the constructor must have set it.
       /// </summary>
       public Vmomi.Vm.Customization.IpGenerator IPAddress
@@ -164,9 +164,9 @@ namespace VpxClient.ImageCustomization
             {
                return new DhcpIpGenerator();
             }
-            if (mIpAddress.GetType() == typeof(Vmomi.Vm.Customization.DhcpIpGenerator))
+            if (mIpAddress.GetType() == typeof(Vmomi.Vm.Customization.DhcpIpGenerator) || mIpAddress.GetType() == typeof(Vmomi.Vm.Customization.FixedIp))
             {
-               return new UnknownIpGenerator();
+               return new Vmomi.Vm.Customization.FixedIp { IpAddress = mIpCtrl.AddressString };
             }
             return mIpAddress;
          }
@@ -593,8 +593,8 @@ namespace VpxClient.ImageCustomization
       }
 
       /// <summary>
-      /// The current generator is passed as the starting value, which is UnknownIpGenerator after a
-      /// switch from DHCP. Only an OK result replaces it, and the setter then updates the display.
+      /// The current generator is passed as the starting value, the typed address after a switch
+      /// from DHCP. Only an OK result replaces it, and the setter then updates the display.
       /// </summary>
       private void mAddressMethod_Click(object sender, EventArgs e)
       {
