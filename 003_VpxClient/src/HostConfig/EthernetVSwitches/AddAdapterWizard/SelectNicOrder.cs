@@ -902,10 +902,10 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
                 ListViewItem portItem = mPortList.SelectedItems[0];
                 if (!(portItem == null)) {
                     PortListItemTag tag = (PortListItemTag)mPortList.GetItemTag(portItem);
-                    // The changed order is written to the switch spec for the switch row, or to
-                    // the port group spec for a port group row.
+                    // The changed order is written to the wizard's copy of the switch spec for the
+                    // switch row, or to the port group spec for a port group row.
                     if (tag.mType == Util.PortGroupType.None) { //if its a vSwitch
-                        SetPolicy(tag, tag.mVSwitch.Spec.Policy);
+                        SetPolicy(tag, mParent.Spec.Policy);
                     }
                     else {
                         SetPolicy(tag, tag.mPortGroup.Spec.Policy);
@@ -946,7 +946,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
                      // This writes to the same target as the move up handler: the switch policy
                      // for the switch row, and the port group spec policy for a port group row.
                      if (tag.mType == Util.PortGroupType.None) { //if its a vSwitch
-                         SetPolicy(tag, tag.mVSwitch.Spec.Policy);
+                         SetPolicy(tag, mParent.Spec.Policy);
                      }
                      else {
                          SetPolicy(tag, tag.mPortGroup.Spec.Policy);
