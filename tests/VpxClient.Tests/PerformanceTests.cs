@@ -284,6 +284,70 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void SavedChartImageHoldsTheChart()
+      {
+         PerfCounterData data = Counters(Find("web01"));
+         MetricIdArray metrics = new MetricIdArray();
+         metrics.Append(Metric(data, "cpu", "usage", ""));
+         PerformanceView.RangeItem range = new PerformanceView.RangeItem(PerformanceView.RangeTypes.Current);
+         EntityMetricArray samples = Query(data, metrics, range);
+         using (MetricChart chart = new MetricChart())
+         {
+            chart.Size = new Size(600, 300);
+            chart.Init(data);
+            chart.FeedData(samples, range, samples[0].SampleInfo.Count, false, new ArrayList());
+
+            // As Save Chart does: the page-sized bitmap, written as an image file.
+            System.IO.MemoryStream file = new System.IO.MemoryStream();
+            using (Bitmap painted = chart.PaintOnBitmap("CPU", "Legend", new[] { "", "", "", "" }, new Size(850, 1100)))
+            {
+               painted.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            file.Position = 0;
+            using (Bitmap saved = new Bitmap(file))
+            {
+               // The line is the only colour in the chart's half; grid, axes and text are grey.
+               int linePixels = 0;
+               for (int x = 0; x < saved.Width; x += 2)
+               {
+                  for (int y = 0; y < saved.Height / 2; y++)
+                  {
+                     Color c = saved.GetPixel(x, y);
+                     if (Math.Abs(c.R - c.B) > 8)
+                     {
+                        linePixels++;
+                     }
+                  }
+               }
+               Assert.True(linePixels > 200);
+            }
+         }
+      }
+
+      [Fact]
+      public void ExcelExportWritesPercentAsTheChartShowsIt()
+      {
+         PerfCounterData data = Counters(Find("web01"));
+         MetricIdArray metrics = new MetricIdArray();
+         metrics.Append(Metric(data, "cpu", "usage", ""));
+         EntityMetricArray samples = Query(data, metrics, new PerformanceView.RangeItem(PerformanceView.RangeTypes.Current));
+         string file = System.IO.Path.GetTempFileName();
+         try
+         {
+            Util.CreateExcel(PerformanceView.PerfChartTypes.Line, new Size(552, 380), samples, data, file);
+            string first = System.Text.RegularExpressions.Regex.Match(System.IO.File.ReadAllText(file),
+               "ss:Type=\"Number\">([^<]*)<").Groups[1].Value;
+            // The legend's figure: hundredths of a percent shown in percent.
+            Assert.Equal(Util.GetSeries(metrics[0], samples).Value[0] / 100.0,
+                         double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+         }
+         finally
+         {
+            System.IO.File.Delete(file);
+         }
+      }
+
       #endregion
 
       #region Counter and chart rules
