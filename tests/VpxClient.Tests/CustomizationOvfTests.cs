@@ -162,6 +162,59 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void LicenseSummaryNamesTheChosenMode()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         try
+         {
+            CustomizationSpecItem item = new CustomizationSpecItem();
+            item.Info = new CustomizationSpecInfo { Name = "test", Description = "", Type = "Windows" };
+            item.Spec = Utilities.NewSpecification("Windows");
+            ((Sysprep)item.Spec.Identity).LicenseFilePrintData.AutoMode_ = LicenseFilePrintData.AutoMode.perServer;
+            using (WzCustomize wizard = new WzCustomize(item))
+            using (WzCustomizeProductLicense page = new WzCustomizeProductLicense(wizard))
+            using (System.Windows.Forms.ListView summary = new System.Windows.Forms.ListView())
+            {
+               page.OnActivate();
+               page.AddSummaryItems(summary);
+               Assert.Equal(Field<System.Windows.Forms.RadioButton>(page, "mRadioPerServer").Text, summary.Items[0].SubItems[1].Text);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void NetworkCardTakesTheAddressTypedAfterDhcp()
+      {
+         WzCustomizeAdapterData data = new WzCustomizeAdapterData { ipAddress = new DhcpIpGenerator() };
+         using (WzCustomizeNetworkAdapter dialog = new WzCustomizeNetworkAdapter(data))
+         {
+            Field<System.Windows.Forms.RadioButton>(dialog, "mRadioIPManual").Checked = true;
+            Field<EvteTo.CustomControls.IPAddressEdit>(dialog, "mIpCtrl").AddressString = "10.0.1.60";
+            Assert.Equal("10.0.1.60", Assert.IsType<FixedIp>(dialog.IPAddress).IpAddress);
+         }
+      }
+
+      [Fact]
+      public void LinuxNetworkCardDialogShowsItsPageAndButtons()
+      {
+         using (WzCustomizeNetworkAdapter dialog = new WzCustomizeNetworkAdapter(new WzCustomizeAdapterData { ipAddress = new DhcpIpGenerator() }))
+         {
+            dialog.SetGuestOS(GuestOSType.Linux);
+            System.Windows.Forms.TabControl tabs = Field<System.Windows.Forms.TabControl>(dialog, "tabControl1");
+            System.Windows.Forms.Button ok = Field<System.Windows.Forms.Button>(dialog, "mButtonOK");
+            Assert.InRange(ok.Top, tabs.Bottom, dialog.ClientSize.Height - ok.Height);
+            Assert.True(Field<System.Windows.Forms.GroupBox>(dialog, "groupBox1").Bottom <= tabs.DisplayRectangle.Height);
+         }
+      }
+
+      [Fact]
       public void SavedSpecGoesToXmlAndBack()
       {
          CustomizationSpecItem item = new CustomizationSpecItem();
