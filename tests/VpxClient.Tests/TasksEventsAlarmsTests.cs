@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using EvteTo.CustomControls;
@@ -223,6 +224,42 @@ namespace VpxClient.Tests
          }
          finally
          {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void EditingAScheduledTaskKeepsIt()
+      {
+         VcService service = Connect();
+         // The wizard is modal: it is finished, changing nothing, as soon as it shows.
+         string firstPage = null;
+         EventHandler finish = delegate
+         {
+            Form wizard = Application.OpenForms.OfType<VpxClient.TaskScheduler.WzChangePowerState>().FirstOrDefault();
+            if (wizard != null && wizard.Visible)
+            {
+               firstPage = firstPage ?? wizard.Controls.Find("lblTitle", true)[0].Text;
+               ((Button)wizard.Controls.Find("btnNext", true)[0]).PerformClick();
+            }
+         };
+         Application.Idle += finish;
+         try
+         {
+            Vmomi.Scheduler.ScheduledTaskManager manager = Globals.Vmomi.ServiceContent.ScheduledTaskManager;
+            Vmomi.Scheduler.ScheduledTask task = manager.GetScheduledTask().First(t => t.GetInfo().Name == "Start web02 in the morning");
+            Vmomi.ManagedEntity web02 = task.GetInfo().Entity;
+
+            VpxClient.Common.UiCommands.TaskScheduler.RescheduleTask(task);
+
+            Assert.Equal(Resource.GetString("TaskScheduler.WzChangePowerState.SelectVM"), firstPage);
+            Assert.Contains(task, manager.GetScheduledTask());
+            Assert.Same(web02, task.GetInfo().Entity);
+            Assert.NotNull(task.GetInfo().Action);
+         }
+         finally
+         {
+            Application.Idle -= finish;
             Globals.Vmomi.Reset();
          }
       }

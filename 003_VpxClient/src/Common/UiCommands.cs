@@ -2688,11 +2688,6 @@ namespace VpxClient.Common {
                         rescheduleWizard.IsScheduling = true;
                         if (true == rescheduleWizard.Run(null))
                         {
-                           // Both properties are cleared right after a successful run, so the
-                           // entity comparison and the create or reconfigure calls that follow all
-                           // see null.
-                           rescheduleWizard.ScheduledTaskSpec = null;
-                           rescheduleWizard.ManagedTaskEntity = null;
                            // If the target entity changed, then blow away this schedtask and recreate
                            if (rescheduleWizard.ManagedTaskEntity != schedInfo.Entity)
                            {

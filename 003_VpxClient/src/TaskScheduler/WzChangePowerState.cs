@@ -76,16 +76,18 @@ namespace VpxClient.TaskScheduler
 			mPageHostEntity.SetPageHelpContext(1135);
 
 			mPages.Initialize();
+			// A task being edited had its method set before its pages were added.
+			RethreadFromMethod();
 			RepopulateToc();
 		}
 
 		/// <summary>
 		/// Relinks the page chain to suit the chosen operation. It does nothing until a method
-		/// action exists.
+		/// action exists and the pages are added.
 		/// </summary>
 		public void RethreadFromMethod()
 		{
-			if( null != mMethodAction )
+			if( null != mMethodAction && null != mPages.FirstPage )
 			{
 				// Get last page in the chain before threading changes
 				TocWzPage lastPageInChain = GetLastPageForRethread();
