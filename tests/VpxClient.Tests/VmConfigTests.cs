@@ -137,6 +137,21 @@ namespace VpxClient.Tests
          }
       }
 
+      /// <summary>The properties editor that, once shown, does what the test asks on it and clicks OK.</summary>
+      private class EditorThatDoes : ConfigEditor
+      {
+         private readonly Action<ConfigEditor> mWork;
+
+         public EditorThatDoes(VirtualMachine vm, Action<ConfigEditor> work) : base(vm, new ArrayList()) { mWork = work; }
+
+         protected override void OnShown(EventArgs e)
+         {
+            base.OnShown(e);
+            mWork(this);
+            Controls(this).OfType<Button>().First(b => b.Name == "btnOK").PerformClick();
+         }
+      }
+
       #endregion
 
       #region The jobs
@@ -221,6 +236,27 @@ namespace VpxClient.Tests
          VirtualSCSIController scsi = devices.OfType<VirtualSCSIController>().Single();
          Assert.IsType<VirtualBusLogicController>(scsi);
          Assert.Equal(scsi.Key, devices.OfType<VirtualDisk>().Single().ControllerKey);
+      }
+
+      [Fact]
+      public void StayingOnInStandbyIsKept()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            ((TabControl)Controls(e).First(c => c.Name == "tabs")).SelectedIndex = 1;
+            EvteTo.CustomControls.ListViewEx options = Controls(e).OfType<EvteTo.CustomControls.ListViewEx>().First(l => l.Name == "mListOptions");
+            foreach (ListViewItem i in options.Items) i.Selected = options.GetItemTag(i) is OPPowerManagement;
+            Controls(e).OfType<RadioButton>().First(r => r.Visible && r.Name.EndsWith("Continue")).Checked = true;
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            // As the Edit Settings command does when the editor closes with OK.
+            vm.Reconfigure(editor.OutSpec);
+         }
+         Assert.Equal("powerOnSuspend", vm.GetConfig().DefaultPowerOps.StandbyAction);
       }
 
       [Fact]

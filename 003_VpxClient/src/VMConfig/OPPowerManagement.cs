@@ -372,8 +372,7 @@ namespace VpxClient.VMConfig
             }
             else
             {
-               // Staying on is stored as the checkpoint standby action.
-               mCE.OutSpec.PowerOpInfo.StandbyAction = ConfigHelpers.StandbyActionToString(Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.checkpoint);
+               mCE.OutSpec.PowerOpInfo.StandbyAction = ConfigHelpers.StandbyActionToString(Vmomi.Vm.DefaultPowerOpInfo.StandbyActionType.powerOnSuspend);
             }
             mCE.UpdateSummary(mList, mListItem);
          }
