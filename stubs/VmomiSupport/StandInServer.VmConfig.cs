@@ -1604,7 +1604,8 @@ namespace VmomiSupport
          VirtualEthernetCard.NetworkBackingInfo net = d.Backing as VirtualEthernetCard.NetworkBackingInfo;
          if (net != null)
          {
-            string name = net.Network != null ? net.Network.GetName() : net.DeviceName;
+            // The name is what a spec sets; an edited backing still holds the network it had.
+            string name = net.DeviceName ?? (net.Network != null ? net.Network.GetName() : null);
             Network network = VmHostNetworks(vm).FirstOrDefault(n => n.GetName() == name);
             if (network == null)
             {

@@ -260,6 +260,35 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ANetworkAdaptersNewNetworkReachesTheServer()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         // A second adapter, on the network the server names in its backing.
+         Vmomi.Vm.ConfigSpec add = new Vmomi.Vm.ConfigSpec();
+         VirtualDeviceSpec card = VirtualDeviceSpec.NewInstance();
+         card.Operation_ = VirtualDeviceSpec.Operation.add;
+         card.Device = VirtualPCNet32.NewInstance();
+         card.Device.Backing = new VirtualEthernetCard.NetworkBackingInfo { DeviceName = "VM Network" };
+         add.DeviceChange.Append(card);
+         vm.Reconfigure(add);
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            EvteTo.CustomControls.ListViewEx list = Controls(e).OfType<EvteTo.CustomControls.ListViewEx>().First(l => l.Name == "mListViewHardware");
+            foreach (ListViewItem i in list.Items) i.Selected = i.Text == "Network Adapter 2";
+            Controls(e).OfType<ComboBox>().First(c => c.Visible && c.Name == "mCmbModern").SelectedItem = "Backup Network";
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            vm.Reconfigure(editor.OutSpec);
+         }
+         VirtualEthernetCard.NetworkBackingInfo backing = (VirtualEthernetCard.NetworkBackingInfo)vm.GetConfig().Hardware.Device.OfType<VirtualEthernetCard>().Last().Backing;
+         Assert.Equal("Backup Network", backing.DeviceName);
+         Assert.Equal("Backup Network", backing.Network.GetName());
+      }
+
+      [Fact]
       public void TheCdromPageFindsTheIsoImagesOfADatastore()
       {
          VcService service = Connect();
