@@ -361,6 +361,23 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ASizeTypedAfterARefusalIsTheSizeUsed()
+      {
+         Connect();
+         using (DiskCapControl cap = new DiskCapControl())
+         {
+            // As the hard disk page sets it up; the user types into the number box.
+            cap.SetRange(Constants.Megabyte, 256L * Constants.Gigabyte);
+            cap.Value = 8 * Constants.Gigabyte;
+            TextBox typed = Controls(cap).OfType<TextBox>().Single();
+            typed.Text = "99999";
+            Assert.Equal(256L * Constants.Gigabyte, cap.Value);
+            typed.Text = "5";
+            Assert.Equal(5 * Constants.Gigabyte, cap.Value);
+         }
+      }
+
+      [Fact]
       public void ManualMacAddressesMustBeInTheStaticRange()
       {
          Assert.True(EvteTo_OUIs.IsVCManualMAC(0x005056000001UL));

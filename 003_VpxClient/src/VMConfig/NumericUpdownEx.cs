@@ -31,6 +31,14 @@ namespace VpxClient.VMConfig
          }
       }
 
+      protected override void UpdateEditText()
+      {
+         base.UpdateEditText();
+         // Mono leaves ChangingText set when the text written is the text shown, so the next key
+         // typed would not count as an edit and Value would keep the old number.
+         ChangingText = false;
+      }
+
       protected virtual void OnValueAutocorrected(StringEventArgs e)
       {
          StringEventHandler handler = ValueAutocorrected;
