@@ -137,6 +137,21 @@ namespace VpxClient.Tests
          }
       }
 
+      /// <summary>The properties editor that, once shown, does what the test asks on it and clicks OK.</summary>
+      private class EditorThatDoes : ConfigEditor
+      {
+         private readonly Action<ConfigEditor> mWork;
+
+         public EditorThatDoes(VirtualMachine vm, Action<ConfigEditor> work) : base(vm, new ArrayList()) { mWork = work; }
+
+         protected override void OnShown(EventArgs e)
+         {
+            base.OnShown(e);
+            mWork(this);
+            Controls(this).OfType<Button>().First(b => b.Name == "btnOK").PerformClick();
+         }
+      }
+
       #endregion
 
       #region The jobs
@@ -224,6 +239,56 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void StayingOnInStandbyIsKept()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            ((TabControl)Controls(e).First(c => c.Name == "tabs")).SelectedIndex = 1;
+            EvteTo.CustomControls.ListViewEx options = Controls(e).OfType<EvteTo.CustomControls.ListViewEx>().First(l => l.Name == "mListOptions");
+            foreach (ListViewItem i in options.Items) i.Selected = options.GetItemTag(i) is OPPowerManagement;
+            Controls(e).OfType<RadioButton>().First(r => r.Visible && r.Name.EndsWith("Continue")).Checked = true;
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            // As the Edit Settings command does when the editor closes with OK.
+            vm.Reconfigure(editor.OutSpec);
+         }
+         Assert.Equal("powerOnSuspend", vm.GetConfig().DefaultPowerOps.StandbyAction);
+      }
+
+      [Fact]
+      public void ANetworkAdaptersNewNetworkReachesTheServer()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         // A second adapter, on the network the server names in its backing.
+         Vmomi.Vm.ConfigSpec add = new Vmomi.Vm.ConfigSpec();
+         VirtualDeviceSpec card = VirtualDeviceSpec.NewInstance();
+         card.Operation_ = VirtualDeviceSpec.Operation.add;
+         card.Device = VirtualPCNet32.NewInstance();
+         card.Device.Backing = new VirtualEthernetCard.NetworkBackingInfo { DeviceName = "VM Network" };
+         add.DeviceChange.Append(card);
+         vm.Reconfigure(add);
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            EvteTo.CustomControls.ListViewEx list = Controls(e).OfType<EvteTo.CustomControls.ListViewEx>().First(l => l.Name == "mListViewHardware");
+            foreach (ListViewItem i in list.Items) i.Selected = i.Text == "Network Adapter 2";
+            Controls(e).OfType<ComboBox>().First(c => c.Visible && c.Name == "mCmbModern").SelectedItem = "Backup Network";
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            vm.Reconfigure(editor.OutSpec);
+         }
+         VirtualEthernetCard.NetworkBackingInfo backing = (VirtualEthernetCard.NetworkBackingInfo)vm.GetConfig().Hardware.Device.OfType<VirtualEthernetCard>().Last().Backing;
+         Assert.Equal("Backup Network", backing.DeviceName);
+         Assert.Equal("Backup Network", backing.Network.GetName());
+      }
+
+      [Fact]
       public void TheCdromPageFindsTheIsoImagesOfADatastore()
       {
          VcService service = Connect();
@@ -292,6 +357,23 @@ namespace VpxClient.Tests
             Assert.Equal(5.5m, number.Value);
             Assert.Equal(5 * Constants.Gigabyte + 512 * Constants.Megabyte, cap.Value);
             Assert.Throws<Exception>(() => cap.Value = 4096L * Constants.Gigabyte);
+         }
+      }
+
+      [Fact]
+      public void ASizeTypedAfterARefusalIsTheSizeUsed()
+      {
+         Connect();
+         using (DiskCapControl cap = new DiskCapControl())
+         {
+            // As the hard disk page sets it up; the user types into the number box.
+            cap.SetRange(Constants.Megabyte, 256L * Constants.Gigabyte);
+            cap.Value = 8 * Constants.Gigabyte;
+            TextBox typed = Controls(cap).OfType<TextBox>().Single();
+            typed.Text = "99999";
+            Assert.Equal(256L * Constants.Gigabyte, cap.Value);
+            typed.Text = "5";
+            Assert.Equal(5 * Constants.Gigabyte, cap.Value);
          }
       }
 
