@@ -147,7 +147,7 @@ namespace VpxClient.Admin
          this.mRoleColumn.Text = Resource.GetString("Admin.RoleListControl.RoleName");
          this.mRoleColumn.Width = 220;
          this.mRoleColumn.CanEdit = true;
-         this.mRoleColumn.AllowDuplicateText = false;
+         this.mRoleColumn.AllowDuplicateText = true;
          // 
          // mRolesList
          // 
@@ -273,6 +273,7 @@ namespace VpxClient.Admin
          if (selection != null)
          {
             InventoryContextMenus menuClass = new InventoryContextMenus(selection, true);
+            menuClass.RoleRename.Click += delegate { DoRename(); };
             menuClass.ShowRoleMenu(pt);
          }
       }
