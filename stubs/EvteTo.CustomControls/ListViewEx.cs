@@ -63,7 +63,6 @@ namespace EvteTo.CustomControls
          InitialExpandState = true;
          ChangeSelectionOnRightClick = true;
          HeaderDrawStyle = HeaderDrawStyle.Default;
-         ListViewItemSorter = new ItemComparer(this);
       }
 
       // ==================================================================== designer properties
@@ -1176,10 +1175,8 @@ namespace EvteTo.CustomControls
                col.SortOrder = i == index ? order : SortOrder.None;
             }
          }
-         if (order != SortOrder.None)
-         {
-            Sort();
-         }
+         // With no sort column there is no sorter: rows stay in the order they were added.
+         ListViewItemSorter = order != SortOrder.None ? new ItemComparer(this) : null;
       }
 
       protected override void OnColumnClick(ColumnClickEventArgs e)
@@ -1227,10 +1224,6 @@ namespace EvteTo.CustomControls
 
       private int CompareItems(ListViewItem a, ListViewItem b)
       {
-         if (mSortColumn < 0 || mSortOrder == SortOrder.None)
-         {
-            return a.Index.CompareTo(b.Index);
-         }
          // Rows under a parent stay with it: rows are compared through their top rows, and
          // siblings among themselves.
          ListViewItem ta = TopOf(a);
