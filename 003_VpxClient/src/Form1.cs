@@ -325,11 +325,12 @@ namespace VpxClient
       }
 
       /// <summary>
-      /// Selects the object in the inventory tree, then opens the named tab and, where given, the
-      /// view inside it. Returns the view last opened.
+      /// Shows the inventory and selects the object in its tree, then opens the named tab and,
+      /// where given, the view inside it. Returns the view last opened.
       /// </summary>
       public ViewEx NavigateTo(ManagedObject obj, params ViewID[] viewIds)
       {
+         mMainView.ShowAdministration(false);
          mMainView.InventoryView.NavigateTo(obj);
          ViewEx view = mMainView.InventoryView.PropView;
          foreach (ViewID id in viewIds)
