@@ -267,7 +267,9 @@ namespace VpxClient.GettingStarted
             if (button.ViewIDs.Count > 0 && button.ViewIDs[0].ViewID == ViewID)
             {
                string caption = button.Text;
-               RegKey.SaveUIProp("TabDisabled." + caption, "true");
+               Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(PropViewBase.DisabledTabsKey);
+               key.SetValue(caption, true);
+               key.Close();
                page.RemoveTab(caption);
                break;
             }

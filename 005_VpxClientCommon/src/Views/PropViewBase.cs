@@ -10,7 +10,6 @@ namespace VpxClientCommon
    using EvteTo.CustomControls;
    using VirtualInfrastructure;
    using VmomiSupport;
-   using VpxClientCommon.Util;
 
    /// <summary>Raised by a PropViewBase after it has set its header text.</summary>
    public delegate void NeedHeaderTextEventHandler();
@@ -126,10 +125,25 @@ namespace VpxClientCommon
          InitPropView();
       }
 
-      /// <summary>Lays the header and the tabs out; pages set their flags before calling it.</summary>
+      /// <summary>The ids the pages give their Getting Started tab.</summary>
+      private static readonly ViewID[] sGettingStartedIds =
+         { ViewID.GettingStarted, ViewID.Htm, ViewID.RootNodeHtml, ViewID.gettingStartedView, ViewID.vnGettingStarted };
+
+      /// <summary>
+      /// Lays the header and the tabs out, without a Getting Started tab that stays closed; pages
+      /// set their flags before calling it.
+      /// </summary>
       protected virtual void InitPropView()
       {
          mHeaderLabel.Visible = mHasHeaderLabel;
+         foreach (ButtonEx button in Buttons)
+         {
+            if (button.ViewIDs.Count > 0 && Array.IndexOf(sGettingStartedIds, button.ViewIDs[0].ViewID) >= 0
+                && TabDisabledInRegistry(button.Text))
+            {
+               RemoveTab(button.Text);
+            }
+         }
          ResetButtons();
       }
 
@@ -274,15 +288,24 @@ namespace VpxClientCommon
          return 0;
       }
 
+      /// <summary>The user's key of closed tabs, which Client Settings writes and clears.</summary>
+      public const string DisabledTabsKey = "Software\\EvteTo\\Virtual Infrastructure Client\\Preferences\\UI\\DisabledTabs";
+
       /// <summary>
-      /// Whether the user closed the tab with this caption for good (the user setting
-      /// "TabDisabled.&lt;caption&gt;" is "true").
+      /// Whether the Getting Started tab with this caption stays closed: AllGettingStartedTabs
+      /// under DisabledTabsKey closes them all, and a tab the user closed is a value of its own.
       /// </summary>
       public bool TabDisabledInRegistry(string caption)
       {
-         string value = null;
-         RegKey.GetUIProp("TabDisabled." + caption, ref value);
-         return string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+         Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(DisabledTabsKey);
+         if (key == null)
+         {
+            return false;
+         }
+         using (key)
+         {
+            return Convert.ToBoolean(key.GetValue("AllGettingStartedTabs", false)) || Convert.ToBoolean(key.GetValue(caption, false));
+         }
       }
 
       /// <summary>The view of the tab shown now, or null.</summary>
