@@ -127,6 +127,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 				if(null!=item)
 				{
 					UpdateSubItems(item, info);
+					PopulateUsersSubitem(item);
 				}
 			}
 		}
@@ -151,7 +152,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 			// Skips a group that already has a row, so a repeated add never creates a duplicate.
 			if(null!=info && false==mInfoIndex.ContainsKey(info))
 			{
-				CreateListViewItem(info);
+				PopulateUsersSubitem(CreateListViewItem(info));
 			}
 		}
 
@@ -180,6 +181,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 				{
 					CreateListViewItem(info);
 				}
+				PopulateUsersColumn();
 				mListViewGroups.EndUpdate();
 			}
 		}
@@ -195,8 +197,9 @@ namespace VpxClient.Host.UsersGroups.Forms
 			ListViewItem newItem = new ListViewItem();
 			mListViewGroups.SetItemTag(newItem, info);
 
-			// Column 0 is the item's own text, so only one subitem is added for the name in column
-			// 1.
+			// Column 0 is the item's own text, so subitems are added for the name in column 1 and
+			// the users in column 2.
+			newItem.SubItems.Add("");
 			newItem.SubItems.Add("");
 
 			UpdateSubItems(newItem, info);
@@ -229,6 +232,10 @@ namespace VpxClient.Host.UsersGroups.Forms
 
 		private void PopulateUsersColumn()
 		{
+			foreach (ListViewItem lvi in mListViewGroups.Items)
+			{
+				PopulateUsersSubitem(lvi);
+			}
 		}
 		#endregion
 
