@@ -52,6 +52,39 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ARoleRenamedInPlaceToATakenNameIsRefusedByTheRolesListsOwnCheck()
+      {
+         VcService service = Login();
+         string trace = VirtualInfrastructure.Utils.Log.FileName;
+         VirtualInfrastructure.Utils.Log.FileName = System.IO.Path.GetTempFileName();
+         try
+         {
+            using (Form1 main = new Form1(service))
+            {
+               main.ShowInTaskbar = false;
+               main.Show();
+               main.MainView.ShowAdministration(true);
+               EvteTo.CustomControls.ListViewEx roles = ((VpxClient.Admin.RolesView)main.MainView.AdminView.AdminPropView.GetView(EvteTo.CustomControls.ViewID.Roles)).RolesList;
+               ListViewItem item = roles.Items.Cast<ListViewItem>().Single(i => i.Text == "Datastore Consumer");
+               roles.SelectItem(roles.GetItemTag(item));
+               Assert.True(roles.DoProcessKey(Keys.F2));
+               roles.Controls.OfType<TextBox>().Single().Text = "Virtual Machine User";
+               roles.FinishPendingInlineEditing();
+
+               Assert.Equal("Datastore Consumer", item.Text);
+               Assert.Contains(VpxClient.Common.Localization.Resource.GetString("Authorization.DuplicateRoleNameError"),
+                  System.IO.File.ReadAllText(VirtualInfrastructure.Utils.Log.FileName));
+               main.Close();
+            }
+         }
+         finally
+         {
+            System.IO.File.Delete(VirtualInfrastructure.Utils.Log.FileName);
+            VirtualInfrastructure.Utils.Log.FileName = trace;
+         }
+      }
+
+      [Fact]
       public void ARoleNameLeftEmptyOrTakenIsRefusedAndAnAddedRoleIsListedAndRemoved()
       {
          Login();
@@ -190,6 +223,51 @@ namespace VpxClient.Tests
          user = editor.UpdateUser(user, "secret2");
          Assert.Equal("Renamed User", editor.FindUserInfo("tester").FullName);
          editor.RemoveUser(user);
+      }
+
+      [Fact]
+      public void TheHostsGroupsListNamesEachGroupsUsers()
+      {
+         LoginToHost();
+         using (Host.UsersGroups.Forms.UserGroupsView view = new Host.UsersGroups.Forms.UserGroupsView(true, true, false))
+         {
+            view.OnFirstActive();
+            ListView groups = view.Controls.OfType<Host.UsersGroups.Forms.UserControlGroups>().Single().GetListViewGroups();
+            Assert.Equal("backup", groups.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "users").SubItems[2].Text);
+         }
+      }
+
+      [Fact]
+      public void GettingStartedTabsHiddenInClientSettingsStayHiddenInTheNextSession()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         using (VpxClient.ClientSettings.Form settings = new VpxClient.ClientSettings.Form(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            settings.Show();
+            ((Button)settings.Controls.Find("mButtonRemoveTabs", true)[0]).PerformClick();
+            main.Close();
+         }
+         using (Form1 next = new Form1(Login()))
+         using (VpxClient.ClientSettings.Form settings = new VpxClient.ClientSettings.Form(Globals.Vmomi.Service))
+         {
+            try
+            {
+               next.ShowInTaskbar = false;
+               next.Show();
+               VpxClientCommon.PropViewBase root = next.MainView.InventoryView.PropView.ContainedView;
+               Assert.True(root.IsTabRemoved(root.Buttons.Cast<EvteTo.CustomControls.ButtonEx>().Single(
+                  b => b.ViewIDs[0].ViewID == EvteTo.CustomControls.ViewID.RootNodeHtml)));
+            }
+            finally
+            {
+               settings.Show();
+               ((Button)settings.Controls.Find("mButtonRestoreTabs", true)[0]).PerformClick();
+               next.Close();
+            }
+         }
       }
 
       [Fact]

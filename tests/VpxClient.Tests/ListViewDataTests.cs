@@ -40,6 +40,41 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void ALongSystemLogListsItsLinesInTheLogsOrder()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VpxClient.Common.Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         VpxClient.Common.Globals.Vmomi.Initialize(service, delegate { });
+         List<string> added = new List<string>();
+         for (int i = 0; i < 12; i++)
+         {
+            VpxClient.Common.UICommands.Authorization.AddRoleUnique("Order " + i, new StringArray());
+            added.Add("Role 'Order " + i + "' added");
+         }
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            main.MainView.ShowAdministration(true);
+            Control logs = main.MainView.AdminView.AdminPropView.SetActiveView(EvteTo.CustomControls.ViewID.SystemLogs);
+            Application.DoEvents();
+
+            List<string> shown = new List<string>();
+            foreach (ListViewItem item in ((ListView)logs.Controls.Find("mListViewEx", true)[0]).Items)
+            {
+               if (item.Text.Contains("'Order "))
+               {
+                  shown.Add(item.Text.Substring(item.Text.IndexOf("] ") + 2));
+               }
+            }
+            Assert.Equal(added, shown);
+            main.Close();
+         }
+      }
+
       private static HostList NewHostList()
       {
          HostList list = new HostList();
