@@ -51,7 +51,7 @@ namespace VpxClient.Tests
          List<string> added = new List<string>();
          for (int i = 0; i < 12; i++)
          {
-            VpxClient.Common.UICommands.Authorization.AddRoleUnique("Order " + i, new StringArray());
+            VpxClient.Common.Globals.Vmomi.ServiceContent.AuthorizationManager.AddRole("Order " + i, new StringArray());
             added.Add("Role 'Order " + i + "' added");
          }
          using (Form1 main = new Form1(service))
