@@ -480,7 +480,7 @@ namespace VpxClient.ClientSettings
       {
          // Opened writable. It is null when no tab was ever removed. The open views still get
          // their tabs put back below.
-         RegistryKey mDisabledTabsKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\EvteTo\\Virtual Infrastructure Client\\Preferences\\UI\\DisabledTabs", true);
+         RegistryKey mDisabledTabsKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(VpxClientCommon.PropViewBase.DisabledTabsKey, true);
 
          if (mDisabledTabsKey != null)
          {
@@ -523,7 +523,7 @@ namespace VpxClient.ClientSettings
       {
          // The key may not exist yet. A single flag value marks every getting-started tab as
          // removed.
-         RegistryKey mDisabledTabsKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\EvteTo\\Virtual Infrastructure Client\\Preferences\\UI\\DisabledTabs");
+         RegistryKey mDisabledTabsKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(VpxClientCommon.PropViewBase.DisabledTabsKey);
          if (mDisabledTabsKey != null)
          {
             mDisabledTabsKey.SetValue("AllGettingStartedTabs", true);

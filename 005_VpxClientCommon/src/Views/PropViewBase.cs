@@ -289,7 +289,7 @@ namespace VpxClientCommon
       }
 
       /// <summary>The user's key of closed tabs, which Client Settings writes and clears.</summary>
-      public const string DisabledTabsKey = "Software\\EvteTo\\Virtual Infrastructure Client\\Preferences\\UI\\DisabledTabs";
+      public static readonly string DisabledTabsKey = VpxClientCommon.Util.RegKey.ClientKeys.Preferences + "\\UI\\DisabledTabs";
 
       /// <summary>
       /// Whether the Getting Started tab with this caption stays closed: AllGettingStartedTabs
