@@ -389,14 +389,13 @@ namespace VmomiSupport
          });
       }
 
+      /// <summary>
+      /// Whether the node still hangs anywhere below the root: a virtual machine hangs under its
+      /// folder and its pool, and its ParentNode names only one of them.
+      /// </summary>
       private bool Reachable(InventoryTreeNode node)
       {
-         while (node.ParentNode != null)
-         {
-            if (!node.ParentNode.childNodes.Contains(node)) return false;
-            node = node.ParentNode;
-         }
-         return node == Root;
+         return Descendants(Root).Contains(node);
       }
 
       private static IEnumerable<InventoryTreeNode> Descendants(InventoryTreeNode node)

@@ -326,5 +326,19 @@ namespace VpxClient.Tests
             Assert.Same(pool, service.Inventory.ResourcePoolFor[vm]);
          }
       }
+
+      [Fact]
+      public void AVmMovedToAnotherFolderStandsOnceInTheTreeAfterARebuild()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+         Vmomi.Folder folder = (Vmomi.Folder)service.ManagedObjectIdentifiedBy["Folder:group-v30"];
+         UiCommands.Folder.MoveInto(folder, new Vmomi.ManagedEntityArray { vm });
+         service.Inventory.RootFolder.CreateDatacenter("DR");
+
+         InventoryTreeNode node = service.Inventory.GetNode(vm);
+         Assert.Contains(node, service.Inventory.GetNode(folder).childNodes);
+         Assert.Contains(node, service.Inventory.GetNode(vm.GetResourcePool()).childNodes);
+      }
    }
 }

@@ -109,6 +109,14 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AnEmptyServerLogsInToLocalhost()
+      {
+         List<LoginCompletedEventArgs> results = RunLogins(new[] { "admin", "secret", new ServerInfo("").Host });
+
+         Assert.Equal(LoginCompletionStatus.Successful, results[0].CompletionStatus);
+      }
+
+      [Fact]
       public void AHostCertificateRefusedEndsTheLoginCancelledAndAnAcceptedOneLogsIn()
       {
          int asked = 0;

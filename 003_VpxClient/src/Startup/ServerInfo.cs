@@ -42,7 +42,7 @@ namespace VpxClient.Startup
          }
 
          // An empty host, for example from an empty string, falls back to localhost.
-         if (Host == "")
+         if (string.IsNullOrEmpty(Host))
          {
             Host = "localhost";
          }
