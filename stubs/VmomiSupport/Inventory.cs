@@ -372,21 +372,39 @@ namespace VmomiSupport
             HashSet<InventoryTreeNode> after = new HashSet<InventoryTreeNode>(Descendants(node));
             foreach (InventoryTreeNode gone in before.Where(n => !after.Contains(n) && !Reachable(n)))
             {
-               lock (mNodes) mNodes.Remove(gone.ManagedObject);
                removed.Add(gone);
             }
             changed.AddRange(after.Where(n => !before.Contains(n)));
          }
          if (!mActivated)
          {
+            Forget(removed);
             return;
          }
          mService.Post(delegate
          {
+            Forget(removed);
             foreach (InventoryTreeNode n in removed) n.RaiseRemoval();
             node.RaiseDataChange();
             Raise(changed, removed);
          });
+      }
+
+      /// <summary>
+      /// Takes the nodes that left the tree out of the look-up, but for those a later change put
+      /// back. Listeners hear the changes in order, so a node is found until they hear it left.
+      /// </summary>
+      private void Forget(List<InventoryTreeNode> removed)
+      {
+         removed.RemoveAll(Reachable);
+         lock (mNodes)
+         {
+            foreach (InventoryTreeNode gone in removed)
+            {
+               InventoryTreeNode current;
+               if (mNodes.TryGetValue(gone.ManagedObject, out current) && current == gone) mNodes.Remove(gone.ManagedObject);
+            }
+         }
       }
 
       /// <summary>

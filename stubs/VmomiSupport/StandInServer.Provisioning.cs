@@ -312,6 +312,14 @@ namespace VmomiSupport
          vm.SetProperty("config", config);
          XElement e = Data(vm);
          if (e.Name != "none") e.SetAttributeValue("template", "true");
+         // A template stands in no resource pool: it is shown under its folder only.
+         ResourcePool pool = vm.GetResourcePool();
+         if (pool != null)
+         {
+            pool.SetProperty("vm", Fill(new VirtualMachineArray(), pool.GetVm().Where(v => v != vm)));
+            vm.SetProperty("resourcePool", null);
+            if (e.Name != "none") e.SetAttributeValue("pool", null);
+         }
          RefreshVmSummary(vm);
       }
 
