@@ -340,5 +340,31 @@ namespace VpxClient.Tests
          Assert.Contains(node, service.Inventory.GetNode(folder).childNodes);
          Assert.Contains(node, service.Inventory.GetNode(vm.GetResourcePool()).childNodes);
       }
+
+      [Fact]
+      public void RemovingASelectedPoolThatHoldsAVmSelectsItsParent()
+      {
+         // Changes reach the tree later, through the message loop, as in the program.
+         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         using (NavView nav = new NavView())
+         {
+            nav.Service = service;
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+            nav.InitTree(null);
+            Application.DoEvents();
+            ManagedObject pool = service.ManagedObjectIdentifiedBy["ResourcePool:resgroup-7"];
+            nav.SelectedObject = pool;
+
+            ((Vmomi.ManagedEntity)pool).Destroy(null);
+            Application.DoEvents();
+
+            Assert.Same(service.ManagedObjectIdentifiedBy["ClusterComputeResource:domain-c5"], nav.SelectedObject);
+         }
+         SynchronizationContext.SetSynchronizationContext(null);
+      }
    }
 }
