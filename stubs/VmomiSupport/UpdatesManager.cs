@@ -216,7 +216,13 @@ namespace VmomiSupport
             if (fua.Count > 0)
             {
                UpdatesHandler handler = f.Value;
-               mService.Post(delegate { handler(fua); });
+               mService.Post(delegate
+               {
+                  // A filter removed before its update is handed on hears nothing more.
+                  bool held;
+                  lock (mFilters) held = mObjects.ContainsKey(filter);
+                  if (held) handler(fua);
+               });
             }
          }
       }

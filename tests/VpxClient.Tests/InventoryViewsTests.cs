@@ -366,5 +366,33 @@ namespace VpxClient.Tests
          }
          SynchronizationContext.SetSynchronizationContext(null);
       }
+
+      [Fact]
+      public void AVmMigratedToAnotherPoolAndBackKeepsItsToolbar()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+         using (Form form = new Form())
+         using (VpxClient.Toolbars.VirtualMachineToolbar toolbar = new VpxClient.Toolbars.VirtualMachineToolbar())
+         {
+            toolbar.Visible = false;
+            form.Controls.Add(toolbar);
+            form.Show();
+            toolbar.SetManagedObjects(new ManagedObjectArray { vm });
+            toolbar.Visible = true;
+
+            // As the migration wizard hands on its choices.
+            foreach (string pool in new[] { "ResourcePool:resgroup-8", "ResourcePool:resgroup-7" })
+            {
+               typeof(VpxClient.VMMigration.MigrationFacade).GetMethod("SubmitMigrateTask",
+                  System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                  .Invoke(null, new object[] { vm, service.ManagedObjectIdentifiedBy[pool], null,
+                                               Vmomi.VirtualMachine.MovePriority.highPriority, null });
+            }
+
+            Assert.NotEqual(EvteTo.CustomControls.ButtonState.Disabled,
+                            toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWEROFF_VM).State);
+         }
+      }
    }
 }
