@@ -32,6 +32,9 @@ namespace VpxClientCommon
 
       private Service           mVIService;
       private ArrayList         mFilters = new ArrayList();
+      // The service the filters were made with: a view taken out of its parent (a toolbar put
+      // aside) no longer finds it through VIService.
+      private Service           mFiltersService;
       private UpdatesHandler    mUpdatesHandler;
       private FilterControl     mFilterControl;
       private Logger            mLog;
@@ -250,6 +253,7 @@ namespace VpxClientCommon
          }
          Filter filter = service.UpdatesManager.CreateFilter(spec, partialUpdates, mUpdatesHandler);
          mFilters.Add(filter);
+         mFiltersService = service;
          return filter;
       }
 
@@ -290,7 +294,7 @@ namespace VpxClientCommon
       /// <summary>Removes the filters the view made.</summary>
       protected void RemoveFilters()
       {
-         Service service = mFilters.Count == 0 ? null : VIService;
+         Service service = mFilters.Count == 0 ? null : mFiltersService;
          if (service != null && service.UpdatesManager != null)
          {
             foreach (Filter filter in mFilters)
