@@ -326,5 +326,73 @@ namespace VpxClient.Tests
             Assert.Same(pool, service.Inventory.ResourcePoolFor[vm]);
          }
       }
+
+      [Fact]
+      public void AVmMovedToAnotherFolderStandsOnceInTheTreeAfterARebuild()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+         Vmomi.Folder folder = (Vmomi.Folder)service.ManagedObjectIdentifiedBy["Folder:group-v30"];
+         UiCommands.Folder.MoveInto(folder, new Vmomi.ManagedEntityArray { vm });
+         service.Inventory.RootFolder.CreateDatacenter("DR");
+
+         InventoryTreeNode node = service.Inventory.GetNode(vm);
+         Assert.Contains(node, service.Inventory.GetNode(folder).childNodes);
+         Assert.Contains(node, service.Inventory.GetNode(vm.GetResourcePool()).childNodes);
+      }
+
+      [Fact]
+      public void RemovingASelectedPoolThatHoldsAVmSelectsItsParent()
+      {
+         // Changes reach the tree later, through the message loop, as in the program.
+         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         using (NavView nav = new NavView())
+         {
+            nav.Service = service;
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+            nav.InitTree(null);
+            Application.DoEvents();
+            ManagedObject pool = service.ManagedObjectIdentifiedBy["ResourcePool:resgroup-7"];
+            nav.SelectedObject = pool;
+
+            ((Vmomi.ManagedEntity)pool).Destroy(null);
+            Application.DoEvents();
+
+            Assert.Same(service.ManagedObjectIdentifiedBy["ClusterComputeResource:domain-c5"], nav.SelectedObject);
+         }
+         SynchronizationContext.SetSynchronizationContext(null);
+      }
+
+      [Fact]
+      public void AVmMigratedToAnotherPoolAndBackKeepsItsToolbar()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine vm = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+         using (Form form = new Form())
+         using (VpxClient.Toolbars.VirtualMachineToolbar toolbar = new VpxClient.Toolbars.VirtualMachineToolbar())
+         {
+            toolbar.Visible = false;
+            form.Controls.Add(toolbar);
+            form.Show();
+            toolbar.SetManagedObjects(new ManagedObjectArray { vm });
+            toolbar.Visible = true;
+
+            // As the migration wizard hands on its choices.
+            foreach (string pool in new[] { "ResourcePool:resgroup-8", "ResourcePool:resgroup-7" })
+            {
+               typeof(VpxClient.VMMigration.MigrationFacade).GetMethod("SubmitMigrateTask",
+                  System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                  .Invoke(null, new object[] { vm, service.ManagedObjectIdentifiedBy[pool], null,
+                                               Vmomi.VirtualMachine.MovePriority.highPriority, null });
+            }
+
+            Assert.NotEqual(EvteTo.CustomControls.ButtonState.Disabled,
+                            toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWEROFF_VM).State);
+         }
+      }
    }
 }
