@@ -697,6 +697,12 @@ namespace EvteTo.CustomControls
             return;
          }
          ItemInfo parentInfo = EnsureInfo(parent);
+         if (index < 0 && item.ListView == this)
+         {
+            // A row already listed keeps its place among the parent's rows (a row moved into the
+            // category below it comes first there).
+            index = parentInfo.ChildItems.FindAll(c => c.ListView == this && c.Index < item.Index).Count;
+         }
          if (index < 0 || index > parentInfo.ChildItems.Count)
          {
             index = parentInfo.ChildItems.Count;
