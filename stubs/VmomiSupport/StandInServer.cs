@@ -360,9 +360,10 @@ namespace VmomiSupport
             throw new Vmomi.Fault.InvalidName("The name must not be empty.");
          }
          ManagedEntity parent = entity.GetParent();
-         if (parent is Folder)
+         // A datastore's name is unique in its datacenter, another entity's in its folder.
+         if (parent is Folder || entity is Datastore)
          {
-            foreach (ManagedEntity sibling in ((Folder)parent).GetChildEntity())
+            foreach (ManagedEntity sibling in entity is Datastore ? ((Datacenter)parent).GetDatastore() : (IEnumerable<ManagedEntity>)((Folder)parent).GetChildEntity())
             {
                if (sibling != entity && sibling.GetName() == newName)
                {
@@ -424,6 +425,24 @@ namespace VmomiSupport
          Vmomi.Vm.RuntimeInfo changed = (Vmomi.Vm.RuntimeInfo)runtime.Clone();
          changed.PowerState = to;
          vm.SetProperty("runtime", changed);
+      }
+
+      /// <summary>
+      /// A ticket to the console of a powered-on machine: on its host, at the port the server
+      /// reaches hosts on (its VirtualCenter.PortNumber setting), for the machine's file.
+      /// </summary>
+      public VirtualMachine.MksTicket AcquireMksTicket(VirtualMachine vm)
+      {
+         if (vm.GetRuntime().PowerState != VirtualMachine.PowerState.poweredOn)
+         {
+            throw new Vmomi.Fault.InvalidPowerState("The virtual machine must be powered on.");
+         }
+         VirtualMachine.MksTicket ticket = new VirtualMachine.MksTicket();
+         ticket.Ticket = Guid.NewGuid().ToString("N");
+         ticket.CfgFile = vm.GetConfig().Files.VmPathName;
+         ticket.Host = vm.GetRuntime().Host.GetName();
+         ticket.Port = (int)Content.Setting.QueryView("VirtualCenter.PortNumber")[0].Value;
+         return ticket;
       }
 
       #endregion

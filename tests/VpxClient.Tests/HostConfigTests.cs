@@ -488,5 +488,29 @@ namespace VpxClient.Tests
       }
 
       #endregion
+
+      #region Storage names, advanced settings
+
+      [Fact]
+      public void DatastoreRenamedInPlaceToAnotherDatastoresNameIsRefused()
+      {
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(Host);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Storage);
+            VpxClientCommon.DatastoreList list = Field<VpxClientCommon.DatastoreView>(view.CurrentPage, "mDatastoreView").List;
+            string shown = null;
+            list.DisplayMsg += (sender, e) => shown = e.Text;
+            ListViewItem nfs = list.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith("nfs-iso"));
+
+            list.OnEndEdit(nfs, "storage1", null);
+
+            Assert.Equal("nfs-iso", ((Vmomi.Datastore)mService.ManagedObjectIdentifiedBy["Datastore:datastore-13"]).GetName());
+            Assert.Contains("storage1", shown);
+         }
+      }
+
+      #endregion
    }
 }
