@@ -3,9 +3,9 @@
 // and CD/DVD drives to a remote machine. The control is a COM device that can't be had: under
 // Mono an ActiveX control cannot show a window (AxHost.CreateHandle throws), and no console or
 // device is ever attached. So its methods answer as a control with no console attached would:
-// a connect or attach is refused (false), no device is connected, the screen has no size, and
-// no event is raised. Written from its callers (the console view and the client device
-// console); called members only.
+// a connect or attach is refused (false), a console connect with the fatal message of a console
+// that can't be reached, no device is connected and the screen has no size. Written from its
+// callers (the console view and the client device console); called members only.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -88,8 +88,8 @@ namespace AxQuickMksAxLib
    #endregion
 
    /// <summary>
-   /// The console control. No console is attached here: every connect and attach is refused and
-   /// no event is raised.
+   /// The console control. No console is attached here: every connect and attach is refused, a
+   /// console connect with a fatal message.
    /// </summary>
    [AxHost.Clsid("{5b1c8e0a-3d6f-4a2e-9c7b-0e4f1d2a6b93}")]
    [DesignTimeVisible(true)]
@@ -164,12 +164,24 @@ namespace AxQuickMksAxLib
       /// <summary>Starts a connection to the machine's console: no console can be attached.</summary>
       public virtual bool Connect2(string host, int port, string sslThumbprint, string cfgFile, string ticket, string ticket2)
       {
-         return false;
+         return Refuse(host, port);
       }
 
       /// <summary>Connects again to a console that moved: no console can be attached.</summary>
       public virtual bool Reconnect2(string host, int port, string sslThumbprint, string cfgFile, string ticket, string ticket2)
       {
+         return Refuse(host, port);
+      }
+
+      /// <summary>Tells, as a fatal message, that the console at host and port can't be reached.</summary>
+      private bool Refuse(string host, int port)
+      {
+         _IQuickMksAxCtlEvents_OnMessageEventHandler handler = OnMessage;
+         if (handler != null)
+         {
+            handler(this, new _IQuickMksAxCtlEvents_OnMessageEvent(QuickMksAxLib.MessageType.MessageType_Fatal,
+               string.Format("Unable to connect to the console at {0}:{1}: no console can be shown here.", host, port)));
+         }
          return false;
       }
 

@@ -141,13 +141,10 @@ namespace Vmomi
          public int Port { get; set; }
       }
 
-      /// <summary>
-      /// The console of a virtual machine is a device that can't be had here: the stand-in hands out
-      /// no ticket and refuses.
-      /// </summary>
+      /// <summary>A ticket to the console of the powered-on machine, from the server.</summary>
       public MksTicket AcquireMksTicket()
       {
-         throw new Fault.NotSupported("The virtual machine console is not available.");
+         return Server.AcquireMksTicket(this);
       }
    }
 

@@ -409,6 +409,35 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void ConsoleOfAPoweredOnMachineGetsATicketAndTellsWhyItDoesNotConnect()
+      {
+         VcService service = Connect();
+         try
+         {
+            using (Form form = new Form())
+            using (MKSview view = new MKSview())
+            {
+               form.Controls.Add(view);
+               form.Show();
+               view.VIService = service;
+               view.SetObject(Find<VirtualMachine>(service, "web01"));
+               EvteTo.CustomControls.LabelEx message = (EvteTo.CustomControls.LabelEx)typeof(MKSview)
+                  .GetField("mMessageLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+               for (int i = 0; i < 50 && !message.Text.Contains("esx01.lab.local:902"); i++)
+               {
+                  Thread.Sleep(20);
+                  Application.DoEvents();
+               }
+               Assert.Contains("esx01.lab.local:902", message.Text);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
    }
 }
