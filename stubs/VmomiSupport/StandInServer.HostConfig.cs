@@ -83,6 +83,7 @@ namespace VmomiSupport
       private void LoadHostConfig(XElement data)
       {
          LoadNfsExports(data);
+         mHostOptions = data.Element("hostOptions");
          Dictionary<string, XElement> sections = new Dictionary<string, XElement>();
          foreach (XElement e in data.Elements("hostConfig"))
          {
@@ -121,6 +122,7 @@ namespace VmomiSupport
          cm.BootDeviceSystem = AddConfigSystem(new BootDeviceSystem(mService, "bootDeviceSystem-" + host.Id), host);
          cm.MemoryManager = AddConfigSystem(new MemoryManagerSystem(mService, "memoryManagerSystem-" + host.Id), host);
          InitHostConfigManagers(host, cm, section);
+         cm.AdvancedOption = LoadHostOptions(host, section);
          host.SetProperty("configManager", cm);
 
          LoadHostHardware(host, cm, section);

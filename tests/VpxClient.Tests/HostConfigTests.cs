@@ -511,6 +511,21 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void AdvancedSettingsDialogSetsAChangedValueOnTheHost()
+      {
+         using (FormHostAdvancedSettings form = new FormHostAdvancedSettings())
+         {
+            form.Init(Host);
+            Common.Controls.AdvancedSetting setting = Field<System.Collections.Generic.Dictionary<FormHostAdvancedSettings.AdvancedOption, Common.Controls.AdvancedSetting>>(
+               form, "mSettings").First(p => p.Key.Name == "Mem.ShareScanTime").Value;
+            setting.NumTxt.Text = "90";
+            typeof(FormHostAdvancedSettings).GetMethod("OnOkClick", BindingFlags.Instance | BindingFlags.NonPublic)
+               .Invoke(form, new object[] { form, EventArgs.Empty });
+         }
+         Assert.Equal(90, Managers.AdvancedOption.QueryView("Mem.ShareScanTime")[0].Value);
+      }
+
       #endregion
    }
 }

@@ -47,7 +47,8 @@ namespace VpxClient.HostConfig
          VirtualMachineStartupShutdown,
          VirtualMachineSwapfileLocation,
          SecurityProfile,
-         SystemResourceAllocation
+         SystemResourceAllocation,
+         AdvancedSettings
       }
 
       /// <summary>A link of the list: its page's key, type and label.</summary>
@@ -99,6 +100,7 @@ namespace VpxClient.HostConfig
          AddLink(SoftwareConfigPage.VirtualMachineSwapfileLocation, typeof(VMSwapfileLocation), "HostConfig.HostConfig.VMSwapfileLocation");
          AddLink(SoftwareConfigPage.SecurityProfile, typeof(SecurityProfile), "HostConfig.HostConfig.SecurityProfile");
          AddLink(SoftwareConfigPage.SystemResourceAllocation, typeof(ServiceConsoleResources), "HostConfig.HostConfig.SystemResourceAllocation");
+         AddLink(SoftwareConfigPage.AdvancedSettings, typeof(FormHostAdvancedSettings), "HostConfig.HostConfig.AdvancedSettings");
          LayoutLinks();
       }
 
@@ -256,7 +258,22 @@ namespace VpxClient.HostConfig
       private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
       {
          PageLink pl = (PageLink)((LinkLabel)sender).Tag;
+         if (pl.PageType == typeof(FormHostAdvancedSettings))
+         {
+            ShowAdvancedSettings();
+            return;
+         }
          ShowPage(pl.Key);
+      }
+
+      /// <summary>Opens the host's advanced settings, a dialog rather than a page.</summary>
+      private void ShowAdvancedSettings()
+      {
+         using (FormHostAdvancedSettings form = new FormHostAdvancedSettings())
+         {
+            form.Init((Vmomi.HostSystem)ManagedObject);
+            form.ShowDialog(this);
+         }
       }
 
       private void ShowPage(object key)
