@@ -526,5 +526,44 @@ namespace VpxClient.Tests
       }
 
       #endregion
+
+      #region Storage names, advanced settings
+
+      [Fact]
+      public void DatastoreRenamedInPlaceToAnotherDatastoresNameIsRefused()
+      {
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(Host);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Storage);
+            VpxClientCommon.DatastoreList list = Field<VpxClientCommon.DatastoreView>(view.CurrentPage, "mDatastoreView").List;
+            string shown = null;
+            list.DisplayMsg += (sender, e) => shown = e.Text;
+            ListViewItem nfs = list.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith("nfs-iso"));
+
+            list.OnEndEdit(nfs, "storage1", null);
+
+            Assert.Equal("nfs-iso", ((Vmomi.Datastore)mService.ManagedObjectIdentifiedBy["Datastore:datastore-13"]).GetName());
+            Assert.Contains("storage1", shown);
+         }
+      }
+
+      [Fact]
+      public void AdvancedSettingsDialogSetsAChangedValueOnTheHost()
+      {
+         using (FormHostAdvancedSettings form = new FormHostAdvancedSettings())
+         {
+            form.Init(Host);
+            Common.Controls.AdvancedSetting setting = Field<System.Collections.Generic.Dictionary<FormHostAdvancedSettings.AdvancedOption, Common.Controls.AdvancedSetting>>(
+               form, "mSettings").First(p => p.Key.Name == "Mem.ShareScanTime").Value;
+            setting.NumTxt.Text = "90";
+            typeof(FormHostAdvancedSettings).GetMethod("OnOkClick", BindingFlags.Instance | BindingFlags.NonPublic)
+               .Invoke(form, new object[] { form, EventArgs.Empty });
+         }
+         Assert.Equal(90, Managers.AdvancedOption.QueryView("Mem.ShareScanTime")[0].Value);
+      }
+
+      #endregion
    }
 }
