@@ -1527,8 +1527,10 @@ namespace EvteTo.CustomControls
          {
             return;
          }
-         if (!OnEndEdit(item, text, tag))
+         // A list that takes the edit but sets EscapeEdit (its change was refused) keeps the old text.
+         if (!OnEndEdit(item, text, tag) || EscapeEdit)
          {
+            EscapeEdit = false;
             return;
          }
          TextObject obj = GetObject(sub) as TextObject;
