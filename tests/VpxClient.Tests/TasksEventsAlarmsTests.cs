@@ -263,5 +263,36 @@ namespace VpxClient.Tests
             Globals.Vmomi.Reset();
          }
       }
+
+      [Fact]
+      public void PowerOnTaskSavesTheHostPickedOnItsHostPage()
+      {
+         VcService service = Connect();
+         try
+         {
+            // web02 runs on esx02; esx01 is picked on the host page.
+            Vmomi.Scheduler.ScheduledTask task = Globals.Vmomi.ServiceContent.ScheduledTaskManager.GetScheduledTask().First(t => t.GetInfo().Name == "Start web02 in the morning");
+            Vmomi.HostSystem esx01 = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"];
+            System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (VpxClient.TaskScheduler.WzChangePowerState wizard = new VpxClient.TaskScheduler.WzChangePowerState())
+            {
+               wizard.ScheduledTaskSpec = task.GetInfo();
+               wizard.IsScheduling = true;
+               typeof(VpxClient.TaskScheduler.WzChangePowerState).GetMethod("InitFromScheduledTaskSpec", own).Invoke(wizard, null);
+               wizard.AddPages();
+               ((VpxClient.TaskScheduler.WzSelectPowerState)typeof(VpxClient.TaskScheduler.WzChangePowerState).GetField("mPageSelect", own).GetValue(wizard)).SetCheckSelectHostFromMethod(true);
+               ((VpxClient.TaskScheduler.WzTaskEntity)typeof(VpxClient.TaskScheduler.WzChangePowerState).GetField("mPageHostEntity", own).GetValue(wizard)).SelectedTaskEntity = esx01;
+               wizard.RethreadFromMethod();
+               wizard.DoFinish();
+
+               Vmomi.Action.MethodAction action = (Vmomi.Action.MethodAction)wizard.ScheduledTaskSpec.Action;
+               Assert.Same(esx01, action.Argument[0].Value);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
    }
 }

@@ -182,13 +182,14 @@ namespace VpxClient.TaskScheduler
 			{
 				VpxClientCommon.Util.Dialogs.ShowException( e );
 			}
-			// With a known host, exactly one argument is added. It holds the VM's current host
-			// from the inventory when the host option is checked, and null otherwise.
+			// With a known host, exactly one argument is added. It holds the host picked on the
+			// host page (a standalone host's compute resource gives its host) when the host option
+			// is checked, and null otherwise.
 			if( null != host )
 			{
 				if( mPageSelect.GetCheckSelectHostFromMethod() )
 				{
-					argEntity.Value = host;
+					argEntity.Value = Helper.ContainedHostIfNonClusterCompRes( mPageHostEntity.SelectedTaskEntity );
 				}
 				else
 				{
