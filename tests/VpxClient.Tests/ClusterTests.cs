@@ -121,6 +121,22 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void HaTurnedOnIsKeptWhenGoingBackFromItsPage()
+      {
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         using (VpxClient.Cluster.NewClusterWizard.HAPg page = new VpxClient.Cluster.NewClusterWizard.HAPg(wizard))
+         {
+            page.OnActivate();
+            ((System.Windows.Forms.CheckBox)typeof(ClusterDasPropertiesControl)
+               .GetField("mEnableDasCheckBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page.HaView)).Checked = true;
+            page.OnBack();
+            page.OnActivate();
+            Assert.True(wizard.Cluster.DasConfig.Enabled == true);
+         }
+      }
+
+      [Fact]
       public void DrsPageChecksTheClustersAutomationLevel()
       {
          // The settings editor builds every page of the cluster, as Edit Settings does.

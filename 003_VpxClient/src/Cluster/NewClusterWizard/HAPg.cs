@@ -45,6 +45,13 @@ namespace VpxClient.Cluster.NewClusterWizard
          this.mClusterDasPropertiesControl.Initialize(this.mParent.Cluster.DasConfig);
       }
 
+      public override void OnBack()
+      {
+         // Going back keeps the choices made here, as the DRS page keeps its own.
+         this.SetDasConfigSpec();
+         base.OnBack();
+      }
+
       public override void AddSummaryItems(ListView listView)
       {
          Vmomi.Cluster.DasConfigInfo dasConfigNew = this.mParent.Cluster.DasConfig; 
