@@ -525,6 +525,49 @@ namespace VpxClient.Tests
          Assert.Equal(new[] { "vmnic3", "vmnic1" }, sent.StandbyNic.ToArray());
       }
 
+      [Fact]
+      public void FailoverOrderOfAPortGroupInTheAddAdapterWizardIsSent()
+      {
+         HostHw.NetworkSystem ns = Managers.NetworkSystem;
+         HostHw.NetworkInfo info = ns.GetNetworkInfo();
+         HostHw.VirtualSwitch vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
+         // VM Network has a failover order of its own: vmnic0 active, vmnic1 standby.
+         HostHw.PortGroup.Specification own = (HostHw.PortGroup.Specification)vSwitch0.Portgroup.First(p => p.Spec.Name == "VM Network").Spec.ValueClone();
+         own.Policy.NicTeaming.NicOrder = (HostHw.NetworkPolicy.NicOrderPolicy)vSwitch0.Spec.Policy.NicTeaming.NicOrder.ValueClone();
+         ns.UpdatePortGroup("VM Network", own);
+         info = ns.GetNetworkInfo();
+         vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
+                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, vSwitch0, info.Pnic, info))
+         {
+            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter adapters =
+               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
+            adapters.OnActivate();
+            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(adapters, "mAdapterList");
+            ListViewItem row = list.Items.Cast<ListViewItem>().First(
+               i => list.GetItemTag(i) is HostHw.PhysicalNic && ((HostHw.PhysicalNic)list.GetItemTag(i)).Device == "vmnic3");
+            ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
+            adapters.ValidateData();
+
+            // Failover Order page, VM Network's row: vmnic3 moved down under Standby Adapters.
+            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNicOrder order =
+               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNicOrder>(wizard, "mSelectNicOrder");
+            order.CreateControl();
+            order.OnActivate();
+            EvteTo.CustomControls.ListViewEx ports = Field<EvteTo.CustomControls.ListViewEx>(order, "mPortList");
+            ports.Items[0].Selected = false;
+            ports.Items.Cast<ListViewItem>().First(i => i.Text == "VM Network").Selected = true;
+            EvteTo.CustomControls.ListViewEx failover = Field<EvteTo.CustomControls.ListViewEx>(order, "mFailoverAdaptersList");
+            failover.Items.Cast<ListViewItem>().First(i => i.Text == "vmnic3").Selected = true;
+            order.GetType().GetMethod("mMoveDownButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(order, new object[] { null, EventArgs.Empty });
+            wizard.DoFinish();
+         }
+         HostHw.NetworkPolicy.NicOrderPolicy sent = ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0")
+            .Portgroup.First(p => p.Spec.Name == "VM Network").Spec.Policy.NicTeaming.NicOrder;
+         Assert.Equal(new[] { "vmnic0" }, sent.ActiveNic.ToArray());
+         Assert.Equal(new[] { "vmnic3", "vmnic1" }, sent.StandbyNic.ToArray());
+      }
+
       #endregion
    }
 }

@@ -903,12 +903,12 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
                 if (!(portItem == null)) {
                     PortListItemTag tag = (PortListItemTag)mPortList.GetItemTag(portItem);
                     // The changed order is written to the wizard's copy of the switch spec for the
-                    // switch row, or to the port group spec for a port group row.
+                    // switch row, or to the port group's queued spec for a port group row.
                     if (tag.mType == Util.PortGroupType.None) { //if its a vSwitch
                         SetPolicy(tag, mParent.Spec.Policy);
                     }
                     else {
-                        SetPolicy(tag, tag.mPortGroup.Spec.Policy);
+                        SetPolicy(tag, ((Vim.Host.PortGroup.Specification)mParent.PgUpdates[tag.mPortGroup.Spec.Name]).Policy);
                     }
                 }
 
@@ -944,12 +944,12 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
                  if (!(portItem == null)) {
                      PortListItemTag tag = (PortListItemTag)mPortList.GetItemTag(portItem);
                      // This writes to the same target as the move up handler: the switch policy
-                     // for the switch row, and the port group spec policy for a port group row.
+                     // for the switch row, and the port group's queued spec for a port group row.
                      if (tag.mType == Util.PortGroupType.None) { //if its a vSwitch
                          SetPolicy(tag, mParent.Spec.Policy);
                      }
                      else {
-                         SetPolicy(tag, tag.mPortGroup.Spec.Policy);
+                         SetPolicy(tag, ((Vim.Host.PortGroup.Specification)mParent.PgUpdates[tag.mPortGroup.Spec.Name]).Policy);
                      }
                  }
             }
