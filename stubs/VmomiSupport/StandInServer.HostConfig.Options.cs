@@ -24,18 +24,7 @@ namespace VmomiSupport
          OptionValueArray values = new OptionValueArray();
          foreach (XElement e in mHostOptions == null ? Enumerable.Empty<XElement>() : mHostOptions.Elements("option"))
          {
-            OptionDef def = new OptionDef();
-            def.Key = (string)e.Attribute("key");
-            def.Label = (string)e.Attribute("label") ?? def.Key;
-            def.Summary = (string)e.Attribute("summary") ?? def.Label;
-            def.OptionType = LoadOptionType(e);
-            defs.Append(def);
-
-            XElement own = section.Elements("option").FirstOrDefault(o => (string)o.Attribute("key") == def.Key);
-            OptionValue value = new OptionValue();
-            value.Key = def.Key;
-            value.Value = ParseOptionValue(def.OptionType, (string)(own ?? e).Attribute("value") ?? (string)e.Attribute("default"));
-            values.Append(value);
+            LoadOption(e, section.Elements("option").FirstOrDefault(o => (string)o.Attribute("key") == (string)e.Attribute("key")), defs, values);
          }
          options.SetProperty("supportedOption", defs);
          options.SetProperty("setting", values);

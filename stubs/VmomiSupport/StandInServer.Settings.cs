@@ -33,17 +33,7 @@ namespace VmomiSupport
          {
             foreach (XElement e in settings.Elements("option"))
             {
-               OptionDef def = new OptionDef();
-               def.Key = (string)e.Attribute("key");
-               def.Label = (string)e.Attribute("label") ?? def.Key;
-               def.Summary = (string)e.Attribute("summary") ?? def.Label;
-               def.OptionType = LoadOptionType(e);
-               defs.Append(def);
-
-               OptionValue value = new OptionValue();
-               value.Key = def.Key;
-               value.Value = ParseOptionValue(def.OptionType, (string)e.Attribute("value") ?? (string)e.Attribute("default"));
-               values.Append(value);
+               LoadOption(e, null, defs, values);
             }
          }
          setting.SetProperty("supportedOption", defs);
@@ -81,6 +71,25 @@ namespace VmomiSupport
          extensionManager.SetProperty("extensionList", extensions);
 
          LoadVirtualization(data);
+      }
+
+      /// <summary>
+      /// Appends the definition of option e to defs, and to values its value: the one own gives,
+      /// else e's own value or its default.
+      /// </summary>
+      private static void LoadOption(XElement e, XElement own, OptionDefArray defs, OptionValueArray values)
+      {
+         OptionDef def = new OptionDef();
+         def.Key = (string)e.Attribute("key");
+         def.Label = (string)e.Attribute("label") ?? def.Key;
+         def.Summary = (string)e.Attribute("summary") ?? def.Label;
+         def.OptionType = LoadOptionType(e);
+         defs.Append(def);
+
+         OptionValue value = new OptionValue();
+         value.Key = def.Key;
+         value.Value = ParseOptionValue(def.OptionType, (string)(own ?? e).Attribute("value") ?? (string)e.Attribute("default"));
+         values.Append(value);
       }
 
       private static OptionType LoadOptionType(XElement e)
