@@ -48,6 +48,8 @@ namespace VpxClient.Cluster.NewClusterWizard
 
             mNavView.InitTree(Common.Globals.Vmomi.Service.Inventory.Root.ManagedObject
                 as Vmomi.ManagedEntity);
+            // The cluster's place is the datacenter or folder selected in the main tree.
+            mNavView.SelectedObject = Common.Globals.TheNavView.SelectedObject;
         }
 
         public override PageValidationResult ValidateData()
