@@ -534,7 +534,10 @@ namespace VpxClient.ClientSettings
          Form1 globals = Common.Globals.TheApp;
          foreach (VpxClientCommon.PropViewBase pvBase in globals.MainView.InventoryView.PropView.PropViewBases)
          {
-            pvBase.RemoveTab(ViewID.GettingStarted);
+            foreach (ViewID id in VpxClientCommon.PropViewBase.sGettingStartedIds)
+            {
+               pvBase.RemoveTab(id);
+            }
             pvBase.ResetButtons();
          }
          mButtonRemoveTabs.Enabled = false;

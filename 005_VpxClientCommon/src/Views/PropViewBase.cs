@@ -126,7 +126,7 @@ namespace VpxClientCommon
       }
 
       /// <summary>The ids the pages give their Getting Started tab.</summary>
-      private static readonly ViewID[] sGettingStartedIds =
+      public static readonly ViewID[] sGettingStartedIds =
          { ViewID.GettingStarted, ViewID.Htm, ViewID.RootNodeHtml, ViewID.gettingStartedView, ViewID.vnGettingStarted };
 
       /// <summary>
