@@ -314,12 +314,13 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
       /// <summary>
       /// Collects the checked rows into the parent's pNicArr. For each selected device it extends
       /// the bridge, the active NIC order and the port group orders. If nothing is checked, it
-      /// returns after clearing pNicArr and leaves mSpec untouched.
+      /// returns after clearing pNicArr and the queued port group specs and leaves mSpec untouched.
       /// </summary>
       public void UpdateAdapters()
       {
          try {
             mParent.pNicArr.Clear();
+            mParent.PgUpdates.Clear();
             ArrayList pnicNames = new ArrayList();
             foreach(ListViewItem listItem in mAdapterList.Items) {
                ItemInfo itemInfo = (ItemInfo) listItem.Tag;
@@ -390,8 +391,9 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
                   // Port groups without their own teaming order follow the switch policy and are
                   // left alone.
                   if (pg.Spec.Policy.NicTeaming != null && pg.Spec.Policy.NicTeaming.NicOrder != null) { // Only modify the portgroup if it already specified it's own NicOrder/Teaming policy
-                     // Create a clone of the original PortGroup specification
-                     Vmomi.Host.PortGroup.Specification pgSpec = (Vmomi.Host.PortGroup.Specification)pg.Spec.ValueClone();
+                     // Create a clone of the original PortGroup specification for the first new nic;
+                     // the next ones are appended to that clone
+                     Vmomi.Host.PortGroup.Specification pgSpec = (Vmomi.Host.PortGroup.Specification)(mParent.PgUpdates.Contains(pg.Spec.Name) ? mParent.PgUpdates[pg.Spec.Name] : pg.Spec.ValueClone());
 
                      // Append the selected nic info
                      pgSpec.Policy.NicTeaming.NicOrder.ActiveNic.Append(newPnic);
