@@ -987,6 +987,12 @@ namespace EvteTo.CustomControls
             {
                mRemovedTabs[text] = b;
                b.Visible = false;
+               // Its view leaves the page, so a page shown again opens on a tab it still has.
+               ViewEx removed = b.ViewIDs.Count > 0 ? GetView(b.ViewIDs[0].ViewID) : null;
+               if (removed != null)
+               {
+                  Controls.Remove(removed);
+               }
                // The tabs after it close up; when it was open, the first tab left is opened.
                if (mActiveView != null && b.ViewIDs.Count > 0 && mActiveView.ViewID == b.ViewIDs[0].ViewID)
                {
@@ -1024,6 +1030,11 @@ namespace EvteTo.CustomControls
          {
             mRemovedTabs.Remove(text);
             b.Visible = true;
+            ViewEx view = b.ViewIDs.Count > 0 ? GetView(b.ViewIDs[0].ViewID) : null;
+            if (view != null && view.Parent != this)
+            {
+               Controls.Add(view);
+            }
             DoAutoArrangeButtons();
          }
       }
