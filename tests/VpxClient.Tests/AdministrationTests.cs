@@ -289,5 +289,36 @@ namespace VpxClient.Tests
             form.Close();
          }
       }
+
+      [Fact]
+      public void GettingStartedTabsHiddenInClientSettingsAreHiddenInTheSameSession()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         using (VpxClient.ClientSettings.Form settings = new VpxClient.ClientSettings.Form(service))
+         {
+            try
+            {
+               main.ShowInTaskbar = false;
+               main.Show();
+               // The root page, shown on its Getting Started tab, is left for the datacenter's.
+               VpxClientCommon.PropViewBase root = main.MainView.InventoryView.PropView.ContainedView;
+               main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+               settings.Show();
+               ((Button)settings.Controls.Find("mButtonRemoveTabs", true)[0]).PerformClick();
+               main.MainView.InventoryView.NavView.SelectedObject = service.Inventory.Root.ManagedObject;
+
+               Assert.Same(root, main.MainView.InventoryView.PropView.ContainedView);
+               Assert.True(root.IsTabRemoved(root.Buttons.Cast<EvteTo.CustomControls.ButtonEx>().Single(
+                  b => b.ViewIDs[0].ViewID == EvteTo.CustomControls.ViewID.RootNodeHtml)));
+               Assert.NotEqual(EvteTo.CustomControls.ViewID.RootNodeHtml, root.GetActiveView().ViewID);
+            }
+            finally
+            {
+               ((Button)settings.Controls.Find("mButtonRestoreTabs", true)[0]).PerformClick();
+               main.Close();
+            }
+         }
+      }
    }
 }

@@ -34,10 +34,16 @@ namespace VpxClient.Tests
          mService.Login(new LoginSpec("admin", "secret"));
          Globals.Vmomi.Initialize(mService, delegate { });
          ServerEnumsList.Init();
+         // The main window's tree, whose selection the commands act on.
+         Globals.TheNavView = new VpxClientCommon.NavView();
+         Globals.TheNavView.Service = mService;
+         Globals.TheNavView.InitTree(null);
       }
 
       public void Dispose()
       {
+         Globals.TheNavView.Dispose();
+         Globals.TheNavView = null;
          Globals.Vmomi.Reset();
       }
 
@@ -372,5 +378,20 @@ namespace VpxClient.Tests
       }
 
       #endregion
+
+      [Fact]
+      public void NewClusterWizardSummaryNamesTheDatacenterSelectedInTheTree()
+      {
+         Globals.TheNavView.SelectedObject = Find<Vmomi.Datacenter>("Lab");
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         using (System.Windows.Forms.ListView summary = new System.Windows.Forms.ListView())
+         {
+            wizard.AddPages();
+            ((VpxClient.Cluster.NewClusterWizard.NameAndLocationPg)typeof(VpxClient.Cluster.NewClusterWizard.NewClusterWizard)
+               .GetField("mNameAndLocationPage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).AddSummaryItems(summary);
+            Assert.Equal("Lab", summary.Items[0].SubItems[1].Text);
+         }
+      }
    }
 }

@@ -608,5 +608,34 @@ namespace VpxClient.Tests
       }
 
       #endregion
+
+      [Fact]
+      public void EveryAdapterAddedInTheWizardJoinsAPortGroupsOwnFailoverOrder()
+      {
+         HostHw.NetworkSystem ns = Managers.NetworkSystem;
+         HostHw.VirtualSwitch vSwitch0 = ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0");
+         // VM Network has a failover order of its own: vmnic0 active, vmnic1 standby.
+         HostHw.PortGroup.Specification own = (HostHw.PortGroup.Specification)vSwitch0.Portgroup.First(p => p.Spec.Name == "VM Network").Spec.ValueClone();
+         own.Policy.NicTeaming.NicOrder = (HostHw.NetworkPolicy.NicOrderPolicy)vSwitch0.Spec.Policy.NicTeaming.NicOrder.ValueClone();
+         ns.UpdatePortGroup("VM Network", own);
+         HostHw.NetworkInfo info = ns.GetNetworkInfo();
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
+                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, info.Vswitch.First(s => s.Name == "vSwitch0"), info.Pnic, info))
+         {
+            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter adapters =
+               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
+            adapters.OnActivate();
+            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(adapters, "mAdapterList");
+            foreach (ListViewItem row in list.Items.Cast<ListViewItem>().Where(i => list.GetItemTag(i) is HostHw.PhysicalNic))
+            {
+               ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
+            }
+            adapters.ValidateData();
+            wizard.DoFinish();
+         }
+         HostHw.NetworkPolicy.NicOrderPolicy sent = ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0")
+            .Portgroup.First(p => p.Spec.Name == "VM Network").Spec.Policy.NicTeaming.NicOrder;
+         Assert.Equal(new[] { "vmnic0", "vmnic3", "vmnic2" }, sent.ActiveNic.ToArray());
+      }
    }
 }
