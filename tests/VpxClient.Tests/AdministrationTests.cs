@@ -320,5 +320,28 @@ namespace VpxClient.Tests
             }
          }
       }
+
+      [Fact]
+      public void ShowAllGettingStartedTabsLeavesTheTabsAPageHidesItself()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         using (VpxClient.ClientSettings.Form settings = new VpxClient.ClientSettings.Form(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+            VpxClientCommon.PropViewBase datacenter = main.MainView.InventoryView.PropView.ContainedView;
+            settings.Show();
+            ((Button)settings.Controls.Find("mButtonRemoveTabs", true)[0]).PerformClick();
+            ((Button)settings.Controls.Find("mButtonRestoreTabs", true)[0]).PerformClick();
+
+            // The Hosts and Clusters tree shows no Datastores tab on a datacenter's page.
+            Assert.True(datacenter.IsTabRemoved(datacenter.Buttons.Cast<EvteTo.CustomControls.ButtonEx>().Single(
+               b => b.ViewIDs[0].ViewID == EvteTo.CustomControls.ViewID.Datastores)));
+            main.MainView.InventoryView.NavView.SelectedObject = service.Inventory.Root.ManagedObject;
+            main.Close();
+         }
+      }
    }
 }

@@ -314,12 +314,12 @@ namespace VpxClientCommon
          return base.GetActiveView() as ViewData;
       }
 
-      /// <summary>Shows again every tab that was removed or disabled.</summary>
+      /// <summary>Shows again every Getting Started tab that was removed.</summary>
       public void PutBackAllDisabledTabs()
       {
          foreach (ButtonEx button in Buttons)
          {
-            if (button.TabStyleButton && !button.Visible)
+            if (button.TabStyleButton && !button.Visible && button.ViewIDs.Count > 0 && Array.IndexOf(sGettingStartedIds, button.ViewIDs[0].ViewID) >= 0)
             {
                PutTabBack(button.Text);
             }
