@@ -34,16 +34,10 @@ namespace VpxClient.Tests
          mService.Login(new LoginSpec("admin", "secret"));
          Globals.Vmomi.Initialize(mService, delegate { });
          ServerEnumsList.Init();
-         // The main window's tree, whose selection the commands act on.
-         Globals.TheNavView = new VpxClientCommon.NavView();
-         Globals.TheNavView.Service = mService;
-         Globals.TheNavView.InitTree(null);
       }
 
       public void Dispose()
       {
-         Globals.TheNavView.Dispose();
-         Globals.TheNavView = null;
          Globals.Vmomi.Reset();
       }
 
@@ -380,13 +374,14 @@ namespace VpxClient.Tests
       #endregion
 
       [Fact]
-      public void NewClusterWizardSummaryNamesTheDatacenterSelectedInTheTree()
+      public void NewClusterWizardSummaryNamesTheDatacenterTheClusterIsMadeIn()
       {
-         Globals.TheNavView.SelectedObject = Find<Vmomi.Datacenter>("Lab");
          using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
                    new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
          using (System.Windows.Forms.ListView summary = new System.Windows.Forms.ListView())
          {
+            // As the New Cluster command of a datacenter sets it: the datacenter's host folder.
+            wizard.Location = Find<Vmomi.Datacenter>("Lab").GetHostFolder();
             wizard.AddPages();
             ((VpxClient.Cluster.NewClusterWizard.NameAndLocationPg)typeof(VpxClient.Cluster.NewClusterWizard.NewClusterWizard)
                .GetField("mNameAndLocationPage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).AddSummaryItems(summary);

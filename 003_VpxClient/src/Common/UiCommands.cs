@@ -93,6 +93,7 @@ namespace VpxClient.Common {
                Globals.TheNavView.ExpandNodeIfRepresented(folder);
                using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard newClusterWizard =
                          new VpxClient.Cluster.NewClusterWizard.NewClusterWizard()) {
+                  newClusterWizard.Location = folder;
                   if (newClusterWizard.Run(Globals.TheApp)) {
                      folder.CreateClusterEx(newClusterWizard.ClusterName,
                                             newClusterWizard.Cluster);
@@ -255,6 +256,7 @@ namespace VpxClient.Common {
                Vmomi.Folder folder = (Vmomi.Folder)dcNode.RootComputeResourceFolder.ManagedObject;
                using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard newClusterWizard =
                          new VpxClient.Cluster.NewClusterWizard.NewClusterWizard()) {
+                  newClusterWizard.Location = folder;
                   if (newClusterWizard.Run(Globals.TheApp)) {
                      folder.CreateClusterEx(newClusterWizard.ClusterName, 
                                             newClusterWizard.Cluster);

@@ -48,8 +48,9 @@ namespace VpxClient.Cluster.NewClusterWizard
 
             mNavView.InitTree(Common.Globals.Vmomi.Service.Inventory.Root.ManagedObject
                 as Vmomi.ManagedEntity);
-            // The cluster's place is the datacenter or folder selected in the main tree.
-            mNavView.SelectedObject = Common.Globals.TheNavView.SelectedObject;
+            // The cluster's place is the folder it is made in; a datacenter's host folder shows as
+            // the datacenter.
+            mNavView.SelectedObject = mParent.Location;
         }
 
         public override PageValidationResult ValidateData()

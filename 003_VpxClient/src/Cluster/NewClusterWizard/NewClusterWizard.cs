@@ -19,6 +19,7 @@ namespace VpxClient.Cluster.NewClusterWizard
       private DRSPg mDrsPage;
       private HAPg mHaPage;
       private TocSummaryPage mSummaryPage;
+      private Vmomi.Folder mLocation;
 
       #endregion
 
@@ -56,6 +57,13 @@ namespace VpxClient.Cluster.NewClusterWizard
       public string ClusterName
       {
          get { return mNameAndLocationPage.ClusterName.Trim(); }
+      }
+
+      /// <summary>The folder the cluster is made in; the location page starts on it.</summary>
+      public Vmomi.Folder Location
+      {
+         get { return mLocation; }
+         set { mLocation = value; }
       }
 
       #endregion
