@@ -372,5 +372,21 @@ namespace VpxClient.Tests
       }
 
       #endregion
+
+      [Fact]
+      public void NewClusterWizardSummaryNamesTheDatacenterTheClusterIsMadeIn()
+      {
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         using (System.Windows.Forms.ListView summary = new System.Windows.Forms.ListView())
+         {
+            // As the New Cluster command of a datacenter sets it: the datacenter's host folder.
+            wizard.Location = Find<Vmomi.Datacenter>("Lab").GetHostFolder();
+            wizard.AddPages();
+            ((VpxClient.Cluster.NewClusterWizard.NameAndLocationPg)typeof(VpxClient.Cluster.NewClusterWizard.NewClusterWizard)
+               .GetField("mNameAndLocationPage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).AddSummaryItems(summary);
+            Assert.Equal("Lab", summary.Items[0].SubItems[1].Text);
+         }
+      }
    }
 }
