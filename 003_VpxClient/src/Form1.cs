@@ -247,6 +247,15 @@ namespace VpxClient
          {
             Globals.ThePluginManager.UnloadAll();
             Globals.TheApp = null;
+         }
+      }
+
+      /// <summary>The navigation view is let go once the views that unhook from it are disposed.</summary>
+      protected override void Dispose(bool disposing)
+      {
+         base.Dispose(disposing);
+         if (disposing && Globals.TheApp == null)
+         {
             Globals.TheNavView = null;
          }
       }

@@ -339,9 +339,22 @@ namespace VpxClient.Tests
             // The Hosts and Clusters tree shows no Datastores tab on a datacenter's page.
             Assert.True(datacenter.IsTabRemoved(datacenter.Buttons.Cast<EvteTo.CustomControls.ButtonEx>().Single(
                b => b.ViewIDs[0].ViewID == EvteTo.CustomControls.ViewID.Datastores)));
-            main.MainView.InventoryView.NavView.SelectedObject = service.Inventory.Root.ManagedObject;
             main.Close();
          }
+      }
+
+      [Fact]
+      public void ClosingTheMainWindowOnADatacenterEndsWithoutAnError()
+      {
+         VcService service = Login();
+         Form1 main = new Form1(service);
+         main.ShowInTaskbar = false;
+         main.Show();
+         main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+
+         main.Close();
+
+         Assert.True(main.IsDisposed);
       }
    }
 }
