@@ -630,10 +630,6 @@ namespace VmomiSupport
             throw new Vmomi.Fault.InvalidPowerState(string.Format(
                "The virtual machine is not {0}.", state.Value));
          }
-         if (pool == null && host == null)
-         {
-            throw new Vmomi.Fault.InvalidArgument("The migration needs a host or a resource pool.", "host");
-         }
          bool running = IsRunning(vm, null);
          DatastoreArray datastores = vm.GetDatastore();
          Placement(vm, running, datastores, ref pool, ref host);
