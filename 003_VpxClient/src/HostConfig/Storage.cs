@@ -84,6 +84,7 @@ namespace VpxClient.HostConfig
          mDatastoreView.SetBounds(0, 24, 520, 190);
          mDatastoreView.Name = "mDatastoreView";
          mDatastoreView.List.SelectedIndexChanged += new EventHandler(OnSelectionChanged);
+         mDatastoreView.List.DatastorePropertyChanged += new DatastoreList.DatastoreProperty(OnDatastorePropertyChanged);
          mDatastoreView.List.DoubleClick += new EventHandler(OnProperties);
          DatastoreBrowserUtils.DatastoreCallbacks.RegisterAllCallbacksAndClipboard(mDatastoreView, Globals.TheDatastoreBrowserClipboard);
 
@@ -285,6 +286,15 @@ namespace VpxClient.HostConfig
          catch (Exception ex)
          {
             VpxClientCommon.Util.Dialogs.ShowException(ex);
+         }
+      }
+
+      /// <summary>A change of the selected datastore (a rename) shows its details again.</summary>
+      private void OnDatastorePropertyChanged(ListViewItem item, object sender)
+      {
+         if (item.Selected)
+         {
+            OnSelectionChanged(sender, EventArgs.Empty);
          }
       }
 
