@@ -593,6 +593,28 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void DetailsOfADatastoreRenamedInPlaceShowItsNewName()
+      {
+         using (Form form = new Form())
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            form.Controls.Add(view);
+            form.Show();
+            view.VIService = mService;
+            view.SetObject(Host);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Storage);
+            VpxClientCommon.DatastoreList list = Field<VpxClientCommon.DatastoreView>(view.CurrentPage, "mDatastoreView").List;
+            ListViewItem nfs = list.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith("nfs-iso"));
+            nfs.Selected = true;
+
+            list.OnEndEdit(nfs, "iso-store", null);
+
+            Control details = Field<Panel>(view.CurrentPage, "mDetailsPanel").Controls[0];
+            Assert.Equal("iso-store", Field<Label>(details, "mLabelDatastoreName").Text);
+         }
+      }
+
+      [Fact]
       public void AdvancedSettingsDialogSetsAChangedValueOnTheHost()
       {
          using (FormHostAdvancedSettings form = new FormHostAdvancedSettings())
