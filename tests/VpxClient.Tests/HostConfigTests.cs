@@ -593,6 +593,21 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AdvancedSettingsDialogSetsAChangedValueOnTheHost()
+      {
+         using (FormHostAdvancedSettings form = new FormHostAdvancedSettings())
+         {
+            form.Init(Host);
+            Common.Controls.AdvancedSetting setting = Field<System.Collections.Generic.Dictionary<FormHostAdvancedSettings.AdvancedOption, Common.Controls.AdvancedSetting>>(
+               form, "mSettings").First(p => p.Key.Name == "Mem.ShareScanTime").Value;
+            setting.NumTxt.Text = "90";
+            typeof(FormHostAdvancedSettings).GetMethod("OnOkClick", BindingFlags.Instance | BindingFlags.NonPublic)
+               .Invoke(form, new object[] { form, EventArgs.Empty });
+         }
+         Assert.Equal(90, Managers.AdvancedOption.QueryView("Mem.ShareScanTime")[0].Value);
+      }
+
+      [Fact]
       public void DetailsOfADatastoreRenamedInPlaceShowItsNewName()
       {
          using (Form form = new Form())
@@ -612,21 +627,6 @@ namespace VpxClient.Tests
             Control details = Field<Panel>(view.CurrentPage, "mDetailsPanel").Controls[0];
             Assert.Equal("iso-store", Field<Label>(details, "mLabelDatastoreName").Text);
          }
-      }
-
-      [Fact]
-      public void AdvancedSettingsDialogSetsAChangedValueOnTheHost()
-      {
-         using (FormHostAdvancedSettings form = new FormHostAdvancedSettings())
-         {
-            form.Init(Host);
-            Common.Controls.AdvancedSetting setting = Field<System.Collections.Generic.Dictionary<FormHostAdvancedSettings.AdvancedOption, Common.Controls.AdvancedSetting>>(
-               form, "mSettings").First(p => p.Key.Name == "Mem.ShareScanTime").Value;
-            setting.NumTxt.Text = "90";
-            typeof(FormHostAdvancedSettings).GetMethod("OnOkClick", BindingFlags.Instance | BindingFlags.NonPublic)
-               .Invoke(form, new object[] { form, EventArgs.Empty });
-         }
-         Assert.Equal(90, Managers.AdvancedOption.QueryView("Mem.ShareScanTime")[0].Value);
       }
 
       #endregion

@@ -366,27 +366,6 @@ namespace VpxClient.Tests
          }
       }
 
-      [Fact]
-      public void MigrateTaskWithNeitherHostNorPoolKeepsTheMachinesPoolInItsDrsCluster()
-      {
-         VcService service = Connect();
-         try
-         {
-            VirtualMachine db01 = Find<VirtualMachine>(service, "db01");
-            HostSystem host = db01.GetRuntime().Host;
-            // What the facade sends when the pool chosen is the machine's own and the cluster
-            // places it.
-            typeof(MigrationFacade).GetMethod("SubmitMigrateTask", BindingFlags.NonPublic | BindingFlags.Static)
-               .Invoke(null, new object[] { db01, null, null, VirtualMachine.MovePriority.highPriority, null });
-            Assert.Equal(host, db01.GetRuntime().Host);
-            Assert.Equal("Databases", db01.GetResourcePool().GetName());
-         }
-         finally
-         {
-            Globals.Vmomi.Reset();
-         }
-      }
-
       #endregion
 
       #region Templates
@@ -474,6 +453,27 @@ namespace VpxClient.Tests
                }
                Assert.Contains("esx01.lab.local:902", message.Text);
             }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void MigrateTaskWithNeitherHostNorPoolKeepsTheMachinesPoolInItsDrsCluster()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine db01 = Find<VirtualMachine>(service, "db01");
+            HostSystem host = db01.GetRuntime().Host;
+            // What the facade sends when the pool chosen is the machine's own and the cluster
+            // places it.
+            typeof(MigrationFacade).GetMethod("SubmitMigrateTask", BindingFlags.NonPublic | BindingFlags.Static)
+               .Invoke(null, new object[] { db01, null, null, VirtualMachine.MovePriority.highPriority, null });
+            Assert.Equal(host, db01.GetRuntime().Host);
+            Assert.Equal("Databases", db01.GetResourcePool().GetName());
          }
          finally
          {
