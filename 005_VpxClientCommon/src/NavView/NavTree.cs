@@ -49,7 +49,7 @@ namespace VpxClientCommon
          get { return mNavView; }
       }
 
-      /// <summary>The managed objects being dragged; empty when no drag is going on.</summary>
+      /// <summary>The managed objects being dragged, or last dragged.</summary>
       public ArrayList DragObjects
       {
          get { return mDragObjects; }

@@ -1309,8 +1309,8 @@ namespace VpxClientCommon
          mTree.SelectedNode = node;
          mTree.DragObjects = new ArrayList();
          mTree.DragObjects.Add(((NodeInfo)node.Tag).node.ManagedObject);
+         // The objects stay after the call: under Mono the drop may be handled once it has returned.
          mTree.DoDragDrop(node, DragDropEffects.Move);
-         mTree.DragObjects = new ArrayList();
       }
 
       private TreeNode DropTarget(DragEventArgs e, out TreeNode dragged)
