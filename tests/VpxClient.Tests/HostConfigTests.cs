@@ -291,21 +291,8 @@ namespace VpxClient.Tests
       [Fact]
       public void AdapterCheckedInTheWizardJoinsTheSwitch()
       {
-         HostHw.NetworkSystem ns = Managers.NetworkSystem;
-         HostHw.NetworkInfo info = ns.GetNetworkInfo();
-         HostHw.VirtualSwitch vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
-         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
-                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, vSwitch0, info.Pnic, info))
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard = AddAdapters(nic => nic == "vmnic3"))
          {
-            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter page =
-               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
-            page.OnActivate();
-            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(page, "mAdapterList");
-            ListViewItem row = list.Items.Cast<ListViewItem>().First(
-               i => list.GetItemTag(i) is HostHw.PhysicalNic && ((HostHw.PhysicalNic)list.GetItemTag(i)).Device == "vmnic3");
-            ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
-            page.UpdateAdapters();
-
             Assert.Contains(wizard.pNicArr, p => p.Device == "vmnic3");
          }
       }
@@ -491,24 +478,40 @@ namespace VpxClient.Tests
 
       #region Add Adapter wizard
 
-      [Fact]
-      public void FailoverOrderOfTheAddAdapterWizardIsSent()
+      /// <summary>Gives VM Network a failover order of its own, vSwitch0's: vmnic0 active, vmnic1 standby.</summary>
+      private void GiveVmNetworkItsOwnFailoverOrder()
+      {
+         HostHw.VirtualSwitch vSwitch0 = Managers.NetworkSystem.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0");
+         HostHw.PortGroup.Specification own = (HostHw.PortGroup.Specification)vSwitch0.Portgroup.First(p => p.Spec.Name == "VM Network").Spec.ValueClone();
+         own.Policy.NicTeaming.NicOrder = (HostHw.NetworkPolicy.NicOrderPolicy)vSwitch0.Spec.Policy.NicTeaming.NicOrder.ValueClone();
+         Managers.NetworkSystem.UpdatePortGroup("VM Network", own);
+      }
+
+      /// <summary>vSwitch0's Add Adapter wizard, past its first page with the adapters that match ticked.</summary>
+      private HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard AddAdapters(Func<string, bool> ticked)
       {
          HostHw.NetworkSystem ns = Managers.NetworkSystem;
          HostHw.NetworkInfo info = ns.GetNetworkInfo();
-         HostHw.VirtualSwitch vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
-         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
-                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, vSwitch0, info.Pnic, info))
+         HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
+            new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, info.Vswitch.First(s => s.Name == "vSwitch0"), info.Pnic, info);
+         HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter adapters =
+            Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
+         adapters.OnActivate();
+         EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(adapters, "mAdapterList");
+         foreach (ListViewItem row in list.Items.Cast<ListViewItem>().Where(
+                     i => list.GetItemTag(i) is HostHw.PhysicalNic && ticked(((HostHw.PhysicalNic)list.GetItemTag(i)).Device)))
          {
-            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter adapters =
-               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
-            adapters.OnActivate();
-            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(adapters, "mAdapterList");
-            ListViewItem row = list.Items.Cast<ListViewItem>().First(
-               i => list.GetItemTag(i) is HostHw.PhysicalNic && ((HostHw.PhysicalNic)list.GetItemTag(i)).Device == "vmnic3");
             ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
-            adapters.ValidateData();
+         }
+         adapters.ValidateData();
+         return wizard;
+      }
 
+      [Fact]
+      public void FailoverOrderOfTheAddAdapterWizardIsSent()
+      {
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard = AddAdapters(nic => nic == "vmnic3"))
+         {
             // Failover Order page: vmnic3 moved down under Standby Adapters.
             HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNicOrder order =
                Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNicOrder>(wizard, "mSelectNicOrder");
@@ -520,7 +523,7 @@ namespace VpxClient.Tests
             wizard.DoFinish();
          }
          HostHw.NetworkPolicy.NicOrderPolicy sent =
-            ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0").Spec.Policy.NicTeaming.NicOrder;
+            Managers.NetworkSystem.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0").Spec.Policy.NicTeaming.NicOrder;
          Assert.Equal(new[] { "vmnic0" }, sent.ActiveNic.ToArray());
          Assert.Equal(new[] { "vmnic3", "vmnic1" }, sent.StandbyNic.ToArray());
       }
@@ -528,27 +531,9 @@ namespace VpxClient.Tests
       [Fact]
       public void FailoverOrderOfAPortGroupInTheAddAdapterWizardIsSent()
       {
-         HostHw.NetworkSystem ns = Managers.NetworkSystem;
-         HostHw.NetworkInfo info = ns.GetNetworkInfo();
-         HostHw.VirtualSwitch vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
-         // VM Network has a failover order of its own: vmnic0 active, vmnic1 standby.
-         HostHw.PortGroup.Specification own = (HostHw.PortGroup.Specification)vSwitch0.Portgroup.First(p => p.Spec.Name == "VM Network").Spec.ValueClone();
-         own.Policy.NicTeaming.NicOrder = (HostHw.NetworkPolicy.NicOrderPolicy)vSwitch0.Spec.Policy.NicTeaming.NicOrder.ValueClone();
-         ns.UpdatePortGroup("VM Network", own);
-         info = ns.GetNetworkInfo();
-         vSwitch0 = info.Vswitch.First(s => s.Name == "vSwitch0");
-         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
-                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, vSwitch0, info.Pnic, info))
+         GiveVmNetworkItsOwnFailoverOrder();
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard = AddAdapters(nic => nic == "vmnic3"))
          {
-            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter adapters =
-               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
-            adapters.OnActivate();
-            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(adapters, "mAdapterList");
-            ListViewItem row = list.Items.Cast<ListViewItem>().First(
-               i => list.GetItemTag(i) is HostHw.PhysicalNic && ((HostHw.PhysicalNic)list.GetItemTag(i)).Device == "vmnic3");
-            ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
-            adapters.ValidateData();
-
             // Failover Order page, VM Network's row: vmnic3 moved down under Standby Adapters.
             HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNicOrder order =
                Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNicOrder>(wizard, "mSelectNicOrder");
@@ -562,10 +547,23 @@ namespace VpxClient.Tests
             order.GetType().GetMethod("mMoveDownButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(order, new object[] { null, EventArgs.Empty });
             wizard.DoFinish();
          }
-         HostHw.NetworkPolicy.NicOrderPolicy sent = ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0")
+         HostHw.NetworkPolicy.NicOrderPolicy sent = Managers.NetworkSystem.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0")
             .Portgroup.First(p => p.Spec.Name == "VM Network").Spec.Policy.NicTeaming.NicOrder;
          Assert.Equal(new[] { "vmnic0" }, sent.ActiveNic.ToArray());
          Assert.Equal(new[] { "vmnic3", "vmnic1" }, sent.StandbyNic.ToArray());
+      }
+
+      [Fact]
+      public void EveryAdapterAddedInTheWizardJoinsAPortGroupsOwnFailoverOrder()
+      {
+         GiveVmNetworkItsOwnFailoverOrder();
+         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard = AddAdapters(nic => true))
+         {
+            wizard.DoFinish();
+         }
+         HostHw.NetworkPolicy.NicOrderPolicy sent = Managers.NetworkSystem.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0")
+            .Portgroup.First(p => p.Spec.Name == "VM Network").Spec.Policy.NicTeaming.NicOrder;
+         Assert.Equal(new[] { "vmnic0", "vmnic3", "vmnic2" }, sent.ActiveNic.ToArray());
       }
 
       #endregion
@@ -630,34 +628,5 @@ namespace VpxClient.Tests
       }
 
       #endregion
-
-      [Fact]
-      public void EveryAdapterAddedInTheWizardJoinsAPortGroupsOwnFailoverOrder()
-      {
-         HostHw.NetworkSystem ns = Managers.NetworkSystem;
-         HostHw.VirtualSwitch vSwitch0 = ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0");
-         // VM Network has a failover order of its own: vmnic0 active, vmnic1 standby.
-         HostHw.PortGroup.Specification own = (HostHw.PortGroup.Specification)vSwitch0.Portgroup.First(p => p.Spec.Name == "VM Network").Spec.ValueClone();
-         own.Policy.NicTeaming.NicOrder = (HostHw.NetworkPolicy.NicOrderPolicy)vSwitch0.Spec.Policy.NicTeaming.NicOrder.ValueClone();
-         ns.UpdatePortGroup("VM Network", own);
-         HostHw.NetworkInfo info = ns.GetNetworkInfo();
-         using (HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard wizard =
-                   new HostConfig.EthernetVSwitches.AddAdapterWizard.AddAdapterWizard(ns, info.Vswitch, info.Vswitch.First(s => s.Name == "vSwitch0"), info.Pnic, info))
-         {
-            HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter adapters =
-               Field<HostConfig.EthernetVSwitches.AddAdapterWizard.SelectNetworkAdapter>(wizard, "mSelectNetworkAdapter");
-            adapters.OnActivate();
-            EvteTo.CustomControls.ListViewEx list = Field<EvteTo.CustomControls.ListViewEx>(adapters, "mAdapterList");
-            foreach (ListViewItem row in list.Items.Cast<ListViewItem>().Where(i => list.GetItemTag(i) is HostHw.PhysicalNic))
-            {
-               ((EvteTo.CustomControls.ImageObject)list.GetObject(row.SubItems[0])).ImageIndex = 1;
-            }
-            adapters.ValidateData();
-            wizard.DoFinish();
-         }
-         HostHw.NetworkPolicy.NicOrderPolicy sent = ns.GetNetworkInfo().Vswitch.First(s => s.Name == "vSwitch0")
-            .Portgroup.First(p => p.Spec.Name == "VM Network").Spec.Policy.NicTeaming.NicOrder;
-         Assert.Equal(new[] { "vmnic0", "vmnic3", "vmnic2" }, sent.ActiveNic.ToArray());
-      }
    }
 }
