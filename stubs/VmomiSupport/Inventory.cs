@@ -370,10 +370,8 @@ namespace VmomiSupport
             HashSet<InventoryTreeNode> before = new HashSet<InventoryTreeNode>(Descendants(node));
             Build(node.ManagedObject, node.ParentNode);
             HashSet<InventoryTreeNode> after = new HashSet<InventoryTreeNode>(Descendants(node));
-            foreach (InventoryTreeNode gone in before.Where(n => !after.Contains(n) && !Reachable(n)))
-            {
-               removed.Add(gone);
-            }
+            removed.AddRange(before.Where(n => !after.Contains(n)));
+            KeepUnreachable(removed);
             changed.AddRange(after.Where(n => !before.Contains(n)));
          }
          if (!mActivated)
@@ -396,7 +394,7 @@ namespace VmomiSupport
       /// </summary>
       private void Forget(List<InventoryTreeNode> removed)
       {
-         removed.RemoveAll(Reachable);
+         KeepUnreachable(removed);
          lock (mNodes)
          {
             foreach (InventoryTreeNode gone in removed)
@@ -408,12 +406,16 @@ namespace VmomiSupport
       }
 
       /// <summary>
-      /// Whether the node still hangs anywhere below the root: a virtual machine hangs under its
+      /// Keeps the nodes that hang nowhere below the root: a virtual machine hangs under its
       /// folder and its pool, and its ParentNode names only one of them.
       /// </summary>
-      private bool Reachable(InventoryTreeNode node)
+      private void KeepUnreachable(List<InventoryTreeNode> nodes)
       {
-         return Descendants(Root).Contains(node);
+         if (nodes.Count > 0)
+         {
+            HashSet<InventoryTreeNode> reachable = new HashSet<InventoryTreeNode>(Descendants(Root));
+            nodes.RemoveAll(reachable.Contains);
+         }
       }
 
       private static IEnumerable<InventoryTreeNode> Descendants(InventoryTreeNode node)

@@ -129,6 +129,11 @@ namespace VpxClientCommon
       public static readonly ViewID[] sGettingStartedIds =
          { ViewID.GettingStarted, ViewID.Htm, ViewID.RootNodeHtml, ViewID.gettingStartedView, ViewID.vnGettingStarted };
 
+      private static bool IsGettingStartedTab(ButtonEx button)
+      {
+         return button.ViewIDs.Count > 0 && Array.IndexOf(sGettingStartedIds, button.ViewIDs[0].ViewID) >= 0;
+      }
+
       /// <summary>
       /// Lays the header and the tabs out, without a Getting Started tab that stays closed; pages
       /// set their flags before calling it.
@@ -138,8 +143,7 @@ namespace VpxClientCommon
          mHeaderLabel.Visible = mHasHeaderLabel;
          foreach (ButtonEx button in Buttons)
          {
-            if (button.ViewIDs.Count > 0 && Array.IndexOf(sGettingStartedIds, button.ViewIDs[0].ViewID) >= 0
-                && TabDisabledInRegistry(button.Text))
+            if (IsGettingStartedTab(button) && TabDisabledInRegistry(button.Text))
             {
                RemoveTab(button.Text);
             }
@@ -319,7 +323,7 @@ namespace VpxClientCommon
       {
          foreach (ButtonEx button in Buttons)
          {
-            if (button.TabStyleButton && !button.Visible && button.ViewIDs.Count > 0 && Array.IndexOf(sGettingStartedIds, button.ViewIDs[0].ViewID) >= 0)
+            if (button.TabStyleButton && !button.Visible && IsGettingStartedTab(button))
             {
                PutTabBack(button.Text);
             }
