@@ -21,7 +21,7 @@ namespace VmomiSupport
       private int mNextId = 1000;
 
       /// <summary>The folder that holds the data files: beside the assemblies, in Server/.</summary>
-      public static string DataDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Server");
+      public static string DataDirectory = Path.Combine(Path.GetDirectoryName(typeof(StandInServer).Assembly.Location), "Server");
 
       public ServiceInstance ServiceInstance { get; private set; }
       public ServiceInstanceContent Content { get; private set; }

@@ -350,7 +350,7 @@ namespace VpxClient.Tests
                // The view asks for its page beside the program; under the test host that is the
                // SDK's folder, so the same page is shown from beside the test's assemblies.
                Assert.EndsWith("Getting_Started/gs_what_is_vm.html", page.Url.AbsolutePath);
-               page.Navigate(new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Getting_Started", "gs_what_is_vm.html")));
+               page.Navigate(new Uri(Path.Combine(Path.GetDirectoryName(typeof(CustomizationOvfTests).Assembly.Location), "Getting_Started", "gs_what_is_vm.html")));
                Assert.Equal("What is a virtual machine?", page.Controls[0].Text);
                System.Windows.Forms.LinkLabel install = page.Controls.OfType<System.Windows.Forms.LinkLabel>()
                   .Single(l => l.Text == "Install a guest operating system");
