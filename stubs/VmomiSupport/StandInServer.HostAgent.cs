@@ -3,7 +3,8 @@
 // connection straight to that host. The hostAgent section of stubs/Server/inventory.xml names
 // the host (hostId), holds its own login (user, password, fullName) and the sections the host
 // keeps instead of the server's (its local users and groups, its permissions). The inventory is
-// then that host with its datastores, networks and virtual machines, under one datacenter.
+// then that host with its datastores, networks and virtual machines, under one datacenter, and
+// the logs are the host's own.
 using System;
 using System.Linq;
 using System.Xml.Linq;
@@ -39,8 +40,9 @@ namespace VmomiSupport
 
       /// <summary>
       /// The data as the host holds it: a root folder named after the host with one datacenter,
-      /// the host in a compute resource of its own with one resource pool for its machines, and
-      /// the host's sections in place of the server's.
+      /// the host in a compute resource of its own with one resource pool for its machines, its
+      /// own logs as the logs of the server it answers as, and the host's sections in place of
+      /// the server's.
       /// </summary>
       private static XElement HostAgentData(XElement data, XElement agent)
       {
@@ -65,6 +67,12 @@ namespace VmomiSupport
                new XElement("vmFolder", new XAttribute("id", "ha-folder-vm"), new XAttribute("name", "vm"), vms)));
          XElement result = new XElement(data);
          result.Element("folder").ReplaceWith(root);
+         // The host's own logs (those its support bundle holds) are the logs it describes and
+         // serves as its own; the server's logs are not on the host.
+         foreach (XElement log in result.Elements("logs").Elements("log").ToList())
+         {
+            if (Ids(log, "host").Contains(hostId)) log.SetAttributeValue("host", null); else log.Remove();
+         }
          foreach (XElement section in agent.Elements())
          {
             XElement old = result.Element(section.Name);

@@ -373,6 +373,28 @@ namespace VpxClient.Tests
          Assert.Contains(hba().ConfiguredStaticTarget, t => t.Address == "10.0.20.60" && t.IScsiName == "iqn.2026-01.local.lab:storage.volume9");
       }
 
+      [Fact]
+      public void SystemLogsOfAHostConnectionListAndShowTheHostsOwnLogs()
+      {
+         VcService service = new VcService("esx01");
+         service.SSLSettings.IgnoreCertificates = true;
+         service.Login(new LoginSpec("root", "hostsecret"));
+         Globals.Vmomi.Reset();
+         Globals.Vmomi.Initialize(service, delegate { });
+         using (Form form = new Form())
+         using (Host.SystemLog.SystemLogs logs = new Host.SystemLog.SystemLogs())
+         {
+            form.Controls.Add(logs);
+            form.Show();
+            logs.OnFirstActive();
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "Host agent log (hostd.log)", "System messages (messages)" },
+               Field<ComboBox>(logs, "mComboBoxLogs").Items.Cast<object>().Select(i => i.ToString()));
+            Assert.Contains(((ListView)logs.Controls.Find("mListViewEx", true)[0]).Items.Cast<ListViewItem>(), i => i.Text.Contains("Host agent started"));
+         }
+      }
+
       #endregion
 
       #region Rules
