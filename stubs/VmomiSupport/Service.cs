@@ -66,7 +66,10 @@ namespace VmomiSupport
       {
          mContext = SynchronizationContext.Current;
          ServiceName = serverName;
-         ConnectionInfo = new ConnectionInfo(new Uri("https://" + serverName + "/sdk"));
+         // A name that can't be a host has no URL: the login then finds no server that answers.
+         Uri url;
+         Uri.TryCreate("https://" + serverName + "/sdk", UriKind.Absolute, out url);
+         ConnectionInfo = new ConnectionInfo(url);
          SSLSettings = new SSLSettings();
          DefaultTimeoutSecs = 180;
       }

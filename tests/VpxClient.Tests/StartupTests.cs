@@ -117,6 +117,15 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AServerNameThatCanNotBeAHostIsNotAnswered()
+      {
+         List<LoginCompletedEventArgs> results = RunLogins(new[] { "admin", "secret", new ServerInfo("bad host").Host });
+
+         Assert.Equal(LoginCompletionStatus.Failed, results[0].CompletionStatus);
+         Assert.Equal("Could not connect to 'bad host': the server did not answer.", results[0].Error.Message);
+      }
+
+      [Fact]
       public void AHostCertificateRefusedEndsTheLoginCancelledAndAnAcceptedOneLogsIn()
       {
          int asked = 0;
