@@ -63,6 +63,51 @@ namespace VpxClient.Tests
          Assert.Equal("vc-alarms@lab.local", ((ISmtpServerSettings)again).SmtpServerAccount.Text);
       }
 
+      /// <summary>
+      /// The Server Settings Wizard that, once shown, types the sender on the Mail page, clicks
+      /// Next through to Finish, notes what Finish left, and closes.
+      /// </summary>
+      private class ScriptedSettingsWizard : VCConfigWizard
+      {
+         public bool OpenAfterFinish;
+         public Exception Error;
+
+         protected override void OnShown(EventArgs e)
+         {
+            base.OnShown(e);
+            System.Windows.Forms.Button next = (System.Windows.Forms.Button)Controls.Find("btnNext", true)[0];
+            System.Windows.Forms.Control sender = Controls.Find("mTextBoxSmtpAccount", true)[0];
+            string nextText = next.Text;
+            try
+            {
+               // The button reads Finish on the last page.
+               for (bool finish = false; !finish; next.PerformClick())
+               {
+                  if (sender.Visible) sender.Text = "bad sender";
+                  finish = next.Text != nextText;
+               }
+            }
+            catch (Exception ex)
+            {
+               Error = ex;
+            }
+            OpenAfterFinish = Visible && DialogResult != System.Windows.Forms.DialogResult.OK;
+            Close();
+         }
+      }
+
+      [Fact]
+      public void TheWizardsFinishWithASenderTheServerRefusesKeepsTheWizardOpen()
+      {
+         VpxClientCommon.Util.Dialogs.PopupMessagesEnabled = false;
+         using (ScriptedSettingsWizard wizard = new ScriptedSettingsWizard())
+         {
+            Assert.False(wizard.Run(null));
+            Assert.Null(wizard.Error);
+            Assert.True(wizard.OpenAfterFinish);
+         }
+      }
+
       [Fact]
       public void AnSnmpPortOutOfRangeIsRefused()
       {

@@ -54,12 +54,27 @@ namespace VpxClient.VCConfig
          mVirtualCenterSettings.Load();
       }
 
+      /// <summary>
+      /// Saves the settings before the wizard closes; a value the server refuses is shown and
+      /// keeps the wizard open, as the Server Settings dialog's OK does.
+      /// </summary>
+      public override bool OKToFinish()
+      {
+         try
+         {
+            mVirtualCenterSettings.Save();
+         }
+         catch (System.Exception ex)
+         {
+            VpxClientCommon.Util.Dialogs.ShowException(ex, this.Text);
+            return false;
+         }
+         return true;
+      }
+
       public override void DoFinish()
       {
          base.DoFinish();
-
-         // Runs only after the base finish step has returned.
-         mVirtualCenterSettings.Save();
       }
 
       public override void AddPages()
