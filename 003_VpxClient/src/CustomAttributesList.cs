@@ -113,7 +113,7 @@ namespace VpxClient
                 Vmomi.CustomFieldsManager.FieldDef fieldDef = (Vmomi.CustomFieldsManager.FieldDef)((ItemInfo)item.Tag).Tag;
                 // The server rename comes first; the cell text changes only if it did not throw,
                 // so a failed rename leaves the old name on screen.
-                UiCommands.CustomFieldsManager.RenameCustomField(fieldDef.Key, text);
+                Globals.Vmomi.ServiceContent.CustomFieldsManager.RenameFieldDefinition(fieldDef.Key, text);
 
                 item.SubItems[0].Text = text;
             }

@@ -85,6 +85,28 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ACustomAttributeRenamedInPlaceToATakenNameKeepsItsName()
+      {
+         Login();
+         using (CustomAttributesDlg dialog = new CustomAttributesDlg())
+         {
+            dialog.Show();
+            CustomAttributesList list = dialog.Controls.OfType<CustomAttributesList>().Single();
+            string message = null;
+            list.DisplayMsg += delegate(object sender, EvteTo.CustomControls.DisplayMessageEventArgs e) { message = e.Text; };
+            ListViewItem item = list.Items.Cast<ListViewItem>().Single(i => i.Text == "Cost Center");
+            list.SelectItem(list.GetItemTag(item));
+            Assert.True(list.DoProcessKey(Keys.F2));
+            list.Controls.OfType<TextBox>().Single().Text = "Owner";
+            list.FinishPendingInlineEditing();
+
+            Assert.Equal("Cost Center", item.Text);
+            Assert.Contains("already exists", message);
+            dialog.Close();
+         }
+      }
+
+      [Fact]
       public void ARoleNameLeftEmptyOrTakenIsRefusedAndAnAddedRoleIsListedAndRemoved()
       {
          Login();
