@@ -80,7 +80,11 @@ namespace Vmomi
       public ResourceAllocationInfo CpuAllocation { get; set; }
       public ResourceAllocationInfo MemoryAllocation { get; set; }
 
-      public static ResourceConfigSpec NewInstance() { return new ResourceConfigSpec(); }
+      /// <summary>A new spec comes with its CPU and memory allocations, which callers fill in.</summary>
+      public static ResourceConfigSpec NewInstance()
+      {
+         return new ResourceConfigSpec { CpuAllocation = ResourceAllocationInfo.NewInstance(), MemoryAllocation = ResourceAllocationInfo.NewInstance() };
+      }
    }
 
    public partial class ResourceConfigSpecArray : DataArray<ResourceConfigSpec>

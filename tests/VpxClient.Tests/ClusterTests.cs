@@ -277,6 +277,41 @@ namespace VpxClient.Tests
          Assert.Same(cluster, mService.Inventory.GetNode(host).ParentNode.ManagedObject);
       }
 
+      [Fact]
+      public void AddHostWithANewPoolAddsTheHostToTheClusterAndMakesThePool()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         int clicks = 0;
+         EventHandler drive = delegate
+         {
+            // The wizard as a user fills it: the host and its account, then a new pool.
+            System.Windows.Forms.Form wizard = System.Windows.Forms.Application.OpenForms.OfType<VpxClient.AddHostWizard.NWz>().FirstOrDefault();
+            if (wizard == null || !wizard.Visible) return;
+            foreach (string[] field in new[] { new[] { "mTextHost", "esx05.lab.local" }, new[] { "mTextUsername", "root" }, new[] { "mTextPassword", "hostpass" } })
+            {
+               foreach (System.Windows.Forms.Control box in wizard.Controls.Find(field[0], true)) box.Text = field[1];
+            }
+            foreach (System.Windows.Forms.Control radio in wizard.Controls.Find("mRadioNewResourcePool", true))
+            {
+               ((System.Windows.Forms.RadioButton)radio).Checked = true;
+            }
+            if (++clicks > 10) wizard.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            else ((System.Windows.Forms.Button)wizard.Controls.Find("btnNext", true)[0]).PerformClick();
+         };
+         System.Windows.Forms.Application.Idle += drive;
+         try
+         {
+            VpxClient.Common.UiCommands.Cluster.AddHost(cluster, null);
+         }
+         finally
+         {
+            System.Windows.Forms.Application.Idle -= drive;
+         }
+
+         Assert.Contains(cluster.GetHost(), h => h.GetName() == "esx05.lab.local");
+         Assert.Contains(cluster.GetResourcePool().GetResourcePool(), p => p.GetName() == "Grafted from esx05.lab.local");
+      }
+
       #endregion
 
       #region Rules
