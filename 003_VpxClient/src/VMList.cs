@@ -815,6 +815,10 @@ namespace VpxClient
 
             if (vm != null)
             {
+               // A VM that moved is taken off its old host's entry, so that host's name is not
+               // written on its row again.
+               foreach (HostInfo oldInfo in mHostDictionary.Values)
+                  oldInfo.Remove(vm);
                hInfo.Add(vm);
             }
          }

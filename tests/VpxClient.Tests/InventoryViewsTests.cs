@@ -131,6 +131,36 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AVmStartedOnAnotherHostShowsItsNewHostInTheListFilledAgain()
+      {
+         VcService service = Login();
+         Vmomi.VirtualMachine web02 = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+         using (VMView view = new VMView())
+         {
+            view.VIService = service;
+            view.SetObject(service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"]);
+            // web02 runs on esx02; the cluster places it elsewhere when it starts.
+            VpxClient.Common.UiCommands.VirtualMachine.PowerOn(web02);
+            Vmomi.HostSystem host = web02.GetRuntime().Host;
+            Assert.NotEqual("esx02.lab.local", host.GetName());
+            // Another object shown and the datacenter again, as a click in the tree does.
+            view.SetObject(service.ManagedObjectIdentifiedBy["HostSystem:host-22"]);
+            view.SetObject(service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"]);
+            VMList list = null;
+            foreach (Control c in view.Controls)
+            {
+               if (c is VMList) list = (VMList)c;
+            }
+            ListViewItem row = null;
+            foreach (ListViewItem item in list.Items)
+            {
+               if (item.Text == "web02") row = item;
+            }
+            Assert.Equal(host.GetName(), row.SubItems[3].Text);
+         }
+      }
+
+      [Fact]
       public void DatacenterListNamesTheDatacentersOfTheRoot()
       {
          VcService service = Login();
