@@ -114,7 +114,10 @@ namespace Vmomi
 
       public void PowerOn(HostSystem host, MethodInvocationReturnHandler handler)
       {
-         PowerOp(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PowerOn, PowerState.poweredOff, PowerState.poweredOn, handler);
+         Invoke(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PowerOn, delegate
+         {
+            return Server.RunTask(this, "PowerOn", delegate { Server.PowerOnVm(this, host); return null; });
+         }, handler);
       }
 
       public void PowerOff(MethodInvocationReturnHandler handler)

@@ -15,7 +15,7 @@ namespace Vmomi
       {
          return Server.RunTask(this, "PowerOn", delegate
          {
-            Server.SetPowerState(this, PowerState.poweredOff, PowerState.poweredOn);
+            Server.PowerOnVm(this, host);
             return null;
          });
       }

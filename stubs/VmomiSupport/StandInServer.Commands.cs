@@ -1218,6 +1218,12 @@ namespace VmomiSupport
                "The guest operation can't be done: the tools of '{0}' are not running.", vm.GetName()));
          }
          SetPowerState(vm, VirtualMachine.PowerState.poweredOn, target);
+         if (target == VirtualMachine.PowerState.poweredOff)
+         {
+            // The guest shut down: logged and checked by the alarms as a power-off is.
+            LogEvent(new Vmomi.Event.VmPoweredOffEvent(), vm, 0);
+            EvaluateAlarms();
+         }
       }
 
       public void SetToolsInstallerMounted(VirtualMachine vm, bool mounted)

@@ -1,8 +1,9 @@
 // The server stand-in's datastore browsers (see stubs/Vmomi/DatastoreBrowser.cs). A datastore
-// holds a folder for each virtual machine placed on it, named after the machine, with the
-// machine's configuration file (.vmx, or .vmtx for a template), disk, NVRAM and log files. The
-// folders follow the inventory: a machine created, renamed or removed shows at once. A machine
-// removed from the inventory only (unregistered) leaves its folder and files behind.
+// holds a folder for each virtual machine placed on it, that of its configuration file (named
+// after the machine when its files were made), with the machine's configuration file (.vmx, or
+// .vmtx for a template), disk, NVRAM and log files. The folders follow the inventory: a machine
+// created or removed shows at once; a renamed or registered one keeps its files where they are. A
+// machine removed from the inventory only (unregistered) leaves its folder and files behind.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,14 +56,14 @@ namespace VmomiSupport
             Dictionary<string, XElement> left = LeftOn(ds);
             IEnumerable<DatastoreBrowser.FileInfo> dataFiles = DataFiles(ds, "");
             results.Append(Results(ds, "[" + dsName + "]",
-               machines.Select(vm => vm.GetName()).Concat(left.Keys).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
+               machines.Select(VmFolder).Concat(left.Keys).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
                        .Select(n => (DatastoreBrowser.FileInfo)new DatastoreBrowser.FolderInfo { Path = n })
                        .Concat(dataFiles), spec));
             if (subFolders)
             {
                foreach (VirtualMachine vm in machines)
                {
-                  results.Append(Results(ds, "[" + dsName + "] " + vm.GetName(), FilesOf(vm), spec));
+                  results.Append(Results(ds, "[" + dsName + "] " + VmFolder(vm), FilesOf(vm), spec));
                }
                foreach (KeyValuePair<string, XElement> e in left)
                {
@@ -76,7 +77,7 @@ namespace VmomiSupport
          }
          else
          {
-            VirtualMachine vm = machines.FirstOrDefault(v => v.GetName() == folder);
+            VirtualMachine vm = machines.FirstOrDefault(v => VmFolder(v) == folder);
             XElement data;
             IEnumerable<DatastoreBrowser.FileInfo> files =
                vm != null ? FilesOf(vm)
@@ -143,11 +144,17 @@ namespace VmomiSupport
          }
       }
 
+      /// <summary>The folder of a machine's files.</summary>
+      private static string VmFolder(VirtualMachine vm)
+      {
+         return VmFileBase(vm).Substring(0, VmFileBase(vm).LastIndexOf('/'));
+      }
+
       private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(VirtualMachine vm)
       {
          // The disk is as large as the storage the machine takes.
          Vmomi.Vm.Summary summary = vm.GetSummary();
-         return FilesOf(vm.GetName(), vm.GetConfig() != null && vm.GetConfig().Template,
+         return FilesOf(System.IO.Path.GetFileName(VmFileBase(vm)), vm.GetConfig() != null && vm.GetConfig().Template,
                         summary != null && summary.Storage != null ? summary.Storage.Committed : 0);
       }
 

@@ -90,7 +90,7 @@ namespace VmomiSupport
             disk.CapacityInKB = diskMB.Value * 1024;
             disk.DeviceInfo = new Vmomi.Description { Label = "Hard Disk 1", Summary = string.Format("{0:N0} KB", disk.CapacityInKB) };
             VirtualDisk.FlatVer2BackingInfo backing = new VirtualDisk.FlatVer2BackingInfo();
-            backing.FileName = "[" + ds.GetName() + "] " + vm.GetName() + "/" + vm.GetName() + ".vmdk";
+            backing.FileName = "[" + ds.GetName() + "] " + VmFileBase(vm) + ".vmdk";
             backing.DiskMode = "persistent";
             backing.Split = false;
             backing.WriteThrough = false;
@@ -389,12 +389,24 @@ namespace VmomiSupport
 
       private static readonly Regex sVmxPath = new Regex(@"^\[([^\]]+)\]\s*(.+)$");
 
-      /// <summary>The configuration file of a machine: "[datastore] name/name.vmx", ".vmtx" for a template.</summary>
+      /// <summary>The configuration file of a machine: "[datastore] folder/name.vmx", ".vmtx" for a template.</summary>
       private static string ConfigFilePath(VirtualMachine vm)
       {
          Datastore ds = vm.GetDatastore().FirstOrDefault();
          bool template = vm.GetConfig() != null && vm.GetConfig().Template;
-         return "[" + (ds == null ? "" : ds.GetName()) + "] " + vm.GetName() + "/" + vm.GetName() + (template ? ".vmtx" : ".vmx");
+         return "[" + (ds == null ? "" : ds.GetName()) + "] " + VmFileBase(vm) + (template ? ".vmtx" : ".vmx");
+      }
+
+      /// <summary>
+      /// The folder and name of a machine's files ("folder/name"): those of its configuration
+      /// file, which keep the name it had when they were made; "name/name" when it has none.
+      /// </summary>
+      private static string VmFileBase(VirtualMachine vm)
+      {
+         Vmomi.Vm.FileInfo files = vm.GetConfig() == null ? null : vm.GetConfig().Files;
+         Match m = sVmxPath.Match(files == null || files.VmPathName == null ? "" : files.VmPathName);
+         return m.Success && m.Groups[2].Value.Contains("/") ? System.IO.Path.ChangeExtension(m.Groups[2].Value, null)
+            : vm.GetName() + "/" + vm.GetName();
       }
 
       /// <summary>
@@ -448,6 +460,11 @@ namespace VmomiSupport
          info.Hardware.Device = Fill(new VirtualDeviceArray(), info.Hardware.Device);
          info.GuestFullName = (string)data.Attribute("guest");
          info.Template = asTemplate;
+         // The files stay where they are: the configuration file is the one registered.
+         info.Files = ChangedCopy(info.Files);
+         info.Files.VmPathName = path.Trim();
+         info.Files.SnapshotDirectory = info.Files.SuspendDirectory = info.Files.LogDirectory
+            = path.Trim().Substring(0, path.Trim().LastIndexOf('/') + 1);
          vm.SetProperty("config", info);
          AddDisksAndCards(vm, data);
          vm.SetProperty("config", info);

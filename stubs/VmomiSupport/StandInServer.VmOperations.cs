@@ -638,6 +638,19 @@ namespace VmomiSupport
       }
 
       /// <summary>
+      /// Powers a machine on, on the host given: one that is not running there is moved to it
+      /// first, as a migration is (the host must reach its files).
+      /// </summary>
+      public void PowerOnVm(VirtualMachine vm, HostSystem host)
+      {
+         if (host != null && host != vm.GetRuntime().Host && !IsRunning(vm, null))
+         {
+            MigrateVm(vm, null, host, null);
+         }
+         SetPowerState(vm, VirtualMachine.PowerState.poweredOff, VirtualMachine.PowerState.poweredOn);
+      }
+
+      /// <summary>
       /// Moves a machine's placement and files where the spec says: the configuration file to the
       /// spec's datastore, each disk to its locator's datastore or, without one, with the
       /// configuration file. An empty spec keeps everything where it is.

@@ -294,5 +294,71 @@ namespace VpxClient.Tests
             Globals.Vmomi.Reset();
          }
       }
+
+      [Fact]
+      public void RunningAPowerOnTaskEditedToAnotherHostStartsTheMachineThere()
+      {
+         VcService service = Connect();
+         try
+         {
+            Vmomi.Scheduler.ScheduledTask task = Globals.Vmomi.ServiceContent.ScheduledTaskManager.GetScheduledTask().First(t => t.GetInfo().Name == "Start web02 in the morning");
+            Vmomi.VirtualMachine web02 = (Vmomi.VirtualMachine)task.GetInfo().Entity;
+            Vmomi.HostSystem esx01 = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"];
+            System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (VpxClient.TaskScheduler.WzChangePowerState wizard = new VpxClient.TaskScheduler.WzChangePowerState())
+            {
+               // Edited as in the task's Properties, esx01 picked; then saved and run as its Run command does.
+               wizard.ScheduledTaskSpec = task.GetInfo();
+               wizard.IsScheduling = true;
+               typeof(VpxClient.TaskScheduler.WzChangePowerState).GetMethod("InitFromScheduledTaskSpec", own).Invoke(wizard, null);
+               wizard.AddPages();
+               ((VpxClient.TaskScheduler.WzSelectPowerState)typeof(VpxClient.TaskScheduler.WzChangePowerState).GetField("mPageSelect", own).GetValue(wizard)).SetCheckSelectHostFromMethod(true);
+               ((VpxClient.TaskScheduler.WzTaskEntity)typeof(VpxClient.TaskScheduler.WzChangePowerState).GetField("mPageHostEntity", own).GetValue(wizard)).SelectedTaskEntity = esx01;
+               wizard.RethreadFromMethod();
+               wizard.DoFinish();
+               task.Reconfigure(wizard.ScheduledTaskSpec);
+            }
+            task.Run();
+
+            Assert.Equal(Vmomi.TaskInfo.State.success, task.GetInfo().State);
+            Assert.Equal(Vmomi.VirtualMachine.PowerState.poweredOn, web02.GetRuntime().PowerState);
+            Assert.Same(esx01, web02.GetRuntime().Host);
+            Assert.Same(esx01, Globals.Vmomi.Service.Inventory.HostFor[web02]);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void ShutDownGuestLogsThePowerOffAndFiresTheAlarm()
+      {
+         VcService service = Connect();
+         try
+         {
+            Vmomi.VirtualMachine web01 = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+            VpxClient.Common.UiCommands.VirtualMachine.ShutdownGuest(web01, false);
+
+            Assert.Equal(Vmomi.VirtualMachine.PowerState.poweredOff, web01.GetRuntime().PowerState);
+            // "Web server powered off" is red on a powered-off web server.
+            Assert.Contains(web01.GetTriggeredAlarmState(), a => a.Alarm.GetInfo().Name == "Web server powered off"
+                                                                && a.OverallStatus == Vmomi.ManagedEntity.Status.red);
+            using (EventList list = new EventList())
+            {
+               for (int i = 0; i <= (int)EventDataColumn.User; i++)
+               {
+                  list.Columns.Add(new ColumnHeaderEx(i.ToString(), 100));
+               }
+               list.VIService = service;
+               list.SetManagedObject(web01);
+               Assert.Contains(list.Items.Cast<ListViewItem>(), item => ((ItemInfo)item.Tag).Tag is Vmomi.Event.VmPoweredOffEvent);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
    }
 }

@@ -366,6 +366,42 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void RegisteringUnderAnotherNameLeavesTheFilesInTheirFolder()
+      {
+         VcService service = Connect();
+         try
+         {
+            // What the register wizard's finish calls: legacy01's file, named legacy07, on esx03.
+            Folder folder = Find<Folder>(service, "Web Servers");
+            Datastore storage2 = Find<Datastore>(service, "storage2");
+            Task task = folder.RegisterVm("[storage2] legacy01/legacy01.vmx", "legacy07", false, null, Find<HostSystem>(service, "esx03.lab.local"));
+            VirtualMachine legacy07 = Assert.IsType<VirtualMachine>(task.GetInfo().Result);
+            Assert.Equal("[storage2] legacy01/legacy01.vmx", legacy07.GetConfig().Files.VmPathName);
+
+            using (Form window = new Form())
+            {
+               // As the datastore's Browse command shows it.
+               var explorer = new VpxClientCommon.DatastoreBrowserClient.DatastoreExplorerControl();
+               window.Controls.Add(explorer);
+               window.Show();
+               var browsers = new Dictionary<Datastore, Vmomi.Host.DatastoreBrowser>();
+               browsers[storage2] = storage2.GetBrowser();
+               explorer.SetDatastores(browsers);
+               ListView files = (ListView)typeof(VpxClientCommon.DatastoreBrowserClient.DatastoreExplorerControl)
+                  .GetField("mFileList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(explorer);
+               explorer.OpenFolder("[storage2]");
+               Assert.Contains("legacy01", files.Items.Cast<ListViewItem>().Select(i => i.Text));
+               explorer.OpenFolder("[storage2] legacy01");
+               Assert.Contains("legacy01.vmx", files.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region Templates
