@@ -325,6 +325,76 @@ namespace VpxClient.Tests
          }
       }
 
+      /// <summary>
+      /// The lowest row drawn across most of the width (the chart's bottom edge) and the top and
+      /// bottom rows of the line's colour, above the row limit.
+      /// </summary>
+      private static int[] BottomAndLineRows(Bitmap bitmap, Color line, int rows)
+      {
+         int bottomEdge = 0, top = rows, bottom = 0;
+         for (int y = 0; y < rows; y++)
+         {
+            int drawn = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+            {
+               Color c = bitmap.GetPixel(x, y);
+               if (Math.Abs(c.R - line.R) < 9 && Math.Abs(c.G - line.G) < 9 && Math.Abs(c.B - line.B) < 9)
+               {
+                  top = Math.Min(top, y);
+                  bottom = Math.Max(bottom, y);
+               }
+               else if (c.R < 240)
+               {
+                  drawn++;
+               }
+            }
+            if (drawn > bitmap.Width / 2)
+            {
+               bottomEdge = y;
+            }
+         }
+         return new[] { bottomEdge, top, bottom };
+      }
+
+      [Fact]
+      public void SavedChartLinesStandAsHighAboveTheChartBottomAsOnScreen()
+      {
+         PerfCounterData data = Counters(Find<HostSystem>("esx01.lab.local"));
+         MetricIdArray metrics = new MetricIdArray();
+         metrics.Append(Metric(data, "cpu", "usage", ""));
+         PerformanceView.RangeItem range = new PerformanceView.RangeItem(PerformanceView.RangeTypes.Current);
+         EntityMetricArray samples = Query(data, metrics, range);
+         using (MetricChart chart = new MetricChart())
+         {
+            // On screen at the size the export draws the chart (the page width less 40, half its height).
+            chart.Size = new Size(810, 550);
+            chart.Init(data);
+            chart.FeedData(samples, range, samples[0].SampleInfo.Count, false, new ArrayList());
+            Color line = chart.GetLineColor(metrics[0]);
+            Func<int[]> screen = delegate
+            {
+               using (Bitmap bitmap = new Bitmap(810, 550))
+               {
+                  chart.DrawToBitmap(bitmap, new Rectangle(0, 0, 810, 550));
+                  return BottomAndLineRows(bitmap, line, 550);
+               }
+            };
+            int[] before = screen();
+            int[] saved;
+            using (Bitmap painted = chart.PaintOnBitmap("CPU", "Legend", new[] { "", "", "", "" }, new Size(850, 1100)))
+            {
+               saved = BottomAndLineRows(painted, line, 590);
+            }
+
+            // Below the title, the chart's bottom edge and the line are moved down together, and
+            // the chart on screen stays as it was.
+            Assert.True(saved[0] > before[0]);
+            Assert.Equal(before[0] - before[1], saved[0] - saved[1]);
+            Assert.Equal(before[0] - before[2], saved[0] - saved[2]);
+            Assert.Equal(before, screen());
+         }
+      }
+
       [Fact]
       public void ExcelExportWritesPercentAsTheChartShowsIt()
       {

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using VmomiSupport;
+using VpxClient.Common;
+using VpxClient.Common.Controls;
 using VpxClientCommon.WizardFramework;
 using Xunit;
 
@@ -87,6 +92,47 @@ namespace VpxClient.Tests
             wizard.Script.Add(w => { w.First.Valid = true; w.Next(); });
             wizard.Run(null);
             Assert.Equal(new TocWzPage[] { wizard.First, wizard.First, wizard.Second }, wizard.Visited);
+         }
+      }
+
+      [Fact]
+      public void InformationBoxShowsTheWholeLongMessage()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new VirtualInfrastructure.LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         // The box is modal: its message label is measured once it shows, then the box is closed.
+         Label label = null;
+         int labelHeight = 0, wrappedHeight = 0, buttonsTop = 0;
+         EventHandler measure = delegate
+         {
+            DialogBox box = Application.OpenForms.OfType<DialogBox>().FirstOrDefault();
+            if (box != null && box.Visible)
+            {
+               label = (Label)box.Controls["mTextLabel"];
+               labelHeight = label.Height;
+               wrappedHeight = TextRenderer.MeasureText(label.Text, label.Font, new System.Drawing.Size(label.MaximumSize.Width, 0),
+                                                        TextFormatFlags.WordBreak).Height;
+               buttonsTop = box.Controls["mButtonPanel"].Top;
+               box.DialogResult = DialogResult.OK;
+            }
+         };
+         Application.Idle += measure;
+         try
+         {
+            // Entering maintenance mode tells first what DRS does with the host's machines.
+            UiCommands.HostSystem.CheckForPoweredOnVMsAndWarn(
+               (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"]);
+            Assert.StartsWith("esx01.lab.local is in a DRS cluster", label.Text);
+            Assert.True(wrappedHeight > label.Font.Height);
+            Assert.True(labelHeight >= wrappedHeight);
+            Assert.True(buttonsTop >= label.Bottom);
+         }
+         finally
+         {
+            Application.Idle -= measure;
+            Globals.Vmomi.Reset();
          }
       }
    }

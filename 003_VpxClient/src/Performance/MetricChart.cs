@@ -645,6 +645,10 @@ namespace VpxClient.Performance
          }
          g.DrawString(chartTitle,mLegendLargeFont, Brushes.Black, locX, locY);
          locY = locY + 30;
+         // RescalePoints placed the points for its own chart top, so they move down with the top
+         // below the title, and back up after drawing.
+         int titleOffset = locY - mChartRect.Y;
+         OffsetPoints(titleOffset);
          mChartRect.Y = locY;
 
          DoPaint(g);
@@ -655,6 +659,7 @@ namespace VpxClient.Performance
          g.Dispose();
 
          // resize back
+         OffsetPoints(-titleOffset);
          RescalePoints(newSize, oldSize);
          // Recomputes the screen rect so the export's width and top offset do not persist.
          CalculateChartRect(this.Size);
@@ -1933,6 +1938,18 @@ namespace VpxClient.Performance
          mChartRect = newRect;
       }
       
+      /// <summary>Moves every point down by offset pixels.</summary>
+      private void OffsetPoints(int offset)
+      {
+         foreach (GraphLineInfo gInfo in mGraphPointsHash.Values)
+         {
+            for (int i = 0; i < gInfo.graphPoints.Length; i++)
+            {
+               gInfo.graphPoints[i].Y += offset;
+            }
+         }
+      }
+
       /// <summary>
       /// The chart area inside fixed margins: 30 px left and right, 15 px top and 45 px bottom for
       /// the time labels. A 400 x 300 size gives (30, 15, 340, 240). The result is also stored in

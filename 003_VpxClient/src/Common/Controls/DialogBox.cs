@@ -171,6 +171,10 @@ namespace VpxClient.Common.Controls
       protected override void OnLoad(EventArgs e)
       {
          base.OnLoad(e);
+         // Mono's auto-size wraps the text at the maximum width but keeps one line's height, so
+         // the label takes the size of its text wrapped at that width.
+         mTextLabel.AutoSize = false;
+         mTextLabel.Size = mTextLabel.GetPreferredSize(mTextLabel.MaximumSize);
          int top = Math.Max(mIconLabel.Bottom, mTextLabel.Bottom) + 12;
          if (mHintCheckBox.Visible)
          {
