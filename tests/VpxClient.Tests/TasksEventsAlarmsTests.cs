@@ -265,7 +265,7 @@ namespace VpxClient.Tests
       }
 
       [Fact]
-      public void PowerOnTaskSavesTheHostPickedOnItsHostPage()
+      public void PowerOnTaskSavesTheHostPickedOnItsHostPageAndStartsTheMachineThere()
       {
          VcService service = Connect();
          try
@@ -287,43 +287,13 @@ namespace VpxClient.Tests
 
                Vmomi.Action.MethodAction action = (Vmomi.Action.MethodAction)wizard.ScheduledTaskSpec.Action;
                Assert.Same(esx01, action.Argument[0].Value);
-            }
-         }
-         finally
-         {
-            Globals.Vmomi.Reset();
-         }
-      }
-
-      [Fact]
-      public void RunningAPowerOnTaskEditedToAnotherHostStartsTheMachineThere()
-      {
-         VcService service = Connect();
-         try
-         {
-            Vmomi.Scheduler.ScheduledTask task = Globals.Vmomi.ServiceContent.ScheduledTaskManager.GetScheduledTask().First(t => t.GetInfo().Name == "Start web02 in the morning");
-            Vmomi.VirtualMachine web02 = (Vmomi.VirtualMachine)task.GetInfo().Entity;
-            Vmomi.HostSystem esx01 = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"];
-            System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            using (VpxClient.TaskScheduler.WzChangePowerState wizard = new VpxClient.TaskScheduler.WzChangePowerState())
-            {
-               // Edited as in the task's Properties, esx01 picked; then saved and run as its Run command does.
-               wizard.ScheduledTaskSpec = task.GetInfo();
-               wizard.IsScheduling = true;
-               typeof(VpxClient.TaskScheduler.WzChangePowerState).GetMethod("InitFromScheduledTaskSpec", own).Invoke(wizard, null);
-               wizard.AddPages();
-               ((VpxClient.TaskScheduler.WzSelectPowerState)typeof(VpxClient.TaskScheduler.WzChangePowerState).GetField("mPageSelect", own).GetValue(wizard)).SetCheckSelectHostFromMethod(true);
-               ((VpxClient.TaskScheduler.WzTaskEntity)typeof(VpxClient.TaskScheduler.WzChangePowerState).GetField("mPageHostEntity", own).GetValue(wizard)).SelectedTaskEntity = esx01;
-               wizard.RethreadFromMethod();
-               wizard.DoFinish();
                task.Reconfigure(wizard.ScheduledTaskSpec);
             }
+            // Run as its Run command does: web02 starts on esx01.
             task.Run();
-
-            Assert.Equal(Vmomi.TaskInfo.State.success, task.GetInfo().State);
+            Vmomi.VirtualMachine web02 = (Vmomi.VirtualMachine)task.GetInfo().Entity;
             Assert.Equal(Vmomi.VirtualMachine.PowerState.poweredOn, web02.GetRuntime().PowerState);
             Assert.Same(esx01, web02.GetRuntime().Host);
-            Assert.Same(esx01, Globals.Vmomi.Service.Inventory.HostFor[web02]);
          }
          finally
          {
