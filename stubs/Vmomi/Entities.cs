@@ -114,10 +114,7 @@ namespace Vmomi
 
       public void PowerOn(HostSystem host, MethodInvocationReturnHandler handler)
       {
-         Invoke(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PowerOn, delegate
-         {
-            return Server.RunTask(this, "PowerOn", delegate { Server.PowerOnVm(this, host); return null; });
-         }, handler);
+         Invoke(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PowerOn, delegate { return PowerOn(host); }, handler);
       }
 
       public void PowerOff(MethodInvocationReturnHandler handler)

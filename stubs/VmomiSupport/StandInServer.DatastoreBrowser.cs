@@ -147,7 +147,8 @@ namespace VmomiSupport
       /// <summary>The folder of a machine's files.</summary>
       private static string VmFolder(VirtualMachine vm)
       {
-         return VmFileBase(vm).Substring(0, VmFileBase(vm).LastIndexOf('/'));
+         string fileBase = VmFileBase(vm);
+         return fileBase.Substring(0, fileBase.LastIndexOf('/'));
       }
 
       private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(VirtualMachine vm)
