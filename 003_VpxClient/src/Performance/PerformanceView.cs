@@ -987,7 +987,11 @@ namespace VpxClient.Performance {
             });
             mCustomizeForm.PerformanceViewNewComboSelection = new FormSelectMetrics.PerformanceViewUpdateString((string newChartViewName) =>
                {
-                  mComboChartSelect.SelectedItem = newChartViewName;
+                  // A name the list does not hold (the form's "Default") leaves its selection as it is.
+                  if (mComboChartSelect.Items.Contains(newChartViewName))
+                  {
+                     mComboChartSelect.SelectedItem = newChartViewName;
+                  }
                });
          }
 
