@@ -1,9 +1,10 @@
 // The server stand-in's datastore browsers (see stubs/Vmomi/DatastoreBrowser.cs). A datastore
 // holds a folder for each virtual machine placed on it, that of its configuration file (named
 // after the machine when its files were made), with the machine's configuration file (.vmx, or
-// .vmtx for a template), disk, NVRAM and log files. The folders follow the inventory: a machine
-// created or removed shows at once; a renamed or registered one keeps its files where they are. A
-// machine removed from the inventory only (unregistered) leaves its folder and files behind.
+// .vmtx for a template), the disks whose files are in it, NVRAM and log files. The folders follow
+// the inventory: a machine created or removed shows at once; a renamed or registered one keeps its
+// files where they are. A machine removed from the inventory only (unregistered) leaves its folder
+// and files behind.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +12,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Vmomi;
 using Vmomi.Host;
+using Vmomi.Vm.Device;
 
 namespace VmomiSupport
 {
@@ -63,7 +65,7 @@ namespace VmomiSupport
             {
                foreach (VirtualMachine vm in machines)
                {
-                  results.Append(Results(ds, "[" + dsName + "] " + VmFolder(vm), FilesOf(vm), spec));
+                  results.Append(Results(ds, "[" + dsName + "] " + VmFolder(vm), FilesOf(ds, vm), spec));
                }
                foreach (KeyValuePair<string, XElement> e in left)
                {
@@ -80,7 +82,7 @@ namespace VmomiSupport
             VirtualMachine vm = machines.FirstOrDefault(v => VmFolder(v) == folder);
             XElement data;
             IEnumerable<DatastoreBrowser.FileInfo> files =
-               vm != null ? FilesOf(vm)
+               vm != null ? FilesOf(ds, vm)
                : LeftOn(ds).TryGetValue(folder, out data) ? FilesOf(folder, data)
                : HasDataFolder(ds, folder) ? DataFiles(ds, folder)
                : null;
@@ -151,23 +153,45 @@ namespace VmomiSupport
          return fileBase.Substring(0, fileBase.LastIndexOf('/'));
       }
 
-      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(VirtualMachine vm)
+      /// <summary>Whether the datastore holds the folder: that of another machine's files, of a machine left on it, or of the data file's files.</summary>
+      private bool FolderTaken(Datastore ds, string folder, VirtualMachine vm)
       {
-         // The disk is as large as the storage the machine takes.
-         Vmomi.Vm.Summary summary = vm.GetSummary();
-         return FilesOf(System.IO.Path.GetFileName(VmFileBase(vm)), vm.GetConfig() != null && vm.GetConfig().Template,
-                        summary != null && summary.Storage != null ? summary.Storage.Committed : 0);
+         return MachinesOn(ds).Any(v => v != vm && string.Equals(VmFolder(v), folder, StringComparison.OrdinalIgnoreCase))
+                || LeftOn(ds).ContainsKey(folder) || HasDataFolder(ds, folder);
+      }
+
+      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(Datastore ds, VirtualMachine vm)
+      {
+         // The machine's disks whose files are in its folder on the datastore, each as large as its capacity.
+         string folder = "[" + ds.GetName() + "] " + VmFolder(vm) + "/";
+         Vmomi.Vm.ConfigInfo config = vm.GetConfig();
+         List<DatastoreBrowser.VmDiskInfo> disks = new List<DatastoreBrowser.VmDiskInfo>();
+         foreach (VirtualDisk disk in config == null || config.Hardware == null || config.Hardware.Device == null
+                  ? Enumerable.Empty<VirtualDisk>() : config.Hardware.Device.OfType<VirtualDisk>())
+         {
+            VirtualDevice.FileBackingInfo backing = disk.Backing as VirtualDevice.FileBackingInfo;
+            if (backing != null && backing.FileName != null && backing.FileName.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
+            {
+               disks.Add(new DatastoreBrowser.VmDiskInfo { Path = backing.FileName.Substring(folder.Length), FileSize = disk.CapacityInKB * 1024, CapacityKb = disk.CapacityInKB });
+            }
+         }
+         return FilesOf(System.IO.Path.GetFileName(VmFileBase(vm)), config != null && config.Template, disks);
       }
 
       private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(string name, XElement data)
       {
-         return FilesOf(name, (bool?)data.Attribute("template") ?? false, ((long?)data.Attribute("disk") ?? 0) * 1024 * 1024);
+         long diskBytes = ((long?)data.Attribute("disk") ?? 0) * 1024 * 1024;
+         return FilesOf(name, (bool?)data.Attribute("template") ?? false,
+                        new[] { new DatastoreBrowser.VmDiskInfo { Path = name + ".vmdk", FileSize = diskBytes, CapacityKb = diskBytes / 1024 } });
       }
 
-      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(string name, bool template, long diskBytes)
+      private static IEnumerable<DatastoreBrowser.FileInfo> FilesOf(string name, bool template, IEnumerable<DatastoreBrowser.VmDiskInfo> disks)
       {
          yield return new DatastoreBrowser.VmConfigInfo { Path = name + (template ? ".vmtx" : ".vmx") };
-         yield return new DatastoreBrowser.VmDiskInfo { Path = name + ".vmdk", FileSize = diskBytes, CapacityKb = diskBytes / 1024 };
+         foreach (DatastoreBrowser.VmDiskInfo disk in disks)
+         {
+            yield return disk;
+         }
          yield return new DatastoreBrowser.VmNvramInfo { Path = name + ".nvram" };
          yield return new DatastoreBrowser.VmLogInfo { Path = "vmware.log" };
       }

@@ -119,8 +119,8 @@ namespace VmomiSupport
 
       /// <summary>
       /// Names the file of a disk to be created: in the machine's folder on the datastore of the
-      /// path it was given ("[storage1]" gives "[storage1] name/name.vmdk", then name_1.vmdk ...).
-      /// A file another machine's disk uses is taken too.
+      /// path it was given, after its configuration file ("[storage1]" gives "[storage1]
+      /// folder/name.vmdk", then name_1.vmdk ...). A file another machine's disk uses is taken too.
       /// </summary>
       private void NameNewDiskFile(VirtualMachine vm, VirtualDisk disk, List<VirtualDevice> devices)
       {
@@ -144,11 +144,11 @@ namespace VmomiSupport
          HashSet<string> taken = new HashSet<string>(
             devices.Concat(otherDevices).OfType<VirtualDisk>().Where(d => d != disk).Select(d => d.Backing).OfType<VirtualDevice.FileBackingInfo>()
                    .Select(b => b.FileName).Where(f => f != null), StringComparer.OrdinalIgnoreCase);
-         string name = vm.GetName();
-         string file = dsPart + " " + name + "/" + name + ".vmdk";
+         string fileBase = VmFileBase(vm);
+         string file = dsPart + " " + fileBase + ".vmdk";
          for (int i = 1; taken.Contains(file); i++)
          {
-            file = dsPart + " " + name + "/" + name + "_" + i + ".vmdk";
+            file = dsPart + " " + fileBase + "_" + i + ".vmdk";
          }
          backing.FileName = file;
       }

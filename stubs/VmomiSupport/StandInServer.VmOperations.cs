@@ -98,8 +98,9 @@ namespace VmomiSupport
       }
 
       /// <summary>
-      /// The files of a machine: its configuration file on its first datastore, and the datastores
-      /// its files are on. Called as the machine is loaded or made.
+      /// The files of a machine: its configuration file on its first datastore, in a folder of its
+      /// own (its name, or name_1, name_2 ... where the datastore holds that folder already), and
+      /// the datastores its files are on. Called as the machine is loaded or made.
       /// </summary>
       private void SetVmFiles(VirtualMachine vm)
       {
@@ -109,8 +110,13 @@ namespace VmomiSupport
          {
             return;
          }
+         string folder = vm.GetName();
+         for (int i = 1; FolderTaken(datastores[0], folder, vm); i++)
+         {
+            folder = vm.GetName() + "_" + i;
+         }
          config.Files = new Vmomi.Vm.FileInfo();
-         config.Files.VmPathName = string.Format("[{0}] {1}/{1}.vmx", datastores[0].GetName(), vm.GetName());
+         config.Files.VmPathName = string.Format("[{0}] {1}/{2}.vmx", datastores[0].GetName(), folder, vm.GetName());
          config.DatastoreUrl = DatastoreUrls(datastores);
       }
 

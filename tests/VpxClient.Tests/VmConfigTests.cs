@@ -152,6 +152,41 @@ namespace VpxClient.Tests
          }
       }
 
+      /// <summary>A disk added as the wizards add one: a new file on the datastore, which the server names.</summary>
+      private static VirtualDeviceSpec NewDisk(string datastore, int controllerKey, long capacityInKB)
+      {
+         VirtualDisk disk = VirtualDisk.NewInstance();
+         disk.ControllerKey = controllerKey;
+         disk.CapacityInKB = capacityInKB;
+         VirtualDisk.FlatVer2BackingInfo backing = VirtualDisk.FlatVer2BackingInfo.NewInstance();
+         backing.FileName = "[" + datastore + "]";
+         backing.DiskMode = "persistent";
+         disk.Backing = backing;
+         VirtualDeviceSpec add = VirtualDeviceSpec.NewInstance();
+         add.Operation_ = VirtualDeviceSpec.Operation.add;
+         add.FileOperation_ = VirtualDeviceSpec.FileOperation.create;
+         add.Device = disk;
+         return add;
+      }
+
+      /// <summary>What the Browse dialog for a disk lists in the datastore folder given.</summary>
+      private static List<string> ListedDisks(Datastore ds, string folder)
+      {
+         using (Form window = new Form())
+         {
+            var explorer = new VpxClientCommon.DatastoreBrowserClient.DatastoreExplorerControl();
+            window.Controls.Add(explorer);
+            window.Show();
+            var browsers = new Dictionary<Datastore, Vmomi.Host.DatastoreBrowser>();
+            browsers[ds] = ds.GetBrowser();
+            explorer.SetDatastores(browsers);
+            explorer.FileType = VpxClientCommon.DatastoreBrowserClient.SearchFileTypes.VmDisk;
+            explorer.OpenFolder(folder);
+            return Controls(explorer).OfType<ListView>().First(l => l.Name == "mFileList")
+                                     .Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+         }
+      }
+
       #endregion
 
       #region The jobs
@@ -198,18 +233,7 @@ namespace VpxClient.Tests
          // The spec the editor starts from, with one disk added as the add-hardware wizard does.
          Vmomi.Vm.ConfigSpec spec = ConfigHelpers.CreateSpec(vm.GetConfig());
          spec.DeviceChange = new VirtualDeviceSpecArray();
-         VirtualDisk disk = VirtualDisk.NewInstance();
-         disk.ControllerKey = scsi.Key;
-         disk.CapacityInKB = 2 * 1024 * 1024;
-         VirtualDisk.FlatVer2BackingInfo backing = VirtualDisk.FlatVer2BackingInfo.NewInstance();
-         backing.FileName = "[" + ds.GetName() + "]";
-         backing.DiskMode = "persistent";
-         disk.Backing = backing;
-         VirtualDeviceSpec add = VirtualDeviceSpec.NewInstance();
-         add.Operation_ = VirtualDeviceSpec.Operation.add;
-         add.FileOperation_ = VirtualDeviceSpec.FileOperation.create;
-         add.Device = disk;
-         spec.DeviceChange.Append(add);
+         spec.DeviceChange.Append(NewDisk(ds.GetName(), scsi.Key, 2 * 1024 * 1024));
          vm.Reconfigure(spec);
 
          VirtualDisk[] disks = vm.GetConfig().Hardware.Device.OfType<VirtualDisk>().ToArray();
@@ -218,6 +242,50 @@ namespace VpxClient.Tests
          Assert.Equal(scsi.Key, added.ControllerKey);
          Assert.Equal("[storage1] web02/web02_1.vmdk", ((VirtualDevice.FileBackingInfo)added.Backing).FileName);
          Assert.Equal(2L * 1024 * 1024 * 1024, free - ds.GetSummary().FreeSpace);
+      }
+
+      [Fact]
+      public void ADiskAddedAfterARenameGoesToTheMachinesFolderWhereTheBrowserListsIt()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         vm.Rename("web02r");
+         // A 2 GB disk added in the renamed machine's editor, as the add-hardware wizard does.
+         Vmomi.Vm.ConfigSpec spec = ConfigHelpers.CreateSpec(vm.GetConfig());
+         spec.DeviceChange = new VirtualDeviceSpecArray();
+         spec.DeviceChange.Append(NewDisk("storage1", vm.GetConfig().Hardware.Device.OfType<VirtualSCSIController>().First().Key, 2 * 1024 * 1024));
+         vm.Reconfigure(spec);
+
+         VirtualDisk added = vm.GetConfig().Hardware.Device.OfType<VirtualDisk>().Single(d => d.CapacityInKB == 2 * 1024 * 1024);
+         Assert.Equal("[storage1] web02/web02_1.vmdk", ((VirtualDevice.FileBackingInfo)added.Backing).FileName);
+         Assert.Equal(new[] { "web02.vmdk", "web02_1.vmdk" }, ListedDisks(vm.GetDatastore()[0], "[storage1] web02"));
+      }
+
+      [Fact]
+      public void ANewMachineNamedAsARenamedOneGetsAFolderOfItsOwn()
+      {
+         VcService service = Connect();
+         VirtualMachine web02 = Find<VirtualMachine>(service, "web02");
+         web02.Rename("web02r");
+         // The new virtual machine wizard's typical spec for web02 on storage1: the datastore only,
+         // a SCSI controller and a disk on it.
+         Vmomi.Vm.ConfigSpec spec = new Vmomi.Vm.ConfigSpec();
+         spec.Name = "web02";
+         spec.GuestId = "otherLinuxGuest";
+         spec.Files = new Vmomi.Vm.FileInfo { VmPathName = "[storage1]" };
+         VirtualDeviceSpec scsi = VirtualDeviceSpec.NewInstance();
+         scsi.Operation_ = VirtualDeviceSpec.Operation.add;
+         scsi.Device = new VirtualLsiLogicController { Key = -42, BusNumber = 0 };
+         spec.DeviceChange.Append(scsi);
+         spec.DeviceChange.Append(NewDisk("storage1", -42, 1024 * 1024));
+         Task task = ((Folder)web02.GetParent()).CreateVm(spec, web02.GetResourcePool(), null);
+         VirtualMachine vm = (VirtualMachine)task.GetInfo().Result;
+
+         Assert.Equal("[storage1] web02_1/web02.vmx", vm.GetConfig().Files.VmPathName);
+         List<string> top = ListedDisks(vm.GetDatastore()[0], "[storage1]");
+         Assert.Single(top, "web02");
+         Assert.Single(top, "web02_1");
+         Assert.Equal(new[] { "web02.vmdk" }, ListedDisks(vm.GetDatastore()[0], "[storage1] web02_1"));
       }
 
       [Fact]
