@@ -395,6 +395,42 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void DiagnosticDataDialogOfAHostConnectionShowsTheFolderBox()
+      {
+         using (Admin.SaveDiagnosticDataForm form = new Admin.SaveDiagnosticDataForm())
+         {
+            form.SetAppearanceForHostClient();
+            form.Show();
+            for (Control c = Field<TextBox>(form, "mTextBoxSelectedPath"); c != form; c = c.Parent)
+            {
+               Assert.True(c.Parent.ClientRectangle.Contains(c.Bounds), c.Name);
+            }
+         }
+      }
+
+      [Fact]
+      public void SwapfileDatastoreChoiceWithoutADatastoreOnAHostOutsideAClusterIsRefused()
+      {
+         Vmomi.HostSystem esx03 = (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-23"];
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         using (VMSwapfileLocationForm form = new VMSwapfileLocationForm())
+         {
+            view.VIService = mService;
+            view.SetObject(esx03);
+            view.SwitchSoftwareLink(HostConfig.HostConfig.SoftwareConfigPage.VirtualMachineSwapfileLocation);
+            form.ComputeResource = mService.Inventory.ComputeResourceFor[esx03];
+            form.HostSystem = esx03;
+            form.Show();
+            Field<RadioButton>(form, "mRadioDatastore").Checked = true;
+
+            ((Button)form.AcceptButton).PerformClick();
+
+            Assert.Equal(DialogResult.None, form.DialogResult);
+            Assert.True(Field<EvteTo.CustomControls.LinkLabelEx>(view.CurrentPage, "staticLinkLabelEditLocation").Enabled);
+         }
+      }
+
       #endregion
 
       #region Rules

@@ -218,6 +218,20 @@ namespace VpxClient.HostConfig
          mListDatastores.Enabled = mRadioDatastore.Checked;
       }
 
+      protected override bool ValidateForm()
+      {
+         // The host's page shows this choice without a datastore only in a cluster or on a host connection.
+         if (mRadioDatastore.Checked && ChosenDatastore == null && !mIsHostInCluster
+             && !VpxClient.Common.Globals.Vmomi.Service.Inventory.IsSingleHost)
+         {
+            VpxClientCommon.Util.Dialogs.ShowError(Resource.GetString("HostConfig.VMSwapfileLocationForm.SelectDatastore"),
+                                                  Resource.GetString("Common.Util.Error"));
+            mListDatastores.Focus();
+            return false;
+         }
+         return true;
+      }
+
       protected override void ApplyChanges()
       {
          try
