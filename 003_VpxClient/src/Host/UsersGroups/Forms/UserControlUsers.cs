@@ -460,9 +460,13 @@ namespace VpxClient.Host.UsersGroups.Forms {
                string message = string.Format(Resource.GetString("Forms.UserControlUsers.WantToRemoveUser"), userInfo.LoginName, userInfo.FullName);
                if (DialogResult.Yes == Dialogs.ShowYesNoQs(message, Resource.GetString("Forms.UserControlUsers.RemoveUser"))) {
                   // The server removal comes first. If it throws, the row stays in the list and
-                  // the error is shown.
+                  // the error is shown. The groups the user was in read their members again.
+                  ICollection groups = userInfo.GroupNames;
                   mUsersEditor.RemoveUser(userInfo);
                   mListViewUsersLogic.RemoveUserInfo(userInfo);
+                  foreach (string group in groups) {
+                     FireMembershipChanged(userInfo, group);
+                  }
                }
             }
          } catch (Exception ex) {
