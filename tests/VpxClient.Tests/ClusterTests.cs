@@ -339,6 +339,42 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void TheOverrideCheckBoxesOfAWideRecommendationsTabStandInTheApplyColumn()
+      {
+         Vmomi.ClusterComputeResource cluster = Cluster;
+         IClusterRulesEditorImpl rules = new IClusterRulesEditorImpl();
+         rules.Initialize(Config(cluster).Rule, cluster);
+         rules.AddRule(new ArrayList { rules.GetDrsMachine(Find<Vmomi.VirtualMachine>("db01")),
+                                       rules.GetDrsMachine(Find<Vmomi.VirtualMachine>("web01")) }, true, "db-web", true);
+         Vmomi.Cluster.ConfigSpecEx spec = new Vmomi.Cluster.ConfigSpecEx();
+         spec.RulesSpec = rules.BuildReconfigureSpec(true);
+         spec.DrsConfig = new Vmomi.Cluster.DrsConfigInfo();
+         spec.DrsConfig.DefaultVmBehavior = Vmomi.Cluster.DrsConfigInfo.DrsBehavior.manual;
+         cluster.ReconfigureEx(spec, true);
+
+         using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+         using (VpxClient.Cluster.Migration.DRSRecommendationView view = new VpxClient.Cluster.Migration.DRSRecommendationView())
+         {
+            form.ShowInTaskbar = false;
+            form.ClientSize = new System.Drawing.Size(1400, 300);
+            view.Dock = System.Windows.Forms.DockStyle.Fill;
+            form.Controls.Add(view);
+            form.Show();
+            view.InitializeSettings(cluster);
+            UiCommands.Cluster.RefreshRecommendations(cluster);
+            view.RecieveActions(cluster.GetRecommendation());
+
+            System.Windows.Forms.Control apply = view.Controls["mApplyLabel"];
+            System.Windows.Forms.CheckBox box = view.Controls.OfType<VpxClient.Cluster.Migration.RecommendationTable>().Single()
+               .Controls.OfType<VpxClient.Cluster.Migration.RecommendationItem>().First()
+               .Controls.OfType<System.Windows.Forms.CheckBox>().Single();
+            int boxX = view.PointToClient(box.PointToScreen(System.Drawing.Point.Empty)).X;
+            Assert.True(box.Visible);
+            Assert.InRange(boxX, apply.Left, apply.Right - box.Width);
+         }
+      }
+
+      [Fact]
       public void AnEvcModeAHostCantMeetIsRefused()
       {
          Vmomi.ClusterComputeResource cluster = Cluster;

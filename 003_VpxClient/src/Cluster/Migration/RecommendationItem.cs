@@ -324,6 +324,9 @@ namespace VpxClient.Cluster.Migration
        */
       public void ShowCheckbox(bool showCheckbox)
       {
+         // A hidden box does not follow its anchors under Mono, so it is put at the right edge,
+         // where OnPaint leaves room for it, before it shows.
+         mCheckbox.Left = Width - (SPACING + mCheckbox.Width);
          mCheckbox.Visible = showCheckbox;
       }
 
