@@ -39,6 +39,8 @@ namespace VpxClient
          context.MainForm = login;
          login.Show();
          Application.Run(context);
+         // The login form was only hidden: disposed here, it lets go of the message boxes it owned.
+         login.Dispose();
          return 0;
       }
    }

@@ -31,9 +31,11 @@ namespace VpxClientCommon
       protected bool mDataNeedsRefresh;
 
       private Service           mVIService;
+      // The service last found through the parents: a view taken out of them (as its parent
+      // disposes it) still talks to it.
+      private Service           mParentService;
       private ArrayList         mFilters = new ArrayList();
-      // The service the filters were made with: a view taken out of its parent (a toolbar put
-      // aside) no longer finds it through VIService.
+      // The service the filters were made with, which they are removed from.
       private Service           mFiltersService;
       private UpdatesHandler    mUpdatesHandler;
       private FilterControl     mFilterControl;
@@ -54,7 +56,7 @@ namespace VpxClientCommon
 
       /// <summary>
       /// The service the view talks to; when none is set here, the service of the nearest view
-      /// above that has one.
+      /// above that has one, or the one last found there once the view is out of its parents.
       /// </summary>
       [Browsable(false)]
       public Service VIService
@@ -70,10 +72,11 @@ namespace VpxClientCommon
                ViewData view = c as ViewData;
                if (view != null && view.mVIService != null)
                {
-                  return view.mVIService;
+                  mParentService = view.mVIService;
+                  return mParentService;
                }
             }
-            return null;
+            return mParentService;
          }
          set { mVIService = value; }
       }
