@@ -911,6 +911,9 @@ namespace EvteTo.CustomControls
             view.Visible = true;
             view.Active = true;
             view.BringToFront();
+            // The view takes its place at once: a page that changes its tabs between SuspendLayout
+            // and ResumeLayout(false) lays nothing out afterwards.
+            view.Bounds = DisplayRectangle;
          }
          finally
          {

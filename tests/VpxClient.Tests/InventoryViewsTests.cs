@@ -424,5 +424,32 @@ namespace VpxClient.Tests
                             toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWEROFF_VM).State);
          }
       }
+
+      [Fact]
+      public void ADatacenterShownInTheDatastoresViewLaysItsOpenTabOutBelowItsTabs()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            NavView nav = main.MainView.InventoryView.NavView;
+            nav.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+            PropViewBase page = main.MainView.InventoryView.PropView.ContainedView;
+            // The open tab goes with the change, and another is opened.
+            page.SetActiveView(EvteTo.CustomControls.ViewID.VM);
+
+            nav.TreeStyle = NavView.TreeStyles.Datastores;
+            Control open = page.GetActiveView();
+            EvteTo.CustomControls.ButtonEx datastores = page.GetButton(
+               VpxClient.Common.Localization.Resource.GetString("DatacenterPropView.AddTab.Datastores"));
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+
+            Assert.Equal("Lab", page.HeaderText);
+            Assert.True(open.Top >= datastores.Bottom);
+            Assert.Equal(page.ClientSize.Width, open.Width);
+            main.Close();
+         }
+      }
    }
 }
