@@ -313,9 +313,16 @@ namespace EvteTo.CustomControls
       {
       }
 
-      /// <summary>Called each time the view is shown.</summary>
+      /// <summary>Called each time the view is shown; the views shown inside it are told too.</summary>
       public virtual void ViewActivated()
       {
+         foreach (ViewEx view in mViews)
+         {
+            if (view != this && view.Visible)
+            {
+               view.ViewActivated();
+            }
+         }
       }
 
       /// <summary>Called after ViewActivated, when the view is on screen.</summary>

@@ -451,5 +451,34 @@ namespace VpxClient.Tests
             main.Close();
          }
       }
+
+      [Fact]
+      public void TheConsoleTabOpenedAfterTheVmWasSelectedTellsWhyItDoesNotConnect()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            NavView nav = main.MainView.InventoryView.NavView;
+            nav.NavTree.ExpandAll();
+            PropView tabs = main.MainView.InventoryView.PropView;
+            nav.SelectedObject = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+            tabs.SetActiveView(EvteTo.CustomControls.ViewID.VMConsole);
+            tabs.SetActiveView(EvteTo.CustomControls.ViewID.SummaryTab);
+            // The console's view gets the next machine while another tab is open.
+            nav.SelectedObject = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+            for (int i = 0; i < 10; i++)
+            {
+               Thread.Sleep(20);
+               Application.DoEvents();
+            }
+
+            Control console = tabs.SetActiveView(EvteTo.CustomControls.ViewID.VMConsole);
+
+            Assert.Contains("esx02.lab.local:902", string.Join("|", Texts(console)));
+            main.Close();
+         }
+      }
    }
 }
