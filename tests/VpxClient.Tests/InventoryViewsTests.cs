@@ -424,5 +424,61 @@ namespace VpxClient.Tests
                             toolbar.GetButton(VpxClient.Toolbars.VirtualMachineToolbar.ID_POWEROFF_VM).State);
          }
       }
+
+      [Fact]
+      public void ADatacenterShownInTheDatastoresViewLaysItsOpenTabOutBelowItsTabs()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            NavView nav = main.MainView.InventoryView.NavView;
+            nav.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+            PropViewBase page = main.MainView.InventoryView.PropView.ContainedView;
+            // The open tab goes with the change, and another is opened.
+            page.SetActiveView(EvteTo.CustomControls.ViewID.VM);
+
+            nav.TreeStyle = NavView.TreeStyles.Datastores;
+            Control open = page.GetActiveView();
+            EvteTo.CustomControls.ButtonEx datastores = page.GetButton(
+               VpxClient.Common.Localization.Resource.GetString("DatacenterPropView.AddTab.Datastores"));
+            nav.TreeStyle = NavView.TreeStyles.HostClust;
+
+            Assert.Equal("Lab", page.HeaderText);
+            Assert.True(open.Top >= datastores.Bottom);
+            Assert.Equal(page.ClientSize.Width, open.Width);
+            main.Close();
+         }
+      }
+
+      [Fact]
+      public void TheConsoleTabOpenedAfterTheVmWasSelectedTellsWhyItDoesNotConnect()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         {
+            main.ShowInTaskbar = false;
+            main.Show();
+            NavView nav = main.MainView.InventoryView.NavView;
+            nav.NavTree.ExpandAll();
+            PropView tabs = main.MainView.InventoryView.PropView;
+            nav.SelectedObject = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+            tabs.SetActiveView(EvteTo.CustomControls.ViewID.VMConsole);
+            tabs.SetActiveView(EvteTo.CustomControls.ViewID.SummaryTab);
+            // The console's view gets the next machine while another tab is open.
+            nav.SelectedObject = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+            for (int i = 0; i < 10; i++)
+            {
+               Thread.Sleep(20);
+               Application.DoEvents();
+            }
+
+            Control console = tabs.SetActiveView(EvteTo.CustomControls.ViewID.VMConsole);
+
+            Assert.Contains("esx02.lab.local:902", string.Join("|", Texts(console)));
+            main.Close();
+         }
+      }
    }
 }
