@@ -366,13 +366,14 @@ namespace VpxClient.Tests
       }
 
       [Fact]
-      public void ClosingTheMainWindowOnADatacenterEndsWithoutAnError()
+      public void ClosingTheMainWindowAfterADatacenterAndAClusterEndsWithoutAnError()
       {
          VcService service = Login();
          Form1 main = new Form1(service);
          main.ShowInTaskbar = false;
          main.Show();
          main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+         main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["ClusterComputeResource:domain-c5"];
 
          main.Close();
 

@@ -144,23 +144,5 @@ namespace VpxClient.Tests
             ServicePointManager.ServerCertificateValidationCallback = null;
          }
       }
-
-      [Fact]
-      public void ExitAfterAClusterWasShownEndsWithoutAnError()
-      {
-         SynchronizationContext.SetSynchronizationContext(null);
-         VcService service = new VcService("localhost");
-         service.Login(new LoginSpec("admin", "secret"));
-         Globals.Vmomi.Reset();
-         Globals.Vmomi.Initialize(service, delegate { });
-         Form1 main = new Form1(service);
-         main.ShowInTaskbar = false;
-         main.Show();
-         main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["ClusterComputeResource:domain-c5"];
-
-         main.Close();
-
-         Assert.True(main.IsDisposed);
-      }
    }
 }
