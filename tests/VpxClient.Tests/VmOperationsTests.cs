@@ -497,6 +497,62 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ClosingTheConsoleWindowLeavesTheMainWindowOpen()
+      {
+         VcService service = Connect();
+         try
+         {
+            using (Form1 main = new Form1(service))
+            {
+               main.ShowInTaskbar = false;
+               main.Show();
+               VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
+               UiCommands.VirtualMachine.ShowConsoleDialog(web01);
+               Form console = (Form)Globals.TheApp.ConsoleHash[web01];
+
+               console.Close();
+
+               Assert.True(console.IsDisposed);
+               Assert.False(main.IsDisposed);
+               main.Close();
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
+      public void TheConsoleWindowTellsWhyItDoesNotConnect()
+      {
+         VcService service = Connect();
+         try
+         {
+            using (Form1 main = new Form1(service))
+            {
+               main.ShowInTaskbar = false;
+               main.Show();
+               VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
+               UiCommands.VirtualMachine.ShowConsoleDialog(web01);
+               Form console = (Form)Globals.TheApp.ConsoleHash[web01];
+               for (int i = 0; i < 50 && !string.Join("|", Texts(console)).Contains("esx01.lab.local:902"); i++)
+               {
+                  Thread.Sleep(20);
+                  Application.DoEvents();
+               }
+               Assert.Contains("esx01.lab.local:902", string.Join("|", Texts(console)));
+               console.Close();
+               main.Close();
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
       public void MigrateTaskWithNeitherHostNorPoolKeepsTheMachinesPoolInItsDrsCluster()
       {
          VcService service = Connect();

@@ -39,6 +39,7 @@ namespace VpxClient.Common.Controls
          set
          {
             mService = value;
+            mConsoleView.VIService = mService;
             VmomiSupport.InventoryTreeNode node = mService == null ? null : mService.Inventory.GetNode(mVirtualMachine);
             if (node != null)
             {
@@ -122,7 +123,7 @@ namespace VpxClient.Common.Controls
             {
                node.DataChangeListeners -= OnNodeDataChange;
             }
-            mToolbar.SetManagedObjects(new ManagedObjectArray());
+            mToolbar.SetManagedObjects(null);
             mConsoleView.SetObject(null);
          }
          base.Dispose(disposing);
