@@ -246,16 +246,19 @@ namespace VpxClient
          if (Globals.TheApp == this)
          {
             Globals.ThePluginManager.UnloadAll();
-            Globals.TheApp = null;
          }
       }
 
-      /// <summary>The navigation view is let go once the views that unhook from it are disposed.</summary>
+      /// <summary>
+      /// The main window and the navigation view are let go once the views that use them (a list
+      /// losing the focus as the window is destroyed, views unhooking) are disposed.
+      /// </summary>
       protected override void Dispose(bool disposing)
       {
          base.Dispose(disposing);
-         if (disposing && Globals.TheApp == null)
+         if (disposing && Globals.TheApp == this)
          {
+            Globals.TheApp = null;
             Globals.TheNavView = null;
          }
       }

@@ -379,5 +379,25 @@ namespace VpxClient.Tests
 
          Assert.True(main.IsDisposed);
       }
+
+      [Fact]
+      public void ClosingTheMainWindowWhileAVmListHasTheFocusEndsWithoutAnError()
+      {
+         VcService service = Login();
+         Form1 main = new Form1(service);
+         main.ShowInTaskbar = false;
+         main.Show();
+         main.MainView.InventoryView.NavView.SelectedObject = service.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];
+         Control vms = main.MainView.InventoryView.PropView.ContainedView.SetActiveView(EvteTo.CustomControls.ViewID.VM);
+         Assert.True(vms.Controls.OfType<VMList>().Single().Focus());
+         Exception error = null;
+         ThreadExceptionEventHandler caught = delegate(object sender, ThreadExceptionEventArgs e) { error = e.Exception; };
+         Application.ThreadException += caught;
+
+         main.Close();
+
+         Application.ThreadException -= caught;
+         Assert.Null(error);
+      }
    }
 }
