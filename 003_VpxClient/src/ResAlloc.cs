@@ -593,6 +593,7 @@ namespace VpxClient
          }
       }
 
+      private bool mShowUnlimitedMax = true;
       /// <summary>
       /// Gets and sets whether to show the unlimited max.
       /// </summary>
@@ -600,11 +601,12 @@ namespace VpxClient
       {
          get
          {
-            return mChkBxUnlimitedMax.Visible;
+            return mShowUnlimitedMax;
          }
 
          set
          {
+            mShowUnlimitedMax = value;
             mChkBxUnlimitedMax.Visible = value;
          }
       }

@@ -328,6 +328,28 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AnUnlimitedCpuLimitStaysUnlimitedWhenOkIsPressedOnAnotherTab()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web01");
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            TabControl tabs = (TabControl)Controls(e).First(c => c.Name == "tabs");
+            tabs.SelectedIndex = 2;
+            Controls(e).OfType<ComboBox>().First(c => c.Visible && c.Name == "mCbxShares").SelectedItem = "Low";
+            tabs.SelectedIndex = 0;
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            vm.Reconfigure(editor.OutSpec);
+         }
+         Vmomi.ResourceAllocationInfo cpu = vm.GetConfig().CpuAllocation;
+         Assert.Equal(Vmomi.SharesInfo.Level.low, cpu.Shares.Level_);
+         Assert.Equal(-1L, cpu.Limit);
+      }
+
+      [Fact]
       public void ANetworkAdaptersNewNetworkReachesTheServer()
       {
          VcService service = Connect();
