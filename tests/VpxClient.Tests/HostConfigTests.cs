@@ -431,6 +431,26 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void SwapfilePageShowsTheClusterMessageAgainAfterAStandaloneHost()
+      {
+         Vmomi.HostSystem esx03 = (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-23"];
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(Host);
+            view.SwitchSoftwareLink(HostConfig.HostConfig.SoftwareConfigPage.VirtualMachineSwapfileLocation);
+            view.SetObject(esx03);
+            TableLayoutPanel table = Field<TableLayoutPanel>(view.CurrentPage, "tableLayoutPanel");
+            Assert.DoesNotContain(Field<Label>(view.CurrentPage, "mLblHostInClusterInfo"), table.Controls.Cast<Control>());
+
+            view.SetObject(Host);
+
+            Assert.Contains(Field<Label>(view.CurrentPage, "mLblHostInClusterInfo"), table.Controls.Cast<Control>());
+            Assert.Contains(Field<PictureBox>(view.CurrentPage, "pictureBoxInfo"), table.Controls.Cast<Control>());
+         }
+      }
+
       #endregion
 
       #region Rules
