@@ -330,5 +330,32 @@ namespace VpxClient.Tests
             Globals.Vmomi.Reset();
          }
       }
+
+      [Fact]
+      public void ARefusedConvertToTemplateIsCaptionedWithTheGenericErrorOnTheMachine()
+      {
+         VcService service = Connect();
+         string trace = VirtualInfrastructure.Utils.Log.FileName;
+         VirtualInfrastructure.Utils.Log.FileName = System.IO.Path.GetTempFileName();
+         // The error box's caption is traced at the debug level.
+         VirtualInfrastructure.Utils.Log.TraceType enabled = VirtualInfrastructure.Utils.Log.Enabled;
+         VirtualInfrastructure.Utils.Log.Enabled |= VirtualInfrastructure.Utils.Log.TraceType.DebugEnabled;
+         try
+         {
+            // test01 is suspended, so the server refuses to mark it as a template.
+            Vmomi.VirtualMachine test01 = (Vmomi.VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-34"];
+            VpxClient.Common.UiCommands.VirtualMachine.Templatize(test01);
+
+            Assert.Contains(string.Format(Resource.GetString("AsyncError"), "test01") + ": ",
+               System.IO.File.ReadAllText(VirtualInfrastructure.Utils.Log.FileName));
+         }
+         finally
+         {
+            VirtualInfrastructure.Utils.Log.Enabled = enabled;
+            System.IO.File.Delete(VirtualInfrastructure.Utils.Log.FileName);
+            VirtualInfrastructure.Utils.Log.FileName = trace;
+            Globals.Vmomi.Reset();
+         }
+      }
    }
 }

@@ -96,9 +96,9 @@ namespace VpxClient.Common.Util
 			string keyName = string.Format("Error.{0}.{1}",  method.Target.GetType().Name, method.ActionName);
 			string info = Resource.GetString(keyName);
       
-			// A value wrapped in "XXX" is treated as a key with no entry, so the generic
-			// "AsyncError" caption is used.
-			if (info.StartsWith("XXX") && info.EndsWith("XXX"))
+			// A value wrapped in "XXX", or the key itself, is treated as a key with no entry, so the
+			// generic "AsyncError" caption is used.
+			if (info == keyName || (info.StartsWith("XXX") && info.EndsWith("XXX")))
 			{
 				info = Resource.GetString("AsyncError");
 			}
