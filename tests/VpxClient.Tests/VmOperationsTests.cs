@@ -497,34 +497,7 @@ namespace VpxClient.Tests
       }
 
       [Fact]
-      public void ClosingTheConsoleWindowLeavesTheMainWindowOpen()
-      {
-         VcService service = Connect();
-         try
-         {
-            using (Form1 main = new Form1(service))
-            {
-               main.ShowInTaskbar = false;
-               main.Show();
-               VirtualMachine web01 = Find<VirtualMachine>(service, "web01");
-               UiCommands.VirtualMachine.ShowConsoleDialog(web01);
-               Form console = (Form)Globals.TheApp.ConsoleHash[web01];
-
-               console.Close();
-
-               Assert.True(console.IsDisposed);
-               Assert.False(main.IsDisposed);
-               main.Close();
-            }
-         }
-         finally
-         {
-            Globals.Vmomi.Reset();
-         }
-      }
-
-      [Fact]
-      public void TheConsoleWindowTellsWhyItDoesNotConnect()
+      public void TheConsoleWindowTellsWhyItDoesNotConnectAndClosesAlone()
       {
          VcService service = Connect();
          try
@@ -543,6 +516,8 @@ namespace VpxClient.Tests
                }
                Assert.Contains("esx01.lab.local:902", string.Join("|", Texts(console)));
                console.Close();
+               Assert.True(console.IsDisposed);
+               Assert.False(main.IsDisposed);
                main.Close();
             }
          }
