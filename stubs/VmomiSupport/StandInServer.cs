@@ -38,8 +38,8 @@ namespace VmomiSupport
       public static StandInServer Connect(BaseService service, string serverName)
       {
          XElement settings = XElement.Load(Path.Combine(DataDirectory, "settings.xml"));
-         Uri url;
-         string host = Uri.TryCreate("https://" + serverName, UriKind.Absolute, out url) ? url.Host : null;
+         Uri url = service.ConnectionInfo.Url;
+         string host = url == null ? null : url.Host;
          XElement data = XElement.Load(Path.Combine(DataDirectory, "inventory.xml"));
          // A name of one of the inventory's hosts is a connection straight to that host.
          bool isServer = string.Equals(host, (string)settings.Attribute("host"), StringComparison.OrdinalIgnoreCase);
