@@ -185,7 +185,7 @@ namespace VpxClient
             // Case-insensitive match on the first column. Returns null when no row matches.
             if (String.Compare(i.Text, username, true) == 0)
             {
-               return (Vmomi.ManagedEntity) ((ItemInfo) i.Tag).Tag;
+               return ((Vmomi.AuthorizationManager.Permission) ((ItemInfo) i.Tag).Tag).Entity;
             }
          }
          return null;
