@@ -163,7 +163,10 @@ namespace VpxClient.AddHostWizard
              return PageValidationResult.Abort;
          }
 
-         if( !mTextHost.FormatValid() )
+         int typedPort;
+         string[] hostParts = mTextHost.Text.Split( new char[] { ':' } );
+         if( !mTextHost.FormatValid() ||
+            ( hostParts.Length == 2 && !Int32.TryParse( hostParts[ 1 ], out typedPort ) ) )
          {
             Dialogs.ShowWarning( Resource.GetString( "AddHostWizard.NWzConnectionSettings.InvalidHostName" ),
                Resource.GetString( "AddHostWizard.NWzConnectionSettings.InvalidHostNameCaption" ),
