@@ -77,9 +77,8 @@ namespace VpxClient.AddHostWizard
 
       public override PageValidationResult ValidateData()
       {
-         // A datacenter selection is mapped to its root virtual machine folder. Any other
-         // selection is cast to Folder, so the tree filter must offer only datacenters and folders
-         // here.
+         // A datacenter selection is mapped to its root virtual machine folder. A folder
+         // selection is used as is, and any other selection fails the page.
          if (mNavView.SelectedObject is Vmomi.Datacenter) 
          {
             VmomiSupport.DatacenterNode dn = (VmomiSupport.DatacenterNode) Globals.Vmomi.Service.Inventory.GetNode(mNavView.SelectedObject);
@@ -95,7 +94,12 @@ namespace VpxClient.AddHostWizard
          }
          else
          {
-            ((NWz) mWizard).VMFolder = (Vmomi.Folder) mNavView.SelectedObject;
+            Vmomi.Folder folder = mNavView.SelectedObject as Vmomi.Folder;
+            if (folder == null && mNavView.SelectedObject != null)
+            {
+               return PageValidationResult.Fail;
+            }
+            ((NWz) mWizard).VMFolder = folder;
          }
          // Base validation runs only after VMFolder has been set for either kind of selection.
          return base.ValidateData();
