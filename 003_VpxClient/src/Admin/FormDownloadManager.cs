@@ -699,6 +699,8 @@ namespace VpxClient.Admin
             }
             if (missed.Count > 0)
             {
+               mButtonClose.Enabled = false;
+               mButtonRetry.Enabled = false;
                // Rows added through AddExternalItem were never put into mDownloadItems, so they
                // are not retried.
                mDownloadItems = missed;
@@ -782,6 +784,11 @@ namespace VpxClient.Admin
          {
             return InvokeRemoteCertificateValidationCallback(sender, certificate, 
                chain, sslPolicyErrors);
+         }
+
+         if (sslPolicyErrors == SslPolicyErrors.None)
+         {
+            return true;
          }
          
          if (mAutoIgnore || mIgnoreAll)
