@@ -495,7 +495,8 @@ namespace VpxClient.Admin
             {
                 ManagedEntity m = p.Entity;
                 System.Windows.Forms.TreeNode tn = AddToTree(m);
-
+                if (tn == null)
+                    continue;
 
                 int n = TreeImages.User;
                 if (p.Group)
