@@ -194,6 +194,11 @@ namespace VpxClient.Cluster.ClusterProperties.DAS.Controllers
             // The returned value is discarded, so the chosen type has no effect here.
             CreateDasSettings(advancedDasSettingsType);
 
+            if (!IsInitialized)
+            {
+                return;
+            }
+
             using (ClusterDrsAdvancedOptionsForm frm = new ClusterDrsAdvancedOptionsForm())
             {
                 frm.Text = string.Format(Resource.GetString("DAS.ClusterDasPropertiesControl.DAS"), frm.Text);
