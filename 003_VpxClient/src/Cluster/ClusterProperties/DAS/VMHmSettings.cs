@@ -141,7 +141,7 @@ namespace VpxClient.Cluster.ClusterProperties.DAS
             mFailureInterval = TimeSpan.FromSeconds(DEFAULT_FAILURE_INTERVAL);
             mMinUptime = TimeSpan.FromSeconds(DEFAULT_MIN_UPTIME);
             mMaxFailures = DEFAULT_MAX_FAILURES;
-            mMaxFailureWindow = TimeSpan.FromSeconds(3600);
+            mMaxFailureWindow = TimeSpan.FromSeconds(DEFAULT_MAX_FAILURE_WINDOW);
          }
          else
          {
