@@ -61,9 +61,9 @@ namespace VpxClient.Cluster.NewClusterWizard
         public override void AddSummaryItems(ListView list)
         {
             mSummaryOption = mTitle;
-            // Throws if no node is selected. Nothing on this page checks for a selection, because
-            // ValidateData always accepts it.
-            mSummaryValue = mNavView.SelectedNode.Text.Trim();
+            // Shows an empty value if no node is selected. Nothing else on this page checks for a
+            // selection, because ValidateData always accepts it.
+            mSummaryValue = mNavView.SelectedNode != null ? mNavView.SelectedNode.Text.Trim() : string.Empty;
 
             base.AddSummaryItems(list);
         }
