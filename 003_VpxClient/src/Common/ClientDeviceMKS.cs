@@ -234,8 +234,11 @@ namespace VpxClient.Common
          
          
          MethodNameISet disabledMethods = VpxClient.Common.Globals.Vmomi.Service.PermissionsManager.MethodsDisabledOnEntity(vm);
-         // The result of this permission check is discarded, so the ticket is always requested.
-         disabledMethods.Contains(MetaTypes.Vmomi.VirtualMachine.AcquireMksTicket);
+         // When acquiring a console ticket is disabled for this VM, the method fails early.
+         if (disabledMethods.Contains(MetaTypes.Vmomi.VirtualMachine.AcquireMksTicket))
+         {
+            return false;
+         }
          Vmomi.VirtualMachine.MksTicket ticket = vm.AcquireMksTicket();
          this.mTicket = ticket;
          
@@ -317,7 +320,7 @@ namespace VpxClient.Common
          {
             // An unmatched local path yields an empty label, so the key becomes "<suid>+" and
             // normally finds no button.
-            string device = mVmClientMap[vm].GetDeviceFor(e.localDevicePath);
+            string device = mVmClientMap[vm].GetDeviceFor(I18N.ConvertANSIToUCS2(e.localDevicePath));
             string key = vm.Suid + '+' + device;
             
             // The toolbar key format is the VM's Suid, '+', then the device label, for example
