@@ -42,6 +42,7 @@ namespace VpxClient.Common.ControlBinding {
 			// The check box is set before handlers are hooked, so this initial sync does not write
 			// back to the model.
 			checkBox.Checked = boolSwitch.State;
+			checkBox.Enabled = boolSwitch.Enabled;
 			mCheckBox = checkBox;
 			mBoolSwitch = boolSwitch;
 			HookEventHandlers();		
