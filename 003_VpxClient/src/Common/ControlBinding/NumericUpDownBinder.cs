@@ -151,10 +151,17 @@ namespace VpxClient.Common.ControlBinding
                 /// <param name="e">EventArgs</param>
                 private void mNumericalField_ValueChanged(object sender, EventArgs e)
                 {
-                        // The round trip ends because NumericUpDown raises ValueChanged only when
-                        // Value actually changes.
+                        // The control is not listened to while it is filled: new bounds clamp its
+                        // old value and raise ValueChanged, which would write that clamped value
+                        // back over the field's new one.
                         if (null != mNumericalField && null != mNumericUpDown)
+                        {
+                                mNumericUpDown.ValueChanged -= new EventHandler(mNumericUpDown_ValueChanged);
+                                mNumericUpDown.Maximum = (decimal)mNumericalField.Maximum;
+                                mNumericUpDown.Minimum = (decimal)mNumericalField.Minimum;
                                 mNumericUpDown.Value = (decimal)mNumericalField.Value;
+                                mNumericUpDown.ValueChanged += new EventHandler(mNumericUpDown_ValueChanged);
+                        }
                 }
                 #endregion
         }
