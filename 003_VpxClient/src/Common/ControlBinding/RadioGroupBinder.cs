@@ -128,9 +128,16 @@ namespace VpxClient.Common.ControlBinding
                         foreach (RadioButton radio in mRadioButtons)
                         {
                                 // Unhook radio button events
-                                radio.CheckedChanged -= new EventHandler(radio_CheckedChanged);
+                                if (null != radio)
+                                {
+                                        radio.CheckedChanged -= new EventHandler(radio_CheckedChanged);
+                                }
                         }
                         mRadioButtons.Clear();
+                        if (null != mChoiceSwitch)
+                        {
+                                mChoiceSwitch.EnabledChanged -= new EventHandler(OnEnabledChanged);
+                        }
                         mChoiceSwitch = null;
                         // Clearing the flag lets the explicit Bind pass its assertion again.
                         mBinded = false;
