@@ -266,9 +266,9 @@ namespace VpxClient.Common.Controls
 			public int Add(RecommendationListItem item)
 			{
 				int index = List.Add(item);
-				// Calls the parameterless public AddItem on the owner, not the protected overload
-				// that builds a row control from the item.
-				this.RecommendationList.AddItem();
+				// Calls the protected AddItem overload on the owner, which builds a row control
+				// from the item.
+				this.RecommendationList.AddItem(item);
 				return index;
 			}
 			
