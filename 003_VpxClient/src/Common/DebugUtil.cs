@@ -58,6 +58,7 @@ namespace VpxClient.Common
 				indent += "+ ";
 			}
 			indent += " ";
+			System.Diagnostics.Debug.WriteLine(indent + objName + " = " + obj);
 
 			Type t = obj.GetType();
 			// Strings, value types, enums and VIObject subclasses are not walked into, so no
