@@ -86,6 +86,7 @@ namespace VpxClient.Common
          public static void Initialize(VmomiSupport.VcService service, InitializeCompletedHandler callback)
          {
             VpxDebug.Assert(mServiceInstance == null, "method called twice");
+            InitializeHandler initializeHandler = null;
 
             try
             {
@@ -110,7 +111,7 @@ namespace VpxClient.Common
                    mIsPlutoVcServer = mServiceContent.About.ApiVersion.Contains(PLUTO_API_VERSION);
                }
 
-               InitializeHandler initializeHandler = new InitializeHandler(callback);
+               initializeHandler = new InitializeHandler(callback);
                // The handler detaches itself on the first change notification, so the callback
                // fires only once. It is attached before Activated is set so that first
                // notification cannot be missed.
@@ -131,6 +132,10 @@ namespace VpxClient.Common
             }
             catch (Exception ex)
             {
+               if (null != initializeHandler)
+               {
+                  service.Inventory.InventoryChangeListeners -= initializeHandler.Handler;
+               }
                callback(ex);
             }
          }
