@@ -69,9 +69,10 @@ namespace VpxClient.Common
 
          public EventDisabler()
          {
-            // Shares the live list rather than a copy. A Remove while the disabler is active
-            // shifts indexes against mEnableness.
-            mInterruptCausingObjects = InterruptionCausingObjectRegistry.mInterruptCausingObjects;
+            // Takes a copy of the live list, so an Add or Remove while the disabler is active
+            // does not shift indexes against mEnableness.
+            ArrayList live = InterruptionCausingObjectRegistry.mInterruptCausingObjects;
+            mInterruptCausingObjects = (null == live) ? null : new ArrayList(live);
             DisableObjects();
          }
 
