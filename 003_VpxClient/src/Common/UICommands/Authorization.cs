@@ -218,6 +218,8 @@ namespace VpxClient.Common.UICommands
             {
                 Vmomi.AuthorizationManager.PermissionArray privs = AuthMgr.RetrieveRolePermissions(role.RoleId);
 
+                bool removeRule = true;
+
                 if (privs.Count > 0)
                 {
                     using (DeleteRoleOptionsForm form = new DeleteRoleOptionsForm())
@@ -228,6 +230,7 @@ namespace VpxClient.Common.UICommands
                         {
                             return;
                         }
+                        removeRule = form.FailIfUsed;
                     }
                 }
 
@@ -235,9 +238,9 @@ namespace VpxClient.Common.UICommands
                 {
                     Cursor.Current = Cursors.WaitCursor;
 
-                    // Always passes true here, unlike the batch path, which takes the flag from
-                    // the options form.
-                    AuthMgr.RemoveRole(role.RoleId, true);
+                    // Like the batch path, takes the flag from the options form when the role is
+                    // in use.
+                    AuthMgr.RemoveRole(role.RoleId, removeRule);
                     Authorization.FireRoleDeleted(role);
                 }
                 catch (System.Exception e)
