@@ -20,6 +20,7 @@ namespace VpxClient.Common.Util
 		private bool mInterrupted = false;
 		private MethodInvocation	mInvocation;
 		private int mMaxIterations;
+		private int mCallId = 0;
 
 		private static int WAIT_INTERVAL = 50;
 
@@ -51,9 +52,11 @@ namespace VpxClient.Common.Util
 			string username, string password)
 		{
 
+            int callId = ++mCallId;
+            mCompleted = false;
             mInvocation = dc.QueryConnectionInfo(
                 hostname, port, username, password, sslThumbprint,            
-				(mi) => OnMethodComplete(mi));
+				(mi) => { if (callId == mCallId) OnMethodComplete(mi); });
 
 			WaitForCompletion();
 			return (Vmomi.Host.ConnectInfo) mInvocation.ReturnValue;
