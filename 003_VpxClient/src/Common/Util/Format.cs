@@ -118,8 +118,8 @@ namespace VpxClient.Common.Util
 		}
 
 		/// <summary>
-		/// With showLabel false, removes the unit label and the two characters before it, which are
-		/// meant to be the unit letter and the separator before it.
+		/// With showLabel false, removes the unit label, the unit letter before it if there is one,
+		/// and the separator before that.
 		/// </summary>
 		public static string Storage(float value, int precision, string unitsIn, string unitsOut, string
             unitsBase, long kb, bool showLabel)
@@ -132,7 +132,8 @@ namespace VpxClient.Common.Util
 				// number itself.
 				if (index != -1 && index > 2)
 				{
-					retVal = retVal.Remove( index - 2, retVal.Length - index + 2);
+					int cut = ("KMGT".IndexOf(retVal[index - 1]) != -1) ? 2 : 1;
+					retVal = retVal.Remove( index - cut, retVal.Length - index + cut);
 				}
 			}
 			return retVal;
