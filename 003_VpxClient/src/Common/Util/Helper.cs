@@ -777,7 +777,7 @@ namespace VpxClient.Common.Util
                 if(token.IndexOf("@") > 0) // optional lookup info?
                 {
                     lookup = token.Substring(token.IndexOf("@") + 1); // discard '@'
-                    token  = token.Substring(0, token.IndexOf("@") - 1); // discard '@' and stuff to the right of it
+                    token  = token.Substring(0, token.IndexOf("@")); // discard '@' and stuff to the right of it
                 }
 
                 object linkObj = GetEventArgs(e, token, ref name, ref supportingInfo, lookup);
@@ -840,7 +840,7 @@ namespace VpxClient.Common.Util
                         if(token.IndexOf("@") > 0) // optional lookup info?
                         {
                             lookup = token.Substring(token.IndexOf("@") + 1); // discard '@'
-                            token  = token.Substring(0, token.IndexOf("@") - 1); // discard '@' and stuff to the right of it
+                            token  = token.Substring(0, token.IndexOf("@")); // discard '@' and stuff to the right of it
                         }
 
                         string name  = "";
