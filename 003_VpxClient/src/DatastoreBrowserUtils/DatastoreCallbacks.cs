@@ -62,10 +62,9 @@ namespace VpxClient.DatastoreBrowserUtils
             { datastoreList.CreateTextBox(datastoreList.SelectedItems[0],ColumnHeader.Name); };
          }
 
-         // This reads SelectedItems[0] with no count check, so it needs at least one selected item
-         // to avoid an index error.
-         DatastoreList.DatastoreItemInfo selecteInterItemInfo = (DatastoreList.DatastoreItemInfo)
-         datastoreList.GetDSItemInfo(datastoreList.SelectedItems[0]);
+         // This reads SelectedItems[0] only when an item is selected; otherwise the item info is null.
+         DatastoreList.DatastoreItemInfo selecteInterItemInfo = datastoreList.SelectedItems.Count > 0 ?
+         (DatastoreList.DatastoreItemInfo)datastoreList.GetDSItemInfo(datastoreList.SelectedItems[0]) : null;
 
          // If there is no item info or no summary, the target is treated as accessible.
          bool isaccessible = true;
