@@ -123,6 +123,7 @@ namespace VpxClient.DevTools
 		{
 			if( disposing )
 			{
+				ServerRequest.Handlers -= new ServerRequest.NotificationHandler(OnServerRequest);
 				if(components != null)
 				{
 					components.Dispose();
