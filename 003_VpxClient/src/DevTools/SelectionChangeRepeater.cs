@@ -210,7 +210,8 @@ namespace VpxClient.DevTools
          }
 
          // If the final view in the traversal is the one that we started with, it can also be visited.
-         if (viewTrav.CurrTabIndex == viewTrav.FinalTabIndex &&
+         if (viewTrav == ViewTravs.First &&
+            viewTrav.CurrTabIndex == viewTrav.FinalTabIndex &&
             viewTrav.CurrTabIndex != mStartingTabIndex &&
             mNumMaxCycles > 0 &&
             mNavTree.SelectedNode == mStartingNode
