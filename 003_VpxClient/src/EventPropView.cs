@@ -16,6 +16,7 @@ namespace VpxClient
 		private EvteTo.CustomControls.ButtonEx buttonEx1;
 		private EvteTo.CustomControls.ViewIDObject viewIDObject1;
 		private EventToolbar m_eventToolbar;
+		private bool m_toolbarPaddingRemoved = false;
 
 	    public EventPropView()
 		{
@@ -72,12 +73,16 @@ namespace VpxClient
 			// unchanged.
 			if (m_eventToolbar != null)
 			{
-				// Runs after Visible has been flipped, so call it exactly once per toggle. With
+				// Shifts the padding only when Visible differs from the last applied state. With
 				// Top at 62 and a toolbar 25 high, hiding gives 37 and showing restores 62.
-				if (m_eventToolbar.Visible)
-					this.DockPadding.Top += m_eventToolbar.Height;
-				else
-					this.DockPadding.Top -= m_eventToolbar.Height;
+				if (m_eventToolbar.Visible == m_toolbarPaddingRemoved)
+				{
+					if (m_eventToolbar.Visible)
+						this.DockPadding.Top += m_eventToolbar.Height;
+					else
+						this.DockPadding.Top -= m_eventToolbar.Height;
+					m_toolbarPaddingRemoved = !m_eventToolbar.Visible;
+				}
 				
 				// Rearrange buttons based on the new height
 				DoAutoArrangeButtons();
