@@ -77,9 +77,9 @@ namespace VpxClient
 			this.mCheckRemoveFiles.Name = "mCheckRemoveFiles";
 			resources.ApplyResources(this.label1, "label1");
 			this.label1.Name = "label1";
-			this.AcceptButton = this.mButtonNo;
+			this.AcceptButton = this.mButtonYes;
 			resources.ApplyResources(this, "$this");
-			this.CancelButton = this.mButtonYes;
+			this.CancelButton = this.mButtonNo;
 			this.Controls.Add(this.mButtonNo);
 			this.Controls.Add(this.mButtonYes);
 			this.Controls.Add(this.mCheckRemoveFiles);
