@@ -212,6 +212,8 @@ namespace VpxClient.GettingStarted
 				 if (mDisposed == false)
 				 {
 					  HtmlViewBase.UserModeChangeListeners -= DataCenterHtmlView_UserModeChange;
+					  if (VpxClient.Common.Globals.TheNavView != null)
+							VpxClient.Common.Globals.TheNavView.TreeStyleChanged -= TheNavView_TreeStyleChanged;
 					  mDisposed = true;
 				 }
 
