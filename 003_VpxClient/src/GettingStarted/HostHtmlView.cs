@@ -350,7 +350,9 @@ namespace VpxClient.GettingStarted
          bool refreshJavaScript = false;
 
          PermissionsManager mgr = Globals.Vmomi.Service.PermissionsManager;
-         HostSystem host = (HostSystem)mManagedObject;
+         HostSystem host = mManagedObject as HostSystem;
+         if (host == null && mManagedObject is Vmomi.ComputeResource)
+            host = (HostSystem)this.VIService.Inventory.HostFor[(Vmomi.ComputeResource)mManagedObject];
 
          // In single host mode the create privilege is needed on the root VM folder as well as on
          // the host. A missing folder counts as no privilege.
