@@ -38,7 +38,8 @@ namespace VpxClient.Host.SystemLog
         bool mLabelNoPermissonIsDefault = true;
         bool mEscapeKeyDownFlag = false;
         /// <summary>
-        /// True only while the fetch loop in mButtonShowAll_Click is running. A second click that
+        /// True only while the fetch loop in mButtonShowAll_Click or the initial load in
+        /// DisplayPlainLog is running. A click that
         /// reaches the handler through message pumping sees it and asks the loop to stop instead of
         /// starting a new loop.
         /// </summary>
@@ -356,6 +357,7 @@ namespace VpxClient.Host.SystemLog
                     // restores its text.
                     mButtonShowAll.Text = cancelText;
                     mButtonShowAll.Enabled = true;
+                    mLogFetchingLoopFlag = true;
                     mLogViewControl.PopulateLogList(browser);
                 }
             }
@@ -368,6 +370,8 @@ namespace VpxClient.Host.SystemLog
             finally
             {
                 // Restore buttons appearance to display them considering view has ViewState
+                mLogFetchingLoopFlag = false;
+                mEscapeKeyDownFlag = false;
                 mButtonShowAll.Text = originalButton2;
                 mButtonMore.Enabled = true;
                 mButtonShowAll.Enabled = true;
