@@ -757,6 +757,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 		   // TextChanged.
 		   UpdateButtonOKEnabled();
 		   UpdateAddRemoveUserButtons();
+		   OnManagePrivilegeChanged();
 	   }
 
 	   /// <summary>
@@ -849,14 +850,14 @@ namespace VpxClient.Host.UsersGroups.Forms
 	   {
 		   bool b = ValidateGroupID();
 		   bool c	= ValidateGroupName();
-		   this.mButtonOK.Enabled = b && c;
+		   this.mButtonOK.Enabled = b && c && ManagePrivilege;
 	   }
 
 	   private void UpdateAddRemoveUserButtons()
 	   {
 		   // Whitespace-only input leaves both user buttons disabled.
 		   string text = this.mTextBoxUser.Text.Trim();
-		   this.mButtonAddUser.Enabled = this.mButtonRemoveUser.Enabled = (text.Length > 0);
+		   this.mButtonAddUser.Enabled = this.mButtonRemoveUser.Enabled = (text.Length > 0) && ManagePrivilege;
 	   }
 
 	   private void mTextBoxGroupName_TextChanged(object sender, System.EventArgs e)
@@ -885,9 +886,17 @@ namespace VpxClient.Host.UsersGroups.Forms
 		   }
 
 		   // A name already pending addition is ignored and the text box keeps its contents.
+		   // Adding a name that is pending removal cancels that removal instead.
 		   if (!mArrayAddUsers.Contains(userName))
 		   {
-			   mArrayAddUsers.Add(userName);
+			   if (mArrayRemUsers.Contains(userName))
+			   {
+				   mArrayRemUsers.Remove(userName);
+			   }
+			   else
+			   {
+				   mArrayAddUsers.Add(userName);
+			   }
 			   mTextBoxUser.Text = string.Empty;
 			   PopulateUsers();
 		   }
