@@ -55,6 +55,8 @@ namespace VpxClient.Host.UsersGroups.Forms
 
         private bool mSetShellAccess = true;
 
+        private bool mPrivilegeDisabled = false;
+
 
         // User Login property
         private string mUserLogin = String.Empty;
@@ -215,6 +217,7 @@ namespace VpxClient.Host.UsersGroups.Forms
         
         private void OnPrivilegeDisabled()
         {
+            mPrivilegeDisabled = true;
             mButtonAddGroup.Enabled = false;
             mButtonOK.Enabled = false;
             mButtonRemoveGroup.Enabled = false;
@@ -533,7 +536,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 
         private void EnableButtonOK()
         {
-            mButtonOK.Enabled = ValidateUserInput();
+            mButtonOK.Enabled = !mPrivilegeDisabled && ValidateUserInput();
         }
 
         private void mButtonOK_Click(object sender, EventArgs e)
@@ -742,6 +745,7 @@ namespace VpxClient.Host.UsersGroups.Forms
         private void mCheckBoxChangePassword_CheckedChanged(object sender, EventArgs e)
         {
             mTextBoxPassword.Enabled = mTextBoxConfirm.Enabled = mCheckBoxChangePassword.Checked;
+            EnableButtonOK();
         }
 
         /// <summary>
@@ -755,7 +759,12 @@ namespace VpxClient.Host.UsersGroups.Forms
 
             if (mExistingGroups.Contains( newGroupName ) )
             {
-                if ( !mGroupsToAdd.Contains( newGroupName ) )
+                if ( mGroupsToRemove.Contains( newGroupName ) )
+                {
+                    mGroupsToRemove.Remove( newGroupName );
+                }
+                else if ( !mGroupsToAdd.Contains( newGroupName ) &&
+                          !new ArrayList( mUserInfo.GroupNames ).Contains( newGroupName ) )
                 {
                     mGroupsToAdd.Add( newGroupName );
                     mTextBoxGroupAdd.Text = String.Empty;
