@@ -55,8 +55,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 		private LabelEx mDetailsLocationValue;
 
 		/// <summary>
-		/// Running y offset for the next extent row in mExtentsPanel; it is set to zero only in the
-		/// constructor and only ever increased.
+		/// Running y offset for the next extent row in mExtentsPanel; it is set to zero in the
+		/// constructor and whenever the extent rows are rebuilt.
 		/// </summary>
 		private int mExtentHeight;
 		private StorageDeviceInfo mStorage;
@@ -145,6 +145,9 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 
 			if (volume != null)
 			{
+				while (mExtentsPanel.Controls.Count > 0)
+					mExtentsPanel.Controls[0].Dispose();
+				mExtentHeight = 0;
 				mVolumeLabel.Text = volume.Name;
 				mFileSystem.Text = volume.Type + " " + volume.Version;
 				mBlockSize.Text = string.Format(VpxClient.Common.Localization.Resource.GetString("DatastoresAndVolumes.DetailsVmfsDatastore.MBFormat"), volume.BlockSizeMb);
