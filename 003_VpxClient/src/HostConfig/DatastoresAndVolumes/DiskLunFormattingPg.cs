@@ -27,6 +27,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 		long mNoBlocks; //Capture the number of blocks
 		ArrayList blockRanges; //captures the blockranges from the PartitionInformation
 		Hashtable mFileBlockSize;
+		bool mLayoutValid; //set by CustomLayout when the requested capacity fits the extents
 		System.Windows.Forms.GroupBox MaxFileGB;
 		System.Windows.Forms.GroupBox CapGB;
 
@@ -535,6 +536,10 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 					return InValidateData();
 				}
 				CustomLayout();
+				if (!mLayoutValid)
+				{
+					return InValidateData();
+				}
 			}
 
 			// Block size is written only for a create spec while the combo is enabled. An added
@@ -552,6 +557,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 		/// </summary>
 		private void CustomLayout()
 		{
+			mLayoutValid = true;
 			if (mParent.VmfsDatastoreOption != null)
 			{
 				VmfsDatastoreOption vmfsDatastoreOption = mParent.VmfsDatastoreOption;
@@ -566,6 +572,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 					long maxBlockCount = info.VmfsExtent.End.Block - info.VmfsExtent.Start.Block;
 					if (noBlocksToUse > maxBlockCount)
 					{
+						mLayoutValid = false;
 						Dialogs.ShowError(Resource.GetString("DatastoresAndVolumes.DiskLunFormattingPg.ChangeTheCapacity"),
 							Resource.GetString("DatastoresAndVolumes.DiskLunFormattingPg.CapacityError"));
 						return;
@@ -609,6 +616,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 						long noBlocksToUse = bytes / info.VmfsExtent[0].Start.BlockSize;
 						if (noBlocksToUse > totalBlockCount)
 						{
+							mLayoutValid = false;
 							Dialogs.ShowError(Resource.GetString("DatastoresAndVolumes.DiskLunFormattingPg.ChangeTheCapacity"),
 								Resource.GetString("DatastoresAndVolumes.DiskLunFormattingPg.CapacityError"));
 							return;
