@@ -22,8 +22,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 	public class DiskLunSummary : VpxClientCommon.WizardFramework.TocWzPage
 	{
       /// <summary>
-      /// Every label added at run time for an extent or the total gets a name containing this text.
-      /// ClearAllExtents finds them by it, so no designer label name may contain it.
+      /// Every label added at run time for an extent or the total gets a name starting with this text.
+      /// ClearAllExtents finds them by it, so no designer label name may start with it.
       /// </summary>
       private const string EXTENT_PREFIX = "Extent";
       
@@ -219,7 +219,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          List<Control> extents = new List<Control>();
          foreach (Control c in panelFileSystemProperties.Controls)
          {
-            if (c.GetType() == typeof(Label) && c.Name.Contains(EXTENT_PREFIX))
+            if (c.GetType() == typeof(Label) && c.Name.StartsWith(EXTENT_PREFIX, StringComparison.Ordinal))
                extents.Add(c);
          }
          foreach (Control c in extents)
