@@ -58,16 +58,18 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes {
          if (mParent.IsAddExtent) {
             mDataStoreOptions = mParent.DatastoreSystem.QueryVmfsDatastoreExtendOptions(mParent.ExtendDatastore, mParent.ScsiDisk.DevicePath);
          } else {
-            mDataStoreOptions = mParent.DatastoreSystem.QueryVmfsDatastoreCreateOptions(mParent.ScsiDisk.DeviceName);
+            mDataStoreOptions = mParent.DatastoreSystem.QueryVmfsDatastoreCreateOptions(mParent.ScsiDisk.DevicePath);
          }
 
          string infoString = "";
          string descriptionString = "";
          // With no options mIsCreateAble is set to false, which keeps Next disabled in OnActivate.
-         // Nothing in this class sets it back to true.
+         // Otherwise it is set back to true.
          if (mDataStoreOptions == null  || mDataStoreOptions.Count == 0) {
             Dialogs.ShowError(Resource.GetString("DatastoresAndVolumes.DiskPartitionConfigPg.VMfsDatastore"), Resource.GetString("DatastoresAndVolumes.DiskPartitionConfigPg.CreateDatastore"));
             this.mIsCreateAble = false;
+         } else {
+            this.mIsCreateAble = true;
          }
 
          foreach (VmfsDatastoreOption option in mDataStoreOptions) {
