@@ -75,6 +75,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
       private StorageDeviceInfo mStorage;
       private Button mRefreshButton;
       private ArrayList mOrigExtents;
+      private bool mFullFetchPending = false;
 
       /// <summary>
       /// Partition info supplied here is rendered directly on the first update, with no fetch.
@@ -1143,14 +1144,15 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
       {
          if (arrDevNames == null)
          {
-            // The disabled Add button also marks a full partition listing as still pending.
-            // OnRetrieveDiskPartitionInfo enables it again, so a second full request is not sent
+            // A full partition listing is marked pending while its reply is outstanding.
+            // OnRetrieveDiskPartitionInfo clears the mark, so a second full request is not sent
             // while one is outstanding.
-            if (false == mAddVolumeButton.Enabled)
+            if (mFullFetchPending)
             {
                // we know there is a disk partition listing request going waiting           
                return;
             }
+            mFullFetchPending = true;
             mAddVolumeButton.Enabled = false;
             arrDevNames = new StringArray();
             foreach (string uuid in mHashDisks.Keys)
@@ -1177,7 +1179,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          mListExtents.Cursor = Cursors.Default;
          // This ends the pending state that FetchAndRenderDiskPartitionInfo set, even when the
          // call failed.
-         mAddVolumeButton.Enabled = true;
+         mFullFetchPending = false;
+         mAddVolumeButton.Enabled = mStorage != null && mVmfs.Extent.Count < 32;
          if (mi.Error != null)
          {
             Dialogs.ShowException(mi.Error);
