@@ -34,6 +34,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
       private System.Windows.Forms.TextBox mUsernameTxtBox;
       private System.Windows.Forms.Label mUserNameLbl;
       private AddDatastoreWizard mParent;
+      private bool mFolderNameErrorShown;
 
       public NASPg() 
       {
@@ -224,10 +225,13 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          {
             this.mAuthorizeGrpBox.Visible = false;
             // The label box moves into the hidden credentials box's place and the page shrinks by
-            // that box's height; this runs on every non-CIFS activation, so activating again moves
-            // it the same way and shrinks the page again.
-            this.staticGBvolLabel.Location = this.mAuthorizeGrpBox.Location;
-            this.Height = this.Height - this.mAuthorizeGrpBox.Size.Height;
+            // that box's height; this is done only once, so activating again leaves the page as
+            // it is.
+            if (this.staticGBvolLabel.Location != this.mAuthorizeGrpBox.Location)
+            {
+               this.staticGBvolLabel.Location = this.mAuthorizeGrpBox.Location;
+               this.Height = this.Height - this.mAuthorizeGrpBox.Size.Height;
+            }
          }
 
          // Runs after visibility is set because the credential check requires
@@ -291,15 +295,22 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          else
          {
             // Runs on every keystroke once all fields are filled, so non-English folder text
-            // raises an error dialog on each edit until it is corrected.
+            // raises the error dialog once and keeps Next disabled until it is corrected.
             if (!VpxClientCommon.Localization.I18N.IsEnglishText(mTextFolder.Text))
             {
-               Dialogs.ShowError(Resource.GetString("Common.Message.NameInEnglish"), Resource.GetString("Common.Util.Error"));
-               mTextFolder.Focus();
+               if (!mFolderNameErrorShown)
+               {
+                  mFolderNameErrorShown = true;
+                  Dialogs.ShowError(Resource.GetString("Common.Message.NameInEnglish"), Resource.GetString("Common.Util.Error"));
+                  mTextFolder.Focus();
+               }
                mWizard.NextEnabled = false;
             }
             else
+            {
+               mFolderNameErrorShown = false;
                mWizard.NextEnabled = true;
+            }
          }
       }
       #endregion
