@@ -130,8 +130,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 				}
 			}
 
-			// If the fetch above failed, FsvInfo is still null and this line throws.
-			if (mParent.VolumeTypeList == null)
+			// If the fetch above failed, FsvInfo is still null and the list is left unset.
+			if (mParent.VolumeTypeList == null && mParent.FsvInfo != null)
 				mParent.VolumeTypeList = mParent.FsvInfo.VolumeTypeList;
 			
 			// With no diagnostic system the diagnostic row is removed; mResized makes the shrink
@@ -152,12 +152,15 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 				staticDiskLUNButtonText.Text = VpxClient.Common.Localization.Resource.GetString("StorageTypePg.LocalDatastore");
 				this.mLocalDatastoreRadioButton.Location = this.mDiskLUNRadioButton.Location;
 				this.mLocalDatastoreRadioButton.Visible = true;
-				this.mDiskLUNRadioButton.Checked = false;
-				this.mLocalDatastoreRadioButton.Checked = true;
+				if (this.mDiskLUNRadioButton.Checked)
+				{
+					this.mDiskLUNRadioButton.Checked = false;
+					this.mLocalDatastoreRadioButton.Checked = true;
+				}
 			}
 			// When the volume type list has "cifs", the CIFS button replaces the NFS button in the
 			// same spot and the NAS label is relabelled.
-			if (mParent.VolumeTypeList.Contains("cifs")) // CIFS supported
+			if (mParent.VolumeTypeList != null && mParent.VolumeTypeList.Contains("cifs")) // CIFS supported
 			{
 				this.mNetworkFileSystemRadioButton.Visible = false;
 				this.mCIFSRadioButton.Location = this.mNetworkFileSystemRadioButton.Location;
