@@ -194,8 +194,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
 			
 				// Refuses to take a switch's only adapter when that switch holds the port group of
 				// the single console vnic. With zero or several console vnics the check is
-				// skipped. Switches visited earlier in this loop have already been updated when it
-				// returns false.
+				// skipped. No switch has been updated yet when it returns false.
 				if (vSwitch.Pnic.Count ==1 &&
 					mAdapters.Contains(vSwitch.Pnic[0].Device) &&
 					mNetworkInfo.ConsoleVnic.Count == 1){
@@ -206,6 +205,9 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
 						}
 					}
 				}
+			}
+			foreach(VirtualSwitch vSwitch in mvSwitches) 
+			{
 				// Adapters are matched by Device against mPnicArr here, while the check above uses
 				// the device names in mAdapters.
 				foreach(PhysicalNic vPnic in vSwitch.Pnic) 
