@@ -273,13 +273,14 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddNetworkingWizard
 		#region Private Methods
 
 		/// <summary>
-		/// Starts at the current mY and leaves it below the last switch. Two switches 100 high from
+		/// Starts at the top and leaves mY below the last switch. Two switches 100 high from
 		/// 0 land at y 0 and 116, and mY ends at 232. On a control 500 wide, each is 484 wide
 		/// unless its minimum width is larger.
 		/// </summary>
 		private void LayoutSwitches()
 		{
 			int nMarginWidth = 0;
+			mY = 0;
 			for (int i=0;i<mSwitches.Count;i++)
 			{
 				VSwitchControl vSwitch = (VSwitchControl)mSwitches[i];
