@@ -400,7 +400,11 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 
          // The whole diagram is rebuilt on every refresh. The four lists are cleared together
          // because LayoutSwitches reads them by one shared index.
+         Control[] oldControls = new Control[mBottomPanel.Controls.Count];
+         mBottomPanel.Controls.CopyTo(oldControls, 0);
          mBottomPanel.Controls.Clear();
+         foreach (Control oldControl in oldControls)
+            oldControl.Dispose();
          mSwitchHeaders.Clear();
          mRemoveLinks.Clear();
          mEditLinks.Clear();
@@ -703,6 +707,23 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                   string.Format(Resource.GetString("EthernetVSwitches.EthernetVSwitches.RemoveVSwitch"), mVSwitchID),
                   MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2))
                {
+                  // Refuse before anything is removed if a console NIC on this switch is the gateway device.
+                  foreach (Vmomi.Host.PortGroup portGroup in vswitch.Portgroup)
+                  {
+                     foreach (Vmomi.Host.VirtualNic vnic in mNetworkInfo.ConsoleVnic)
+                     {
+                        if (vnic.Portgroup == portGroup.Spec.Name &&
+                            mNetworkSystem.GetConsoleIpRouteConfig().GatewayDevice == vnic.Device)
+                        {
+                           Dialogs.ShowError(Resource.GetString("EthernetVSwitches.EthernetVSwitches.ServiceGatewayDevice"), Resource.GetString("Common.Util.Error"));
+                           return;
+                        }
+                     }
+                  }
+
+                  // Each removal attempt starts counting from zero.
+                  mWaitHandle = 0;
+
                   foreach (Vmomi.Host.PortGroup portGroup in vswitch.Portgroup)
                   {
                      //Remove the associated Virtual Nic
@@ -724,9 +745,9 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                         if (vnic.Portgroup == portGroup.Spec.Name)
                         {
                            Vmomi.Host.IpRouteConfig ipRouteConfig = mNetworkSystem.GetConsoleIpRouteConfig();
-                           // Removal stops here if this console NIC is the gateway device. NIC
-                           // removals already queued for earlier port groups still run, and the
-                           // counter stays above zero, so the switch itself is not removed.
+                           // Removal stops here if this console NIC is the gateway device. The
+                           // check above already refuses such a switch before any NIC removal
+                           // is queued.
                            if (ipRouteConfig.GatewayDevice == vnic.Device)
                            {
                               Dialogs.ShowError(Resource.GetString("EthernetVSwitches.EthernetVSwitches.ServiceGatewayDevice"), Resource.GetString("Common.Util.Error"));
