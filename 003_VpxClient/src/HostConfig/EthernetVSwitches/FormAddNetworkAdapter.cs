@@ -301,6 +301,8 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                         vSwitchSpec.Policy.NicTeaming.NicOrder = NetworkPolicy.NicOrderPolicy.NewInstance();
                     // The device is taken out of the standby list before it is added as active, so
                     // it never ends up in both. Only the first match is removed.
+                    if (vSwitchSpec.Policy.NicTeaming.NicOrder.ActiveNic == null)
+                        vSwitchSpec.Policy.NicTeaming.NicOrder.ActiveNic = new StringArray();
                     StringArray standbyNics = vSwitchSpec.Policy.NicTeaming.NicOrder.StandbyNic;
                     if (standbyNics != null)
                     {
@@ -343,44 +345,50 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                     {
                         // The device is already on a switch: remove it from the switch, and put in this one.
                         VirtualSwitch.Specification spec = vSwitch.Spec;
-                        // The cast below throws for any other bridge type.
-                        VpxDebug.Assert(spec.Bridge is VirtualSwitch.BondBridge);
-                        VirtualSwitch.BondBridge bridge = (VirtualSwitch.BondBridge)spec.Bridge;
-                        bridge.NicDevice.Remove(pNicInVSwitch.Device);
+                        // A simple bridge holds only this device, so removing it leaves no bridge.
+                        VpxDebug.Assert(spec.Bridge is VirtualSwitch.BondBridge || spec.Bridge is VirtualSwitch.SimpleBridge);
+                        VirtualSwitch.BondBridge bridge = spec.Bridge as VirtualSwitch.BondBridge;
+                        if (bridge != null)
+                            bridge.NicDevice.Remove(pNicInVSwitch.Device);
                         // If there are no adapters left, need to set bridge to null. Otherwise, hostd
                         // will complain the since the type of bridge can no longer be determined given
                         // the set of NIC adapters.
-                        if (bridge.NicDevice.Count == 0)
+                        if (bridge == null || bridge.NicDevice.Count == 0)
                         {
                             spec.Bridge = null;
                         }
                         // Also remove it from the active and standby lists.
-                        if (spec.Policy.NicTeaming.NicOrder.ActiveNic.Contains(pNicInVSwitch.Device))
+                        if (spec.Policy.NicTeaming.NicOrder != null)
                         {
-                            spec.Policy.NicTeaming.NicOrder.ActiveNic.Remove(pNicInVSwitch.Device);
-                        }
-                        else if (spec.Policy.NicTeaming.NicOrder.StandbyNic.Contains(pNicInVSwitch.Device))
-                        {
-                            spec.Policy.NicTeaming.NicOrder.StandbyNic.Remove(pNicInVSwitch.Device);
-                        }
-                        // Lists left empty are set to null, so the check below can drop the whole
-                        // policy.
-                        if (spec.Policy.NicTeaming.NicOrder.ActiveNic != null && 
-                            spec.Policy.NicTeaming.NicOrder.ActiveNic.Count == 0)
-                        {
-                            spec.Policy.NicTeaming.NicOrder.ActiveNic = null;
-                        }
-                        if (spec.Policy.NicTeaming.NicOrder.StandbyNic != null &&
-                            spec.Policy.NicTeaming.NicOrder.StandbyNic.Count == 0)
-                        {
-                            spec.Policy.NicTeaming.NicOrder.StandbyNic = null;
-                        }
-                        // If both lists are now empty, explicitly null out the nic order policy object, rather than
-                        // leaving an empty one. (i.e. don't specify this policy explicitly).
-                        if (spec.Policy.NicTeaming.NicOrder.ActiveNic == null &&
-                            spec.Policy.NicTeaming.NicOrder.StandbyNic == null)
-                        {
-                            spec.Policy.NicTeaming.NicOrder = null;
+                            if (spec.Policy.NicTeaming.NicOrder.ActiveNic != null &&
+                                spec.Policy.NicTeaming.NicOrder.ActiveNic.Contains(pNicInVSwitch.Device))
+                            {
+                                spec.Policy.NicTeaming.NicOrder.ActiveNic.Remove(pNicInVSwitch.Device);
+                            }
+                            else if (spec.Policy.NicTeaming.NicOrder.StandbyNic != null &&
+                                spec.Policy.NicTeaming.NicOrder.StandbyNic.Contains(pNicInVSwitch.Device))
+                            {
+                                spec.Policy.NicTeaming.NicOrder.StandbyNic.Remove(pNicInVSwitch.Device);
+                            }
+                            // Lists left empty are set to null, so the check below can drop the whole
+                            // policy.
+                            if (spec.Policy.NicTeaming.NicOrder.ActiveNic != null && 
+                                spec.Policy.NicTeaming.NicOrder.ActiveNic.Count == 0)
+                            {
+                                spec.Policy.NicTeaming.NicOrder.ActiveNic = null;
+                            }
+                            if (spec.Policy.NicTeaming.NicOrder.StandbyNic != null &&
+                                spec.Policy.NicTeaming.NicOrder.StandbyNic.Count == 0)
+                            {
+                                spec.Policy.NicTeaming.NicOrder.StandbyNic = null;
+                            }
+                            // If both lists are now empty, explicitly null out the nic order policy object, rather than
+                            // leaving an empty one. (i.e. don't specify this policy explicitly).
+                            if (spec.Policy.NicTeaming.NicOrder.ActiveNic == null &&
+                                spec.Policy.NicTeaming.NicOrder.StandbyNic == null)
+                            {
+                                spec.Policy.NicTeaming.NicOrder = null;
+                            }
                         }
 
                         // The edited spec goes back under the switch's own name.
