@@ -269,17 +269,16 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                     String text = ((PortGroupItem)this.Items[1]).Name;
 
                     // When there is a VM count before the bar, the part after it is kept and
-                    // trimmed. The id is then read as the third space-separated word.
+                    // trimmed. The id is then read as the last space-separated word.
                     if (text.Contains("|"))
                     {
                         text = text.Split(new char[] { '|' })[1];
                         text = text.Trim();
                     }
-                    // For "VLAN 5" this reads index 2 of the single-space split, which is an empty
-                    // string. For the leading-space form " VLAN 5" that Init builds when VMs are
-                    // hidden, it reads "5". Any split that is too short is swallowed by the catch
-                    // below, and vlanId keeps "*".
-                    vlanId = text.Split(new char[] { ' ' })[2];
+                    // "VLAN 5" and " VLAN 5" from Init, and "VLAN ID 5" from an earlier Update,
+                    // all give "5".
+                    string[] words = text.Split(new char[] { ' ' });
+                    vlanId = words[words.Length - 1];
 
                     if (vlanId == "0")
                     {
