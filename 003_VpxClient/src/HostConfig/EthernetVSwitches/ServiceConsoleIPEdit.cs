@@ -301,6 +301,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             {
                   if(mDHCPRadioButton.Checked == false)
                   {
+                        mEditButton.Enabled = true;
                         mServiceConsoleDefaultGatewayEdit.AddressString = mDefaultGatewayIP;
                   }
                   else
