@@ -185,13 +185,11 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                                     {
                                         Vmomi.Host.PhysicalNic.NetworkHint.HintElement subnet = (Vmomi.Host.PhysicalNic.NetworkHint.HintElement)item.Subnet[count];
                                         if( (subnet.VlanId != 0) && (subnet.VlanId != 4095) )
-                                            hintParts[count] = hintParts[count] + " ( VLAN " + subnet.VlanId + " )"  + ",";
+                                            hintParts[count] = hintParts[count] + " ( VLAN " + subnet.VlanId + " )";
                                     }
 
                                     // Now create the final string
-                                    hints = "";
-                                    foreach (String part in hintParts)
-                                        hints = hints + part;
+                                    hints = String.Join(",", hintParts);
 							 }
 					} //for loop
 				}
