@@ -234,6 +234,12 @@ namespace VpxClient.HostConfig.EthernetVSwitches
             // heading. Example: a 13 px font and padding 3 put buttons at 19, 38, 57. Only the
             // live-switch constructor fills mAdapterInfo, so the mHNode access here is never
             // reached on the config path.
+            for (int i = Controls.Count - 1; i >= 0; i--)
+            {
+                InfoButtonTag oldTag = Controls[i].Tag as InfoButtonTag;
+                if (Controls[i] is InfoButton && oldTag != null && oldTag.PNic != null)
+                    Controls[i].Dispose();
+            }
             foreach (object o in mAdapterInfo)
             {
             offset += this.Font.Height + (SwitchLayout.PortGroupCellPadding * 2);
@@ -691,8 +697,8 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 
 		protected override void OnResize(System.EventArgs e)
 		{
-            // Layout runs on every resize, and each run adds a fresh set of info buttons to
-            // Controls without removing the previous ones.
+            // Layout runs on every resize, and each run replaces the adapter info buttons in
+            // Controls with a fresh set.
             LayoutDiagram();
 			base.OnResize(e);
 		}
