@@ -650,7 +650,7 @@ namespace VpxClient.HostConfig
 					Vmomi.Host.HardwareStatusInfo.StorageStatusInfo.OperationalInfoArray opInfoArray = hi.OperationalInfo_;
 					string opText = "";
 					// Only the first operational entry is shown, as "Property : Value".
-					if( 0 < opInfoArray.Count)
+					if( null != opInfoArray && 0 < opInfoArray.Count)
 					{
 						Vmomi.Host.HardwareStatusInfo.StorageStatusInfo.OperationalInfo opInfo = opInfoArray[0];
 						opText = opInfo.Property + " : " + opInfo.Value;
