@@ -93,6 +93,7 @@ namespace VpxClient.HostConfig
             mBIOSVersionRow.Visible = false;
             mServiceTagRow.Visible = false;
             mAssetTagRow.Visible = false;
+            mHTinfo = null;
 
             mHNode = (VmomiSupport.HostSystemNode)Globals.Vmomi.Service.Inventory.GetNode(ManagedObject);
             // Without an inventory node no listeners are attached, so the summary and
@@ -106,7 +107,7 @@ namespace VpxClient.HostConfig
             // delegate works because delegates compare equal by target and method.
             mHNode.SummaryChangeListeners += new VmomiSupport.HostSystemNode.SummaryChangeHandler(mHNode_SummaryChangeListeners);
             mHNode.HyperThreadChangeListeners += new VmomiSupport.HostSystemNode.HyperThreadChangeHandler(mHNode_HyperThreadChangeListeners);
-            // mHTinfo survives from an earlier object. The row stays hidden until the hyperthread
+            // mHTinfo was cleared above. The row stays hidden until the hyperthread
             // listener delivers info for this host.
             mRowHT.Visible = (mHTinfo != null);
         }
@@ -284,7 +285,7 @@ namespace VpxClient.HostConfig
                     return;
                 }
 
-                mLinkProperties.Enabled = (HasModifyPrivilege && IsHostConnected);
+                mLinkProperties.Enabled = (HasModifyPrivilege && IsHostConnected && (mCpuScheduler != null));
                 mRowHT.RowValue = mHTinfo.Active ? Resource.GetString("HostConfig.Processors.Enabled") : Resource.GetString("HostConfig.Processors.Disabled");
                 // Config is the setting applied at the next boot and Active is the current state.
                 // When they differ, for example active true and config false, the row reads
