@@ -116,6 +116,7 @@ namespace VpxClient.HostConfig {
 				// Without a config manager or a connection, nothing is loaded and rescanning stays
 				// disabled.
 				if (mConfigManager == null || !IsHostConnected) {
+					mStorageSystem = null;
 					this.mRescanLinkButton.Enabled = false;
 					return;
 				}
