@@ -165,6 +165,7 @@ namespace VpxClient.HostConfig
             }
             else
             {
+                mlinkFirewallProperties.Enabled = true;
                 mRefreshLnk.Enabled = true;
             }
 
