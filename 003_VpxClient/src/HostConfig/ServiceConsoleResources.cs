@@ -188,6 +188,11 @@ namespace VpxClient.HostConfig
          // Clears the remembered selection so a different host's tree opens at its first node.
          mSelectedResInfo = null;
          mSelectedResNode = null;
+         mRootResInfo = null;
+         mSystemResInfo = null;
+         mTreeResourcePools.Nodes.Clear();
+         mSysCPU.Text = "-";
+         mSysMemory.Text = "-";
 
          // Subscribes to SystemResources. Values arrive through OnUpdates.
          CreateFilter(VmomiSupport.MetaTypes.Vmomi.HostSystem.PropertyPath.SystemResources);
@@ -246,7 +251,7 @@ namespace VpxClient.HostConfig
                   bool isAllowedEditting = VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity((Vmomi.HostSystem)mManagedObject, VmomiSupport.PrivilegeIds.Host.Config.Resources);
                   // The root pool is never editable. SelectedNode is set here because the tree was
                   // just rebuilt and its first node selected.
-                  mAdvancedEditLink.Enabled = (mTreeResourcePools.SelectedNode.Parent != null) && isAllowedEditting && IsHostConnected;
+                  mAdvancedEditLink.Enabled = CanEditNode(mTreeResourcePools.SelectedNode) && isAllowedEditting && IsHostConnected;
                   mEditSystemReservation.Enabled = isAllowedEditting && IsHostConnected;
             }
             // Placeholders stay when the tree has no SYSTEM_KEY entry.
