@@ -418,7 +418,10 @@ namespace VpxClient.HostConfig
          {
             // Dispose and clear the form on every path, so service updates stop being forwarded to
             // it.
-            mForm.Dispose();
+            if (mForm != null)
+            {
+               mForm.Dispose();
+            }
             mForm = null;
          }
       }
