@@ -31,7 +31,8 @@ namespace VpxClient.HostConfig
 
       void OnDoRefreshList( object obj )
       {
-         PopulateDetails();
+         if( mAutoStartCfg != null )
+            PopulateDetails();
       }
 
       protected override void CleanupManagedObjectRelatedData()
@@ -45,6 +46,8 @@ namespace VpxClient.HostConfig
       protected override void RefreshManagedObjectRelatedData()
       {
          base.RefreshManagedObjectRelatedData();
+         mAutoStartManager = null;
+         mAutoStartCfg = null;
          try
          {
             Vmomi.Host.ConfigManager configMgr = ( ManagedObject as Vmomi.HostSystem ).GetConfigManager();
