@@ -105,10 +105,11 @@ namespace VpxClient.HostConfig.iSCSIInitiators
                 InternetScsiHba.StaticTargetArray staticTargets = miScsiHba.ConfiguredStaticTarget;
                 foreach (InternetScsiHba.StaticTarget staticTarget in staticTargets)
                 {
-                    // Only address and port are compared, so a second target on the same server
-                    // and port with a different name is still rejected as a duplicate.
+                    // Address, port and name are compared, so a second target on the same server
+                    // and port with a different name is accepted.
                     if (staticTarget.Address == this.miScsiServer.AddressString
-                        && staticTarget.Port == this.miScsiServerPort.Value)
+                        && staticTarget.Port == this.miScsiServerPort.Value
+                        && staticTarget.IScsiName == this.miScsiTargetName.Text)
                     {
                         Dialogs.ShowError(Resource.GetString("HostConfig.iSCSIInitiators.TargetExists"));
                         return false;
