@@ -514,7 +514,8 @@ namespace VpxClient.HostConfig.iSCSIInitiators
          this.mTargetsList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
                                                                                          this.mBindColumnHeader,
                                                                                          this.mSCSIIDColumnHeader,
-                                                                                         this.miSCSIAliasColumnHeader});
+                                                                                         this.miSCSIAliasColumnHeader,
+                                                                                         this.miSCSINameColumnHeader});
          this.mTargetsList.ColumnsEx.Add(this.mBindColumnHeader);
          this.mTargetsList.ColumnsEx.Add(this.mSCSIIDColumnHeader);
          this.mTargetsList.ColumnsEx.Add(this.miSCSIAliasColumnHeader);
