@@ -83,27 +83,27 @@ namespace VpxClient.HostConfig.iSCSIInitiators
 
          // Checks run in screen order and stop at the first failure, so the user sees one error
          // and focus lands on that field.
-         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mIPAddress.AddressString))
+         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mIPAddress.AddressString) && mIPAddress.Enabled)
          {
             VpxClientCommon.Util.Dialogs.ShowError(VpxClient.Common.Localization.Resource.GetString("HostConfig.iSCSIInitiators.SpecifyIP"));
             mIPAddress.Focus();
             return false;
          }
-         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mSubnetMask.AddressString))
+         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mSubnetMask.AddressString) && mSubnetMask.Enabled)
          {
             VpxClientCommon.Util.Dialogs.ShowError(VpxClient.Common.Localization.Resource.GetString("HostConfig.iSCSIInitiators.SpecifySubnet"));
             mSubnetMask.Focus();
             return false;
          }
-         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mDefaultGateway.AddressString))
+         if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mDefaultGateway.AddressString) && mDefaultGateway.Enabled)
          {
             VpxClientCommon.Util.Dialogs.ShowError(VpxClient.Common.Localization.Resource.GetString("HostConfig.iSCSIInitiators.SpecifyGateway"));
             mDefaultGateway.Focus();
             return false;
          }
          // DNS entries are checked only when their boxes are enabled, so a field the adapter
-         // cannot set never blocks saving. The address, mask and gateway checks above run whether
-         // or not their boxes are enabled.
+         // cannot set never blocks saving. The address, mask and gateway checks above likewise
+         // skip boxes that are disabled.
          if (!EvteTo.CustomControls.IPAddressEdit.CheckIp(mDNSServer1.AddressString) && mDNSServer1.Enabled)
          {
             VpxClientCommon.Util.Dialogs.ShowError(VpxClient.Common.Localization.Resource.GetString("HostConfig.iSCSIInitiators.SpecifyDNS1"));
