@@ -69,7 +69,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
                     return false;
                 }
 
-                if (miScsiAlias.Text.Trim().Length == 0)
+                if (!miScsiAlias.ReadOnly && miScsiAlias.Text.Trim().Length == 0)
                 {
                     Dialogs.ShowError(Resource.GetString("HostConfig.iSCSIInitiators.SpecifyAlias"));
                     miScsiAlias.Focus();
