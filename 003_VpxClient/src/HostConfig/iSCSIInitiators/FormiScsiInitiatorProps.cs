@@ -378,6 +378,14 @@ namespace VpxClient.HostConfig.iSCSIInitiators
 			// Closing is refused while waiting; if the first update never arrives the window stays
 			// open.
 			e.Cancel = mWait;
+			if (!e.Cancel)
+			{
+				// update the RescanRequired
+				mRescanRequired = miScsiGeneral.RescanRequired || 
+					mDynamicDiscovery.RescanRequired || 
+					mStaticDiscovery.RescanRequired || 
+					mAuthentication.RescanRequired;
+			}
 		}
 
 		/// <summary>
