@@ -316,7 +316,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
 
       private bool IsConfigInProgress()
       {
-         return mEnabledChanging && mNameChanging && mAliasChanging && mIPChanging;
+         return mEnabledChanging || mNameChanging || mAliasChanging || mIPChanging;
       }
 
       #region Component Designer generated code
@@ -812,7 +812,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
                      // wizard prompt, or how the wizard ended.
                      mStorageSystem.UpdateSoftwareInternetScsiEnabled(ScsiEnable,
                         new MethodInvocationReturnHandler(OnEnableCompleted));
-                     mAliasChanging = true;
+                     mEnabledChanging = true;
                      waitHandler = true;
                   }
 
@@ -884,6 +884,7 @@ namespace VpxClient.HostConfig.iSCSIInitiators
                   {
                      mStorageSystem.UpdateInternetScsiIPProperties(iSCSIHba.Device, ipProps,
                         new MethodInvocationReturnHandler(OnIPConfigCompleted));
+                     mIPChanging = true;
                      waitHandler = true;
                   }
 
