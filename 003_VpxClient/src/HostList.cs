@@ -113,8 +113,25 @@ namespace VpxClient
             mQuickstatPoll = null;
          }
 
+         RemoveHostFilters();
+
          base.SetManagedObject(mo);
          GetProp();
+      }
+
+      private void RemoveHostFilters()
+      {
+         if(mHostMountHashtable == null)
+            return;
+
+         foreach(HostInfo hInfo in mHostMountHashtable.Values)
+         {
+            if(hInfo != null && hInfo.Filter != null)
+            {
+               Globals.Vmomi.Service.UpdatesManager.Remove(hInfo.Filter);
+               hInfo.Filter = null;
+            }
+         }
       }
 
       public override void DoDefaultContextMenu(Point pt)
@@ -206,6 +223,7 @@ namespace VpxClient
                // For a datastore, no traversal is returned. Hosts are found through the
                // datastore's Host mounts instead, one filter per host, and this table is reset for
                // each new datastore.
+               RemoveHostFilters();
                mHostMountHashtable = new Hashtable();
                return selectSpecs;
             }
@@ -1128,6 +1146,9 @@ namespace VpxClient
             mQuickstatPoll.Destroy();
             mQuickstatPoll = null;
          }
+
+         if(disposing)
+            RemoveHostFilters();
 
          base.Dispose (disposing);
       }
