@@ -555,7 +555,7 @@ namespace VpxClient.ImageCustomization
          {
             // The name is kept for SelectedSpecification and is not cleared when the selection
             // becomes empty or multiple.
-            mSelectedSpecification = mList.SelectedItems[0].ToString();
+            mSelectedSpecification = mList.SelectedItems[0].Text;
          }
       }
 
