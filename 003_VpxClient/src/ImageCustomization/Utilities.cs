@@ -267,26 +267,29 @@ namespace VpxClient.ImageCustomization
 		private const string RESOURCE_CANNOT_DECRYPT = "ImageCustomization.CustomizationSpecificationManager.CannotDecryptPassword";
 		private const string RESOURCE_CANNOT_DECRYPT_CAPTION = "ImageCustomization.CustomizationSpecificationManager.CaptionCannotDecryptPassword";
 		/// <summary>
-		/// Returns false when the manager's encryption key differs from the spec's. In that case
-		/// the admin and domain-admin passwords are cleared and marked as plain text, since they
-		/// can no longer be decrypted.
+		/// Returns false when the spec holds an encryption key that differs from the manager's. In
+		/// that case the admin and domain-admin passwords are cleared and marked as plain text, since
+		/// they can no longer be decrypted.
 		/// </summary>
 		public static bool CheckPublicKey(Vmomi.CustomizationSpecManager specMgr, Vmomi.CustomizationSpecItem specItem)
 		{
 			bool equals = true;
-			if (!specItem.Info.GetType().Equals("Windows")) 
+			if (!(specItem.Spec.Identity is Vmomi.Vm.Customization.Sysprep)) 
 			{
 				return true;
 			}
 
 			SbyteArray key = specMgr.GetEncryptionKey();
-			if (!key.IsEquivalent(specItem.Spec.EncryptionKey)) 
+			if (specItem.Spec.EncryptionKey != null && !key.IsEquivalent(specItem.Spec.EncryptionKey)) 
 			{
 				Vmomi.Vm.Customization.Sysprep sysprep = (Vmomi.Vm.Customization.Sysprep)specItem.Spec.Identity;
 				sysprep.GuiUnattended.Password.Value = null;
 				sysprep.GuiUnattended.Password.PlainText = true;
-				sysprep.Identification.DomainAdminPassword.Value = null;
-				sysprep.Identification.DomainAdminPassword.PlainText = true;
+				if (sysprep.Identification.DomainAdminPassword != null) 
+				{
+					sysprep.Identification.DomainAdminPassword.Value = null;
+					sysprep.Identification.DomainAdminPassword.PlainText = true;
+				}
 				
 				equals = false;
 			}
