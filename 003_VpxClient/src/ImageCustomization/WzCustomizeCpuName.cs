@@ -93,8 +93,8 @@ namespace VpxClient.ImageCustomization
                mWizard.NextEnabled = mTxtName.Text.Trim().Length == 0 ? false : true;
                mTxtName.Focus();
             } else if (nameGenerator.GetType() == typeof(Vmomi.Vm.Customization.UnknownNameGenerator)) {
-               mPromptUser.Checked = true;
-               mWizard.NextEnabled = true;
+               mPromptUser.Checked = !wz.IsScheduling;
+               mWizard.NextEnabled = !wz.IsScheduling;
             } else if (nameGenerator.GetType() == typeof(Vmomi.Vm.Customization.PrefixNameGenerator)) {
                mEnterName.Checked = true;
                mSuffixName.Checked = true;
