@@ -65,6 +65,7 @@ namespace VpxClient.ImageCustomization
          WzCustomize wa = (WzCustomize)mWizard;
          Vmomi.Vm.Customization.Sysprep sysPrep = 
             (Vmomi.Vm.Customization.Sysprep) wa.SpecData.Identity;
+         bool pwPlainText = false;
 
          try
          {
@@ -88,7 +89,7 @@ namespace VpxClient.ImageCustomization
                if (adminPassword != null )
                {
                   // Setting Text raises TextChanged, which sets m_pwChanged; the finally block
-                  // clears it again.
+                  // sets it again from the stored PlainText flag.
                   mTxtPassword.Text = adminPassword;
                   mTxtConfirmPassword.Text = adminPassword;
                }
@@ -97,8 +98,8 @@ namespace VpxClient.ImageCustomization
                   mTxtPassword.Text = "";
                   mTxtConfirmPassword.Text = "";
                }
-               m_pwChanged =
-                 sysPrep.GuiUnattended.Password.PlainText;
+               pwPlainText =
+                 sysPrep.Identification.DomainAdminPassword.PlainText;
             }
             else
             if ( joinWorkgroup != null  && joinWorkgroup.Length > 0 )
@@ -114,9 +115,9 @@ namespace VpxClient.ImageCustomization
          finally
          {
             // Runs after the loads above, whose TextChanged events set the flag, so a loaded
-            // password counts as already encrypted and is never encrypted a second time. This also
-            // overrides the value assigned from PlainText.
-            m_pwChanged = false;
+            // encrypted password is never encrypted a second time, while a plain text one is
+            // encrypted on validation.
+            m_pwChanged = pwPlainText;
             ToggleControls();
          }
          
