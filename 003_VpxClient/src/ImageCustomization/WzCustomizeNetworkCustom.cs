@@ -168,8 +168,9 @@ namespace VpxClient.ImageCustomization
             for (int i=0; i<mNumNICs; i++)
             {
                // Resets the slot, discarding any earlier data, and shows DHCP in the row text.
-               // ipAddress remains null here until OnActivate or the New button assigns it.
+               // ipAddress defaults to DHCP here until OnActivate assigns it from the spec.
                mAdapterData[i] = new WzCustomizeAdapterData();
+               mAdapterData[i].ipAddress = new DhcpIpGenerator();
                string _name = "NIC " + (i+1);
                ListViewItem _item = mList.Items.Add(_name);
 
