@@ -120,15 +120,15 @@ namespace VpxClient.ImageCustomization
                String cmd = mCommandList.Items[i].ToString();
             
                // Unlike the loader, this strips at most one quote at each end. A lone "\"" becomes
-               // empty after the first Substring, and the cmd.Length - 1 index then throws.
+               // empty after the first Substring and is stored as an empty command.
                if ( cmd != DefaultPrompt )
                {
                   // Trim leading and trailing quote characters if they exist
-                  if (cmd[0] == '\"')
+                  if (cmd.Length > 0 && cmd[0] == '\"')
                   {
                      cmd = cmd.Substring(1);
                   }
-                  if (cmd[cmd.Length - 1] == '\"')
+                  if (cmd.Length > 0 && cmd[cmd.Length - 1] == '\"')
                   {
                      cmd = cmd.Substring(0, cmd.Length - 1);
                   }
