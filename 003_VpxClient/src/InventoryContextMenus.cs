@@ -634,8 +634,9 @@ namespace VpxClient {
             Vmomi.ResourcePool root = Globals.Vmomi.Service.Inventory.GetRootResourcePool(
                 (Vmomi.ResourcePool)obj);
             // The cast to object forces a reference comparison even if == is overloaded. The root
-            // pool of the compute resource can never be removed. This branch only ever disables
-            // the item, so otherwise it keeps whatever Enabled state it already had.
+            // pool of the compute resource can never be removed. The item is enabled first and
+            // this branch disables it when removal is not allowed.
+            miRemoveResourceGroup.Enabled = true;
             if ((object)root == (object)obj || !VpxClient.Common.Util.Helper.HasPrivilege(
                 obj, disableMethods, MetaTypes.Vmomi.ManagedEntity.Destroy, PrivilegeIds.Resource.DeletePool)) {
                 miRemoveResourceGroup.Enabled = false;
@@ -725,7 +726,7 @@ namespace VpxClient {
                 miInstallUpgradeTools.Enabled = false;
 
                 // the disabled operations will overwrite this enable state.
-                foreach (VirtualMachine vm in mEntities) {
+                foreach (ManagedEntity vm in mEntities) {
                     MethodNameISet disableMethods = Globals.Vmomi.Service.PermissionsManager.MethodsDisabledOnEntity(vm);
                     if (!(disableMethods.Contains(MetaTypes.Vmomi.VirtualMachine.MountToolsInstaller) &&
                         disableMethods.Contains(MetaTypes.Vmomi.VirtualMachine.UpgradeTools))) {
@@ -1621,10 +1622,9 @@ namespace VpxClient {
                 miDatastoreBrowse.Enabled = VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(
                     dc, PrivilegeIds.Datastore.Browse);
                 miBrowseSeparator.Visible = true;
-                // The &= can only keep or clear the current state. Once rename is disabled on this
-                // instance, for example by an inaccessible datastore below, it stays disabled on
-                // later computes.
-                mDatastoreRename.Enabled &= VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(
+                // Rename is recomputed on every call; an inaccessible datastore below can still
+                // clear it.
+                mDatastoreRename.Enabled = VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(
                     dc, PrivilegeIds.Datastore.Rename);
                 mRemoveDatastore.Enabled = VpxClient.Common.Util.Helper.CheckPrivilegeOnEntity(
                     dc, PrivilegeIds.Datastore.Delete);
@@ -1638,12 +1638,12 @@ namespace VpxClient {
                 miDatastoreBrowse.Enabled = false;
             }
 
+            mDataStoreHostSystem = null;
             if (mo is Vmomi.HostSystem) {
                 HostSystemNode hostSystemNode =
                     (HostSystemNode)Globals.Vmomi.Service.Inventory.GetNode(mo as ManagedObject);
-                // This is the only place the field is set, and it is never cleared.
-                // mRemoveDatastore_Click treats null as a datacenter-level removal, so a reused
-                // instance keeps the last host.
+                // The field is cleared above for other parents.
+                // mRemoveDatastore_Click treats null as a datacenter-level removal.
                 mDataStoreHostSystem = (HostSystem)mo;
                 DatastoreMenuFixer(hostSystemNode, mo);
             }
