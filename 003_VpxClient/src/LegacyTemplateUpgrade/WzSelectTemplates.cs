@@ -581,6 +581,7 @@ namespace VpxClient.LegacyTemplateUpgrade {
             // Toggles between image 0 (unticked) and 1 (ticked), matching the two images set on
             // the check column; any nonzero index becomes 0.
             obj.ImageIndex = (obj.ImageIndex != 0 ? 0 : 1);
+            OnCheckBoxClicked(obj);
             // Repaints the page and its children at once so the changed tick image shows straight
             // away.
             Invalidate(ClientRectangle, true);
