@@ -456,7 +456,7 @@ namespace VpxClient
                             if (ch.Name == MetaTypes.Vmomi.Task.PropertyPath.Info)
                             {
                                 Vmomi.TaskInfo taskInfo = ch.Val as Vmomi.TaskInfo;
-                                if (taskInfo.Name == MetaTypes.Vmomi.VirtualMachine.Reset)
+                                if (taskInfo != null && taskInfo.Name == MetaTypes.Vmomi.VirtualMachine.Reset)
                                 {
                                     if (taskInfo.State_ == Vmomi.TaskInfo.State.Success ||
                                         taskInfo.State_ == Vmomi.TaskInfo.State.Error)
