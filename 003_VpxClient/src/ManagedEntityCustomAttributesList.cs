@@ -64,6 +64,7 @@ namespace VpxClient
                     FieldInfo fieldInfo = new FieldInfo();
                     fieldInfo.FieldDef = def;
 
+                    if (mCustomeValue != null)
                     {
                         foreach (CustomFieldsManager.Value value in mCustomeValue)
                         {
