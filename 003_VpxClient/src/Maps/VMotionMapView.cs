@@ -258,7 +258,7 @@ namespace VpxClient.Maps {
                 PropertyCollectorOps.ToTraversalSpec(
                 MetaTypes.Vmomi.View.ManagedObjectView.PropertyPath.View);
             // The traversal also follows each host's network and datastore links, so ObjectContent
-            // for those may come back too; the assert below expects only hosts.
+            // for those may come back too; the loop below skips anything that is not a host.
             objectSpec.SelectSet.Append(traversalSpec);
 
             traversalSpec.SelectSet = PropertyCollectorOps.ToSelectSpecs(
@@ -273,6 +273,9 @@ namespace VpxClient.Maps {
             cview.Destroy(new MethodInvocationReturnHandler(AsyncError.Handler));
 
             foreach (Vmomi.Core.PropertyCollector.ObjectContent objectContent in result) {
+                if (!(objectContent.Obj is Vmomi.HostSystem)) {
+                    continue;
+                }
                 VIDebug.Assert(objectContent.Obj is Vmomi.HostSystem,
                     "expecting updates only on hosts");
 
@@ -498,10 +501,9 @@ namespace VpxClient.Maps {
             }
 
             bool networksMatch = true;
-            // Both sides null counts as a match, and a null host list with VM networks counts as a
-            // mismatch. A null VM list with a non-null host list falls through to the foreach over
-            // null.
-            if (hostNetworks == null && vmNetworks == null) {
+            // A null VM list counts as a match, and a null host list with VM networks counts as a
+            // mismatch.
+            if (vmNetworks == null) {
                 return true;
             } else if (hostNetworks == null && vmNetworks != null) {
                 return false;
@@ -682,7 +684,8 @@ namespace VpxClient.Maps {
             // and get its label list. Then set each label list
             // for south bottom alignment.
             ArrayObject datastores = vmGraphNode.Datastores;
-            // The foreach throws if the VM graph node has no datastore or network array.
+            // A VM graph node without a datastore or network array has nothing to align there.
+            if (datastores != null)
             foreach (Vmomi.Datastore datastore in datastores) {
                 GraphNode dsGraphNode = GetGraphNode(datastore);
                 if (dsGraphNode != null) {
@@ -694,6 +697,7 @@ namespace VpxClient.Maps {
             }
 
             ArrayObject networks = vmGraphNode.Networks;
+            if (networks != null)
             foreach (Vmomi.Network network in networks) {
                 GraphNode networkGraphNode = GetGraphNode(network);
                 if (networkGraphNode != null) {
