@@ -201,18 +201,19 @@ namespace VpxClient
                   txt = GetObject(item.SubItems[0]) as TextObject;
                   txt.TextList[0] = change.Val as string;
                   txt.ImageIndex = 0;
+                  item.SubItems[0].Text = txt.TextList[0];
                }
                else if (change.Name == VmomiSupport.MetaTypes.Vmomi.Network.PropertyPath.Summary_ &&
                         change.Val != null)
                {
                   txt = GetObject(item.SubItems[0]) as TextObject;
                   Vmomi.Network.Summary summary = (Vmomi.Network.Summary)change.Val;
-                  // An inaccessible network keeps its current name, wrapped in the inactive text,
+                  // An inaccessible network takes the summary name, wrapped in the inactive text,
                   // and is shown gray and italic. An accessible one takes the summary name and the
                   // list's own color and font.
                   if (! summary.Accessible)
                   {
-                     txt.TextList[0] = String.Format(Resource.GetString("vpxClient.DatastoreList.Inactive"), txt.TextList[0]);
+                     txt.TextList[0] = String.Format(Resource.GetString("vpxClient.DatastoreList.Inactive"), summary.Name);
                      item.ForeColor = SystemColors.GrayText;
                      item.Font = new Font(Font, FontStyle.Italic);
                   }
