@@ -165,9 +165,9 @@ namespace VpxClient.Ovf.Export
                         new ProgressDelegate(ProgressDelegate),
                         ref bytesDownloaded))
                     {
-                        // Returning here keeps the disks in cleanupFiles, so the finally block in
-                        // DoWork deletes them.
-                        return;
+                        // Throwing here keeps the disks in cleanupFiles, so DoWork reports the
+                        // failure and its finally block deletes them.
+                        throw new IOException();
                     }
 
                     diskinfo.Disk.PopulatedSize = bytesDownloaded;
