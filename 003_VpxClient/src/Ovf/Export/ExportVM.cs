@@ -130,11 +130,11 @@ namespace VpxClient.Ovf.Export
 
 		private void mBrowseButton_Click(object sender, EventArgs e)
 		{
-			// This path already includes the VM subfolder, but the picked folder replaces the
-			// parent text, and the subfolder is appended again.
-			if (System.IO.Directory.Exists(this.Directory))
+			// The parent folder is preselected, since the picked folder replaces the parent text
+			// and the VM subfolder is appended to it.
+			if (System.IO.Directory.Exists(mDirectoryTextBox.Text.Trim()))
 			{
-				folderBrowserDialog.SelectedPath = this.Directory;
+				folderBrowserDialog.SelectedPath = mDirectoryTextBox.Text.Trim();
 			}
 			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
