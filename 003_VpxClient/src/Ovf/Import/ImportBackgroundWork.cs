@@ -100,9 +100,10 @@ namespace VpxClient.Ovf.Import
             res = res.Substring(0, idx + 1);
             Uri diskUri = new Uri(res + fileName + ovfUri.Query);
             fullFilePath = diskUri.ToString();
-            WebClient diskWebClient = new WebClient();
-            Stream diskFileAsStream = diskWebClient.OpenRead(diskUri.ToString());
-            return new BinaryReader(diskFileAsStream);
+            using (WebClient diskWebClient = new WebClient()) {
+                Stream diskFileAsStream = diskWebClient.OpenRead(diskUri.ToString());
+                return new BinaryReader(diskFileAsStream);
+            }
         }
 
         private void OnCreateVmCompletion(TaskInfo info)
@@ -348,6 +349,9 @@ namespace VpxClient.Ovf.Import
                         string blurb8 = string.Format(blurb7, err.Message);
                         mProgressData.Description = blurb8;
                         return false;
+                    }
+                    finally {
+                        vmdkAsBinaryReader.Close();
                     }
                 }
                 finally {
