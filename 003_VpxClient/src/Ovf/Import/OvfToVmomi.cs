@@ -122,8 +122,7 @@ namespace VpxClient.Ovf.Import
          VirtualSCSIController controller = null;
          if (subType == "lsilogic")
          {
-            // The option found here may be null; AssignDeviceValues reads option.ConnectOption_
-            // and then fails, so no Required check protects this path.
+            // The option found here may be null; that case is handled below with a Required check.
             option = FindDeviceOption<VirtualLsiLogicControllerOption>(options);
             controller = VirtualLsiLogicController.NewInstance();
          }
@@ -131,6 +130,17 @@ namespace VpxClient.Ovf.Import
          {
             option = FindDeviceOption<VirtualBusLogicControllerOption>(options);
             controller = VirtualBusLogicController.NewInstance();
+         }
+         if (option == null)
+         {
+            if (ovf.Required != null && ovf.Required.Value == false)
+            {
+               return null;
+            }
+            else
+            {
+               throw new OvfUnsupportedDevice(instanceId);
+            }
          }
          
          AssignDeviceValues(ovf, controller, (VirtualDeviceOption)option);
