@@ -1589,7 +1589,11 @@ namespace VpxClient.Performance
             {
                mRadBtnLast.Checked = true;
                mUpDownNum.Value = int.Parse(cs.TimeMeasure);
-               mCmbBxTime.SelectedText = cs.TimeUnit;
+               int unitIndex = Array.IndexOf(Enum.GetNames(typeof(Time)), cs.TimeUnit);
+               if (unitIndex >= 0)
+               {
+                  mCmbBxTime.SelectedIndex = unitIndex;
+               }
             }
             else if (cs.CustomTimeType == "From")
             {
