@@ -1188,7 +1188,7 @@ namespace VpxClient.Performance
          else if(mSelectedMetrics != null)
          {
             // desaturate the selected
-            penColor = Color.FromArgb(0x66, penColor.R, penColor.B, penColor.G);
+            penColor = Color.FromArgb(0x66, penColor.R, penColor.G, penColor.B);
             penWidth = 1.2f;
          }
 
@@ -1256,7 +1256,7 @@ namespace VpxClient.Performance
          else if(mSelectedMetrics != null)
          {
             // desaturate the selected
-            penColor = Color.FromArgb(0x66, penColor.R, penColor.B, penColor.G);
+            penColor = Color.FromArgb(0x66, penColor.R, penColor.G, penColor.B);
             penWidth = 1.2f;
             brushAlpha = 70;
          }
@@ -1481,7 +1481,7 @@ namespace VpxClient.Performance
 
             int rightLimit = mChartRect.X + mChartRect.Width;
             bool drewTick = false;
-            DateTime tickTime = new DateTime();
+            DateTime tickTime = mLastStartTime;
             TimeSpan realDiff = new TimeSpan();
             //Divide the entire time period into 12 sections.
             double xInterval = this.GetXInterval(ref tickTime, ref realDiff);
