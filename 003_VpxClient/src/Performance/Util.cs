@@ -300,6 +300,10 @@ namespace VpxClient.Performance
                                 {
                                     addedUnitTypes.Add(unit);
                                 }
+                                if(addMetric == null)
+                                {
+                                    break;
+                                }
                                 if(addMetric != null)
                                 {
                                     addMetric(metric);
