@@ -137,8 +137,20 @@ namespace VpxClient.PluginManager
       public IList<EvteTo.VIClient.Plugins.View> SubViews
       {
          get { return mViewList; }
-         // A list that is not a ViewListImpl becomes null, and a later Add would then throw.
-         set { mViewList = value as ViewListImpl; }
+         // A list that is not a ViewListImpl is copied into a new ViewListImpl.
+         set
+         {
+            ViewListImpl list = value as ViewListImpl;
+            if (list == null && value != null)
+            {
+               list = new ViewListImpl();
+               foreach (EvteTo.VIClient.Plugins.View v in value)
+               {
+                  list.AddView(v);
+               }
+            }
+            mViewList = list;
+         }
       }
 
       public EvteTo.VIClient.Plugins.View Add(String name)
