@@ -82,7 +82,9 @@ namespace VpxClient.PluginManager {
                 }
 
                 mPluginContext = value;
-                mPluginContext.AssociatedExtension = this;
+                if (mPluginContext != null) {
+                    mPluginContext.AssociatedExtension = this;
+                }
                 NotifyContextChange();
             }
         }
