@@ -39,14 +39,14 @@ namespace VpxClient
 
       private void OnNavViewTreeStyleChanged(Object sender, EventArgs e)
       {
-         // Every cached page with a header label is told about the change, and the current page is
-         // refreshed once per such page.
+         // Every cached page with a header label is told about the change, and each such page is
+         // refreshed.
          foreach (PropViewBase view in this.mRecycleableViews)
          {
             if (view != null && view.HasHeaderLabel)
             {
                view.OnNavViewTreeStyleChanged();
-               this.m_view.OnSetHeaderLabelToGivenTreeStyle();
+               view.OnSetHeaderLabelToGivenTreeStyle();
             }
          }
       }
