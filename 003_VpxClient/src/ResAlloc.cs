@@ -1242,7 +1242,7 @@ namespace VpxClient
       private void DoDisplayMessage(int min, int max, bool selectText)
       {
          Dialogs.ShowError(String.Format(Common.Localization.Resource.GetString("vpxClient.ResAlloc.InvalidValue"), min, max));
-         // This stays null until a Leave handler records a spinner. The synchronous ValueChanged
+         // This stays null until a handler records a spinner. The synchronous max ValueChanged
          // path can reach here with whichever spinner was recorded last.
          if (mCurSpinCtrl != null)
          {
@@ -1456,6 +1456,7 @@ namespace VpxClient
                int message = mMinBarMaxLimit != -1 && num > mMinBarMaxLimit ? mMinBarMaxLimit : (int)mSpinMax.Value;
                // This passes selectText false, so the dialog is shown synchronously and
                // mShowingError is left unchanged.
+               mCurSpinCtrl = mSpinMin;
                DoDisplayMessage(restoreMinValue, message, false);
 
                // sync the bar with the spinner
