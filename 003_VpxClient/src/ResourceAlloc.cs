@@ -47,6 +47,8 @@ namespace VpxClient
       private System.Windows.Forms.Label mLabUbMin;
       private System.Windows.Forms.Label mLabEffMinVal;
       private System.Windows.Forms.Label mLabEffMaxVal;
+      private bool mShowAllowGrow;
+      private bool mShowUnlimitedMax;
       
       private System.ComponentModel.Container components = null;
       #endregion
@@ -58,6 +60,9 @@ namespace VpxClient
       {
          // This call is required by the Windows.Forms Designer.
          InitializeComponent();
+
+         mShowAllowGrow = mChkBxAllowGrow.Visible;
+         mShowUnlimitedMax = mChkBxUnlimitedMax.Visible;
 
          // Wired after InitializeComponent so the designer's starting values are not clamped
          // against each other. Those values put the lower slider at 1024 while the upper is still
@@ -251,49 +256,51 @@ namespace VpxClient
 
       public bool ShowAllowMinimumToGrow
       {
-         get{ return mChkBxAllowGrow.Visible;}
+         get{ return mShowAllowGrow;}
          set
          {
             if( value == true )
             {
                // Height changes only on a real visibility change, so setting the same value twice
                // does not grow or shrink the group box again.
-               if( mChkBxAllowGrow.Visible == false )
+               if( mShowAllowGrow == false )
                {
                   mGbxMin.Height = mGbxMin.Height + mChkBxAllowGrow.Height;
                }
             }
             else
             {
-               if( mChkBxAllowGrow.Visible == true )
+               if( mShowAllowGrow == true )
                {
                   mGbxMin.Height = mGbxMin.Height - mChkBxAllowGrow.Height;
                }
             }
+            mShowAllowGrow = value;
             mChkBxAllowGrow.Visible = value;                       
          }
       }        
 
 	  public bool ShowUnlimitedMax
       {
-         get{ return mChkBxUnlimitedMax.Visible;}
+         get{ return mShowUnlimitedMax;}
          set
          {
             if( value == true )
             {
                // Same rule as ShowAllowMinimumToGrow, applied to the max group box.
-               if( mChkBxUnlimitedMax.Visible == false )
+               if( mShowUnlimitedMax == false )
                {
                   mGbxMax.Height = mGbxMax.Height + mChkBxUnlimitedMax.Height;
                }
             }
             else
             {
-               if( mChkBxUnlimitedMax.Visible == true )
+               if( mShowUnlimitedMax == true )
                {
                   mGbxMax.Height = mGbxMax.Height - mChkBxUnlimitedMax.Height;
                }
             }
+            mShowUnlimitedMax = value;
             mChkBxUnlimitedMax.Visible = value;                       
          }
       }              
