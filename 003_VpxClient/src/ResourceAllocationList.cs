@@ -547,6 +547,8 @@ namespace VpxClient {
                 }
                 else if (itemInfo.Style == ItemStyle.Orphaned) {
                     // the VM is no longer disconnected nor orphaned, so reset the style.
+                    item.Font = new Font(item.Font, item.Font.Style & ~FontStyle.Italic);
+                    item.ForeColor = this.ForeColor;
                     itemInfo.Style = ItemStyle.Default;
                 }
             }
