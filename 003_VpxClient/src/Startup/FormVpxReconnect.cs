@@ -80,6 +80,7 @@ namespace VpxClient.Startup
       /// </summary>
       void OnConnectionRestored(ConnectionErrorArgs args)
       {
+         mConnectionRestored = true;
          mReconnectTimer.Enabled = false;
          mWait.Stop();
          this.DialogResult = DialogResult.OK;
@@ -254,6 +255,12 @@ namespace VpxClient.Startup
 
          m_cancel.Cursor = Cursors.Arrow;
          mHelpButton.Cursor = Cursors.Arrow;
+
+         // The connection may already have been restored before the dialog was shown.
+         if (mConnectionRestored)
+         {
+            DoCancel(DialogResult.OK);
+         }
       }
 
       protected override void OnClosed(EventArgs e)
@@ -297,6 +304,11 @@ namespace VpxClient.Startup
       /// Starts at zero for every dialog, since DoShowDialog builds a new form per call.
       /// </summary>
       int mTickCount = 0;
+
+      /// <summary>
+      /// Set once the connection is restored, even if that happens before the dialog is shown.
+      /// </summary>
+      bool mConnectionRestored = false;
 
       #region Designer's stuff
 
