@@ -84,7 +84,8 @@ namespace VpxClient.Toolbars
             // With no toolbar for the view, the container is emptied but keeps the previous
             // toolbar's height.
             Controls.Clear();
-            Height = mToolbar.Height;
+            if (mToolbar != null)
+               Height = mToolbar.Height;
          }
 
       }
