@@ -99,7 +99,10 @@ namespace VpxClient.Toolbars
             }
          }
          else
+         {
+            button.State = EvteTo.CustomControls.ButtonState.Normal;
             Helper.RemoveNoPrivilegeTooltip(this, button);
+         }
 
          button = GetButton("NewVM");
          if (!Helper.ShowNewVmCommandInCluster(ManagedObject))
