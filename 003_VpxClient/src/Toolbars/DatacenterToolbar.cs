@@ -99,17 +99,25 @@ namespace VpxClient.Toolbars
          {
             return;
          }
-         // Each root folder field changes only when the datacenter has that folder. Otherwise the
-         // field keeps its earlier value.
+         // Each root folder field is set from this datacenter, or cleared when the datacenter
+         // does not have that folder yet.
          if (datacenter.RootComputeResourceFolder != null)
          {
             mRootHostFolder =
                (Vmomi.Folder)((InventoryTreeNode)datacenter.RootComputeResourceFolder).ManagedObject;
          }
+         else
+         {
+            mRootHostFolder = null;
+         }
          if (datacenter.RootVirtualMachineFolder != null)
          {
             mRootVmFolder =
                (Vmomi.Folder)((InventoryTreeNode)datacenter.RootVirtualMachineFolder).ManagedObject;
+         }
+         else
+         {
+            mRootVmFolder = null;
          }
       }
       
