@@ -60,6 +60,7 @@ namespace VpxClient.Toolbars
          button = GetButton("NewFolder");
          if (Helper.ShowNewFolderCommandInFolder(ManagedObject))
          {
+             button.State = EvteTo.CustomControls.ButtonState.Idle;
              Helper.RemoveNoPrivilegeTooltip(this, button);
          }
          else
