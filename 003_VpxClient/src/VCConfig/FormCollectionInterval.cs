@@ -104,7 +104,7 @@ namespace VpxClient.VCConfig
 		};
 
 		/// <summary>
-		/// Choices are in minutes; a stored duration not in this list leaves no item selected.
+		/// Choices are in minutes; a stored duration not in this list is added to the combo when shown.
 		/// </summary>
 		private static Object[] sIntervalDurations = new Object[] {
 			1, 2, 3, 5
@@ -156,6 +156,10 @@ namespace VpxClient.VCConfig
 				   mLabelIntervalDurationUnits.Visible = mLabelKeepForUnits.Visible = true;
 
 				   // set interval duration time
+				   if (!mComboBoxIntervalDuration.Items.Contains(intervalDuration))
+				   {
+					   mComboBoxIntervalDuration.Items.Add(intervalDuration);
+				   }
 				   mComboBoxIntervalDuration.SelectedItem = intervalDuration;
 				   // set the units = minutes
 				   mLabelIntervalDurationUnits.Text = Resource.GetString("StatIntervals.TimeUnits.Minutes");
