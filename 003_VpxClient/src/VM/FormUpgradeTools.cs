@@ -29,9 +29,13 @@ namespace VpxClient.VM
 			InitializeComponent();
 
             Common.Util.DialogsDisplayParams.SetDialogDisplayParams(this);	
-            // The designer starts mAutoRadio checked. Disabling it here leaves it checked, so
-            // AutoUpgrade still reports the designer default.
+            // The designer starts mAutoRadio checked. When automatic upgrade is unsupported the
+            // interactive choice is checked instead, so AutoUpgrade reports false.
             mAutoRadio.Enabled = autoUpdateToolsSupported;
+            if (!autoUpdateToolsSupported)
+            {
+                mInteractiveRadio.Checked = true;
+            }
         }
 
         public string Options
