@@ -69,6 +69,16 @@ namespace VpxClient.VM
       {
          mNextControlY = mLabelQuestionText.Bottom;
 
+         for ( int j = mPanelMain.Controls.Count - 1; j >= 0; j-- )
+         {
+            RadioButton oldButton = mPanelMain.Controls[j] as RadioButton;
+            if ( oldButton != null )
+            {
+               mPanelMain.Controls.Remove( oldButton );
+               oldButton.Dispose();
+            }
+         }
+
          for ( int i = 0; i < mQuestionInfo.Choice.ChoiceInfo.Count; i++ )
          {
             RadioButton radioButton = new RadioButton();
