@@ -225,7 +225,7 @@ namespace VpxClient.VMConfig
          // The datastore's MaxFileSize tightens the upper limit only when it is at least
          // ConfigHelpers.SmallestValidMaxFileSize; a smaller reported value is ignored and the
          // option's own maximum stands.
-         if (mStoreInfo.MaxFileSize >= ConfigHelpers.SmallestValidMaxFileSize &&
+         if (mStoreInfo != null && mStoreInfo.MaxFileSize >= ConfigHelpers.SmallestValidMaxFileSize &&
                 maxCapacity > mStoreInfo.MaxFileSize)
          {
             maxCapacity = mStoreInfo.MaxFileSize;
@@ -241,9 +241,9 @@ namespace VpxClient.VMConfig
             Capacity = minCapacity;
          }
 
-         // The control's range is reset only when Capacity started at zero; on later passes the
-         // range from the first pass is kept, so a value the user typed is not reset.
-         if (firstOBSStarter)
+         // The control's range is reset only on the first activation or when Capacity started at zero;
+         // on later passes the range from the first pass is kept, so a value the user typed is not reset.
+         if (firstOBSStarter || mFirstActivation)
          {
             capControl.SetRange(minCapacity, maxCapacity);
          }
