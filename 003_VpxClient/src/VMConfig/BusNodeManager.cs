@@ -466,6 +466,7 @@ namespace VpxClient.VMConfig
          } // Each data bus.
 
          // We couldn't find suitable space.  Tough luck.
+         mData[buspos].mUnits[(int)dev.UnitNumber] = dev;
          return false;
       } // RechooseNode
 
