@@ -178,11 +178,13 @@ namespace VpxClient.VMConfig
                             // Levels absent from the VM data get a blank level with every register
                             // empty, so the row shows the default.
                             vmlevelinfoIntel = CreateLevel(vminfo, false);
+                            mData.Add(vmlevelinfoIntel);
                         }
 
                         if (vmlevelinfoAMD == null)
                         {
                             vmlevelinfoAMD = CreateLevel(vminfo, true);
+                            mData.Add(vmlevelinfoAMD);
                         }
 
                         /* display the CPU feature mask UI elements */
