@@ -682,7 +682,7 @@ namespace VpxClient.VMConfig {
          object result = t.InvokeMember("NewInstance",
             BindingFlags.DeclaredOnly | BindingFlags.Public |
             BindingFlags.NonPublic | BindingFlags.Instance |
-            BindingFlags.Static | BindingFlags.CreateInstance, null, null, parms);
+            BindingFlags.Static | BindingFlags.InvokeMethod, null, null, parms);
          return result;
       }
 
