@@ -120,13 +120,13 @@ namespace VpxClient.VMConfig
 
 		#region Internal methods
 		/// <summary>
-		/// The form is disposed here, so nothing on it can be read after OK. Cancel closes through
+		/// The form is left undisposed here, so the caller can read it after OK. Cancel closes through
 		/// its DialogResult without running this handler.
 		/// </summary>
 		private void mBtnOk_Click(object sender, EventArgs e)
     {
+        this.DialogResult = DialogResult.OK;
         this.Close();
-        this.Dispose();
     }
 		#endregion
 	}
