@@ -386,8 +386,8 @@ namespace VpxClient.VMConfig
                return false; // Ignore the tab switch
             }
 
-            // The datastore lookup runs only when the device's operation is not Added.
-            if (mCE.DeviceOperation(mToken) != DeviceOp.Added)
+            // The datastore lookup runs only when the device's operation is not Removed.
+            if (mCE.DeviceOperation(mToken) != DeviceOp.Removed)
             {
                
                DatastoreBrowserUserInterface ui = mCE.mDatastoreBrowserUI;
