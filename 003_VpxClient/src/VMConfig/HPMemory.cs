@@ -534,6 +534,10 @@ namespace VpxClient.VMConfig
                // Example: 1026 becomes 1024. When the value changes, the assignment re-enters this
                // handler with the rounded value.
                int roundedValue = RoundOff( (int)mMemNum.Value, Direction.Down );
+               if ( roundedValue < mMemNum.Minimum )
+               {
+                  roundedValue = RoundOff( (int)mMemNum.Value, Direction.Up );
+               }
                mMemNum.Value = roundedValue;
                mMemBar.Value = roundedValue;
 
