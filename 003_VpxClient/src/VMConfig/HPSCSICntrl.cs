@@ -255,9 +255,12 @@ namespace VpxClient.VMConfig
          }
 
          // configure sharing options
-         mRadNone.Enabled = opt.Sharing.Contains (VirtualSCSIController.Sharing.noSharing);
-         mRadVirtual.Enabled = opt.Sharing.Contains (VirtualSCSIController.Sharing.virtualSharing);
-         mRadPhysical.Enabled = opt.Sharing.Contains (VirtualSCSIController.Sharing.physicalSharing);
+         if (opt.Sharing != null)
+         {
+            mRadNone.Enabled = opt.Sharing.Contains (VirtualSCSIController.Sharing.noSharing);
+            mRadVirtual.Enabled = opt.Sharing.Contains (VirtualSCSIController.Sharing.virtualSharing);
+            mRadPhysical.Enabled = opt.Sharing.Contains (VirtualSCSIController.Sharing.physicalSharing);
+         }
       }
 
       /// <summary>
