@@ -397,7 +397,7 @@ namespace VpxClient.VMConfig {
      } else {
        mCurrentOrgSize = mDisk.CapacityInKB;
      }
-     Datastore ds = ((VirtualDevice.FileBackingInfo)(mDisk.Backing)).Datastore;
+     Datastore ds = (mDisk.Backing is VirtualDevice.FileBackingInfo) ? ((VirtualDevice.FileBackingInfo)(mDisk.Backing)).Datastore : null;
      if (ds != null) {
        Datacenter dc = Globals.Vmomi.Service.Inventory.DatacenterFor[ds] as Datacenter;
        bool datacenterPriv = false;
