@@ -94,11 +94,12 @@ namespace VpxClient.VMConfig.HWzInternals
         {
             ArrayList virtualDevices = new ArrayList();
 
-            // Skips specs marked for removal, so the list holds every device that remains after
-            // the change, including ones being added.
+            // Skips specs marked for removal, so the list holds every device of the given type
+            // that remains after the change, including ones being added.
             foreach (VirtualDeviceSpec virtualDeviceSpec in VirtualContext.OutputDeviceSpecs.DeviceChange)
             {
-                if (VirtualDeviceSpec.Operation.remove != virtualDeviceSpec.Operation_)
+                if (VirtualDeviceSpec.Operation.remove != virtualDeviceSpec.Operation_ &&
+                    deviceType.IsInstanceOfType(virtualDeviceSpec.Device))
                 {
                     virtualDevices.Add(virtualDeviceSpec.Device);
                 }
