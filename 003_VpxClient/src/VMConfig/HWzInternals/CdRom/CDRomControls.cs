@@ -140,13 +140,13 @@ namespace VpxClient.VMConfig.HWzInternals.CdRom
 		public override PageValidationResult ValidateData()
 		{
 			bool rs = true;
-			if (mVirtualDeviceNodes.mRadioButtonUseIde.Checked && !CdRom.NodeAvailableIDE)
+			if (mVirtualDeviceNodes.mRadioButtonUseIde.Checked && CdRom != null && !CdRom.NodeAvailableIDE)
 			{
 				VpxDebug.Assert(false, "Out of IDE Nodes");
 				rs = false;
 			}
 
-			if (mVirtualDeviceNodes.mRadioButtonUseScsi.Checked && !CdRom.NodeAvailableSCSI)
+			if (mVirtualDeviceNodes.mRadioButtonUseScsi.Checked && CdRom != null && !CdRom.NodeAvailableSCSI)
 			{
 				VpxDebug.Assert(false, "Out of SCSI Nodes");
 				rs = false;
