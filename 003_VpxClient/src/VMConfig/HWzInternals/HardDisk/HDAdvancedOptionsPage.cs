@@ -146,6 +146,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
 				mDiskModeControl.Visible = mDiskModeControl.Enabled = enable;
 			} else {
 				mDiskModeControl.ModesAllowed = DiskBuilder.GetDiskModeSet();
+				mDiskModeControl.Visible = mDiskModeControl.Enabled = true;
 			}
 			mVirtualDeviceNodes.EnableDiskControls(DiskBuilder, DiskBuilder.VmDiskInfo);
 			EnableNextPageButton(ValidateVirtualNode());
