@@ -295,9 +295,13 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
             }
         }
         /// <summary>
-        /// This only gates Next on non-blank text. The real check waits for ValidateData.
+        /// This gates Next on non-blank text and drops the browsed state once the text leaves the
+        /// browsed path. The real check waits for ValidateData.
         /// </summary>
         private void mTextBoxDiskFilePath_TextChanged(object sender, EventArgs e) {
+            if (mFilePathFromDarastoreBrowser != mTextBoxDiskFilePath.Text.Trim()) {
+                mFileFromDatastoreBrowser = false;
+            }
             EnableNextPageButton(string.Empty != mTextBoxDiskFilePath.Text.Trim());
         }
         #endregion
