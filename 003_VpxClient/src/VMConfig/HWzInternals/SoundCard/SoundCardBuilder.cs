@@ -258,9 +258,8 @@ namespace VpxClient.VMConfig.HWzInternals.SoundCard
             {
                 backingInfo.DeviceName = string.Empty;
                 
-                // This assumes mDeviceBackingOption is not null; without a backing option this
-                // line throws.
-                if( mDeviceBackingOption.AutoDetectAvailable.Supported )
+                // Without a backing option, auto-detect is treated as unavailable.
+                if( mDeviceBackingOption != null && mDeviceBackingOption.AutoDetectAvailable.Supported )
                 {
                     backingInfo.UseAutoDetect = true;
                 }
