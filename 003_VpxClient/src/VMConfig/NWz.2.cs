@@ -303,6 +303,7 @@ public class NWzGOSPage : TocWzPage
    void VersionSelected()
       {
       mSelGOS = ((GosItem)cmbVersion.SelectedItem).mGOS;
+      RefreshListView();
       }
 
    void FamilySelected()
@@ -415,6 +416,7 @@ public class NWzGOSPage : TocWzPage
       // 
       resources.ApplyResources(this.radioSolaris, "radioSolaris");
       this.radioSolaris.Name = "radioSolaris";
+      this.radioSolaris.CheckedChanged += new System.EventHandler(this.OnRadioChecked);
       // 
       // mTxtOtherName
       // 
