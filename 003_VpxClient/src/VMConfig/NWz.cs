@@ -153,7 +153,7 @@ namespace VpxClient.VMConfig {	// namespace name must not be identical with "VMC
                             mPages.SkipPage(mPageDatastore);
                         }
                         DatastoreInfoArray datastores = NWzDatastorePage.GetDatastores(mConfigTarget);
-                        EstablishDatastore(datastores[0]);
+                        EstablishDatastore(datastores.Count > 0 ? datastores[0] : null);
                     }
                     else
                     {
@@ -1558,9 +1558,9 @@ namespace VpxClient.VMConfig {	// namespace name must not be identical with "VMC
             if (!ClusterNeedsPin(cluster)) {
                 RetrieveConstraints(cluster);
 
-                // A null browser means RetrieveConstraints already cancelled the dialog, so the
-                // remaining steps are skipped.
-                if (null == mEnvironmentBrowser) {
+                // A null browser, target or options means RetrieveConstraints already cancelled
+                // the dialog, so the remaining steps are skipped.
+                if (null == mEnvironmentBrowser || null == Target || null == mOptions) {
                     return;
                 }
                 // Create default devices if not part of one of the forced wizards
@@ -1599,7 +1599,7 @@ namespace VpxClient.VMConfig {	// namespace name must not be identical with "VMC
             if (null != pin) {
                 RetrieveConstraints(mOutCluster, pin);
 
-                if (null == mEnvironmentBrowser) {
+                if (null == mEnvironmentBrowser || null == Target || null == mOptions) {
                     return;
                 }
                 // Create default devices if not part of one of the forced wizards
