@@ -68,9 +68,12 @@ namespace VpxClient.VMConfig
             set
             {
                 VpxDebug.Assert(! mNWz.IsScheduling, "EditAfter misused!");
-                // This setter always writes the extra checkbox, including in Clone and Deploy
-                // modes, where that box means power-on.
-                mExtraCheckbox.Checked = value;
+                // Clone and Deploy modes write the edit-settings checkbox; other modes write the
+                // extra checkbox.
+                if (mNWz.Mode == NWzModes.Clone || mNWz.Mode == NWzModes.Deploy)
+                    mEditVMSettingsCheckbox.Checked = value;
+                else
+                    mExtraCheckbox.Checked = value;
             }
         }
         public void SetTitles(string title, string subtitle)
