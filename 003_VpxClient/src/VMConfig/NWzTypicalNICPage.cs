@@ -469,6 +469,8 @@ namespace VpxClient.VMConfig
             return false;
          }
 
+         this.grpWarning.Hide();
+         this.grpNormal.Show();
          return true;
       }
 
