@@ -354,6 +354,7 @@ namespace VpxClient.VMConfig
       {
          bool strippable = true;
          String cleanreg = CPUID.StripValue( reg, ref strippable );
+         for(; cleanreg.Length < 32; cleanreg += cNxUseGos);
 
          // breakup the 32-char representation, where cNxCharacter is part
          // of the gorp about to be replaced...
