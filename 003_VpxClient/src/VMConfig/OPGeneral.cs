@@ -107,8 +107,8 @@ namespace VpxClient.VMConfig
 
          // even if we had no GOS objects at all, we set a default
          VpxDebug.Assert(mSelGOS != null, "Can't happen", "Default GOS entry should always exist");
-         // Requires mSelGOS to be non-null. FindCurrentGOS ensures this only when the guest id
-         // matches an entry or an otherGuest-prefixed entry exists.
+         // Requires mSelGOS to be non-null. FindCurrentGOS ensures this, falling back to the
+         // default entry when neither the guest id nor an otherGuest-prefixed entry matches.
          Vmomi.Vm.GuestOsDescriptor.GuestOsFamily family = ConfigHelpers.FamilyFromString(mSelGOS.Family);
          mRadWindows.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.windowsGuest);
          mRadLinux.Checked = (family == Vmomi.Vm.GuestOsDescriptor.GuestOsFamily.linuxGuest);
@@ -140,7 +140,7 @@ namespace VpxClient.VMConfig
          {
             mTxtVmName.Text = mCE.OutSpec.Name;
          }
-         else
+         else if (mCE.OrigConfig != null)
          {
             // Falls back to the original config only when the out-spec has no name yet.
             mTxtVmName.Text = mCE.OrigConfig.Name;
@@ -265,8 +265,8 @@ namespace VpxClient.VMConfig
          }
 
          VpxDebug.Assert(mSelGOS != null, "No GOS selection!?!");
-         // Keeps an unlisted guest id from being overwritten by the otherGuest fallback. Only a
-         // family change sets this flag; picking a version alone does not.
+         // Keeps an unlisted guest id from being overwritten by the otherGuest fallback. A
+         // family change or picking a different version sets this flag.
          if (mGuestIdRecognized)
          {
             mCE.OutSpec.GuestId = mSelGOS.Id;
@@ -357,12 +357,16 @@ namespace VpxClient.VMConfig
                ++index;
             }
 
-            // Nothing matched exactly. mSelGOS stays null if no otherGuest-prefixed entry exists.
+            // Nothing matched exactly. The default entry is used if no otherGuest-prefixed entry exists.
             if (mSelGOS == null)
             {
                if (tmp >= 0)
                {
                   mSelGOS = mGOSArray[tmp];
+               }
+               else
+               {
+                  mSelGOS = mDefaultGOS;
                }
 
                mGuestIdRecognized = false;
@@ -675,7 +679,12 @@ namespace VpxClient.VMConfig
          if (mIsActivated == false)
             return;
 
-         mSelGOS = ((GosItem)mCmbGosVersion.SelectedItem).mGOS;
+         Vmomi.Vm.GuestOsDescriptor picked = ((GosItem)mCmbGosVersion.SelectedItem).mGOS;
+         if (picked != mSelGOS)
+         {
+            mGuestIdRecognized = true;
+         }
+         mSelGOS = picked;
       }
 
       /// <summary>
