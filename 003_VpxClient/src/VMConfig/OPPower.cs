@@ -173,9 +173,10 @@ namespace VpxClient.VMConfig {
          grpAdvanced.Enabled = mCE.Privileges.Settings && isPowerChangeEnabled;
          // The group is shown only when the spec carries at least one of the two Tools options.
          // Each checkbox is hidden when its own value is null.
-         grpAdvanced.Visible = (mCE.OutSpec.Tools.ToolsUpgradePolicy != null ||
+         grpAdvanced.Visible = mCE.OutSpec.Tools != null &&
+                               (mCE.OutSpec.Tools.ToolsUpgradePolicy != null ||
                                 mCE.OutSpec.Tools.SyncTimeWithHost != null);
-         if (mCE.OutSpec.Tools.ToolsUpgradePolicy == null) {
+         if (mCE.OutSpec.Tools == null || mCE.OutSpec.Tools.ToolsUpgradePolicy == null) {
             chkAutoUpgrade.Hide();
          } else {
             chkAutoUpgrade.Show();
@@ -194,7 +195,7 @@ namespace VpxClient.VMConfig {
             }
          }
 
-         if (mCE.OutSpec.Tools.SyncTimeWithHost == null) {
+         if (mCE.OutSpec.Tools == null || mCE.OutSpec.Tools.SyncTimeWithHost == null) {
             chkSynchTime.Hide();
          } else {
             chkSynchTime.Show();
