@@ -337,7 +337,11 @@ namespace VpxClient.VMConfig
 				}
 
 				// set the min value - don't be lower than the reservation
-				if(mResInfo.Reservation!=null && (long)mResInfo.Reservation<minBound)
+				if(mResInfo.Reservation==null)
+				{
+					mResAlloc.MinBarValue = 0;
+				}
+				else if((long)mResInfo.Reservation<minBound)
 				{
 					mResAlloc.MinBarValue = (int)(long) mResInfo.Reservation;
 				}
@@ -421,6 +425,8 @@ namespace VpxClient.VMConfig
 					mResInfo.Limit = -1;
 				else
 					mResInfo.Limit = mResAlloc.MaxBarValue;
+				if (mResInfo.Shares == null)
+					mResInfo.Shares = new Vmomi.SharesInfo();
 				mResInfo.Shares.Level_ = (Vmomi.SharesInfo.Level)ServerEnumsList.mSharesInfoLevels.CsKey ( mResAlloc.GetShares () );
 				mResInfo.Shares.Shares = mResAlloc.GetSharesValue ();
 
