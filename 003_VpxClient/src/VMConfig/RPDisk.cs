@@ -530,6 +530,7 @@ namespace VpxClient.VMConfig
 				{
 					mListDisks.DoDisplayMessage(string.Format(Resource.GetString("vpxClient.ResAlloc.InvalidValue"), 1, 1000000));
 					e.CancelEdit = true;
+					return;
 				}
 				shares.Shares = value;
 				return;
