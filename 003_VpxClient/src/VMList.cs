@@ -776,9 +776,13 @@ namespace VpxClient
          }
          else
          {
-            // On reconnect only the style flag is reset. The name text is rewritten below.
+            // On reconnect the style flag, font and colour are reset. The name text is rewritten below.
             if (info != null && info.Style == EvteTo.CustomControls.ItemStyle.Red)
+            {
                info.Style = EvteTo.CustomControls.ItemStyle.Normal;
+               item.Font = new Font(item.Font, item.Font.Style & ~FontStyle.Italic);
+               item.ForeColor = ForeColor;
+            }
             nameObj = UpdateTextSubitem(item, (int)ColumnNames.Name, vmName);
          }
          int newImageIndex = GetImageIndex(summary);
