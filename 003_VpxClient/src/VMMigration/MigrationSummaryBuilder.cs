@@ -201,9 +201,8 @@ namespace VpxClient.VMMigration
                dsLoc = vmInfo.Datastore.GetSummary().Name;
             }
 
-            // VMs with a disk map get a name row, a .vmx row and one row per disk. This branch
-            // reads vmInfo.Datastore without a null check, so it expects a datastore whenever disk
-            // locators are present.
+            // VMs with a disk map get a name row, a .vmx row and one row per disk. The .vmx row
+            // uses the same location text as the single-datastore row.
             if (vmInfo.DiskLocators != null && vmInfo.DiskLocators.Count > 0)
             {
                // display VM name
@@ -217,7 +216,7 @@ namespace VpxClient.VMMigration
                   textConfigurationFile);
                array.Add(CreateSummaryItem(
                   header, 
-                  vmInfo.Datastore.GetInfo().Name));
+                  dsLoc));
 
                // display each disk file and datastore name
                array.AddRange(CreateDiskLocatorsSummary(
