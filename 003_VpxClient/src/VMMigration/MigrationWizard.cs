@@ -695,6 +695,7 @@ namespace VpxClient.VMMigration
 
       void EditMigrationTask(Vmomi.VirtualMachine virtualMachine, Vmomi.HostSystem hostSystem, Vmomi.ResourcePool resourcePool)
       {
+         SetVirtualMachine(virtualMachine);
          // A saved migrate action always describes a live move, so the mode is forced on whatever
          // the VM's current state is.
          mMigrationMode = true;
@@ -824,7 +825,10 @@ namespace VpxClient.VMMigration
             HostSystem = args.HostSystem;
             RetrieveConstraints(args.ComputeResource, args.HostSystem);
 
-            mPagePool.SetNavigationRoot(args.ComputeResource);
+            if (null != mPagePool)
+            {
+               mPagePool.SetNavigationRoot(args.ComputeResource);
+            }
          }
 
          // Choosing a host on the cluster page makes the separate host page redundant.
