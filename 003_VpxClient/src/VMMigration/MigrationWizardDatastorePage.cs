@@ -335,6 +335,7 @@ namespace VpxClient.VMMigration
 				if (keepCurrentLocation)
 				{
 					mRadioButtonKeep.Enabled=true;
+					mRadioButtonKeep.Checked = true;
 				}
 				else
 				{
