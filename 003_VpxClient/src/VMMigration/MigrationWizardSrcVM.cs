@@ -109,7 +109,7 @@ namespace VpxClient.VMMigration
         {
             Vmomi.VirtualMachine vm = GetVirtualMachine();
 
-            if( VirtualMachineValidator.Validate( vm ) )
+            if( Validate( vm ) )
             {
                 return PageValidationResult.Success;
             }
@@ -219,7 +219,7 @@ namespace VpxClient.VMMigration
                 // validation.
                 FireSelectionChanged();
 
-                if (Validate(mVirtualMachine))
+                if (valid && Validate(mVirtualMachine))
                 {
                     EnableButtonNext();
                 }
