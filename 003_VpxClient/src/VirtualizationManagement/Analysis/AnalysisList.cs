@@ -442,7 +442,7 @@ namespace VpxClient.VirtualizationManagement.Analysis
 							OnItemRemoved(this, change.Name.ArrayKey);
 						}
 					}
-					else
+					else if (physicalEntities != null)
 					{
 						AddItems(physicalEntities);
 					}
@@ -852,8 +852,8 @@ namespace VpxClient.VirtualizationManagement.Analysis
 				{
 					TextObject textObj2 = GetObject(item.SubItems[CONFIDENCE_COL_INDEX]) as TextObject;
 
-					// Confidence image 4 is checked here to choose between the two status strings.
-					if (textObj2.ImageIndex == 4)
+					// Confidence image 0 is checked here to choose between the two status strings.
+					if (textObj2.ImageIndex == 0)
 					{
 						// No Confidence.
 						textObj.TextList[0] = Resource.GetString("Trident.Analysis.Collection.Status3");
