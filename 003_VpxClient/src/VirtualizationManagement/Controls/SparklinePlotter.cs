@@ -299,7 +299,6 @@ namespace VpxClient.VirtualizationManagement.Controls
         /// </summary>
         private void PlotError(Graphics g, Rectangle rect)
         {
-            using (g)
             {
                 using (SolidBrush brush = new SolidBrush(Color.White))
                 {
