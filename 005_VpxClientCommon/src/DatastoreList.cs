@@ -732,7 +732,6 @@ namespace VpxClientCommon
             // Host volume info is read once up front so device names resolve before the first
             // filter update arrives.
             mHostConfigFSV = ((Vmomi.HostSystem)mo).GetConfig().FileSystemVolume;
-            CreateHostConfigFilter();
          }
          else if (mo is Vmomi.VirtualMachine)
          {
@@ -745,6 +744,11 @@ namespace VpxClientCommon
          }
 
          base.SetManagedObject(mo);
+
+         if (mo is Vmomi.HostSystem)
+         {
+            CreateHostConfigFilter();
+         }
       }
 
       void hNode_DatastoresChangeListeners(HostSystemNode node, Vmomi.DatastoreArray datastores)
