@@ -272,10 +272,10 @@ namespace VpxClientCommon.Util
       /// <include file='VIClientDoc.xml' path='doc/class[@name="Inventory"]/method[@name="FormatTime"]/*' />
       public static string FormatTime(string s)
       {
-	     // The literal "-1" is returned as is, so the later -1 branch that yields an empty string
-	     // is only reached by forms like "+1" or "-01". Non-numeric input throws from
+	     // The literal "-1" yields an empty string at once; other forms of -1, such as "-01", reach
+	     // the later -1 branch that also yields an empty string. Non-numeric input throws from
 	     // Convert.ToInt32.
-	     if (s == "-1") return "-1";
+	     if (s == "-1") return "";
 
          int time_val = Convert.ToInt32(s);
          if (time_val != -1)
