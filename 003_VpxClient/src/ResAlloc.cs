@@ -1242,8 +1242,7 @@ namespace VpxClient
       private void DoDisplayMessage(int min, int max, bool selectText)
       {
          Dialogs.ShowError(String.Format(Common.Localization.Resource.GetString("vpxClient.ResAlloc.InvalidValue"), min, max));
-         // This stays null until a handler records a spinner. The synchronous max ValueChanged
-         // path can reach here with whichever spinner was recorded last.
+         // Each caller records its spinner first, so the restore value goes into that spinner.
          if (mCurSpinCtrl != null)
          {
             // Text is set along with Value so the box shows the restored number. Without it, the
@@ -1494,6 +1493,7 @@ namespace VpxClient
             decimal num = Convert.ToDecimal(mSpinMax.Text);
             if (num < mSpinMax.Minimum || num > mSpinMax.Maximum)
             {
+               mCurSpinCtrl = mSpinMax;
                DoDisplayMessage((int)Math.Max(mSpinMax.Minimum, mSpinMin.Value),
                   (int)mSpinMax.Maximum,
                   false);
