@@ -144,5 +144,39 @@ namespace VpxClient.Tests
             ServicePointManager.ServerCertificateValidationCallback = null;
          }
       }
+
+      /// <summary>Logs in to the stand-in; without a synchronization context it calls back at once.</summary>
+      private static VcService Login()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         return service;
+      }
+
+      [Fact]
+      public void AStandaloneHostsGettingStartedPageTakesItsPrivilegesWithoutAnError()
+      {
+         VcService service = Login();
+         List<Exception> errors = new List<Exception>();
+         ErrorHandler onError = delegate(ErrorArgs args) { errors.Add(args.Error); };
+         service.UnhandledCallbackError += onError;
+         try
+         {
+            using (VpxClient.GettingStarted.HostHtmlView view = new VpxClient.GettingStarted.HostHtmlView())
+            {
+               view.VIService = service;
+               view.SetObject(service.ManagedObjectIdentifiedBy["ComputeResource:domain-s9"]);
+            }
+            Assert.Empty(errors);
+         }
+         finally
+         {
+            service.UnhandledCallbackError -= onError;
+            Globals.Vmomi.Reset();
+         }
+      }
    }
 }
