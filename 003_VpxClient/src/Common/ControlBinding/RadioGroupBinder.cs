@@ -196,7 +196,10 @@ namespace VpxClient.Common.ControlBinding
                         {
                                 // Every button's enabled state is read again, because the event
                                 // does not say which choice changed.
-                                radio.Enabled = mChoiceSwitch.IsEnabled((int)radio.Tag);
+                                if (null != radio)
+                                {
+                                        radio.Enabled = mChoiceSwitch.IsEnabled((int)radio.Tag);
+                                }
                         }
                 }
         }
