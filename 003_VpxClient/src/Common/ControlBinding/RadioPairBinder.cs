@@ -69,6 +69,10 @@ namespace VpxClient.Common.ControlBinding
                     new EventHandler(mRadioButtonTrue_CheckedChanged);
                 mRadioButtonFalse.CheckedChanged -=
                     new EventHandler(mRadioButtonFalse_CheckedChanged);
+                mBoolean.StateChanged -=
+                    new EventHandler(mBoolean_StateChanged);
+                mBoolean.EnabledChanged -=
+                    new EventHandler(mBoolean_EnabledChanged);
                 mBinded = false;
             }
         }
