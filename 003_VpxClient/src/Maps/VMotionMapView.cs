@@ -546,9 +546,9 @@ namespace VpxClient.Maps {
             }
 
             bool datastoresMatch = true;
-            // Same null rules as for networks: both null is a match, and host-null with VM
+            // Same null rules as for networks: a null VM list is a match, and host-null with VM
             // datastores is a mismatch.
-            if (hostDatastores == null && vmDatastores == null) {
+            if (vmDatastores == null) {
                 return true;
             } else if (hostDatastores == null && vmDatastores != null) {
                 return false;
