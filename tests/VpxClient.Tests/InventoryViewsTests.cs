@@ -480,5 +480,37 @@ namespace VpxClient.Tests
             main.Close();
          }
       }
+
+      [Fact]
+      public void ASavedChartOfTheLastDaysComesBackInDays()
+      {
+         VcService service = Login();
+         using (Form1 main = new Form1(service))
+         using (VpxClient.Performance.PerformanceView view = new VpxClient.Performance.PerformanceView())
+         {
+            view.VIService = service;
+            view.SetObject(service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"]);
+            // As the Performance tab opens its chart options.
+            using (VpxClient.Performance.FormSelectMetrics form = new VpxClient.Performance.FormSelectMetrics())
+            {
+               form.Init(view, new VpxClient.Performance.SettingsFile());
+               // A chart kept with a custom range of the last 3 days.
+               VpxClient.Performance.ChartSettings saved = new VpxClient.Performance.ChartSettings();
+               saved.TimeRange = "Custom...";
+               saved.CustomTimeType = "Last";
+               saved.TimeMeasure = "3";
+               saved.TimeUnit = "Days";
+
+               // Picking it in the dialog's list of saved charts loads it.
+               typeof(VpxClient.Performance.FormSelectMetrics).GetMethod("LoadChartSettings",
+                  System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                  .Invoke(form, new object[] { saved, "Last 3 days" });
+
+               ComboBox unit = (ComboBox)form.Controls.Find("mCmbBxTime", true)[0];
+               Assert.Equal(1, unit.SelectedIndex);
+            }
+         }
+      }
+
    }
 }
