@@ -512,5 +512,58 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void ARoleAPermissionUsesIsRemovedWithItsPermissionAsTheDialogOffers()
+      {
+         VcService service = Login();
+         VpxClientCommon.Util.Dialogs.PopupMessagesEnabled = false;
+         Vmomi.AuthorizationManager auth = VpxClient.Common.UICommands.Authorization.AuthMgr;
+         string name = "Auditor " + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+         Assert.True(VpxClient.Common.UICommands.Authorization.AddRoleUnique(name, new StringArray(new[] { "System.View" })));
+         Vmomi.AuthorizationManager.Role role = null;
+         foreach (Vmomi.AuthorizationManager.Role r in auth.GetRoleList())
+         {
+            if (r.Name == name) role = r;
+         }
+         Vmomi.AuthorizationManager.Permission permission = new Vmomi.AuthorizationManager.Permission();
+         permission.Principal = "operator";
+         permission.RoleId = role.RoleId;
+         permission.Propagate = true;
+         Vmomi.AuthorizationManager.PermissionArray permissions = new Vmomi.AuthorizationManager.PermissionArray();
+         permissions.Append(permission);
+         Vmomi.ManagedEntity folder = (Vmomi.ManagedEntity)service.ManagedObjectIdentifiedBy["Folder:group-v30"];
+         auth.SetEntityPermissions(folder, permissions, null);
+
+         // The dialog asks what to do with the role's permission; OK takes its first choice, to remove them too.
+         System.EventHandler ok = delegate
+         {
+            foreach (Form open in Application.OpenForms)
+            {
+               if (open is VpxClient.Admin.DeleteRoleOptionsForm && open.Visible)
+               {
+                  ((Button)open.Controls.Find("okButton", true)[0]).PerformClick();
+                  return;
+               }
+            }
+         };
+         Application.Idle += ok;
+         try
+         {
+            VpxClient.Common.UICommands.Authorization.DeleteRole(role);
+         }
+         finally
+         {
+            Application.Idle -= ok;
+         }
+
+         foreach (Vmomi.AuthorizationManager.Role r in auth.GetRoleList())
+         {
+            Assert.NotEqual(name, r.Name);
+         }
+         foreach (Vmomi.AuthorizationManager.Permission p in auth.RetrieveEntityPermissions(folder, false))
+         {
+            Assert.NotEqual(role.RoleId, p.RoleId);
+         }
+      }
    }
 }
