@@ -314,7 +314,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          {
             return true;
          }
-         VmfsDatastoreOptionArray options = mDatastoreSystem.QueryVmfsDatastoreCreateOptions(mScsiDisk.DeviceName);
+         VmfsDatastoreOptionArray options = mDatastoreSystem.QueryVmfsDatastoreCreateOptions(mScsiDisk.DevicePath);
          if (options.Count == 0)
          {
             VpxClientCommon.Util.Dialogs.ShowError(Resource.GetString("DatastoresAndVolumes.DiskPartitionConfigPg.VMfsDatastore"),
