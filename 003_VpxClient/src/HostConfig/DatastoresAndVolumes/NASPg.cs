@@ -215,7 +215,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 
          // A CIFS share shows the credentials box, hides the read-only option and swaps the folder
          // example text.
-         if (mParent.VolumeTypeList.Contains("cifs"))
+         if (mParent.VolumeTypeList != null && mParent.VolumeTypeList.Contains("cifs"))
          {
             this.mAuthorizeGrpBox.Visible = true;
             this.mNFSReadonlyChBox.Visible = false;
@@ -248,7 +248,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          mParent.NFSServerName = mTextServerName.Text;
          mParent.NFSFolder = mTextFolder.Text;
          mParent.DatastoreName = mTextDatastoreLabel.Text;
-         if (mParent.VolumeTypeList.Contains("cifs"))
+         if (mParent.VolumeTypeList != null && mParent.VolumeTypeList.Contains("cifs"))
          {
             mParent.Username = mUsernameTxtBox.Text;
             mParent.Password = mPasswordTxtBox.Text;
@@ -272,7 +272,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          list.Items.Add(item);
 
          // The password is never listed in the summary, only the username.
-         if (mParent.VolumeTypeList.Contains("cifs"))
+         if (mParent.VolumeTypeList != null && mParent.VolumeTypeList.Contains("cifs"))
          {            
             item = new ListViewItem(Resource.GetString("DatastoresAndVolumes.NASPg.Username"));
             item.SubItems.Add(mUsernameTxtBox.Text);
@@ -287,7 +287,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          // Any of server, folder or label empty blocks Next; for CIFS with the credentials shown,
          // an empty username or password blocks it too.
          if (mTextServerName.Text == "" || mTextFolder.Text == "" || mTextDatastoreLabel.Text == "" || 
-            (mParent.VolumeTypeList.Contains("cifs") && mAuthorizeGrpBox.Visible && (mUsernameTxtBox.Text == "" || mPasswordTxtBox.Text == "")))
+            (mParent.VolumeTypeList != null && mParent.VolumeTypeList.Contains("cifs") && mAuthorizeGrpBox.Visible && (mUsernameTxtBox.Text == "" || mPasswordTxtBox.Text == "")))
          {
             mWizard.NextEnabled = false;
          }
