@@ -705,6 +705,24 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void FirewallLinkIsOfferedAgainAfterADisconnectedHost()
+      {
+         Vmomi.HostSystem esx03 = (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-23"];
+         esx03.Disconnect(null);
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(esx03);
+            view.SwitchSoftwareLink(HostConfig.HostConfig.SoftwareConfigPage.SecurityProfile);
+            Assert.False(Field<LinkLabel>(view.CurrentPage, "mlinkFirewallProperties").Enabled);
+
+            view.SetObject(Host);
+
+            Assert.True(Field<LinkLabel>(view.CurrentPage, "mlinkFirewallProperties").Enabled);
+         }
+      }
+
       #endregion
    }
 }
