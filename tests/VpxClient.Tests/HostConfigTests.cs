@@ -723,6 +723,33 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void KernelPoolStaysReadOnlyWhenAnotherPoolChanges()
+      {
+         using (Form form = new Form())
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            form.Controls.Add(view);
+            form.Show();
+            view.VIService = mService;
+            view.SetObject(Host);
+            view.SwitchSoftwareLink(HostConfig.HostConfig.SoftwareConfigPage.SystemResourceAllocation);
+            TreeView tree = Field<TreeView>(view.CurrentPage, "mTreeResourcePools");
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "system")
+               .Nodes.Cast<TreeNode>().First(n => n.Text == "kernel");
+            Assert.False(Field<LinkButton>(view.CurrentPage, "mAdvancedEditLink").Enabled);
+
+            // A changed reservation of the console pool redraws the tree with kernel still selected.
+            HostHw.SystemResourceInfo console = (HostHw.SystemResourceInfo)Host.GetSystemResources().Child
+               .First(c => c.Key == "host/console").ValueClone();
+            console.Config.MemoryAllocation.Reservation = 300;
+            Host.UpdateSystemResources(console, null);
+
+            Assert.Equal("kernel", tree.SelectedNode.Text);
+            Assert.False(Field<LinkButton>(view.CurrentPage, "mAdvancedEditLink").Enabled);
+         }
+      }
+
       #endregion
    }
 }
