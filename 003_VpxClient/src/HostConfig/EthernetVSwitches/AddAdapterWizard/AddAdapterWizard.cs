@@ -217,12 +217,14 @@ namespace VpxClient.HostConfig.EthernetVSwitches.AddAdapterWizard
 						if (vPnic.Device == mPnic.Device) 
 						{
 							VirtualSwitch.Specification spec = vSwitch.Spec;
-							VpxDebug.Assert(spec.Bridge is VirtualSwitch.BondBridge);
-							VirtualSwitch.BondBridge b = (VirtualSwitch.BondBridge)spec.Bridge;
+							VpxDebug.Assert(spec.Bridge is VirtualSwitch.BondBridge || spec.Bridge is VirtualSwitch.SimpleBridge);
+							VirtualSwitch.BondBridge b = spec.Bridge as VirtualSwitch.BondBridge;
 						   
-							b.NicDevice.Remove(vPnic.Device);
-							// A bond bridge left with no devices is replaced by no bridge at all.
-							if (b.NicDevice.Count == 0) 
+							if (b != null)
+								b.NicDevice.Remove(vPnic.Device);
+							// A bond bridge left with no devices, or a simple bridge, which holds only
+							// this device, is replaced by no bridge at all.
+							if (b == null || b.NicDevice.Count == 0) 
 							{
 								spec.Bridge =null;
 							} 
