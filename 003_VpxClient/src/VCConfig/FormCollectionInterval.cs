@@ -165,6 +165,10 @@ namespace VpxClient.VCConfig
 				   mLabelIntervalDurationUnits.Text = Resource.GetString("StatIntervals.TimeUnits.Minutes");
 
 				   // set the "keep for time"
+				   if (!mComboKeepForTime.Items.Contains(keepForDuration))
+				   {
+					   mComboKeepForTime.Items.Add(keepForDuration);
+				   }
 				   mComboKeepForTime.SelectedItem = keepForDuration;
 				   // set the units = days
 				   mLabelKeepForUnits.Text = Resource.GetString("StatIntervals.TimeUnits.Days");
@@ -204,6 +208,10 @@ namespace VpxClient.VCConfig
 				   int years  = keepForDuration/DAYS_IN_YEAR;
 
 				   // set the "keep for time" to years
+				   if (!mComboKeepForTime.Items.Contains(years))
+				   {
+					   mComboKeepForTime.Items.Add(years);
+				   }
 				   mComboKeepForTime.SelectedItem = years;
 
 				   // set the units = years
