@@ -886,14 +886,15 @@ namespace VpxClient.Host.UsersGroups.Forms
 		   }
 
 		   // A name already pending addition is ignored and the text box keeps its contents.
-		   // Adding a name that is pending removal cancels that removal instead.
+		   // Adding a name that is pending removal cancels that removal instead, and a current
+		   // member is not added again.
 		   if (!mArrayAddUsers.Contains(userName))
 		   {
 			   if (mArrayRemUsers.Contains(userName))
 			   {
 				   mArrayRemUsers.Remove(userName);
 			   }
-			   else
+			   else if (!mGroupInfo.Users.Contains(userName))
 			   {
 				   mArrayAddUsers.Add(userName);
 			   }
