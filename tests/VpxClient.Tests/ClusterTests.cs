@@ -312,6 +312,23 @@ namespace VpxClient.Tests
          Assert.Contains(cluster.GetResourcePool().GetResourcePool(), p => p.GetName() == "Grafted from esx05.lab.local");
       }
 
+      [Fact]
+      public void NewClusterWizardKeepsTheDefaultMonitoringWindowOfTheHaPage()
+      {
+         Vmomi.Datacenter dc = Find<Vmomi.Datacenter>("Lab");
+         using (VpxClient.Cluster.NewClusterWizard.NewClusterWizard wizard =
+                   new VpxClient.Cluster.NewClusterWizard.NewClusterWizard())
+         using (VpxClient.Cluster.NewClusterWizard.HAPg page = new VpxClient.Cluster.NewClusterWizard.HAPg(wizard))
+         {
+            // Next through the HA page without touching virtual machine monitoring.
+            page.OnActivate();
+            page.ValidateData();
+            Vmomi.ClusterComputeResource cluster = dc.GetHostFolder().CreateClusterEx("Test Cluster", wizard.Cluster);
+
+            Assert.Equal("-1", Config(cluster).DasConfig.Option.Single(o => o.Key == "das.maxFailureWindow").Value.ToString());
+         }
+      }
+
       #endregion
 
       #region Rules
