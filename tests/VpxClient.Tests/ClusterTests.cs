@@ -329,6 +329,22 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void AddHostWizardRefusesAPortTooLongForANumber()
+      {
+         using (VpxClient.AddHostWizard.NWz wizard = new VpxClient.AddHostWizard.NWz())
+         {
+            wizard.Datacenter = Find<Vmomi.Datacenter>("Lab");
+            VpxClient.AddHostWizard.NWzConnectionSettings page = (VpxClient.AddHostWizard.NWzConnectionSettings)
+               typeof(VpxClient.AddHostWizard.NWz).GetField("mPageConnection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+            page.Hostname = "esx05.lab.local:99999999999";
+            page.Username = "root";
+            page.Password = "hostpass";
+
+            Assert.Equal(VpxClientCommon.WizardFramework.PageValidationResult.Abort, page.ValidateData());
+         }
+      }
+
       #endregion
 
       #region Rules
