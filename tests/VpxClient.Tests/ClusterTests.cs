@@ -345,6 +345,23 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void AStatisticsIntervalWithTimesOutsideTheChoicesIsShownByItsEditor()
+      {
+         Vmomi.HistoricalInterval day = Globals.Vmomi.ServiceContent.PerfManager.GetHistoricalInterval().First(i => i.Key == 1);
+         VpxClient.VCConfig.IStatisticsSamplingImpl sampling = new VpxClient.VCConfig.IStatisticsSamplingImpl(day);
+         // Sampled every 4 minutes and kept for 7 days: neither is one of the dialog's choices.
+         sampling.SamplingInterval.Value = 240;
+         sampling.SamplesLength.Value = 7 * 86400;
+         using (VpxClient.VCConfig.FormCollectionInterval form = new VpxClient.VCConfig.FormCollectionInterval(sampling))
+         {
+            Assert.StartsWith("4 ", form.IntervalDuration);
+            Assert.StartsWith("7 ", form.KeepForTime);
+            Assert.Equal(240, sampling.SamplingInterval.Value);
+            Assert.Equal(7 * 86400, sampling.SamplesLength.Value);
+         }
+      }
+
       #endregion
 
       #region Rules
