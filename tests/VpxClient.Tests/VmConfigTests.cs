@@ -379,6 +379,42 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void MasksTypedInTheCpuidDialogForLevelsTheMachineLacksAreSaved()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         string intelMask = "0000" + new string('-', 28);
+         string amdMask = new string('-', 28) + "1111";
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            // As the CPUID Mask button of the options page opens it: web02 has no masks of its own.
+            using (CPUID dialog = new CPUID(e))
+            {
+               dialog.Show();
+               TabControl tabs = Controls(dialog).OfType<TabControl>().First();
+               foreach (string[] edit in new[] { new[] { "listIntel", "eax", intelMask }, new[] { "listAMD", "edx", amdMask } })
+               {
+                  tabs.SelectedIndex = edit[0] == "listIntel" ? 0 : 1;
+                  EvteTo.CustomControls.ListViewEx list = Controls(dialog).OfType<EvteTo.CustomControls.ListViewEx>().First(l => l.Name == edit[0]);
+                  ListViewItem row = list.Items.Cast<ListViewItem>().First(i => i.Text == edit[1]);
+                  list.CreateTextBox(row, 1);
+                  Controls(list).OfType<TextBox>().Single().Text = edit[2];
+                  list.FinishPendingInlineEditing();
+               }
+               Controls(dialog).OfType<Button>().First(b => b.Name == "btnOK").PerformClick();
+            }
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            Assert.Equal(DialogResult.OK, editor.Run(null));
+            vm.Reconfigure(editor.OutSpec);
+         }
+         Vmomi.Host.CpuIdInfo[] levels = vm.GetConfig().CpuFeatureMask.Where(l => l.Level == 1).ToArray();
+         Assert.Equal(intelMask, levels.Single(l => string.IsNullOrEmpty(l.Vendor)).Eax.Replace(":", ""));
+         Assert.Equal(amdMask, levels.Single(l => string.Equals(l.Vendor, "AMD", StringComparison.OrdinalIgnoreCase)).Edx.Replace(":", ""));
+      }
+
+      [Fact]
       public void TheCdromPageFindsTheIsoImagesOfADatastore()
       {
          VcService service = Connect();
