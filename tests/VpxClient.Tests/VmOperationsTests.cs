@@ -206,6 +206,37 @@ namespace VpxClient.Tests
 
       #endregion
 
+      #region Customization specs
+
+      [Fact]
+      public void ASpecEncryptedWithAnotherKeyLosesItsPasswordsAndThePlainLabSpecKeepsItsOwn()
+      {
+         Connect();
+         try
+         {
+            CustomizationSpecManager manager = Globals.Vmomi.ServiceContent.CustomizationSpecManager;
+            // The lab's spec holds a plain password, no key and no domain: it is read as it is.
+            CustomizationSpecItem plain = manager.Get("Windows web server");
+            Assert.True(VpxClient.ImageCustomization.Utilities.CheckPublicKey(manager, plain));
+            Assert.Equal("lab-admin", ((Vmomi.Vm.Customization.Sysprep)plain.Spec.Identity).GuiUnattended.Password.Value);
+
+            // One whose password another server's key encrypted can't be read here.
+            CustomizationSpecItem foreign = manager.Get("Windows web server");
+            Vmomi.Vm.Customization.Sysprep sysprep = (Vmomi.Vm.Customization.Sysprep)foreign.Spec.Identity;
+            sysprep.GuiUnattended.Password = new Vmomi.Vm.Customization.Password { Value = "c2VjcmV0", PlainText = false };
+            foreign.Spec.EncryptionKey = new SbyteArray(new sbyte[] { 1, -2, 3 });
+            Assert.False(VpxClient.ImageCustomization.Utilities.CheckPublicKey(manager, foreign));
+            Assert.Null(sysprep.GuiUnattended.Password.Value);
+            Assert.True(sysprep.GuiUnattended.Password.PlainText);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      #endregion
+
       #region Tools
 
       [Fact]
