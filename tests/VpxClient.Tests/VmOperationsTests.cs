@@ -262,6 +262,27 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void ToolsUpgradeOfAMachineWithoutAutomaticUpgradeIsInteractive()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine test01 = Find<VirtualMachine>(service, "test01");
+            Assert.False(test01.GetCapability().ToolsAutoUpdateSupported);
+            using (VpxClient.VM.FormUpgradeTools form = new VpxClient.VM.FormUpgradeTools(test01.GetCapability().ToolsAutoUpdateSupported))
+            {
+               Assert.False(form.AutoUpgrade);
+               // The one choice shown checked is one the user may take.
+               Assert.True(form.Controls.OfType<RadioButton>().Single(r => r.Checked).Enabled);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region Custom attributes
