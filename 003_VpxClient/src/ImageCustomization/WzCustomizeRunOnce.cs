@@ -161,7 +161,7 @@ namespace VpxClient.ImageCustomization
                ListViewItem item = new ListViewItem( String.Format(summaryTemplate, (int) i) );
 
                // Add quotation marks if they don't already exist
-               if (cmd[0] != '\"')
+               if (cmd.Length == 0 || cmd[0] != '\"')
                {
                   cmd = '\"' + cmd;
                }
