@@ -235,6 +235,36 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void ARunOnceCommandThatIsOnlyQuotesIsSavedEmptyAndSummarized()
+      {
+         Connect();
+         try
+         {
+            CustomizationSpecItem item = new CustomizationSpecItem();
+            item.Info = new CustomizationSpecInfo { Name = "test", Description = "", Type = "Windows" };
+            item.Spec = VpxClient.ImageCustomization.Utilities.NewSpecification("Windows");
+            Vmomi.Vm.Customization.Sysprep sysprep = (Vmomi.Vm.Customization.Sysprep)item.Spec.Identity;
+            sysprep.GuiRunOnce = new Vmomi.Vm.Customization.GuiRunOnce { CommandList = new StringArray() };
+            sysprep.GuiRunOnce.CommandList.Append("cmd /c net start w3svc");
+            sysprep.GuiRunOnce.CommandList.Append("\"\"");
+            using (VpxClient.ImageCustomization.WzCustomize wizard = new VpxClient.ImageCustomization.WzCustomize(item))
+            using (VpxClient.ImageCustomization.WzCustomizeRunOnce page = new VpxClient.ImageCustomization.WzCustomizeRunOnce(wizard))
+            using (ListView summary = new ListView())
+            {
+               page.OnActivate();
+               page.ValidateData();
+               Assert.Equal(new[] { "cmd /c net start w3svc", "" }, sysprep.GuiRunOnce.CommandList.Cast<string>().ToArray());
+               page.AddSummaryItems(summary);
+               Assert.Equal(2, summary.Items.Count);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region Tools
