@@ -448,6 +448,42 @@ namespace VpxClient.Tests
          }
       }
 
+      private class RelocationSummary : MigrationSummaryBuilder
+      {
+         public RelocationSummary(UserControlDiskLocator.VMInfo vmInfo)
+         {
+            VIService = Globals.Vmomi.Service;
+            mVMInfoArray.Add(vmInfo);
+         }
+      }
+
+      [Fact]
+      public void SummaryOfDisksMovedWhileTheConfigurationFileStaysShowsItsCurrentLocation()
+      {
+         VcService service = Connect();
+         try
+         {
+            VirtualMachine web02 = Find<VirtualMachine>(service, "web02");
+            Vmomi.Vm.RelocateSpec.DiskLocatorArray disks = new Vmomi.Vm.RelocateSpec.DiskLocatorArray();
+            disks.Append(new Vmomi.Vm.RelocateSpec.DiskLocator
+            {
+               DiskId = web02.GetConfig().Hardware.Device.OfType<Vmomi.Vm.Device.VirtualDisk>().First().Key,
+               Datastore = Find<Datastore>(service, "storage2")
+            });
+            using (ListView summary = new ListView())
+            {
+               new RelocationSummary(new UserControlDiskLocator.VMInfo(web02, null, disks)).AddSummaryItems(summary);
+               List<string> values = summary.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList();
+               Assert.Contains(Resource.GetString("VMMigration.MigrationSummaryBuilder.CurrentLocation"), values);
+               Assert.Contains("storage2", values);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       [Fact]
       public void RegisteringUnderAnotherNameLeavesTheFilesInTheirFolder()
       {
