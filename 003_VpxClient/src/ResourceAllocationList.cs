@@ -214,7 +214,7 @@ namespace VpxClient {
     else if ((string) tag == "sharesValue") {
       if (ResourceType == ResourceType.CPU) {
         // Shares upper bound differs by resource: 1,000,000 for CPU, 4,000,000 for memory.
-        ValidateSharesValue(ref text, 1000000);
+        ValidateSharesValue(ref text, Helper.MaxCustomSharesLimit);
       }
       else if (ResourceType == ResourceType.Memory) {
         ValidateSharesValue(ref text, 4000000);
@@ -657,12 +657,12 @@ namespace VpxClient {
                             // value.
                             if (ResourceType == ResourceType.CPU) {
                                 iv = Helper.GetShareValue(Helper.ShareType.CPU, ra.Shares.Level_,
-                                    4);
+                                    Helper.CPU_SHARE_MULTIPLIER);
 
                             }
                             else if (ResourceType == ResourceType.Memory) {
                                 iv = Helper.GetShareValue(Helper.ShareType.MEMORY, ra.Shares.Level_,
-                                    16384);
+                                    Helper.MEMORY_SHARE_MULTIPLIER);
                             }
                         }
                             
