@@ -323,25 +323,25 @@ namespace VpxClient {
             int index = 0;
             StringCollection col = Helper.CreateTriggerTypeList(expression, flags, 
                                                                 ref index);
-            AddTextSubItem(item, col, (int)index, (object)"type", 0);
+            AddTextSubItem(item, col, index, (object)"type", 0);
             // "index" is passed by reference and reset by each Create call to the entry that
             // matches the expression. It must be read before the next call overwrites it.
             col = Helper.CreateTriggersConditionList(expression, flags, ref index);
-            AddTextSubItem(item, col, (int)index, (object)"condition", 1);
+            AddTextSubItem(item, col, index, (object)"condition", 1);
             col = Helper.CreateTriggersWarningAlert(expression, flags, true, 
                                                     ref index);
             if (Convert.ToBoolean((flags & AlarmMonitorFlags.Disk)) || 
                 Convert.ToBoolean((flags & AlarmMonitorFlags.Network))) 
                 AddNumericSubItem(item, (object)"warning", 2, col[index]);
             else
-                AddTextSubItem(item, col, (int)index, (object)"warning", 2);
+                AddTextSubItem(item, col, index, (object)"warning", 2);
             col = Helper.CreateTriggersWarningAlert(expression, flags, false,
                                                     ref index);
             if (Convert.ToBoolean((flags & AlarmMonitorFlags.Disk)) || 
                 Convert.ToBoolean((flags & AlarmMonitorFlags.Network))) 
                 AddNumericSubItem(item, (object)"alert", 3, col[index]);
             else
-                AddTextSubItem(item, col, (int)index, (object)"alert", 3);
+                AddTextSubItem(item, col, index, (object)"alert", 3);
             return true;
         }
 
