@@ -143,7 +143,7 @@ namespace VpxClient.Common.Util
 				}
 				foreach (Vmomi.AuthorizationManager.Permission perm in permissions)
 				{
-					if ((Vmomi.ManagedEntity) managedObject != perm.Entity)
+					if (managedObject != perm.Entity)
 					{
 						return false;
 					}
@@ -239,7 +239,7 @@ namespace VpxClient.Common.Util
 							//
 							// Warn when the permission is defined on another entity
 							//
-							if ((Vmomi.ManagedEntity)p.Entity != (Vmomi.ManagedEntity)originalMe)
+							if (p.Entity != originalMe)
 							{
 								string oldRoleName;
 								try
