@@ -39,7 +39,7 @@ namespace VpxClient.Common
             // reference.
             for (int ii = mInterruptCausingObjects.Count-1; -1 < ii; --ii)
             {
-               if ((object) mInterruptCausingObjects[ii] == (object) ico)
+               if (mInterruptCausingObjects[ii] == ico)
                {
                   mInterruptCausingObjects.RemoveAt(ii);
                }
