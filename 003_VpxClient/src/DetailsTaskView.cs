@@ -300,10 +300,10 @@ namespace VpxClient
                     x = 12;
                     y += headerLbl.Size.Height + 4;
                     int numEvents = 0;
-                    foreach (Vmomi.Event.Event eveny in events)
+                    foreach (Vmomi.Event.Event relatedEvent in events)
                     {
                         // evt is already shown above the list.
-                        if (evt != null && (eveny.Key == evt.Key))
+                        if (evt != null && (relatedEvent.Key == evt.Key))
                         {
                             continue;
                         }
@@ -312,21 +312,21 @@ namespace VpxClient
                         LinkLabel link = new LinkLabel();
                         link.AutoSize = true;
                         
-                        EventDescription.EventDetail desc = Globals.Vmomi.GetEventDescription(eveny);
+                        EventDescription.EventDetail desc = Globals.Vmomi.GetEventDescription(relatedEvent);
                         VpxDebug.Assert(desc != null);
 
                         string text;
-                        if (eveny is ExtendedEvent)
+                        if (relatedEvent is ExtendedEvent)
                         {
-                            text = eveny.FullFormattedMessage;
+                            text = relatedEvent.FullFormattedMessage;
                         }
                         else
                         {
                             text = desc.FullFormat;
                         }
-                        text = eveny.CreatedTime.ToString() + ",  " + text;
+                        text = relatedEvent.CreatedTime.ToString() + ",  " + text;
 
-                        Helper.FormatLinkLabelDescription(eveny, text, path, link);
+                        Helper.FormatLinkLabelDescription(relatedEvent, text, path, link);
 
                         if (link.Text.Length > 0)
                         {
