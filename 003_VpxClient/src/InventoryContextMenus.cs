@@ -3425,8 +3425,8 @@ namespace VpxClient {
             try {
                 // One try covers the whole loop, so the first failing datastore stops the rest
                 // from refreshing.
-                foreach (Datastore theAd in mEntities) {
-                    theAd.Refresh();
+                foreach (Datastore datastore in mEntities) {
+                    datastore.Refresh();
                 }
             } catch (Exception ex) {
                 VpxClientCommon.Util.Dialogs.ShowException(ex);
