@@ -363,9 +363,9 @@ namespace VpxClient
                     Vmomi.HostSystemArray hostArray = new Vmomi.HostSystemArray();
 
                     // Fill the Array
-                    foreach (Vmomi.HostSystem hosty in m_navView.NavTree.DragObjects)
+                    foreach (Vmomi.HostSystem host in m_navView.NavTree.DragObjects)
                     {
-                        hostArray.Append(hosty);
+                        hostArray.Append(host);
                     }
 
                     // Call MoveInto
