@@ -268,12 +268,12 @@ namespace VpxClient
 
 		public void DoReschedule()
 		{
-			ArrayList atari = GetSelectedItemTaskInfo();
+			ArrayList selectedTasks = GetSelectedItemTaskInfo();
 			ScheduledTaskInfo ti =  null;
-			if (null != atari)
+			if (null != selectedTasks)
 			{
 				// Only the first selected task is rescheduled, even when several are selected.
-				ti = (ScheduledTaskInfo)atari[0];
+				ti = (ScheduledTaskInfo)selectedTasks[0];
 				Common.UiCommands.TaskScheduler.RescheduleTask(ti.ScheduledTask);
 			}
 		}
