@@ -271,8 +271,7 @@ namespace VpxClient.Admin
 
 		private string GetEndPont ()
 		{
-			string endpoint = VpxClient.Common.Globals.TheApp.Host ;
-			return endpoint;
+			return VpxClient.Common.Globals.TheApp.Host;
 		}
 	}
 }
