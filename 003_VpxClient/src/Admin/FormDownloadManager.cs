@@ -293,8 +293,7 @@ namespace VpxClient.Admin
             downloadItem, servicePoint, x509Certificate, webRequest, problem))
          {
             form.ShowDialog(this);
-            bool ok = (DialogResult.OK == form.DialogResult);
-            return ok;
+            return (DialogResult.OK == form.DialogResult);
          }
       }
 
@@ -800,8 +799,7 @@ namespace VpxClient.Admin
             sender, certificate, chain, sslPolicyErrors))
          {
             form.ShowDialog(this);
-            bool ok = (DialogResult.OK == form.DialogResult);
-            return ok;
+            return (DialogResult.OK == form.DialogResult);
          }
       }
 
