@@ -77,8 +77,7 @@ namespace VpxClient.Common.ControlBinding
     private string GetErrorMessage()
     {
         String msgBase = VpxClient.Common.Localization.Resource.GetString("Implementation.TextBoxBinder.ValueBetweenParams");
-        String message = String.Format(msgBase, mNumericalField.Minimum, mNumericalField.Maximum);
-        return message;
+        return String.Format(msgBase, mNumericalField.Minimum, mNumericalField.Maximum);
     }
     
     private void mNumericalField_ValueChanged(object sender,
