@@ -101,8 +101,7 @@ namespace VpxClient.DevTools
          for(int i = 0; i < 8; i++) {
             offset = trace.IndexOf(Environment.NewLine, offset) + 2;
          }
-         string result = trace.Substring(offset);
-         return result;
+         return trace.Substring(offset);
       }
 
       private void RefreshDetails()
