@@ -1471,10 +1471,10 @@ namespace VpxClient
             {
                meterObj.TotalRange = maxCpu;
             }
-            int val2 = ((VMItemInfo)item.Tag).OverallCpu;
-            if (meterObj.Level != val2)
+            int level = ((VMItemInfo)item.Tag).OverallCpu;
+            if (meterObj.Level != level)
             {
-               meterObj.Level = val2;
+               meterObj.Level = level;
                meterObj.Invalidate();
             }
 
@@ -1483,10 +1483,10 @@ namespace VpxClient
             {
                meterObj.TotalRange = maxMem;
             }
-            val2 = ((VMItemInfo)item.Tag).OverallMem;
-            if (meterObj.Level != val2)
+            level = ((VMItemInfo)item.Tag).OverallMem;
+            if (meterObj.Level != level)
             {
-               meterObj.Level = val2;
+               meterObj.Level = level;
                meterObj.Invalidate();
             }
          }
