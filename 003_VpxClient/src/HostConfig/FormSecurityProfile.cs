@@ -141,9 +141,9 @@ namespace VpxClient.HostConfig {
 
             // Image index 1 is CHECKED and 0 is NOT_CHECKED, matching the two images set up in the
             // constructor.
-            ApplyCheck(this.listServices.Items[oe.Row], oe.ImageIndex == 1);
+            ApplyCheck(this.listServices.Items[oe.Row], oe.ImageIndex == CHECKED);
             // The row text is kept in step with the checkbox image.
-            this.listServices.Items[oe.Row].Text = (oe.ImageIndex == 1) ? Resource.GetString(CHECKED_STRING) : Resource.GetString(UNCHECKED_STRING);
+            this.listServices.Items[oe.Row].Text = (oe.ImageIndex == CHECKED) ? Resource.GetString(CHECKED_STRING) : Resource.GetString(UNCHECKED_STRING);
         }
 
 		public void SetConfigInfo(Vmomi.Host.ConfigInfo cfg) {

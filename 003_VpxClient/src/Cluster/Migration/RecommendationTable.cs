@@ -378,7 +378,7 @@ namespace VpxClient.Cluster.Migration {
             }
 
             // Order within a group. Rating descending.
-            for (int rating = 5; rating > 0; rating--) {
+            for (int rating = MAXSTAR; rating > 0; rating--) {
                foreach (RecInfo rec in group) {
                   if (rec.Rec.Rating == rating) {
                      // Group together the actions that are part of this recommendation.
