@@ -94,17 +94,17 @@ namespace VpxClient.GettingStarted
 				 Int32 methodIndex = Convert.ToInt32(0);
 				 if (!this.mCreateVMEnabled)
 				 {
-					  localdisabledMethods[methodIndex++] = (string)
+					  localdisabledMethods[methodIndex++] =
 								 HTML_METHOD_NAME_CREATE_VM;
 				 }
 				 if (!this.mNewResourcePoolEnabled)
 				 {
-					  localdisabledMethods[methodIndex++] = (string)
+					  localdisabledMethods[methodIndex++] =
 								 HTML_METHOD_NAME_NEW_RP;
 				 }
 				 if (!this.mAddHostEnabled)
 				 {
-					  localdisabledMethods[methodIndex++] = (string)
+					  localdisabledMethods[methodIndex++] =
 								 HTML_METHOD_NAME_ADD_HOST;
 				 }
 

@@ -352,7 +352,7 @@ namespace VpxClient.GettingStarted
          PermissionsManager mgr = Globals.Vmomi.Service.PermissionsManager;
          HostSystem host = mManagedObject as HostSystem;
          if (host == null && mManagedObject is Vmomi.ComputeResource)
-            host = (HostSystem)this.VIService.Inventory.HostFor[(Vmomi.ComputeResource)mManagedObject];
+            host = this.VIService.Inventory.HostFor[(Vmomi.ComputeResource)mManagedObject];
 
          // In single host mode the create privilege is needed on the root VM folder as well as on
          // the host. A missing folder counts as no privilege.
@@ -418,7 +418,7 @@ namespace VpxClient.GettingStarted
          // A ComputeResource is mapped to its host, because the property spec below asks only for
          // HostSystem paths.
          if (mObj is Vmomi.ComputeResource)
-             mObj = this.VIService.Inventory.HostFor[(Vmomi.ComputeResource) ((Vmomi.ComputeResource) mObj)];
+             mObj = this.VIService.Inventory.HostFor[(Vmomi.ComputeResource) mObj];
 
          oSpec.Obj = mObj;
          fSpec.ObjectSet.Append(oSpec);

@@ -130,10 +130,10 @@ namespace VpxClient.Host.UsersGroups.Forms {
 		public override void OnButtonClicked(ButtonEx b) {
 			base.OnButtonClicked (b);
 			// Only the button's first view ID decides which tab's filter separator is shown.
-			if (b.ViewIDs[0].ViewID == (ViewID) ViewID.ShowUsersList) {
+			if (b.ViewIDs[0].ViewID == ViewID.ShowUsersList) {
 				ShowFilteringSeparator(mUserControlUsers);
 			} 
-			else if (b.ViewIDs[0].ViewID == (ViewID) ViewID.ShowGroupsList) {
+			else if (b.ViewIDs[0].ViewID == ViewID.ShowGroupsList) {
 				ShowFilteringSeparator(mUserControlGroups);
 			}
 		}
