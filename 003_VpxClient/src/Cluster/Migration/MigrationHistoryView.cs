@@ -75,8 +75,7 @@ namespace VpxClient.Cluster.Migration
             // The arguments go in as machine, source host and destination host for placeholders 0,
             // 1 and 2.
             string text = string.Format(Resource.GetString("Migration.RecommendationItem.MigrateVM"), migratedMoid, sourceHost, destinationHost);
-            ListViewItem item = mMigrationHistoryList.AddItem(text, 0);
-            return item;
+            return mMigrationHistoryList.AddItem(text, 0);
         }
 
         private ListViewItem CreatePowerActionEntry(Vmomi.Cluster.Action action)
@@ -111,8 +110,7 @@ namespace VpxClient.Cluster.Migration
                                     placedHost
                                     );
 
-            ListViewItem item = mMigrationHistoryList.AddItem(res, 0);
-            return item;
+            return mMigrationHistoryList.AddItem(res, 0);
         }
 	}
 }

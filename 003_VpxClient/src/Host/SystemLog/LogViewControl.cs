@@ -403,8 +403,7 @@ namespace VpxClient.Host.SystemLog
              this.mDescriptor.Info != null && 
              this.mDescriptor.FileName != null)
          {
-            string s = String.Format(Resource.GetString("SystemLogs.LogName"), this.mDescriptor.Info.Label, this.mDescriptor.FileName);
-            return s;
+            return String.Format(Resource.GetString("SystemLogs.LogName"), this.mDescriptor.Info.Label, this.mDescriptor.FileName);
          }
 
          return string.Empty;

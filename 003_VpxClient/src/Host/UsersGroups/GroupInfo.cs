@@ -125,8 +125,7 @@ namespace VpxClient.Host.UsersGroups
 			string groupName = item.Principal;
 			VpxClientCommon.VpxDebug.Assert(string.Empty != groupName);
 			if (string.Empty != groupName) {
-				GroupInfo info = new GroupInfo(groupID, groupName, description, this);
-				return info;
+				return new GroupInfo(groupID, groupName, description, this);
 			} else {
 				return null;
 			}

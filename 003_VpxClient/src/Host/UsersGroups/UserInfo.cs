@@ -275,8 +275,7 @@ namespace VpxClient.Host.UsersGroups
 			Vmomi.UserSearchResultArray usra = mUserDirectory.RetrieveUserGroups(null, loginName, null, null, true, true, false);
 			if (1 == usra.Count) {
 				Vmomi.UserSearchResult item = usra[0];
-				IUserInfo info = mUserInfoBuilder.BuildUserInfo(item);
-				return info;
+				return mUserInfoBuilder.BuildUserInfo(item);
 			} else {
 				return null;
 			}

@@ -92,8 +92,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 			{
 				ListViewItem item = mListViewGroups.SelectedItems[0];
 
-				IGroupInfo groupInfo = mListViewGroups.GetItemTag(item) as IGroupInfo;
-				return groupInfo;
+				return mListViewGroups.GetItemTag(item) as IGroupInfo;
 			}
 			return null; 
 		}
@@ -243,8 +242,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 
 		private ListViewItem GetListViewItem(IGroupInfo info)
 		{
-			ListViewItem item = (ListViewItem)mInfoIndex[info];
-			return item;
+			return (ListViewItem)mInfoIndex[info];
 		}
 
 		#endregion

@@ -85,8 +85,7 @@ namespace VpxClient.Host.UsersGroups.Forms
 				ItemInfo itemInfo = item.Tag as ItemInfo;
 				if (null != itemInfo)
 				{
-					IUserInfo userInfo = itemInfo.Tag as IUserInfo;
-					return userInfo;
+					return itemInfo.Tag as IUserInfo;
 				}
 			}
 			return null; 
