@@ -68,31 +68,30 @@ namespace VpxClient.Cluster.Migration
 
         private ListViewItem CreateDRSMigrationEntry(Vmomi.Cluster.Action action)
         {
-            // This variable holds the name returned by GetName, despite its suffix.
-            string migratedMoid = Globals.Vmomi.Service.Inventory.GetName(action.Target);
+            string migratedVmName = Globals.Vmomi.Service.Inventory.GetName(action.Target);
             string sourceHost = Globals.Vmomi.Service.Inventory.GetName(((Vmomi.Cluster.MigrationAction)(object)action).DrsMigration.Source);
             string destinationHost = Globals.Vmomi.Service.Inventory.GetName(((Vmomi.Cluster.MigrationAction)(object)action).DrsMigration.Destination);
             // The arguments go in as machine, source host and destination host for placeholders 0,
             // 1 and 2.
-            string text = string.Format(Resource.GetString("Migration.RecommendationItem.MigrateVM"), migratedMoid, sourceHost, destinationHost);
+            string text = string.Format(Resource.GetString("Migration.RecommendationItem.MigrateVM"), migratedVmName, sourceHost, destinationHost);
             return mMigrationHistoryList.AddItem(text, 0);
         }
 
         private ListViewItem CreatePowerActionEntry(Vmomi.Cluster.Action action)
         {
-            string hostMoid = Globals.Vmomi.Service.Inventory.GetName(action.Target);
+            string hostName = Globals.Vmomi.Service.Inventory.GetName(action.Target);
 
             string text;
             ListViewItem item = null;
             // Any operation other than powerOn is shown as power off, with image 2.
             if (((Vmomi.Cluster.HostPowerAction)(object)action).OperationType_ == Vmomi.Cluster.HostPowerAction.OperationType.powerOn)
             {
-                text = string.Format(Resource.GetString("Migration.RecommendationItem.PowerOn"), hostMoid);
+                text = string.Format(Resource.GetString("Migration.RecommendationItem.PowerOn"), hostName);
                 item = mMigrationHistoryList.AddItem(text, 1);
             }
             else
             {
-                text = string.Format(Resource.GetString("Migration.RecommendationItem.PowerOff"), hostMoid);
+                text = string.Format(Resource.GetString("Migration.RecommendationItem.PowerOff"), hostName);
                 item = mMigrationHistoryList.AddItem(text, 2);
             }
             return item;
@@ -100,13 +99,13 @@ namespace VpxClient.Cluster.Migration
 
         private ListViewItem CreateInitialPlacementActionEntry(Vmomi.Cluster.Action action)
         {
-            string placedMoid = Globals.Vmomi.Service.Inventory.GetName(action.Target);
+            string placedVmName = Globals.Vmomi.Service.Inventory.GetName(action.Target);
             string placedHost = Globals.Vmomi.Service.Inventory.GetName(((Vmomi.Cluster.InitialPlacementAction)(object)action).TargetHost);
 
             // The machine name fills placeholder 0 and the host fills placeholder 1.
             var res = string.Format(
                                     Resource.GetString("Migration.RecommendationItem.VMPowerOn"),
-                                    placedMoid,
+                                    placedVmName,
                                     placedHost
                                     );
 
