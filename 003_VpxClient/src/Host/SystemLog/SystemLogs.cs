@@ -291,7 +291,7 @@ namespace VpxClient.Host.SystemLog
         private void mComboBoxLogs_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // This holds the combo box text, and it is restored after DisplayLog returns.
-            string originalButtonText = mComboBoxLogs.Text;
+            string originalComboText = mComboBoxLogs.Text;
 
             //this way we wont trigger this function twice   
             try
@@ -309,7 +309,7 @@ namespace VpxClient.Host.SystemLog
                 DisplayLog(dItem);
                 
                 // we know it already happened now
-                mComboBoxLogs.Text = originalButtonText;
+                mComboBoxLogs.Text = originalComboText;
             }
             catch (Exception exc)
             {
@@ -340,7 +340,7 @@ namespace VpxClient.Host.SystemLog
         {
             String cancelText = Resource.GetString("SystemLog.SystemLogs.Cancel");
             
-            string originalButton2 = mButtonShowAll.Text;
+            string originalButtonText = mButtonShowAll.Text;
             try
             {
                 // Reselecting the descriptor that is already shown does not reload it.
@@ -372,7 +372,7 @@ namespace VpxClient.Host.SystemLog
                 // Restore buttons appearance to display them considering view has ViewState
                 mLogFetchingLoopFlag = false;
                 mEscapeKeyDownFlag = false;
-                mButtonShowAll.Text = originalButton2;
+                mButtonShowAll.Text = originalButtonText;
                 mButtonMore.Enabled = true;
                 mButtonShowAll.Enabled = true;
             }
