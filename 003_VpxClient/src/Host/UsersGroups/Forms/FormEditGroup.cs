@@ -879,9 +879,9 @@ namespace VpxClient.Host.UsersGroups.Forms
 		   // after Trim can still be rejected here.
 		   if (!mUsers.Contains(userName))
 		   {
-			   string s1 = Resource.GetString("Forms.FormEditGroup.UserNot");
-			   string s2 = Resource.GetString("Forms.FormEditGroup.AddUser");
-			   Dialogs.ShowError(s1, s2);
+			   string message = Resource.GetString("Forms.FormEditGroup.UserNot");
+			   string caption = Resource.GetString("Forms.FormEditGroup.AddUser");
+			   Dialogs.ShowError(message, caption);
 			   return;
 		   }
 
@@ -909,9 +909,9 @@ namespace VpxClient.Host.UsersGroups.Forms
 
 		   if (!mUsers.Contains(userName))
 		   {
-			   string s1 = Resource.GetString("Forms.FormEditGroup.RemoveUser");
-			   string s2 = Resource.GetString("Forms.FormEditGroup.UserNot");
-			   Dialogs.ShowError(s2, s1);
+			   string caption = Resource.GetString("Forms.FormEditGroup.RemoveUser");
+			   string message = Resource.GetString("Forms.FormEditGroup.UserNot");
+			   Dialogs.ShowError(message, caption);
 			   return;
 		   }
 
