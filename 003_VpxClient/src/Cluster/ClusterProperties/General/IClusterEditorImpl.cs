@@ -256,22 +256,22 @@ namespace VpxClient.Cluster.ClusterProperties.General
       /// <returns>Cluster configuration specification for the cluster.</returns>
       private Vim.Cluster.ConfigSpecEx BuildClusterReconfigSpec()
       {
-         // This local hides the field of the same name; each call returns a fresh spec and leaves
-         // the field as Initialize set it.
-         Vim.Cluster.ConfigSpecEx mClusterConfigSpec = new Vim.Cluster.ConfigSpecEx();
-         mClusterConfigSpec.DasVmConfigSpec = mVmAvailabilityEditor.BuildReconfigureSpec(mIncrementalUpdate);
-         mClusterConfigSpec.DrsVmConfigSpec = mVmAutomationEditor.BuildReconfigureSpec(mIncrementalUpdate);
-         mClusterConfigSpec.DasConfig = mClusterDasEditor.BuildReconfigureSpec();
-         mClusterConfigSpec.DrsConfig = mClusterDrsEditor.BuildReconfigureSpec();
-         mClusterConfigSpec.RulesSpec = mClusterRulesEditor.BuildReconfigureSpec(mIncrementalUpdate);
+         // Each call returns a fresh spec and leaves the field mClusterConfigSpec as Initialize
+         // set it.
+         Vim.Cluster.ConfigSpecEx spec = new Vim.Cluster.ConfigSpecEx();
+         spec.DasVmConfigSpec = mVmAvailabilityEditor.BuildReconfigureSpec(mIncrementalUpdate);
+         spec.DrsVmConfigSpec = mVmAutomationEditor.BuildReconfigureSpec(mIncrementalUpdate);
+         spec.DasConfig = mClusterDasEditor.BuildReconfigureSpec();
+         spec.DrsConfig = mClusterDrsEditor.BuildReconfigureSpec();
+         spec.RulesSpec = mClusterRulesEditor.BuildReconfigureSpec(mIncrementalUpdate);
          // The DPM settings are copied from what was loaded and not from any editor.
-         mClusterConfigSpec.DpmConfig = mClusterConfigInfo.DpmConfigInfo;
+         spec.DpmConfig = mClusterConfigInfo.DpmConfigInfo;
          // Throws NullReferenceException if ClusterDPMHostEditor was never assigned.
-         mClusterConfigSpec.DpmHostConfigSpec = mClusterDPMHostEditor.BuildReconfigureSpec();
+         spec.DpmHostConfigSpec = mClusterDPMHostEditor.BuildReconfigureSpec();
          // The enum goes out under its server-side name; inherit is sent when no placement was
          // loaded.
-         mClusterConfigSpec.VmSwapPlacement = VirtualInfrastructure.Utils.TypeOps.ServerGivenEnumName(mSwapPlacementType);
-         return mClusterConfigSpec;
+         spec.VmSwapPlacement = VirtualInfrastructure.Utils.TypeOps.ServerGivenEnumName(mSwapPlacementType);
+         return spec;
       }
 
       public DRS.IClusterDrsEditor ClusterDrsEditor
