@@ -414,13 +414,13 @@ namespace VpxClient.GettingStarted
       {
          FilterSpec fSpec = FilterSpec.NewInstance();
          ObjectSpec oSpec = ObjectSpec.NewInstance();
-         ManagedObject mObj = ManagedObject;
+         ManagedObject obj = ManagedObject;
          // A ComputeResource is mapped to its host, because the property spec below asks only for
          // HostSystem paths.
-         if (mObj is Vmomi.ComputeResource)
-             mObj = this.VIService.Inventory.HostFor[(Vmomi.ComputeResource) mObj];
+         if (obj is Vmomi.ComputeResource)
+             obj = this.VIService.Inventory.HostFor[(Vmomi.ComputeResource) obj];
 
-         oSpec.Obj = mObj;
+         oSpec.Obj = obj;
          fSpec.ObjectSet.Append(oSpec);
 
          PropertySpec pSpec = PropertySpec.NewInstance();
