@@ -1,4 +1,4 @@
-// The designer resources of NWzHostClusterPage (declared in NWz.2.cs) are read by its class name:
+// The designer resources of NWzHostClusterPage (declared in NWzGOSAndHostClusterPages.cs) are read by its class name:
 // this file names the class so that NWzHostClusterPage.resx is built as the class's resources.
 namespace VpxClient.VMConfig
 {
