@@ -253,7 +253,7 @@ namespace VpxClient.VMConfig
          // slots made in Repopulate. Changing those sizes means changing this bound as well.
          for (int i = (mIsSCSI) ? 15 : 1; i >= 0; --i)
          {
-            if (mData[bus].mUnits[(int)i] != null)
+            if (mData[bus].mUnits[i] != null)
             {
                // On SCSI, we should never have a device at UnitNumber 7, because that's the controller's.
                VpxDebug.Assert(!mIsSCSI || !(i == 7));

@@ -427,7 +427,7 @@ namespace VpxClient.VMConfig
          // matches are sorted by parent controller, and anything not SCSI or IDE goes to the PCI
          // bucket. Within each bucket the last match wins.
          foreach (VirtualDeviceOption vdeviceOption in mHardware.VirtualDeviceOption) {
-            if (deviceOptionType.IsAssignableFrom((vdeviceOption).GetType ()) && !((VirtualDeviceOption)vdeviceOption).Deprecated) {
+            if (deviceOptionType.IsAssignableFrom((vdeviceOption).GetType ()) && !vdeviceOption.Deprecated) {
                if ( scsiController && vdeviceOption.ControllerType != typeof(VirtualPCIController) ) {
                   VpxDebug.Assert(false, "LimitChecker Assumption failed: SCSI controller is not PCI");
                } else {

@@ -207,8 +207,8 @@ namespace VpxClient.VMConfig
          mMemNum.Maximum = (decimal)maxMemory;
 
          mMemNum.Increment = (decimal)trackbarTickEvery;
-         mMemBar.SmallChange = (int)trackbarTickEvery;
-         mMemBar.LargeChange = (int)trackbarTickEvery;
+         mMemBar.SmallChange = trackbarTickEvery;
+         mMemBar.LargeChange = trackbarTickEvery;
 
          mMemBar.Value = (int)mCE.OutSpec.MemoryMB;
          // This raises mMemNum_ValueChanged, which only updates the size warning while

@@ -461,35 +461,35 @@ namespace VpxClient.VMConfig
             if (this.mComputerNameEdit.Enabled &&
                 this.mComputerNameEdit.Text.Trim().Length == 0)
             {
-                ((NWz)this.mNWz).NextEnabled = false;
+                this.mNWz.NextEnabled = false;
             }
             else
             if (this.ipAddressEdit1.Enabled &&
                 this.ipAddressEdit1.AddressString.Length == 0)
             {
-                ((NWz)this.mNWz).NextEnabled = false;
+                this.mNWz.NextEnabled = false;
             }
             else
             if (this.ipAddressEdit2.Enabled &&
                 this.ipAddressEdit2.AddressString.Length == 0)
             {
-                ((NWz)this.mNWz).NextEnabled = false;
+                this.mNWz.NextEnabled = false;
             }
             else
             if (this.ipAddressEdit3.Enabled &&
                 this.ipAddressEdit3.AddressString.Length == 0)
             {
-                ((NWz)this.mNWz).NextEnabled = false;
+                this.mNWz.NextEnabled = false;
             }
             else
             if (this.ipAddressEdit4.Enabled &&
                 this.ipAddressEdit4.AddressString.Length == 0)
             {
-                ((NWz)this.mNWz).NextEnabled = false;
+                this.mNWz.NextEnabled = false;
             }
             else
             {
-                ((NWz)this.mNWz).NextEnabled = true;
+                this.mNWz.NextEnabled = true;
             }
         }
 

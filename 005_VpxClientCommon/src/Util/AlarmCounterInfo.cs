@@ -14,9 +14,9 @@ namespace VpxClientCommon.Util
          // numYellow first. Alarms of any other status are skipped.
          foreach(Vmomi.Alarm.AlarmState alarm in alarmStateArr)
          {
-            if (alarm.OverallStatus == (Vmomi.ManagedEntity.Status)(ManagedEntity.Status.Red))
+            if (alarm.OverallStatus == ManagedEntity.Status.Red)
                numRed++;
-            else if (alarm.OverallStatus == (ManagedEntity.Status)(ManagedEntity.Status.Yellow))
+            else if (alarm.OverallStatus == ManagedEntity.Status.Yellow)
                numYellow++;
          }
       }
