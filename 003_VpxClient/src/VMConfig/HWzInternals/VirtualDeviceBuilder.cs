@@ -42,9 +42,7 @@ namespace VpxClient.VMConfig.HWzInternals {
 		}
 
 		VirtualDeviceSpec IVirtualDeviceBuilder.BuildDeviceSpec(){
-			VirtualDeviceSpec result ;
-			result = CreateDeviceSpec() ;
-			return result;
+			return CreateDeviceSpec() ;
 		}
 
 		public event EventHandler BackingOptionChanged {

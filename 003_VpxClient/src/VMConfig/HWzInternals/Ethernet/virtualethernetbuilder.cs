@@ -332,24 +332,20 @@ namespace VpxClient.VMConfig.HWzInternals.Ethernet
       }
       private VirtualEthernetCard BuildPCNet32Device()
       {
-         VirtualPCNet32 spec = VirtualPCNet32.NewInstance();
-         return spec;
+         return VirtualPCNet32.NewInstance();
       }
       private VirtualEthernetCard BuildE1000Device()
       {
-         VirtualE1000 spec = VirtualE1000.NewInstance();
-         return spec;
+         return VirtualE1000.NewInstance();
       }
 
       private VirtualEthernetCard BuildVmxnetDevice()
       {
-         VirtualVmxnet spec = VirtualVmxnet.NewInstance();
-         return spec;
+         return VirtualVmxnet.NewInstance();
       }
       private VirtualEthernetCard BuildVmxnet2Device()
       {
-         VirtualVmxnet2 spec = VirtualVmxnet2.NewInstance();
-         return spec;
+         return VirtualVmxnet2.NewInstance();
       }
       protected override VirtualDevice.BackingInfo BuildBackingInfo()
       {

@@ -566,8 +566,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
 		public DiskModeSet GetDiskModeSet()
 		{
 			Vmomi.Vm.Device.VirtualDeviceOption.BackingOption backingOption = GetBackingOption();
-			DiskModeSet diskModeSet = ConfigHelpers.GetDiskModeSet(backingOption);
-			return diskModeSet;
+			return ConfigHelpers.GetDiskModeSet(backingOption);
 		}
 
 		/// <summary>
@@ -1043,8 +1042,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
 				// physical rdm don't have a disk mode, and will throw Security error while attempting to set background.diskmode
 				return string.Empty;
 			} else {
-				string diskmode = ConfigHelpers.DiskModeToString(DiskMode);
-				return diskmode;
+				return ConfigHelpers.DiskModeToString(DiskMode);
 			}
 	
 		}
@@ -1055,8 +1053,7 @@ namespace VpxClient.VMConfig.HWzInternals.HardDisk
 		/// </summary>
 		private Vmomi.Vm.Device.VirtualDevice.BackingInfo BuildRawDiskVer2BackingInfo()
 		{
-			Vmomi.Vm.Device.VirtualDisk.RawDiskVer2BackingInfo backingInfo = Vmomi.Vm.Device.VirtualDisk.RawDiskVer2BackingInfo.NewInstance();
-			return backingInfo;
+			return Vmomi.Vm.Device.VirtualDisk.RawDiskVer2BackingInfo.NewInstance();
 		}
 
 		private Vmomi.Vm.Device.VirtualDevice.BackingInfo BuildRawDiskMappingVer1BackingInfo()

@@ -40,8 +40,7 @@ namespace VpxClient.VMConfig.HWzInternals.UsbDevice
       {
          get
          {
-            UsbDeviceBuilder builder = GetDeviceBuilder() as UsbDeviceBuilder;
-            return builder;
+            return GetDeviceBuilder() as UsbDeviceBuilder;
          }
       }
 
