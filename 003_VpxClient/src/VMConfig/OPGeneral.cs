@@ -336,7 +336,7 @@ namespace VpxClient.VMConfig
 
          if (mSelGOS == null)
          {
-            int tmp = -1;
+            int otherGuestIndex = -1;
             int index = 0;
             foreach (Vmomi.Vm.GuestOsDescriptor guest in mGOSArray)
             {
@@ -352,7 +352,7 @@ namespace VpxClient.VMConfig
                if (String.Compare(guest.Id, 0, GUESTOS_ID_OTHER, 0,
 				   GUESTOS_ID_OTHER.Length, true) == 0)
                {
-                  tmp = index;
+                  otherGuestIndex = index;
                }
                ++index;
             }
@@ -360,9 +360,9 @@ namespace VpxClient.VMConfig
             // Nothing matched exactly. The default entry is used if no otherGuest-prefixed entry exists.
             if (mSelGOS == null)
             {
-               if (tmp >= 0)
+               if (otherGuestIndex >= 0)
                {
-                  mSelGOS = mGOSArray[tmp];
+                  mSelGOS = mGOSArray[otherGuestIndex];
                }
                else
                {
