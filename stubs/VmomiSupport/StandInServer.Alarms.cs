@@ -416,7 +416,7 @@ namespace VmomiSupport
             AlarmStateArray before = entity.GetTriggeredAlarmState();
             foreach (AlarmState state in triggered)
             {
-               AlarmState declared = ((ManagedEntity)state.Entity).GetDeclaredAlarmState().FirstOrDefault(s => s.Key == state.Key);
+               AlarmState declared = state.Entity.GetDeclaredAlarmState().FirstOrDefault(s => s.Key == state.Key);
                if (declared != null) state.Time = declared.Time;
             }
             if (!SameStates(before, triggered) || entity.GetProperty("triggeredAlarmState") == null)
