@@ -155,7 +155,7 @@ namespace VpxClient.Tests
             Assert.True(list.Items.Count > 0);
             foreach (ListViewItem item in list.Items)
             {
-               Assert.Equal("0", item.SubItems[(int)2].Text);
+               Assert.Equal("0", item.SubItems[2].Text);
             }
          }
          Vmomi.HostSystem host = (Vmomi.HostSystem)service.ManagedObjectIdentifiedBy["HostSystem:host-21"];

@@ -244,7 +244,7 @@ namespace VpxClient.Tests
          manager.Virtualize(make);
          Vmomi.HostSystem host = Globals.Vmomi.Service.Inventory.Root.ManagedObject == null ? null
             : (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-21"];
-         Assert.Contains(((Vmomi.HostSystem)host).GetVm(), v => v.GetName() == "web01-vm");
+         Assert.Contains(host.GetVm(), v => v.GetName() == "web01-vm");
       }
    }
 }
