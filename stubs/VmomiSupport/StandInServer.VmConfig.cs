@@ -1072,7 +1072,7 @@ namespace VmomiSupport
                   disk.DeviceName = "/vmfs/devices/disks/" + name;
                   disk.Vendor = (string)e.Attribute("vendor") ?? "";
                   disk.Model = (string)e.Attribute("model") ?? "";
-                  disk.Capacity = new Vmomi.Host.DiskDimensions.Lba { BlockSize = 512, Block = capacityKB * 2 };
+                  disk.Capacity = new Vmomi.Host.DiskDimensions.Lba { BlockSize = BLOCK_SIZE, Block = capacityKB * 2 };
                   t.ScsiDisk.Append(new Vmomi.Vm.ScsiDiskDeviceInfo { Name = name, Capacity = capacityKB, Disk = disk });
                   break;
             }
