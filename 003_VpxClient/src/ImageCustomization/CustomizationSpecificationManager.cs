@@ -13,7 +13,6 @@ namespace VpxClient.ImageCustomization
    using VpxClient.Common.Util;
    using VpxClientCommon.Util;
    using VpxClientCommon.WizardFramework;
-   using VmomiSupport = Vmomi;
    using PrivilegeId  = global::VmomiSupport.PrivilegeIds;
    using Helper = VpxClient.Common.Util.Helper;
 
@@ -28,7 +27,7 @@ namespace VpxClient.ImageCustomization
       /// </summary>
       ///
       private System.ComponentModel.IContainer components;
-      private VmomiSupport.CustomizationSpecManager mSpecMgr;
+      private Vmomi.CustomizationSpecManager mSpecMgr;
 
       private ButtonEx   mNewBtn;
       private ButtonEx   mImportBtn;
@@ -78,12 +77,12 @@ namespace VpxClient.ImageCustomization
          // EnableButtons.
          EnableButtons(false);
          
-         VmomiSupport.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
+         Vmomi.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
          // The name column can be renamed inline only when the user holds ModifyCustSpecs on the
          // inventory root.
          mName.CanEdit = Helper.CheckPrivilegeOnEntity(serverRoot, PrivilegeId.VirtualMachine.Provisioning.ModifyCustSpecs);
 
-         VmomiSupport.ServiceInstanceContent content = Globals.Vmomi.ServiceContent;
+         Vmomi.ServiceInstanceContent content = Globals.Vmomi.ServiceContent;
 
          // The spec manager must be set before FillInList, which queries it.
          mSpecMgr = content.CustomizationSpecManager;
@@ -539,7 +538,7 @@ namespace VpxClient.ImageCustomization
       {
          // Without ModifyCustSpecs on the root, a double-click does nothing rather than opening
          // the wizard.
-         VmomiSupport.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
+         Vmomi.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
          if (Helper.CheckPrivilegeOnEntity(serverRoot, PrivilegeId.VirtualMachine.Provisioning.ModifyCustSpecs))
          {
             EditSpecification();
@@ -565,7 +564,7 @@ namespace VpxClient.ImageCustomization
       /// <param name="bValidSelection">is there any valid selection.</param>
       public void EnableButtons(bool bValidSelection)
       {
-         VmomiSupport.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
+         Vmomi.ManagedEntity serverRoot = (Vmomi.ManagedEntity)Globals.Vmomi.Service.Inventory.Root.ManagedObject;
          // Button state depends only on the ModifyCustSpecs privilege on the inventory root.
          EvteTo.CustomControls.ButtonState state = GetButtonState(Helper.CheckPrivilegeOnEntity(serverRoot, PrivilegeId.VirtualMachine.Provisioning.ModifyCustSpecs));
 
@@ -593,8 +592,8 @@ namespace VpxClient.ImageCustomization
          // The list is rebuilt from the server each time, so the rows show the server state after
          // every change.
          mList.Items.Clear();
-         VmomiSupport.CustomizationSpecInfoArray specArr = mSpecMgr.GetInfo() as VmomiSupport.CustomizationSpecInfoArray;
-         foreach (VmomiSupport.CustomizationSpecInfo specInfo in specArr)
+         Vmomi.CustomizationSpecInfoArray specArr = mSpecMgr.GetInfo() as Vmomi.CustomizationSpecInfoArray;
+         foreach (Vmomi.CustomizationSpecInfo specInfo in specArr)
          {
             ListViewItem li = mList.AddItem(specInfo.Name, 0);
             mList.SetItemTag(li, specInfo);
@@ -649,13 +648,13 @@ namespace VpxClient.ImageCustomization
          try
          {
             // Get the ManagedEntity object
-            VmomiSupport.CustomizationSpecInfo specInfo
-               = mList.GetItemTag(mList.SelectedItems[0]) as VmomiSupport.CustomizationSpecInfo;
+            Vmomi.CustomizationSpecInfo specInfo
+               = mList.GetItemTag(mList.SelectedItems[0]) as Vmomi.CustomizationSpecInfo;
             string oldName = specInfo.Name;
             string oldDesc = specInfo.Description;
             string newName = null;
             string newDesc = null;
-            VmomiSupport.CustomizationSpecItem specItem = null;
+            Vmomi.CustomizationSpecItem specItem = null;
 
             using (CutomizationSpecProperties properties = new CutomizationSpecProperties( specInfo, mSpecMgr))
             {
@@ -692,7 +691,7 @@ namespace VpxClient.ImageCustomization
                   specItem.Info.Description = newDesc;
                   mSpecMgr.Overwrite(specItem);
                }
-               catch (VmomiSupport.Fault.ConcurrentAccess ex)
+               catch (Vmomi.Fault.ConcurrentAccess ex)
                {
                   Helper.ConsumeException(ex);
 
@@ -727,7 +726,7 @@ namespace VpxClient.ImageCustomization
       /// with exist spec) if the name is conflict with others.
       /// </summary>
       /// <param name="specItem"></param>
-      private void CreateSpec(VmomiSupport.CustomizationSpecItem specItem)
+      private void CreateSpec(Vmomi.CustomizationSpecItem specItem)
       {
          // Unlike UniqueName, this does not check first: it lets Create fail with AlreadyExists
          // and retries. The suffix starts at 1 with a space, so "Web" becomes "Web (1)", then "Web
@@ -742,7 +741,7 @@ namespace VpxClient.ImageCustomization
                mSpecMgr.Create(specItem);
                break;
             }
-            catch(VmomiSupport.Fault.AlreadyExists)
+            catch(Vmomi.Fault.AlreadyExists)
             {
                // Always builds from baseName, captured before the loop, so suffixes replace each
                // other rather than piling up ("Web (1) (2)").
@@ -757,9 +756,9 @@ namespace VpxClient.ImageCustomization
       /// </summary>
       public void NewSpecification()
       {
-         VmomiSupport.Vm.Customization.Specification specification = new VmomiSupport.Vm.Customization.Specification();
-         VmomiSupport.CustomizationSpecInfo specInfo = new VmomiSupport.CustomizationSpecInfo();
-         VmomiSupport.CustomizationSpecItem specItem = new VmomiSupport.CustomizationSpecItem();
+         Vmomi.Vm.Customization.Specification specification = new Vmomi.Vm.Customization.Specification();
+         Vmomi.CustomizationSpecInfo specInfo = new Vmomi.CustomizationSpecInfo();
+         Vmomi.CustomizationSpecItem specItem = new Vmomi.CustomizationSpecItem();
          specItem.Info = specInfo;
 
          // The wizard fills these in. They start empty so that no field is null when the wizard
@@ -792,11 +791,11 @@ namespace VpxClient.ImageCustomization
             // Editing wizard
 
             // Get the customization specification
-            VmomiSupport.CustomizationSpecInfo specInfo
-               = mList.GetItemTag(mList.SelectedItems[0]) as VmomiSupport.CustomizationSpecInfo;
+            Vmomi.CustomizationSpecInfo specInfo
+               = mList.GetItemTag(mList.SelectedItems[0]) as Vmomi.CustomizationSpecInfo;
             // The list tag holds only the summary info, so the full item, spec included, is
             // fetched from the server by name before editing.
-            VmomiSupport.CustomizationSpecItem specItem = mSpecMgr.Get(specInfo.Name);
+            Vmomi.CustomizationSpecItem specItem = mSpecMgr.Get(specInfo.Name);
 
             // check if the publicKey and privateKey equal, if they don't
             // we will notify the user and only allow him to re-enter
@@ -824,7 +823,7 @@ namespace VpxClient.ImageCustomization
                      {
                         mSpecMgr.Overwrite(specItem);
                      }
-                     catch (VmomiSupport.Fault.ConcurrentAccess ex)
+                     catch (Vmomi.Fault.ConcurrentAccess ex)
                      {
                         Helper.ConsumeException(ex);
 
@@ -860,8 +859,8 @@ namespace VpxClient.ImageCustomization
       {
          try
          {
-            VmomiSupport.CustomizationSpecInfo specInfo
-               = mList.GetItemTag(mList.SelectedItems[0]) as VmomiSupport.CustomizationSpecInfo;
+            Vmomi.CustomizationSpecInfo specInfo
+               = mList.GetItemTag(mList.SelectedItems[0]) as Vmomi.CustomizationSpecInfo;
 
             string newName = Resource.GetString(ResourcePrefix+"CopyName");
             newName  = string.Format(newName, specInfo.Name);
@@ -898,8 +897,8 @@ namespace VpxClient.ImageCustomization
                // stay deleted and the refresh below is skipped.
                foreach (ListViewItem li in mList.SelectedItems)
                {
-                  VmomiSupport.CustomizationSpecInfo specInfo
-                     = mList.GetItemTag(li) as VmomiSupport.CustomizationSpecInfo;
+                  Vmomi.CustomizationSpecInfo specInfo
+                     = mList.GetItemTag(li) as Vmomi.CustomizationSpecInfo;
                   mSpecMgr.Delete(specInfo.Name);
                }
                FillInList();
@@ -922,8 +921,8 @@ namespace VpxClient.ImageCustomization
       {
          try
          {
-            VmomiSupport.CustomizationSpecInfo specInfo
-               = mList.GetItemTag(mList.SelectedItems[0]) as VmomiSupport.CustomizationSpecInfo;
+            Vmomi.CustomizationSpecInfo specInfo
+               = mList.GetItemTag(mList.SelectedItems[0]) as Vmomi.CustomizationSpecInfo;
             // A null name leaves the spec unchanged and the list is not refreshed.
             if (newName == null)
             {
@@ -1010,12 +1009,12 @@ namespace VpxClient.ImageCustomization
             }
 
             // we have an xml string, send it to the ws to validate
-            VmomiSupport.CustomizationSpecItem specItem;
+            Vmomi.CustomizationSpecItem specItem;
             try
             {
                specItem = mSpecMgr.XmlToSpecItem(fileContents);
             }
-            catch (VmomiSupport.Fault.InvalidArgument e)
+            catch (Vmomi.Fault.InvalidArgument e)
             {
                string errMsg = Resource.GetString(
                   ResourcePrefix + "XMLParseError");
@@ -1030,7 +1029,7 @@ namespace VpxClient.ImageCustomization
 
                return;
             }
-            catch (VmomiSupport.Fault.InvalidFormat)
+            catch (Vmomi.Fault.InvalidFormat)
             {
                Dialogs.ShowError(
                   Resource.GetString("ImageCustomization.Utilities.InvalidFormat"),
@@ -1039,7 +1038,7 @@ namespace VpxClient.ImageCustomization
 
                return;
             }
-            catch (VmomiSupport.Fault.SystemError sysError)
+            catch (Vmomi.Fault.SystemError sysError)
             {
                string msg = sysError.Message;
                // Some format problems arrive as a SystemError rather than InvalidFormat. Matching
@@ -1123,11 +1122,11 @@ namespace VpxClient.ImageCustomization
                }
 
                // get the spec item
-               VmomiSupport.CustomizationSpecInfo  specInfo
-                  = mList.GetItemTag(mList.SelectedItems[0]) as VmomiSupport.CustomizationSpecInfo;
+               Vmomi.CustomizationSpecInfo  specInfo
+                  = mList.GetItemTag(mList.SelectedItems[0]) as Vmomi.CustomizationSpecInfo;
                // The full item is fetched by name because the list tag holds only the summary
                // info.
-               VmomiSupport.CustomizationSpecItem  specItem = mSpecMgr.Get(specInfo.Name);
+               Vmomi.CustomizationSpecItem  specItem = mSpecMgr.Get(specInfo.Name);
 
                // convert it to xml
                string xmlDoc = mSpecMgr.SpecItemToXml(specItem);
