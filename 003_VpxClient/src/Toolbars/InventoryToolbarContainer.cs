@@ -11,7 +11,6 @@ using VirtualInfrastructure.Utils;
 using VpxClientCommon.Util;
 using VpxClientCommon.Toolbars;
 using Helper = VpxClient.Common.Util.Helper;
-using InventoryModel = VmomiSupport.InventoryData;
 
 namespace VpxClient.Toolbars
 {
@@ -191,7 +190,7 @@ namespace VpxClient.Toolbars
             return;
          }
 
-         InventoryModel inv = Globals.Vmomi.Service.Inventory;
+         VmomiSupport.InventoryData inv = Globals.Vmomi.Service.Inventory;
          // Groups the selection by inventory type. SortedDictionary iterates by enum value, so the
          // toolbars appear in enum order, not selection order. For example, VM, host, VM gives one
          // toolbar per type, and the VM toolbar gets both VMs in selection order.
