@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using VpxClientCommon.Util;
 using VpxClient.Common;
 using VpxClient.Common.Localization;
-using VMs = Vmomi.Vm;
 using Vm = Vmomi.Vm;
 using Vmomi;
 using VirtualInfrastructure.Ovf;
@@ -269,7 +268,7 @@ namespace VpxClient.Ovf.Export
 		/// <summary>
 		/// Returns the sum of the disk capacities and fills diskInfo with one entry per disk item.
 		/// </summary>
-		private static long GetDiskInfomation(VirtualMachine vm, VMs.ConfigInfo vmConfig, string directory, string name, OvfEnvelope ovf, out  System.Collections.Generic.Dictionary<string, VirtualDiskInfo> diskInfo)
+		private static long GetDiskInfomation(VirtualMachine vm, Vm.ConfigInfo vmConfig, string directory, string name, OvfEnvelope ovf, out  System.Collections.Generic.Dictionary<string, VirtualDiskInfo> diskInfo)
 		{
 			diskInfo = new System.Collections.Generic.Dictionary<string, VirtualDiskInfo>(); // the new is required, because we want to return this info.
 
