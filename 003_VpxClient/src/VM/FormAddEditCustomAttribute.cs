@@ -8,7 +8,6 @@ using VirtualInfrastructure;
 using VpxClientCommon.Util;
 using VpxClient.Common.Util;
 using VmomiSupport;
-using HostModel = Vmomi;
 using VirtualInfrastructure.Utils;
 using VpxClient.Common;
 using VpxClient.Common.Localization;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VpxClient.Common.Localization;
-using HostModel = Vmomi;
 using VpxClient.Common.Util;
 
 namespace VpxClient.VM {

@@ -1,4 +1,3 @@
-using Vme = Vmomi.Event;
 using VmomiSupport;
 
 using System;

@@ -17,7 +17,6 @@ namespace VpxClient.VirtualizationManagement.Analysis
 	using VpxClient.Common.Util;
 	using VpxClient.VirtualizationManagement.Controls;
 	using Vmomi;
-	using VmomiSupport = VmomiSupport;
 
 	/// <summary>
 	/// List View for populating physical entities under analysis.
