@@ -158,7 +158,7 @@ namespace VpxClient.ImageCustomization
             
             if ( cmd != DefaultPrompt )
             {
-               ListViewItem item = new ListViewItem( String.Format(summaryTemplate, (int) i) );
+               ListViewItem item = new ListViewItem( String.Format(summaryTemplate, i) );
 
                // Add quotation marks if they don't already exist
                if (cmd.Length == 0 || cmd[0] != '\"')

@@ -310,7 +310,7 @@ namespace VpxClient.PluginManager
 
         private void web_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            mProgress.Step = e.ProgressPercentage - (int)mProgress.Value;
+            mProgress.Step = e.ProgressPercentage - mProgress.Value;
             mPercentLbl.Text = (string.Format(Resource.GetString("PluginManager.PluginControl.Perc"), e.ProgressPercentage.ToString()));
             mProgress.PerformStep();
         }
