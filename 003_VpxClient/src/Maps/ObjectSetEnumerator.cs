@@ -137,17 +137,17 @@ namespace VpxClient.Maps
       /// </param>
       public void AddRemoveEntities(Dictionary<ManagedObject, bool> mos)
       {
-         bool flag = true;
+         bool addObjects = true;
          // Additions run first, so the later removal finds datastores and networks shared with
          // newly added entries in the map and keeps them.
-         Dictionary<ManagedObject, MapEntityInfo> deltaEntities = AddRemoveEntities(mos, flag);
+         Dictionary<ManagedObject, MapEntityInfo> deltaEntities = AddRemoveEntities(mos, addObjects);
 
          AddObjects(deltaEntities);
 
-         flag = false;
+         addObjects = false;
          // This covers everything under the false entries, even objects also reached from true
          // entries. The walk below takes those back out.
-         Dictionary<ManagedObject, MapEntityInfo> removedEntities = AddRemoveEntities(mos, flag);
+         Dictionary<ManagedObject, MapEntityInfo> removedEntities = AddRemoveEntities(mos, addObjects);
 
          bool showParent;
          foreach (ManagedObject mo in mos.Keys)
