@@ -283,8 +283,7 @@ namespace VpxClient.VMMigration {
 
       private string GetEventCategory(Vmomi.Event.Event evnt) {
          var eventDetail = Globals.Vmomi.GetEventDescription(evnt);
-         string cat = Globals.Vmomi.GetEventCategory(eventDetail.Category);
-         return cat;
+         return Globals.Vmomi.GetEventCategory(eventDetail.Category);
       }
 
       private bool DrsEnabled() {

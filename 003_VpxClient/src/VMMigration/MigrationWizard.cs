@@ -195,8 +195,7 @@ namespace VpxClient.VMMigration
 
       static VmomiSupport.InventoryTreeNode GetNode(VirtualInfrastructure.ManagedObject managedObject)
       {
-         VmomiSupport.InventoryTreeNode result = Globals.Vmomi.Service.Inventory.GetNode(managedObject) as VmomiSupport.InventoryTreeNode;
-         return result;
+         return Globals.Vmomi.Service.Inventory.GetNode(managedObject) as VmomiSupport.InventoryTreeNode;
       }
 
       Vmomi.HostSystem GetComputeResourceHost(Vmomi.ComputeResource computeResource)
@@ -206,8 +205,7 @@ namespace VpxClient.VMMigration
             VmomiSupport.ComputeResourceNode;
          // Only a standalone compute resource node exposes a single HostSystemNode. Any other
          // node, or null, throws here.
-         Vmomi.HostSystem result = crNode.HostSystemNode.ManagedObject as Vmomi.HostSystem;
-         return result;
+         return crNode.HostSystemNode.ManagedObject as Vmomi.HostSystem;
       }
 
 
