@@ -345,7 +345,7 @@ namespace VpxClient.Tests
             using (VpxClient.GettingStarted.VMHtmlView view = new VpxClient.GettingStarted.VMHtmlView())
             {
                view.SetObject(web02);
-               HtmlRenderer.PlainPageView page = (HtmlRenderer.PlainPageView)typeof(VpxClient.GettingStarted.HtmlViewBase)
+               PlainBrowser.PlainPageView page = (PlainBrowser.PlainPageView)typeof(VpxClient.GettingStarted.HtmlViewBase)
                   .GetField("mPageView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
                // The view asks for its page beside the program; under the test host that is the
                // SDK's folder, so the same page is shown from beside the test's assemblies.

@@ -117,7 +117,7 @@ namespace VpxClient.GettingStarted
       /// Shows the page where the browser has no engine: Mono's WebBrowser (the one with the field
       /// webHost) renders nothing here, so the plain stand-in shows the page instead.
       /// </summary>
-      protected HtmlRenderer.PlainPageView mPageView;
+      protected PlainBrowser.PlainPageView mPageView;
 
       private static readonly bool sNoEngine = typeof(WebBrowserBase).GetField("webHost",
          System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null;
@@ -139,7 +139,7 @@ namespace VpxClient.GettingStarted
          this.components = new System.ComponentModel.Container();
          if (sNoEngine)
          {
-            this.mPageView = new HtmlRenderer.PlainPageView();
+            this.mPageView = new PlainBrowser.PlainPageView();
             this.mPageView.Dock = DockStyle.Fill;
             this.mPageView.Name = "mPageView";
             this.mPageView.Navigating += new WebBrowserNavigatingEventHandler(this.OnHtmlViewNavigating);

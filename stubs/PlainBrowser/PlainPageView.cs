@@ -8,7 +8,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-namespace HtmlRenderer
+namespace PlainBrowser
 {
    /// <summary>
    /// Shows a page plainly: its heading (h1, else title), its paragraphs and its links, one a line.
