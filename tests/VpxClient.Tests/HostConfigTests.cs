@@ -270,6 +270,49 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void MachineSettingsOpenWhileADefaultDelayBoxIsEmpty()
+      {
+         Vmomi.VirtualMachine web01 = (Vmomi.VirtualMachine)mService.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+         HostHw.AutoStartManager asm = Managers.AutoStartManager;
+         string shownDelay = null;
+         EventHandler close = delegate
+         {
+            foreach (Form open in Application.OpenForms)
+            {
+               if (open is FormVMAutostartSettings && open.Visible)
+               {
+                  shownDelay = Field<EvteTo.CustomControls.NumericTextBox>(open, "mStartupDelay").Text;
+                  open.DialogResult = DialogResult.Cancel;
+                  return;
+               }
+            }
+         };
+         using (FormVMStartupShutdown form = new FormVMStartupShutdown())
+         {
+            form.Init(Host, asm, (HostHw.AutoStartManager.Config)asm.GetConfig().ValueClone());
+            form.Show();
+            // The user empties the default startup delay and moves on.
+            Field<EvteTo.CustomControls.NumericTextBox>(form, "mDefaultStartDelay").Text = "";
+            form.ValidateChildren();
+            VMStartupShutdownList list = Field<VMStartupShutdownList>(form, "mStartupOrderList");
+            list.List.Items.Cast<ListViewItem>().First(i => list.List.GetItemTag(i) is HostHw.AutoStartManager.AutoPowerInfo
+               && ((HostHw.AutoStartManager.AutoPowerInfo)list.List.GetItemTag(i)).Key == web01).Selected = true;
+
+            Application.Idle += close;
+            try
+            {
+               Field<Button>(form, "mEditButton").PerformClick();
+            }
+            finally
+            {
+               Application.Idle -= close;
+            }
+         }
+         // web01 takes the default delay, so its settings show the host's stored one.
+         Assert.Equal("120", shownDelay);
+      }
+
+      [Fact]
       public void AddHostWizardSpecAddsTheHost()
       {
          Vmomi.Datacenter lab = (Vmomi.Datacenter)mService.ManagedObjectIdentifiedBy["Datacenter:datacenter-2"];

@@ -682,8 +682,9 @@ namespace VpxClient.HostConfig
 		{
 			ListViewItem item = mStartupOrderList.List.SelectedItems[0];
 
-			// The casts require non-null default delays. Clearing a delay box sets them to null.
-			using (FormVMAutostartSettings form = new FormVMAutostartSettings((Int32)this.mAutoStartCfg.Defaults.StartDelay,(Int32)this.mAutoStartCfg.Defaults.StopDelay))
+			// Clearing a delay box sets its default delay to null; the box's Default, the delay the
+			// host has stored, is passed in its place.
+			using (FormVMAutostartSettings form = new FormVMAutostartSettings(this.mAutoStartCfg.Defaults.StartDelay ?? this.mDefaultStartDelay.Default, this.mAutoStartCfg.Defaults.StopDelay ?? this.mDefaultShutdownDelay.Default))
 			{
 				Host.AutoStartManager.AutoPowerInfo api = mStartupOrderList.List.GetItemTag(item) as Host.AutoStartManager.AutoPowerInfo;
                 // The dialog edits a clone, so Cancel leaves the original entry untouched. On OK
