@@ -767,6 +767,26 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ProcessorsLinkIsOfferedAgainAfterTheHostReconnectedOnAnotherPage()
+      {
+         Vmomi.HostSystem esx03 = (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-23"];
+         esx03.Disconnect(null);
+         using (HostConfig.HostConfig view = new HostConfig.HostConfig())
+         {
+            view.VIService = mService;
+            view.SetObject(esx03);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Processors);
+            Assert.False(Field<LinkButton>(view.CurrentPage, "mLinkProperties").Enabled);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Memory);
+
+            esx03.Reconnect(null, null);
+            view.SwitchHardwareLink(HostConfig.HostConfig.HardwareConfigPage.Processors);
+
+            Assert.True(Field<LinkButton>(view.CurrentPage, "mLinkProperties").Enabled);
+         }
+      }
+
+      [Fact]
       public void KernelPoolStaysReadOnlyWhenAnotherPoolChanges()
       {
          using (Form form = new Form())

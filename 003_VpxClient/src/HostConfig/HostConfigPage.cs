@@ -29,10 +29,10 @@ namespace VpxClient.HostConfig {
                     }
                 }
 
-                // SetLinkState runs before mIsHostConnected is updated, so an override that reads
-                // IsHostConnected still sees the previous value.
-                SetLinkState();
+                // mIsHostConnected is updated before SetLinkState runs, so an override that reads
+                // IsHostConnected sees the new value.
                 mIsHostConnected = value;
+                SetLinkState();
                 // Raised on every set, even when the value has not changed.
                 OnHostConnectionStateChanged();
             }
