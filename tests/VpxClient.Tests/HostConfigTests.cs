@@ -544,6 +544,19 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void PartitionOfALayoutWithoutBlockSizeCountsBlocksOf512Bytes()
+      {
+         HostHw.DiskPartitionInfo.BlockRange range = new HostHw.DiskPartitionInfo.BlockRange();
+         range.Partition = 1;
+         range.Start = new HostHw.DiskDimensions.Lba { Block = 63 };
+         range.End = new HostHw.DiskDimensions.Lba { Block = 63 + 2048 };
+         HostHw.DiskPartitionInfo.Layout layout = new HostHw.DiskPartitionInfo.Layout();
+         layout.Partition = new HostHw.DiskPartitionInfo.BlockRangeArray();
+         layout.Partition.Append(range);
+         Assert.Equal(1048576, HostConfig.DatastoresAndVolumes.Util.GetSizeOfPartition(layout, 1));
+      }
+
+      [Fact]
       public void StartupOrderComparerPutsHigherOrdersFirst()
       {
          HostHw.AutoStartManager.AutoPowerInfo[] infos =

@@ -331,7 +331,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          {
             // Disk capacity in bytes is blocks × block size. For example, 2,000,000 blocks of 512
             // bytes give 1,024,000,000 bytes.
-            long totalSize = info.Layout_.Total.Block * info.Layout_.Total.BlockSize;
+            long totalSize = Util.LbaToBytes(info.Layout_.Total);
             sizeStrDisk = Format.Storage(totalSize, 2, null, null, "B", 1024);
          }
          else
@@ -379,7 +379,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
                      logicalPartitionsId[logicalPartitionsId.IndexOf((int)block.Partition)] = block;
                      // The size uses the start block's block size. For example, start 63, end
                      // 2048063 and a 512-byte block give 2048000 × 512 = 1,048,576,000 bytes.
-                     long size = (block.End.Block - block.Start.Block) * block.Start.BlockSize;
+                     long size = Util.GetSizeOfBlockRange(block);
                      sizeLogical += size;
                      continue;
                   }
@@ -497,7 +497,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
          if (block.Type != "none")
          {
             String type = Resource.GetString("DatastoresAndVolumes.PartitionType." + block.Type);
-            long size = (block.End.Block - block.Start.Block) * block.Start.BlockSize;
+            long size = Util.GetSizeOfBlockRange(block);
             String sizeStr = Format.Storage(size, 2, null, null, "B", 1024);
 
             AddExtentDeviceLabel("    " + i.ToString() + ". " + type, true, false);

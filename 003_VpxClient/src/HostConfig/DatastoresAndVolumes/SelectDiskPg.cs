@@ -194,9 +194,10 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes {
       /// </summary>
       private String GetDiskFreeSpace(DiskPartitionInfo info)
       {
-         // Adds up the partitions of type "none" as (End − Start) × the End block size in bytes.
-         // For example, blocks 100 to 2148 at 512 bytes give 1,048,576 bytes, shown in 1024-based
-         // units. A total of zero returns the localized "None" text.
+         // Adds up the partitions of type "none" as (End − Start) × the End block size in bytes, a
+         // block size of zero counting as 512. For example, blocks 100 to 2148 at 512 bytes give
+         // 1,048,576 bytes, shown in 1024-based units. A total of zero returns the localized "None"
+         // text.
          long end;
          long start;
          long bsize;
@@ -205,7 +206,7 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes {
             if (info.Layout_.Partition[p].Type == "none") {
                end = info.Layout_.Partition[p].End.Block;
                start = info.Layout_.Partition[p].Start.Block;
-               bsize = info.Layout_.Partition[p].End.BlockSize;
+               bsize = info.Layout_.Partition[p].End.BlockSize == 0 ? 512 : info.Layout_.Partition[p].End.BlockSize;
                // sum of the unused space
                blocks = blocks + ((end - start) * bsize) ;
             }

@@ -74,9 +74,8 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
 				{
 					if (block.Partition == nPartitionNumber) 
 					{
-						// Unlike GetSizeOfBlockRange, there is no 512 default here, so a block
-						// size of zero gives 0.
-						return ((block.End.Block - block.Start.Block) * block.Start.BlockSize);
+						// As in GetSizeOfBlockRange, a block size of zero counts as 512 bytes.
+						return GetSizeOfBlockRange(block);
 					}
 				}
 			} 
