@@ -762,6 +762,26 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void DatastorePropertiesClosedHearNoMoreStorageUpdates()
+      {
+         Vmomi.Datastore ds = Host.GetDatastore().First(d => d.GetName() == "storage1");
+         VpxClientCommon.DatastoreList.DatastoreItemInfo info = new VpxClientCommon.DatastoreList.DatastoreItemInfo();
+         info.datastore = ds;
+         info.summary = ds.GetSummary();
+         info.info = ds.GetInfo();
+         info.fsv = ((HostHw.VmfsDatastoreInfo)info.info).Vmfs;
+         HostConfig.DatastoresAndVolumes.FormDatastoreDetails form = new HostConfig.DatastoresAndVolumes.FormDatastoreDetails();
+         form.SetData(Managers.StorageSystem, info);
+         // Closed, as the using of ShowDatastoreProperty disposes it.
+         form.Dispose();
+         object shown = Field<object>(form, "mStorage");
+
+         Managers.StorageSystem.Refresh();
+
+         Assert.Same(shown, Field<object>(form, "mStorage"));
+      }
+
+      [Fact]
       public void FirewallLinkIsOfferedAgainAfterADisconnectedHost()
       {
          Vmomi.HostSystem esx03 = (Vmomi.HostSystem)mService.ManagedObjectIdentifiedBy["HostSystem:host-23"];

@@ -574,6 +574,11 @@ namespace VpxClient.HostConfig.DatastoresAndVolumes
             {
                components.Dispose();
             }
+            // The updates of CreateFilter stop with the form.
+            if (mInfo != null)
+            {
+               Globals.Vmomi.Service.UpdatesManager.RemoveAssociatedFilters(new UpdatesHandler(OnUpdates));
+            }
          }
          base.Dispose( disposing );
       }
