@@ -140,6 +140,20 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ConsolePortOfAConfigurationWithoutVmkernelAdaptersIsTheConsolesPort()
+      {
+         // A host without VMkernel adapters leaves that list of its configuration unset.
+         HostHw.NetworkConfig config = Managers.NetworkSystem.GetNetworkConfig();
+         config.Vnic = null;
+         HostHw.PortGroup.Config console = config.Portgroup.First(p => p.Spec.Name == "Service Console");
+         HostHw.VirtualNic.Config vnic = null;
+
+         Assert.Equal(HostConfig.EthernetVSwitches.Util.PortGroupType.ServiceConsole,
+                      HostConfig.EthernetVSwitches.Util.GetPortGroupVnic(console.Spec, config, ref vnic, "esx"));
+         Assert.Equal("vswif0", vnic.Device);
+      }
+
+      [Fact]
       public void NetworkFileSystemBecomesADatastore()
       {
          HostHw.NasVolume.Specification spec = HostHw.NasVolume.Specification.NewInstance();

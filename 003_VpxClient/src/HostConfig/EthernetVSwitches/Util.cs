@@ -84,6 +84,8 @@ namespace VpxClient.HostConfig.EthernetVSwitches
                     return PortGroupType.VirtualMachine;
 				}
 
+				// A list the config leaves unset holds no adapter.
+				if (networkConfig.Vnic != null)
 				foreach (Vmomi.Host.VirtualNic.Config tempVNic in networkConfig.Vnic)
 				{
 					if (PortGroupName == tempVNic.Portgroup)
@@ -93,6 +95,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 					}
 				}
 
+				if (networkConfig.ConsoleVnic != null)
 				foreach (Vmomi.Host.VirtualNic.Config tempVNic in networkConfig.ConsoleVnic)
 				{
 					if (PortGroupName == tempVNic.Portgroup)
@@ -109,8 +112,7 @@ namespace VpxClient.HostConfig.EthernetVSwitches
 			{
 				// Some error occured
 			}
-			// Reached only when the try block throws, for example when a Vnic list is null. vNic
-			// keeps its incoming value.
+			// Reached only when the try block throws. vNic keeps its incoming value.
 			return PortGroupType.vMotion;
 		}
 
