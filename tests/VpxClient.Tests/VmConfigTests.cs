@@ -307,6 +307,41 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AGenericScsiDeviceShowsItsBusNodeWhenTheHostOffersNoPassthroughOption()
+      {
+         VcService service = Connect();
+         VirtualMachine vm = Find<VirtualMachine>(service, "web02");
+         // A host's tape drive passed through to the machine, on its SCSI controller.
+         Vmomi.Vm.ConfigSpec add = new Vmomi.Vm.ConfigSpec();
+         VirtualDeviceSpec tape = VirtualDeviceSpec.NewInstance();
+         tape.Operation_ = VirtualDeviceSpec.Operation.add;
+         tape.Device = VirtualSCSIPassthrough.NewInstance();
+         tape.Device.ControllerKey = vm.GetConfig().Hardware.Device.OfType<VirtualSCSIController>().First().Key;
+         tape.Device.Backing = new VirtualSCSIPassthrough.DeviceBackingInfo { DeviceName = "vmhba0:6:0" };
+         add.DeviceChange.Append(tape);
+         vm.Reconfigure(add);
+         VirtualSCSIPassthrough added = vm.GetConfig().Hardware.Device.OfType<VirtualSCSIPassthrough>().Single();
+         Exception error = null;
+         using (EditorThatDoes editor = new EditorThatDoes(vm, e =>
+         {
+            // The host's options have no generic SCSI device option.
+            VirtualDeviceOptionArray options = e.Options.HardwareOptions.VirtualDeviceOption;
+            options.Remove(options.OfType<VirtualSCSIPassthroughOption>().Single());
+            EvteTo.CustomControls.ListViewEx list = Controls(e).OfType<EvteTo.CustomControls.ListViewEx>().First(l => l.Name == "mListViewHardware");
+            error = Record.Exception(() => { foreach (ListViewItem i in list.Items) i.Selected = i.Text.StartsWith("SCSI Device"); });
+            // A page that threw can't be left, so the editor is closed as Cancel.
+            if (error != null) e.Close();
+         }))
+         {
+            editor.VIService = Globals.Vmomi.Service;
+            DialogResult result = editor.Run(null);
+            Assert.Null(error);
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal("(SCSI 0:" + added.UnitNumber + ")", editor.HPHeading2);
+         }
+      }
+
+      [Fact]
       public void StayingOnInStandbyIsKept()
       {
          VcService service = Connect();

@@ -118,6 +118,9 @@ namespace VpxClient.VMConfig
          base.Activate (token, device);
 
          mAllowNewSCSI = (bool) mCE.LimitChecker.IsDeviceAllowed (typeof(VirtualSCSIControllerOption));
+         // The controller is looked up among the pending device changes, so edits not yet
+         // applied are reflected.
+         mController = (VirtualController) ConfigHelpers.FindDevice(mCE.OutSpec.DeviceChange, (int) mDevice.ControllerKey).Device;
 
          if (mStatus != DeviceStatus.InvalidOptions)
          {
@@ -126,9 +129,6 @@ namespace VpxClient.VMConfig
             VpxDebug.Assert (device.Backing != null);
             VpxDebug.Assert (device.Backing is VirtualDevice.DeviceBackingInfo);
             mBacking = device.Backing as VirtualDevice.DeviceBackingInfo;
-            // The controller is looked up among the pending device changes, so edits not yet
-            // applied are reflected.
-            mController = (VirtualController) ConfigHelpers.FindDevice(mCE.OutSpec.DeviceChange, (int) mDevice.ControllerKey).Device;
             VpxDebug.Assert (mController is VirtualSCSIController);
 
             cmbDevice.Items.Clear();
@@ -192,8 +192,9 @@ namespace VpxClient.VMConfig
 
       public override bool Deactivate()
       {
-         // Leaving the page is refused until an actual device is selected.
-         if (! (cmbDevice.SelectedItem is ComboItem))
+         // Leaving the page is refused until an actual device is selected; a page whose options
+         // are invalid lists no device and edits nothing, so it can always be left.
+         if (mStatus != DeviceStatus.InvalidOptions && ! (cmbDevice.SelectedItem is ComboItem))
          {
             Dialogs.ShowError (Resource.GetString ("VMConfig.HPGenericScsi.SCSIDeviceToUse"), Resource.GetString ("VMConfig.HPGenericScsi.SCSIDeviceProperties"));
             return false;
