@@ -55,13 +55,13 @@ namespace VpxClient.VMConfig
          Settings = Helper.CheckPrivilegeOnEntity(e, VmomiSupport.PrivilegeIds.VirtualMachine.Config.Settings);
          DiskExtend = Helper.CheckPrivilegeOnEntity(e, VmomiSupport.PrivilegeIds.VirtualMachine.Config.DiskExtend);
 
-         // Browsing datastores depends on System.Read on the entity's datacenter, not on the
+         // Browsing datastores depends on Datastore.Browse on the entity's datacenter, not on the
          // entity itself.
          Vmomi.Datacenter dc = ((VmomiSupport.BaseService)Globals.Vmomi.Service).Inventory.DatacenterFor[e];
          // With no datacenter found, BrowseDatastores keeps its default of false.
          if (dc != null)
          {
-            BrowseDatastores = Helper.CheckPrivilegeOnEntity(dc, VmomiSupport.PrivilegeIds.System.Read);
+            BrowseDatastores = Helper.CheckPrivilegeOnEntity(dc, VmomiSupport.PrivilegeIds.Datastore.Browse);
          }
       }
 
