@@ -321,6 +321,62 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void GoingBackToTheMediaKeepsTheInstallDone()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         VirtualMachine web02 = (VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-32"];
+         using (GOSInstallWizard wizard = new GOSInstallWizard(web02))
+         {
+            // Once shown, the wizard goes to the media page, on to the install (whose console is
+            // closed with Complete) and to the tools, then Back twice to the media, and cancels.
+            string[] script = { "btnNext", "btnNext", "btnNext", "btnBack", "btnBack" };
+            int step = 0;
+            bool pressing = false;
+            string toolsColour = null, drive = null;
+            EventHandler press = delegate
+            {
+               FormInstallationConsole console = System.Windows.Forms.Application.OpenForms.OfType<FormInstallationConsole>().FirstOrDefault(f => f.Visible);
+               if (console != null)
+               {
+                  Field<System.Windows.Forms.Button>(console, "mButtonComplete").PerformClick();
+               }
+               else if (wizard.Visible && !pressing && step < script.Length)
+               {
+                  // A press that shows the console waits here until the console is closed.
+                  pressing = true;
+                  Field<System.Windows.Forms.Button>(wizard, script[step++]).PerformClick();
+                  pressing = false;
+               }
+               else if (wizard.Visible && !pressing)
+               {
+                  System.Windows.Forms.TreeView toc = Field<System.Windows.Forms.TreeView>(wizard, "tocTOC");
+                  toolsColour = toc.Nodes.Cast<System.Windows.Forms.TreeNode>().First(n => n.Text == "Tools").ForeColor.Name;
+                  drive = Field<PageMedium>(wizard, "mPageMedium").BackingParam;
+                  wizard.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+               }
+            };
+            System.Windows.Forms.Application.Idle += press;
+            try
+            {
+               wizard.Run(null);
+               // The host drive stays chosen and the install stays done, so Tools can still be
+               // reached from the table of contents.
+               Assert.Equal("/dev/cdrom", drive);
+               Assert.NotNull(toolsColour);
+               Assert.NotEqual(System.Drawing.SystemColors.GrayText.Name, toolsColour);
+            }
+            finally
+            {
+               System.Windows.Forms.Application.Idle -= press;
+               Globals.Vmomi.Reset();
+            }
+         }
+      }
+
+      [Fact]
       public void GettingStartedInstallGuestOsLinkOpensTheWizardForTheMachine()
       {
          SynchronizationContext.SetSynchronizationContext(null);

@@ -106,6 +106,9 @@ namespace VpxClient.GOSInstall {
 
       public override void OnActivate() {
          base.OnActivate();
+         // Cleared until the lists are refilled below, so the refill's reselection of the chosen
+         // drive is no change of medium and leaves later pages done.
+         mIsActivated = false;
          // Client drives are listed only when VmHasNewBIOS; otherwise the client list keeps its
          // contents from the designer or earlier.
          if (mWiz.VmHasNewBIOS) {
@@ -406,7 +409,9 @@ namespace VpxClient.GOSInstall {
       private void OnAnyChange(object sender, System.EventArgs e) {
          // Any change to the medium choice invalidates later pages as well as refreshing this one.
          AbleItems();
-         mWiz.InvalidateLaterPages();
+         if (mIsActivated) {
+            mWiz.InvalidateLaterPages();
+         }
       }
       #endregion
 
