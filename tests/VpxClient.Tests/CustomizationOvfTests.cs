@@ -278,6 +278,43 @@ namespace VpxClient.Tests
                       web04.GetConfig().Hardware.Device.OfType<VirtualDisk>().Count());
       }
 
+      [Fact]
+      public void CloneWithAnAnswerFileSpecAsksOnlyForTheAddressItLeavesOpen()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         try
+         {
+            VirtualMachine db01 = (VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+            // A spec of a sysprep answer file whose one card asks for its address at deployment.
+            Specification spec = new Specification();
+            Utilities.InitializeSpecification(spec, "Windows", true);
+            ((SysprepText)spec.Identity).Value = "[UserData]";
+            spec.NicSettingMap[0].Adapter.Ip = new UnknownIpGenerator();
+            using (VpxClient.VMConfig.NWz wizard = new VpxClient.VMConfig.NWz(VpxClient.VMConfig.NWzModes.Clone, db01))
+            using (System.Windows.Forms.Form window = new System.Windows.Forms.Form())
+            {
+               wizard.OutCloneSpec.Customization = spec;
+               VpxClient.VMConfig.NWzCustomizeInputPage page = Field<VpxClient.VMConfig.NWzCustomizeInputPage>(wizard, "mPageCustInput");
+               window.Controls.Add(page);
+               window.Show();
+               page.OnActivate();
+               Field<EvteTo.CustomControls.IPAddressEdit>(page, "ipAddressEdit1").AddressString = "10.0.2.40";
+
+               // The answer file names the computer, so the address is all Next waits for.
+               Assert.True(wizard.NextEnabled);
+               Assert.Equal(VpxClientCommon.WizardFramework.PageValidationResult.Valid, page.ValidateData());
+               Assert.Equal("10.0.2.40", Assert.IsType<FixedIp>(spec.NicSettingMap[0].Adapter.Ip).IpAddress);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region Guest OS install

@@ -64,7 +64,7 @@ namespace VpxClient.VMConfig
             // Check if current spec allows user to specify ComputerName/HostName
             Vmomi.Vm.Customization.NameGenerator hostname = null;
             // The types are compared exactly, so subclasses of LinuxPrep or Sysprep fall through
-            // and the name field keeps its designer state.
+            // like any other identity, e.g. a sysprep answer file, and the name field is disabled.
             if (mSpec.Identity.GetType() == typeof(Vmomi.Vm.Customization.LinuxPrep))
             {
                 Vmomi.Vm.Customization.LinuxPrep linux = (Vmomi.Vm.Customization.LinuxPrep)mSpec.Identity;
@@ -83,6 +83,11 @@ namespace VpxClient.VMConfig
                 // settles the name, so the field is disabled.
                 mComputerNameEdit.Enabled = (hostname.GetType() == typeof(Vmomi.Vm.Customization.UnknownNameGenerator));
                 this.label0.Enabled = mComputerNameEdit.Enabled;
+            }
+            else
+            {
+                mComputerNameEdit.Enabled = false;
+                this.label0.Enabled = false;
             }
             
             // IP address for NIC #1
