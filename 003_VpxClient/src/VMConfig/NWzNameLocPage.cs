@@ -801,12 +801,13 @@ namespace VpxClient.VMConfig
 
             sTsMyBoss = mWizard as SchedulableTocWizard;
 
+            // AbleNext sets mSelFolder to the newly selected folder, so it runs before the check.
+            AbleNext();
+
             if (mSelFolder != null)
             {
                 staticInvalidEntity.Visible = !sTsMyBoss.ValidateTaskPermissions(mSelFolder);
             }
-
-            AbleNext();
         }
     }
 }
