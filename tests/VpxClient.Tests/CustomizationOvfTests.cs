@@ -315,6 +315,47 @@ namespace VpxClient.Tests
          }
       }
 
+      [Fact]
+      public void AnAddressEnteredAfterTheSpecIsChosenAgainGoesIntoTheClone()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         try
+         {
+            VirtualMachine db01 = (VirtualMachine)service.ManagedObjectIdentifiedBy["VirtualMachine:vm-33"];
+            using (VpxClient.VMConfig.NWz wizard = new VpxClient.VMConfig.NWz(VpxClient.VMConfig.NWzModes.Clone, db01))
+            using (System.Windows.Forms.Form window = new System.Windows.Forms.Form())
+            {
+               // Each pass of the customization page hands over a new copy of the chosen spec, one
+               // whose card asks for its address at deployment.
+               Func<Specification> chosen = delegate
+               {
+                  Specification copy = Utilities.NewSpecification("Windows");
+                  copy.NicSettingMap[0].Adapter.Ip = new UnknownIpGenerator();
+                  return copy;
+               };
+               wizard.OutCloneSpec.Customization = chosen();
+               VpxClient.VMConfig.NWzCustomizeInputPage page = Field<VpxClient.VMConfig.NWzCustomizeInputPage>(wizard, "mPageCustInput");
+               window.Controls.Add(page);
+               window.Show();
+               page.OnActivate();
+
+               // Back to the customization page and Next again with the same spec.
+               wizard.OutCloneSpec.Customization = chosen();
+               page.OnActivate();
+               Field<EvteTo.CustomControls.IPAddressEdit>(page, "ipAddressEdit1").AddressString = "10.0.2.40";
+               Assert.Equal(VpxClientCommon.WizardFramework.PageValidationResult.Valid, page.ValidateData());
+               Assert.Equal("10.0.2.40", Assert.IsType<FixedIp>(wizard.OutCloneSpec.Customization.NicSettingMap[0].Adapter.Ip).IpAddress);
+            }
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
       #endregion
 
       #region Guest OS install

@@ -182,10 +182,15 @@ namespace VpxClient.VMConfig
 
         /// <summary>
         /// Next is recomputed before the base activation runs, so the button reflects the fields as
-        /// loaded.
+        /// loaded. The customization page hands over a new copy of the spec each time it is passed,
+        /// so the fields are loaded again for it, and the values entered go into that copy.
         /// </summary>
         public override void OnActivate()
         {
+            if (mSpec != mNWz.OutCloneSpec.Customization)
+            {
+                OnLoad(EventArgs.Empty);
+            }
             EnableNextBtn();
             
             base.OnActivate();
