@@ -350,7 +350,7 @@ namespace VpxClient
          {
             return false;
          }
-         return !Common.Util.Wizards.Authorization.DeleteAclMulti(ManagedObject as Vmomi.ManagedEntity, GetSelection()) && false;
+         return Common.Util.Wizards.Authorization.DeleteAclMulti(ManagedObject as Vmomi.ManagedEntity, GetSelection());
       }
 
       #endregion

@@ -124,6 +124,37 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ASelectedPermissionRemovedFromThePermissionsListIsReportedRemoved()
+      {
+         // The list's rows arrive later, through the message loop, as in the program.
+         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+         VpxClientCommon.Util.Dialogs.PopupMessagesEnabled = false;
+         Globals.Vmomi.Reset();
+         VcService service = new VcService("localhost");
+         service.Login(new LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         Vmomi.ManagedEntity folder = (Vmomi.ManagedEntity)service.ManagedObjectIdentifiedBy["Folder:group-v30"];
+
+         using (Form form = new Form())
+         {
+            AclView view = new AclView();
+            form.Controls.Add(view);
+            form.Show();
+            view.SetObject(folder);
+            Application.DoEvents();
+            AclList list = (AclList)view.Selectable(true);
+            // The web team's permission is defined on the folder itself.
+            list.Items.Cast<ListViewItem>().Single(i => i.Text == "webops").Selected = true;
+
+            // Edit > Remove on the Permissions tab.
+            Assert.True(view.DoRemove());
+            Assert.DoesNotContain(service.ServiceInstanceContent.AuthorizationManager.RetrieveEntityPermissions(folder, false), p => p.Principal == "webops");
+            form.Close();
+         }
+         SynchronizationContext.SetSynchronizationContext(null);
+      }
+
+      [Fact]
       public void AnotherSessionIsTerminatedAndTheMessageOfTheDayIsKept()
       {
          Login();
