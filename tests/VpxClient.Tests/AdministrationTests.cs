@@ -177,6 +177,29 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void AMessageOfTheDayTheServerDidNotTakeCanBeSentAgain()
+      {
+         VcService service = Login();
+         Vmomi.SessionManager sessionManager = SessionManagement.SessionMgr;
+         using (TextBox text = new TextBox())
+         using (Button ok = new Button())
+         {
+            VpxClient.Admin.MessageOfTheDay message = new VpxClient.Admin.MessageOfTheDay(text, ok);
+            message.InitMessage();
+            text.Text = "Maintenance on Sunday";
+
+            // The session is gone when OK is pressed, so the update call throws.
+            Globals.Vmomi.Reset();
+            ok.PerformClick();
+            Globals.Vmomi.Initialize(service, delegate { });
+
+            Assert.True(ok.Enabled);
+            ok.PerformClick();
+            Assert.Equal("Maintenance on Sunday", sessionManager.GetMessage());
+         }
+      }
+
+      [Fact]
       public void TheLicenceListShowsNoLicencesToHandOut()
       {
          VcService service = Login();

@@ -120,10 +120,10 @@ namespace VpxClient.Admin
 				// The trimmed text is compared, so "Hi  " against a saved "Hi" sends nothing.
 				if (newMsg != m_originalMessage)
 				{
-					// The saved copy is updated before the server call, so it already holds the
-					// new text even if that call throws.
-					m_originalMessage = newMsg;
+					// The saved copy is updated only after the server call, so a call that throws
+					// leaves the text unsaved and OK enabled to send it again.
 					SessionMgr.UpdateMessage(newMsg);
+					m_originalMessage = newMsg;
 				}
 				else
 				{
