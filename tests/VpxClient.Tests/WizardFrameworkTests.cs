@@ -96,6 +96,39 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ASettingsPagesDigitsBoxLetsGoOfItsSettingWhenThePageCloses()
+      {
+         SynchronizationContext.SetSynchronizationContext(null);
+         VcService service = new VcService("localhost");
+         service.Login(new VirtualInfrastructure.LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         try
+         {
+            VpxClient.VCConfig.IVirtualCenterSettingsImpl settings = new VpxClient.VCConfig.IVirtualCenterSettingsImpl();
+            settings.Load();
+            VpxClient.VCConfig.IRuntimeSettings runtime = settings;
+            TextBox port;
+            using (Form form = new Form())
+            {
+               VpxClient.VCConfig.VCRuntimePage page = new VpxClient.VCConfig.VCRuntimePage();
+               page.AttachSettings(runtime);
+               form.Controls.Add(page);
+               form.Show();
+               port = (TextBox)page.Controls.Find("mTextBoxPort", true)[0];
+               Assert.Equal("902", port.Text);
+            }
+
+            // Closing the form disposes the page, which releases its bindings.
+            runtime.VirtualCenterTcpPort.Value = 903;
+            Assert.Equal("902", port.Text);
+         }
+         finally
+         {
+            Globals.Vmomi.Reset();
+         }
+      }
+
+      [Fact]
       public void InformationBoxShowsTheWholeLongMessage()
       {
          SynchronizationContext.SetSynchronizationContext(null);

@@ -66,9 +66,9 @@ namespace VpxClient.Common.ControlBinding {
 		
 		public IDigitsBoxBinder Bind(INumericalField numericalField, TextBox textBox)
 		{
-			// The digits-box binder is not added to mMediators, so UnbindAll does not unbind it.
 			IDigitsBoxBinder binder = new DigitsBoxBinder();
 			binder.Bind(numericalField, textBox);
+			mMediators.Add(binder);
 			return binder;
 		}
 		public void UnbindAll() {
