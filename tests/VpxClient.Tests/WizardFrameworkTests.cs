@@ -128,6 +128,68 @@ namespace VpxClient.Tests
          }
       }
 
+      /// <summary>Delivers the server's replies at once, or keeps them back while Hold is set.</summary>
+      private class SlowReplies : SynchronizationContext
+      {
+         public bool Hold;
+         public List<Action> Held = new List<Action>();
+
+         public override void Post(SendOrPostCallback d, object state)
+         {
+            if (Hold) Held.Add(delegate { d(state); });
+            else d(state);
+         }
+      }
+
+      [Fact]
+      public void APollerWhoseReplyIsSlowerThanItsIntervalKeepsOneRetrievalInFlight()
+      {
+         SlowReplies replies = new SlowReplies();
+         SynchronizationContext.SetSynchronizationContext(replies);
+         VcService service = new VcService("localhost");
+         service.Login(new VirtualInfrastructure.LoginSpec("admin", "secret"));
+         Globals.Vmomi.Initialize(service, delegate { });
+         SynchronizationContext.SetSynchronizationContext(null);
+
+         Vmomi.Core.PropertyCollector.ObjectSpec objectSpec = Vmomi.Core.PropertyCollector.ObjectSpec.NewInstance();
+         objectSpec.Obj = service.ManagedObjectIdentifiedBy["VirtualMachine:vm-31"];
+         Vmomi.Core.PropertyCollector.PropertySpec vmSpec = Vmomi.Core.PropertyCollector.PropertySpec.NewInstance();
+         vmSpec.Type = typeof(Vmomi.VirtualMachine);
+         vmSpec.PathSet.Append(VmomiSupport.MetaTypes.Vmomi.VirtualMachine.PropertyPath.Summary.QuickStats_.OverallCpuUsage);
+         Vmomi.Core.PropertyCollector.FilterSpec filter = Vmomi.Core.PropertyCollector.FilterSpec.NewInstance();
+         filter.ObjectSet.Append(objectSpec);
+         filter.PropSet.Append(vmSpec);
+
+         int polls = 0;
+         PropertyPoller poller = new PropertyPoller(100, filter, delegate { polls++; }, true);
+         try
+         {
+            replies.Hold = true;
+            poller.Enabled = true;
+            // Several of the poller's intervals pass before the reply comes.
+            for (DateTime end = DateTime.Now.AddMilliseconds(600); DateTime.Now < end; Thread.Sleep(20))
+            {
+               Application.DoEvents();
+            }
+            replies.Hold = false;
+            foreach (Action reply in replies.Held) reply();
+
+            Assert.Equal(1, polls);
+
+            // With the reply in, the poller polls again.
+            for (DateTime end = DateTime.Now.AddMilliseconds(600); DateTime.Now < end && polls == 1; Thread.Sleep(20))
+            {
+               Application.DoEvents();
+            }
+            Assert.True(polls > 1);
+         }
+         finally
+         {
+            poller.Destroy();
+            Globals.Vmomi.Reset();
+         }
+      }
+
       [Fact]
       public void InformationBoxShowsTheWholeLongMessage()
       {

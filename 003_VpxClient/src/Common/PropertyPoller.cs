@@ -70,6 +70,9 @@ namespace VpxClient.Common
                return;
             }
             mEnabled = value;
+            // Armed before the first poll, which pauses the timer again while its retrieval is
+            // outstanding.
+            mTimer.Enabled = value;
             if (value)
             {
                DoTick(PollingReason.PollerStartup);
@@ -81,8 +84,6 @@ namespace VpxClient.Common
                mOutstandingRetrieval.ReturnNotificationEnabled = false;
                mOutstandingRetrieval = null;
             }
-
-            mTimer.Enabled = value;
          }
       }
 
