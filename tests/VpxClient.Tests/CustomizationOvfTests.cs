@@ -751,6 +751,28 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void NetworkCardWithoutASubtypeIsImportedAsPCNet32()
+      {
+         List<DeviceError> errors = new List<DeviceError>();
+         OvfEnvelope exported = Convert(NewMachine(), errors);
+         OvfVirtualHardwareSection exportedHw = ((OvfVm)exported.Entity).GetVirtualHardwareSections()[0];
+         foreach (CimResourceAllocationSettingData item in exportedHw.Items)
+         {
+            if (item.ResourceType == CimResourceType.EthernetAdapter) item.ResourceSubType = new CimString();
+         }
+         OvfEnvelope read = WriteAndRead(exported);
+
+         ConfigSpec spec;
+         List<ImportError> importErrors;
+         ConfigTarget target = new ConfigTarget { Network = new NetworkInfoArray(), CdRom = new CdromInfoArray(), Floppy = new FloppyInfoArray() };
+         OvfVirtualHardwareSection hw = OvfImport.Import(read, NewConfigOption("otherLinuxGuest"), target, "web03-copy",
+                                                         "storage2", null, out spec, out importErrors);
+         Assert.Empty(importErrors.Select(e => e.Description));
+         Assert.NotNull(hw);
+         Assert.IsType<VirtualPCNet32>(spec.DeviceChange.Select(c => c.Device).OfType<VirtualEthernetCard>().Single());
+      }
+
+      [Fact]
       public void DeviceThatCantBeExportedIsReported()
       {
          ConfigInfo info = NewMachine();

@@ -567,11 +567,6 @@ namespace VpxClient.Ovf.Import
          VpxDebug.Assert(subType == "E10000" || subType == "E1000" || 
                             subType == "PCNet32" || subType == "VmxNet");
 
-         if (!ovf.ResourceSubType.HasValue)
-         {
-            throw new OvfInvalidDevice(instanceId);
-         }
-
          VirtualEthernetCardOption option = null;
          VirtualEthernetCard card = null;
          // E10000 and E1000 both produce an E1000 card.
