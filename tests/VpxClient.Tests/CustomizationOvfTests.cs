@@ -773,6 +773,27 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void MachineWithoutDisksIsImported()
+      {
+         ConfigInfo machine = NewMachine();
+         machine.Hardware.Device.Remove(machine.Hardware.Device.OfType<VirtualDisk>().Single());
+         List<DeviceError> errors = new List<DeviceError>();
+         OvfEnvelope exported = Convert(machine, errors);
+         exported.Sections.Remove(exported.DiskSection);
+         OvfEnvelope read = WriteAndRead(exported);
+         Assert.Null(read.DiskSection);
+
+         ConfigSpec spec;
+         List<ImportError> importErrors;
+         ConfigTarget target = new ConfigTarget { Network = new NetworkInfoArray(), CdRom = new CdromInfoArray(), Floppy = new FloppyInfoArray() };
+         OvfVirtualHardwareSection hw = OvfImport.Import(read, NewConfigOption("otherLinuxGuest"), target, "web03-copy",
+                                                         "storage2", null, out spec, out importErrors);
+         Assert.Empty(importErrors.Select(e => e.Description));
+         Assert.NotNull(hw);
+         Assert.Empty(spec.DeviceChange.Select(c => c.Device).OfType<VirtualDisk>());
+      }
+
+      [Fact]
       public void DeviceThatCantBeExportedIsReported()
       {
          ConfigInfo info = NewMachine();

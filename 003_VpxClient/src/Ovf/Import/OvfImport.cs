@@ -52,7 +52,7 @@ namespace VpxClient.Ovf.Import {
             // pass reports every problem together.
             ValidateEnvelopeSections(ovf, errors);
             // The entity is cast only after the envelope checks pass. A later step depends on
-            // DiskSection and References being usable.
+            // References being usable.
             if(errors.Count > 0) {
                 // Return early
                 return null;
@@ -134,8 +134,8 @@ namespace VpxClient.Ovf.Import {
                     }
 
                     // The disk map is built per hardware section from the envelope's disks and
-                    // files. This needs DiskSection to be present.
-                    DiskMap diskMap = new DiskMap(importVm, hw, ovf.DiskSection.Disks, ovf.References.Files);
+                    // files; a package without a DiskSection has no disks.
+                    DiskMap diskMap = new DiskMap(importVm, hw, ovf.DiskSection != null ? ovf.DiskSection.Disks : new List<OvfVirtualDisk>(), ovf.References.Files);
                     ImportSection(hw, options, target, datastoreName, networkMapping, diskMap, spec, errors);
                     // The first hardware section that imports with no errors wins, and later ones
                     // are never tried.
