@@ -974,10 +974,10 @@ namespace VpxClient.Toolbars
             }
          }
 
-         CheckClientDeviceButtonPrivileges(); //disable/enable only when necessary
-         // RefreshToolbar runs after the privilege pass and can re-stick power buttons that the
-         // pass disabled.
+         // RefreshToolbar runs after the power privilege pass and can re-stick the power button of
+         // the current state; it also resets the device buttons, so their privilege check follows it.
          RefreshToolbar();
+         CheckClientDeviceButtonPrivileges(); //disable/enable only when necessary
       }
 
       private void CheckClientDeviceButtonPrivileges()
