@@ -1348,7 +1348,7 @@ namespace VpxClient.Common {
                   } else {
                      VirtualInfrastructure.Ovf.OvfVirtualHardware hw = vmConfigWizard.OvfImportHardware;
                      List<VirtualInfrastructure.Ovf.OvfVirtualDisk> disks =
-                        vmConfigWizard.OvfImportEnvelope.DiskSection.Disks;
+                        vmConfigWizard.OvfImportEnvelope.DiskSection != null ? vmConfigWizard.OvfImportEnvelope.DiskSection.Disks : new List<VirtualInfrastructure.Ovf.OvfVirtualDisk>();
                      List<VirtualInfrastructure.Ovf.OvfFile> diskRefs =
                         vmConfigWizard.OvfImportEnvelope.References.Files;
                      VpxClient.Ovf.Import.DiskMap diskMap =

@@ -88,7 +88,7 @@ namespace VpxClient.VMConfig
          }
 
          long sizeOnDiskHack = 0;
-         List<OvfVirtualDisk> disks = mNWz.OvfImportEnvelope.DiskSection.Disks;
+         List<OvfVirtualDisk> disks = mNWz.OvfImportEnvelope.DiskSection != null ? mNWz.OvfImportEnvelope.DiskSection.Disks : new List<OvfVirtualDisk>();
          foreach (OvfVirtualDisk disk in disks)
          {
             sizeOnDiskHack += disk.Capacity;
