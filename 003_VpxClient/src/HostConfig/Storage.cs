@@ -210,7 +210,7 @@ namespace VpxClient.HostConfig
          mPropertiesLink.Enabled = selected && mStorageSystem != null;
       }
 
-      /// <summary>Whether the host answers now (the page's flag changes after SetLinkState runs).</summary>
+      /// <summary>Whether the host answers now, read from the host itself.</summary>
       private bool IsHostConnectedNow
       {
          get
