@@ -161,6 +161,20 @@ namespace VpxClient.Tests
       }
 
       [Fact]
+      public void ADatacenterPowerOnTaskThatFailedEndsWithoutAResult()
+      {
+         // A failed task has no result; its error is shown by the task monitor.
+         Vmomi.TaskInfo failed = new Vmomi.TaskInfo();
+         failed.State_ = Vmomi.TaskInfo.State.error;
+         foreach (string handler in new[] { "SinglePowerOnTaskCompletionHandler", "MultiPowerOnTaskCompletionHandler" })
+         {
+            typeof(UiCommands.VirtualMachine)
+               .GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+               .Invoke(null, new object[] { failed });
+         }
+      }
+
+      [Fact]
       public void DatacenterListNamesTheDatacentersOfTheRoot()
       {
          VcService service = Login();

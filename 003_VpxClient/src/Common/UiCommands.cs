@@ -1503,6 +1503,10 @@ namespace VpxClient.Common {
          /// </summary>
          static void SinglePowerOnTaskCompletionHandler(TaskInfo ti) {
             Vmomi.Cluster.PowerOnVmResult powerOnVmResult = ti.Result as Vmomi.Cluster.PowerOnVmResult;
+            if (powerOnVmResult == null) {
+               // The task failed: it has no result, and the task monitor has shown its error.
+               return;
+            }
             if (powerOnVmResult.NotAttempted.Count == 1) {
                MethodFault fault = powerOnVmResult.NotAttempted[0].Fault;
                if (fault != null) {
@@ -1560,6 +1564,9 @@ namespace VpxClient.Common {
 
          static void MultiPowerOnTaskCompletionHandler(TaskInfo ti) {
             Vmomi.Cluster.PowerOnVmResult powerOnVmResult = ti.Result as Vmomi.Cluster.PowerOnVmResult;
+            if (powerOnVmResult == null) {
+               return;
+            }
             if (powerOnVmResult.Recommendations.Count > 0 ||
                 powerOnVmResult.NotAttempted.Count > 0) {
                new VpxClient.Cluster.Migration.GroupPowerOnResultForm(

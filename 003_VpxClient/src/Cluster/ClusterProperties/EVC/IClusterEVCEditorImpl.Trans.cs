@@ -124,7 +124,7 @@ namespace VpxClient.Cluster.ClusterProperties.EVC
         {
             try
             {
-                // Mode none means turning the feature off; every other mode is sent as its string
+                // Mode disabled means turning the feature off; every other mode is sent as its string
                 // key.
                 if( EVCMode.Mode.disabled == mode )
                     mEVCManager.DisableEVC();
